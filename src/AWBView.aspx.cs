@@ -1,0 +1,11 @@
+using System; 
+
+namespace IXROLIX
+{
+    public partial class AWBView : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

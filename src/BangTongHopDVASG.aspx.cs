@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace IXROLIX
+{
+    public partial class BangTongHopDVASG : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void btnTruyVan_Click(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using IXROLIX.cs;
+using DevExpress.XtraReports;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraPrinting;
+
+namespace IXROLIX
+{
+    public partial class DSKHPELROTRA : System.Web.UI.Page
+    {
+        static string WEBUID = "";
+        static string WUGROUP = "";
+        static string WEBGANH = "";
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["WebUID"] == "")
+            {
+
+            }
+            else
+            {
+                WEBUID = Session["WebUID"].ToString();
+                WEBGANH = Session["WebGanh"].ToString();
+                WUGROUP = Session["WUGroup"].ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IXROLIX
+{
+    public partial class Default
+    {
+        protected global::DevExpress.Web.ASPxDockZone ASPxDockZone1;
+    }
+}

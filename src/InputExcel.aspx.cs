@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using IXROLIX.cs;
+
+namespace IXROLIX
+{
+    public partial class InputExcel : System.Web.UI.Page
+    {
+        private static SIUD siud = new SIUD();
+        private static Pr pr = new Pr(); 
+        private static string userid = "";
+        private static string mawb = "";
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            userid = (string)Session["WebUID"];
+            mawb = Request.QueryString["MAWB"];
+        }
+
+        [System.Web.Services.WebMethod]
+        [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
+        public static string inputDraberex(HamDungChung.dataInputDraberex dataInputDraberex)
+        {
+            string restream = "";
+            restream = HamDungChung.inputDraberex(dataInputDraberex);
+            return restream;
+        }
+
+        [System.Web.Services.WebMethod]
+        [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
+        public static List<HamDungChung.dataInputDraberex> returnPantoswMawb(HamDungChung.ajaxGet ajaxGet)
+        {
+            List<HamDungChung.dataInputDraberex> restream = new List<HamDungChung.dataInputDraberex>();
+            restream = HamDungChung.returnPantoswMawb(mawb);
+            return restream;
+        }
+
+        [System.Web.Services.WebMethod]
+        [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
+        public static string updatePantoswMawb(HamDungChung.ajaxGet ajaxGet)
+        {
+            string restream = "";
+            restream = HamDungChung.updatePantoswMawb(mawb);
+            return restream;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using IXROLIX.cs;
+using DevExpress.XtraReports;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraPrinting;
+
+namespace IXROLIX
+{
+    public partial class KHMK : System.Web.UI.Page
+    {
+        SIUD siud = new SIUD();
+        Pr pr = new Pr();
+        DataSet ds = new DataSet();
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["WebUID"] == "")
+            {
+                Response.Redirect("login.aspx");
+            }
+        }
+
+        protected void btnDownloadKeHoachKH_Click(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using IXROLIX.cs.XReport.Model;
+using DevExpress.XtraReports.UI;
+using System;
+namespace IXROLIX
+{
+    public partial class testPrint : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        { 
+           
+        
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace IXROLIX
+{
+    public partial class QuanLyTruck : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Web;
+using System.Data.SqlClient;
+using System.Data;
+
+namespace IXROLIX
+{
+    public class UserLogin:dataProvider
+    {
+        public UserLogin()
+        {
+            sqlCn = MoKetNoi();
+        }
+        public DataTable DangNhap_Check(string LoginName, string Pwd)
+        {
+            SqlParameter[] milarParams = new SqlParameter[] { 
+                    new SqlParameter("@Name",SqlDbType.VarChar),
+                    new SqlParameter("@Pwd",SqlDbType.VarChar)
+                   };
+            milarParams[0].Value = LoginName;
+            milarParams[1].Value = Pwd;
+            return StoreTraVeBang("DangNhap_WebCheck", milarParams);
+        }
+    }
+}
