@@ -1,6 +1,7 @@
 using System.Web;
 using System.Data.SqlClient;
 using System.Data;
+using IXROLIX.cs;
 
 namespace IXROLIX
 {

@@ -1,0 +1,2 @@
+-- NBAGET: a database named in src/Web.config's connection strings. MariaDB's SQL; scripts/lib.sh
+-- loads it into the database of this name.

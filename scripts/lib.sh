@@ -1,0 +1,74 @@
+# Shared by scripts/start and scripts/test: builds the site and starts or stops what it needs.
+# Everything runs on 127.0.0.1 under $RUN: MariaDB, the SQL Server stand-in, the site (Mono's
+# FastCGI server behind nginx). Ports come from HTTP_PORT, FCGI_PORT, DB_PORT and TDS_PORT.
+ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+export MONO_IOMAP=all
+
+build() {
+    local p
+    for p in "$ROOT"/stubs/*/*.csproj; do dotnet build "$p" -v q -nologo || return 1; done
+    dotnet build "$ROOT/src/IXROLIX.csproj" -v q -nologo || return 1
+}
+
+wait_port() { # port [seconds]
+    for _ in $(seq 1 "${2:-60}"); do
+        (echo > "/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
+        sleep 1
+    done
+    echo "nothing answers on port $1" >&2; return 1
+}
+
+start_mariadb() {
+    local my="$RUN/mariadb"
+    mkdir -p "$my"
+    if [ ! -d "$my/data/mysql" ]; then
+        mariadb-install-db --no-defaults --user=root --datadir="$my/data" --auth-root-authentication-method=normal --skip-test-db > "$my/install.log" 2>&1 || { cat "$my/install.log"; return 1; }
+    fi
+    mariadbd --no-defaults --user=root --datadir="$my/data" --socket="$my/sock" --port="$DB_PORT" \
+        --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-log-bin --pid-file="$my/pid" \
+        --log-error="$my/error.log" --character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci &
+    wait_port "$DB_PORT" || { cat "$my/error.log"; return 1; }
+    mariadb --no-defaults --socket="$my/sock" -uroot -e "CREATE USER IF NOT EXISTS 'ixrolix'@'127.0.0.1' IDENTIFIED BY 'ixrolix'; GRANT ALL ON *.* TO 'ixrolix'@'127.0.0.1';"
+    local f name
+    for f in "$ROOT"/db/*.sql; do
+        [ -e "$f" ] || continue
+        name=$(basename "$f" .sql)
+        mariadb --no-defaults --socket="$my/sock" -uroot -e "DROP DATABASE IF EXISTS \`$name\`; CREATE DATABASE \`$name\`;" &&
+        mariadb --no-defaults --socket="$my/sock" -uroot --default-character-set=utf8mb4 "$name" < "$f" || { echo "loading $f failed" >&2; return 1; }
+    done
+}
+
+start_sqlserver() {
+    dotnet "$ROOT/stubs/SqlServer/bin/SqlServer.dll" --port "$TDS_PORT" \
+        --mariadb "Server=127.0.0.1;Port=$DB_PORT;User ID=ixrolix;Password=ixrolix;" > "$RUN/sqlserver.log" 2>&1 &
+    echo $! > "$RUN/sqlserver.pid"
+    wait_port "$TDS_PORT"
+}
+
+start_site() {
+    local site="$RUN/site"
+    rm -rf "$site"; mkdir -p "$site" "$RUN/nginx"
+    (cd "$ROOT/src" && find . \( -path ./obj -o -name '*.cs' -o -name '*.csproj' \) -prune -o -type f -print | cpio -pdm --quiet "$site")
+    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g" "$site/Web.config"
+    fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
+    echo $! > "$RUN/site.pid"
+    sed -e "s|@RUN@|$RUN|g; s|@SITE@|$site|g; s|@HTTP_PORT@|$HTTP_PORT|g; s|@FCGI_PORT@|$FCGI_PORT|g" \
+        "$ROOT/scripts/nginx.conf" > "$RUN/nginx/nginx.conf"
+    nginx -p "$RUN/nginx" -c "$RUN/nginx/nginx.conf" || return 1
+    wait_port "$FCGI_PORT" && wait_port "$HTTP_PORT"
+}
+
+start_all() {
+    mkdir -p "$RUN"
+    start_mariadb && start_sqlserver && start_site
+}
+
+stop_all() {
+    [ -f "$RUN/nginx/nginx.pid" ] && nginx -p "$RUN/nginx" -c "$RUN/nginx/nginx.conf" -s stop 2>/dev/null
+    local p
+    for p in site sqlserver; do
+        [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null
+    done
+    [ -f "$RUN/mariadb/pid" ] && kill "$(cat "$RUN/mariadb/pid")" 2>/dev/null
+    sleep 1
+}
