@@ -1,6 +1,6 @@
 # Shared by scripts/start and scripts/test: builds the site and starts or stops what it needs.
-# Everything runs on 127.0.0.1 under $RUN: MariaDB, the SQL Server stand-in, the site (Mono's
-# FastCGI server behind nginx). Ports come from HTTP_PORT, FCGI_PORT, DB_PORT and TDS_PORT.
+# Everything runs on 127.0.0.1 under $RUN: MariaDB, the SQL Server and chat stand-ins, the site (Mono's
+# FastCGI server behind nginx). Ports come from HTTP_PORT, FCGI_PORT, DB_PORT, TDS_PORT and CHAT_PORT.
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 export MONO_IOMAP=all
 
@@ -45,11 +45,17 @@ start_sqlserver() {
     wait_port "$TDS_PORT"
 }
 
+start_chat() {
+    python3 "$ROOT/stubs/Chat/chat.py" "$CHAT_PORT" > "$RUN/chat.log" 2>&1 &
+    echo $! > "$RUN/chat.pid"
+    wait_port "$CHAT_PORT"
+}
+
 start_site() {
     local site="$RUN/site"
     rm -rf "$site"; mkdir -p "$site" "$RUN/nginx"
     (cd "$ROOT/src" && find . \( -path ./obj -o -name '*.cs' -o -name '*.csproj' \) -prune -o -type f -print | cpio -pdm --quiet "$site")
-    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g" "$site/Web.config"
+    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|" "$site/Web.config"
     fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
     echo $! > "$RUN/site.pid"
     sed -e "s|@RUN@|$RUN|g; s|@SITE@|$site|g; s|@HTTP_PORT@|$HTTP_PORT|g; s|@FCGI_PORT@|$FCGI_PORT|g" \
@@ -60,13 +66,13 @@ start_site() {
 
 start_all() {
     mkdir -p "$RUN"
-    start_mariadb && start_sqlserver && start_site
+    start_mariadb && start_sqlserver && start_chat && start_site
 }
 
 stop_all() {
     [ -f "$RUN/nginx/nginx.pid" ] && nginx -p "$RUN/nginx" -c "$RUN/nginx/nginx.conf" -s stop 2>/dev/null
     local p
-    for p in site sqlserver; do
+    for p in site sqlserver chat; do
         [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null
     done
     [ -f "$RUN/mariadb/pid" ] && kill "$(cat "$RUN/mariadb/pid")" 2>/dev/null
