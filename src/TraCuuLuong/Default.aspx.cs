@@ -5,15 +5,11 @@ using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.UI;
 using IXROLIX.cs;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.Web;
 using OfficeOpenXml;
 using System.Web.Script.Serialization;
 using System.Web.UI.WebControls;
-using DevExpress.Utils;
 using System.Net.Mail;
-using IXROLIX.cs.HamDungChung;
+using static IXROLIX.cs.HamDungChung;
 using System.Web.UI.HtmlControls;
 
 namespace IXROLIX.TraCuuLuong
