@@ -1,0 +1,200 @@
+namespace IXROLIX.Tests;
+
+/// <summary>Timekeeping, payroll and meals: BCC, BangChamCong, NhanVien (BCCwU), ChamCong/*, DVAIPS, QuanLySuatAn, TraCuuLuong.</summary>
+public class TimekeepingTests
+{
+    /// <summary>An employee of its own (HR's NhanVien) at a workplace of its own.</summary>
+    static (int id, string name, string place) Employee(string congTy = "ASG", string boPhan = "Kho")
+    {
+        int id = Random.Shared.Next(100000, int.MaxValue);
+        string name = "NV" + Guid.NewGuid().ToString("N")[..10], place = "DD" + Guid.NewGuid().ToString("N")[..8];
+        Site.Sql("HR", $"INSERT INTO NhanVien (NhanVienID, TenNhanVien, GioiTinh, NgaySinh, BoPhan, TenChucDanh, CMT, SDT, CongTy, TenViTri, TenDiaDiem, BoPhan2) " +
+                       $"VALUES ({id}, '{name}', 'Nam', '1990-05-01', '{boPhan}', 'Nhân viên', 'C{id}', '0900', '{congTy}', 'Kho 1', '{place}', 'KT')");
+        return (id, name, place);
+    }
+
+    static void Clock(int id, params (string at, int io)[] clockings)
+    {
+        foreach (var c in clockings)
+            Site.Sql("ChamCong", $"INSERT INTO ChamCong (NhanVienId, NgayGioChamCong, LoaiChamCong) VALUES ({id}, '{c.at}', {c.io})");
+    }
+
+    static async Task<Site> Admin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    [Fact]
+    public async Task PagesOpenFromTheChamCongMenu()
+    {
+        var site = await Admin();
+        var menu = await site.Get("BangChamCong.aspx");
+        foreach (var page in new[] { "BCC.aspx", "ChamCong/BangTin.aspx", "ChamCong/BangChamCongLoi.aspx", "ChamCong/DiMuon.aspx",
+                     "ChamCong/XuatBangChamCong.aspx", "BKPayrollCalculation.aspx", "TraCuuLuong/Default.aspx", "QuanLySuatAn.aspx", "BCDHTDUAN.aspx" })
+        {
+            Assert.Contains("href=\"/" + page + "\"", menu);
+            var html = await site.Get(page);
+            Assert.Equal("/" + page, site.Location);
+            Assert.Contains("<h2>", html);
+        }
+    }
+
+    [Fact]
+    public async Task BccAddsChangesAndDeletesClockingsWithTheirLog()
+    {
+        var (id, _, _) = Employee();
+        var site = await Admin();
+        await site.Get("BCC.aspx");
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call("BCC.aspx/CapNhatChamCong",
+            $"{{\"ajaxGet6\":{{\"get1\":\"1\",\"get2\":\"{id}\",\"get3\":\"\",\"get4\":\"0\",\"get5\":\"2026-11-03 08:00\",\"get6\":\"Quên chấm\"}}}}"));
+        var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id}").Single();
+
+        await site.Call("BCC.aspx/CapNhatChamCong",
+            $"{{\"ajaxGet6\":{{\"get1\":\"2\",\"get2\":\"{id}\",\"get3\":\"{ccid}\",\"get4\":\"1\",\"get5\":\"2026-11-03 17:00\",\"get6\":\"Sai loại\"}}}}");
+        var one = await site.Call("BCC.aspx/LoadChiTietCong", $"{{\"ajaxGet4\":{{\"get1\":\"11\",\"get2\":\"2026\",\"get3\":\"{id}\",\"get4\":\"{ccid}\"}}}}");
+        Assert.Contains("\"LoaiChamCong\":\"1\"", one);
+        Assert.Contains("\"chiTietCongLogs\":[]", one);
+
+        var month = await site.Call("BCC.aspx/LoadChiTietCong", $"{{\"ajaxGet4\":{{\"get1\":\"11\",\"get2\":\"2026\",\"get3\":\"{id}\",\"get4\":\"\"}}}}");
+        Assert.Contains($"\"ChamCongId\":\"{ccid}\"", month);
+        Assert.Contains("\"NoiDung\":\"Thêm\",\"LyDo\":\"Quên chấm\"", month);
+        Assert.Contains("\"LoaiChamCongCu\":\"0\",\"LoaiChamCong\":\"1\"", month);
+        Assert.Contains("\"TenNguoiTaoSua\":\"Quản trị hệ thống\"", month);
+
+        await site.Call("BCC.aspx/CapNhatChamCong",
+            $"{{\"ajaxGet6\":{{\"get1\":\"3\",\"get2\":\"{id}\",\"get3\":\"{ccid}\",\"get4\":\"\",\"get5\":\"\",\"get6\":\"Trùng\"}}}}");
+        Assert.Empty(Site.Sql("ChamCong", $"SELECT 1 FROM ChamCong WHERE NhanVienId = {id}"));
+        Assert.Equal(new[] { "Thêm", "Sửa", "Xóa" }, Site.Sql("ChamCong", $"SELECT NoiDung FROM ChamCong_Log WHERE ChamCongId = {ccid} ORDER BY Id"));
+    }
+
+    [Fact]
+    public async Task BccStatusShowsEachEmployeesLastClocking()
+    {
+        var (id, name, _) = Employee();
+        Clock(id, ("2026-11-03 08:00", 0), ("2026-11-03 17:00", 1));
+        var site = await Admin();
+        var list = await site.Call("BCC.aspx/LoadTrangThaiChamCong", "{\"ajaxGet\":{\"get\":\"\"}}");
+        Assert.Matches($"\"NhanVienID\":\"{id}\",\"TenNhanVien\":\"{name}\"[^}}]*\"LoaiChamCongCuoi\":\"1\"", list);
+    }
+
+    [Fact]
+    public async Task BccKpiSumsTheMonthOfEachUser()
+    {
+        var user = "u" + Guid.NewGuid().ToString("N")[..10];
+        Site.Sql("CARGO", $"INSERT INTO KPI_NoiBai (UserName, Ngay, HX_MAWB_TaiLieu, MAWB_HangDG) VALUES ('{user}', '2026-11-02', 3, 1), ('{user}', '2026-11-30', 4, 0), ('{user}', '2026-12-01', 50, 0)");
+        var site = await Admin();
+        var kpi = await site.Call("BCC.aspx/kPINoiBais", "{\"ajaxGet3\":{\"get1\":\"\",\"get2\":\"11\",\"get3\":\"2026\"}}");
+        Assert.Matches($"\"UserName\":\"{user}\",\"HoTen\":\"\",\"HX_MAWB_TaiLieu\":\"7\"[^}}]*\"MAWB_HangDG\":\"1\"", kpi);
+    }
+
+    [Fact]
+    public async Task BangChamCongShowsHoursByDayAndNightAndTheDaysClockedWrong()
+    {
+        var (id, name, _) = Employee();
+        Clock(id, ("2026-10-05 08:00", 0), ("2026-10-05 23:00", 1), ("2026-10-06 08:00", 0));
+        var site = await Admin();
+        var page = await site.Get("BangChamCong.aspx?Nam=2026&Thang=10");
+        Assert.Contains($"<td class=\"tennv\">{name}</td><td class=\"ngay\">05/10/2026</td><td class=\"vao\">08:00</td><td class=\"ra\">23:00</td><td class=\"cangay\">14.00</td><td class=\"cadem\">1.00</td>", page);
+        Assert.Contains($"<td class=\"tennv\" >{name}</td><td>06/10/2026</td><td>08:00</td><td></td><td>Không giờ về</td>", page);
+        Assert.Contains($"NhanVien.aspx?NVID={id}&UID={id}&Nam=2026&Thang=10&View=1", page);
+    }
+
+    [Fact]
+    public async Task ChamCongLoiListsARepeatedInOrOut()
+    {
+        var (id, name, _) = Employee();
+        Clock(id, ("2026-09-01 08:00", 0), ("2026-09-01 17:00", 1), ("2026-09-02 08:00", 0), ("2026-09-02 09:00", 0));
+        var site = await Admin();
+        var list = await site.Call("ChamCong/BangChamCongLoi.aspx/reChamCongLoi", "{\"ajaxGet2\":{\"get1\":\"9\",\"get2\":\"2026\"}}");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
+        Assert.Contains("09:00", list);
+    }
+
+    [Fact]
+    public async Task BangTinListsTheClockingsOfADay()
+    {
+        var (id, name, place) = Employee();
+        Clock(id, ("2026-08-04 07:55", 0), ("2026-08-05 07:50", 0));
+        var site = await Admin();
+        var list = await site.Call("ChamCong/BangTin.aspx/ReDanhSachChamCong", "{\"ajaxGet\":{\"get\":\"2026-08-04\"}}");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
+        Assert.Contains($"\"TenNhanVien\":\"{name}\",\"TenChucDanh\":\"Nhân viên\",\"PhongBan\":\"Kho\",\"TenDiaDiem\":\"{place}\"", list);
+    }
+
+    [Fact]
+    public async Task DiMuonListsLateArrivalsByWorkplaceAndKeepsTheirApproval()
+    {
+        var (id, name, place) = Employee();
+        Clock(id, ("2026-07-06 08:40", 0));
+        var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id}").Single();
+        Site.Sql("ChamCong", $"UPDATE ChamCong SET DiMuon = '1' WHERE ChamCongId = {ccid}");
+        var site = await Admin();
+        Assert.Contains($"\"NoiLamViec\":\"{place}\"", await site.Call("ChamCong/DiMuon.aspx/ListNoiLamViec", "{\"ajaxGet2\":{\"get1\":\"7\",\"get2\":\"2026\"}}"));
+        var other = await site.Call("ChamCong/DiMuon.aspx/LoadDiMuon", "{\"ajaxGet4\":{\"get1\":\"2026\",\"get2\":\"7\",\"get3\":\"elsewhere\",\"get4\":\"\"}}");
+        Assert.DoesNotContain(name, other);
+
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call("ChamCong/DiMuon.aspx/UpdateDiMuon",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2\",\"get2\":\"Tắc đường\",\"get3\":\"Kẹt xe\",\"get4\":\"{ccid}\"}}}}"));
+        var list = await site.Call("ChamCong/DiMuon.aspx/LoadDiMuon", $"{{\"ajaxGet4\":{{\"get1\":\"2026\",\"get2\":\"7\",\"get3\":\"{place}\",\"get4\":\"\"}}}}");
+        Assert.Contains($"\"ChamCongId\":\"{ccid}\"", list);
+        Assert.Contains("\"LyDoDiMuon\":\"Tắc đường\",\"ChiTiet\":\"Kẹt xe\",\"CanBoChoPhep\":\"Quản trị hệ thống\"", list);
+    }
+
+    [Fact]
+    public async Task SuatAnOrdersAreTakenCheckedChangedAndDeleted()
+    {
+        var (id, name, _) = Employee();
+        var day = new DateTime(2030, 1, 1).AddDays(Random.Shared.Next(0, 20000)).ToString("yyyy-MM-dd");
+        var site = await Admin();
+        var item = $"{{\"nhanvienItem\":[{{\"MaNV\":\"{id}\",\"Congty\":\"ASG\",\"BoPhan\":\"Kho\",\"Soluongsuat\":\"1\",\"NgayAn\":\"{day}\",\"Buaan\":\"Sáng\"}}]}}";
+        Assert.Equal("{\"d\":[]}", await site.Call("QuanLySuatAn.aspx/CheckSuatAn", item));
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/InsertSuatAn", item));
+        Assert.Contains(name, await site.Call("QuanLySuatAn.aspx/CheckSuatAn", item));
+        Assert.Contains("\"sangDK\":\"1\"", await site.Call("QuanLySuatAn.aspx/reThongKeSuatAn", $"{{\"ajaxGet\":{{\"get\":\"{day}\"}}}}"));
+        Assert.Contains($"\"TenNhanVien\":\"{name}\"", await site.Call("QuanLySuatAn.aspx/reSuatan", $"{{\"ajaxGet2\":{{\"get1\":\"{day}\",\"get2\":\"Sáng\"}}}}"));
+
+        var sid = Site.Sql("HR", $"SELECT ID FROM QL_SuatAn_DangKi WHERE MaNV = {id}").Single();
+        await site.Call("QuanLySuatAn.aspx/updateSuatAn", $"{{\"ajaxGet5\":{{\"get1\":\"2\",\"get2\":\"Trưa\",\"get3\":\"{day}\",\"get4\":\"Thêm cơm\",\"get5\":\"{sid}\"}}}}");
+        Assert.Contains("\"Soluongsuat\":\"2\",\"NgayAn\":\"" + day + "\",\"Buaan\":\"Trưa\",\"Ghichu\":\"Thêm cơm\"",
+            await site.Call("QuanLySuatAn.aspx/reSuatAnByID", $"{{\"ajaxGet\":{{\"get\":\"{sid}\"}}}}"));
+
+        await site.Call("QuanLySuatAn.aspx/deleteSuatAn", $"{{\"ajaxGet\":{{\"get\":\"{sid}\"}}}}");
+        Assert.DoesNotContain(name, await site.Call("QuanLySuatAn.aspx/reSuatan", $"{{\"ajaxGet2\":{{\"get1\":\"{day}\",\"get2\":\"\"}}}}"));
+        Assert.Equal("0", Site.Sql("HR", $"SELECT HienThi FROM QL_SuatAn_DangKi WHERE ID = {sid}").Single());
+    }
+
+    [Fact]
+    public async Task SuatAnListsEmployeesByCompanyAndDepartment()
+    {
+        var company = "CT" + Guid.NewGuid().ToString("N")[..8];
+        var (_, inKho, _) = Employee(company, "Kho");
+        var (_, inVp, _) = Employee(company, "VP");
+        var site = await Admin();
+        var kho = await site.Call("QuanLySuatAn.aspx/reNhanVienTheoCongTy", $"{{\"ajaxGet2\":{{\"get1\":\"{company}\",\"get2\":\"Kho\"}}}}");
+        Assert.Contains(inKho, kho);
+        Assert.DoesNotContain(inVp, kho);
+        var boPhan = await site.Call("QuanLySuatAn.aspx/reBoPhan", $"{{\"ajaxGet\":{{\"get\":\"{company}\"}}}}");
+        Assert.Contains("\"BoPhan\":\"Kho\"", boPhan);
+        Assert.Contains("\"BoPhan\":\"VP\"", boPhan);
+        Assert.Contains(inVp, await site.Call("QuanLySuatAn.aspx/reNhanVien", "{\"ajaxGet\":{\"get\":\"\"}}"));
+    }
+
+    [Fact]
+    public async Task TraCuuLuongGivesTheLatestPayslipOnlyToTheRightCredentials()
+    {
+        var (id, name, _) = Employee();
+        var user = "u" + Guid.NewGuid().ToString("N")[..10];
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId, HoSoNhanSuId) VALUES ('{user}', MD5('pw1'), '{name}', 2, {id})");
+        Site.Sql("CARGO", $"INSERT INTO NhanVien_Luong (Thang, Nam, NhanVienId, HoTen, MaBaoMat, TongThuNhap) VALUES (10, 2026, {id}, '{name}', 'K1', 1000), (11, 2026, {id}, '{name}', 'K1', 2000)");
+        var site = new Site();
+        string Ask(string pw, string code) => $"{{\"ajaxGet5\":{{\"get1\":\"{user}\",\"get2\":\"{pw}\",\"get3\":\"C{id}\",\"get4\":\"1990-05-01\",\"get5\":\"{code}\"}}}}";
+        var slip = await site.Call("TraCuuLuong/Default.aspx/TraCuu", Ask("pw1", "K1"));
+        Assert.Contains("\"Thang\":\"11\",\"Nam\":\"2026\"", slip);
+        Assert.Contains($"\"TenNhanVien\":\"{name}\"", slip);
+        Assert.Contains("\"TongThuNhap\":\"2000\"", slip);
+        Assert.Contains("\"Id\":null", await site.Call("TraCuuLuong/Default.aspx/TraCuu", Ask("wrong", "K1")));
+        Assert.Contains("\"Id\":null", await site.Call("TraCuuLuong/Default.aspx/TraCuu", Ask("pw1", "K2")));
+    }
+}
