@@ -10,4 +10,36 @@ public class LoginTests
         Assert.Contains("name=\"matkhau\"", page);
         Assert.Contains("name=\"btnDangNhap\"", page);
     }
+
+    [Fact]
+    public async Task AdministratorLandsOnDefaultWithNameAndGroup()
+    {
+        var site = new Site();
+        var page = await site.LogIn();
+        Assert.Equal("/Default.aspx", site.Location);
+        Assert.Contains("Quản trị hệ thống", page);
+        Assert.Contains("wugroup=1 wugroupname=ADMIN", page);
+    }
+
+    [Fact]
+    public async Task WrongPasswordAndUnknownUserAreRefused()
+    {
+        var site = new Site();
+        Assert.Contains("Lỗi: Sai mật khẩu", await site.LogIn(Site.Admin, "wrong"));
+        Assert.Equal("/DangNhap.aspx", site.Location);
+        Assert.Contains("Lỗi: Tên đăng nhập không tồn tại", await site.LogIn("nobody-" + Guid.NewGuid(), "x"));
+    }
+
+    [Fact]
+    public async Task LoggingOutTellsTheAdminChatAndEndsTheSession()
+    {
+        var site = new Site();
+        await site.LogIn();
+        await site.Get("Thoat.aspx");
+        Assert.StartsWith("/DangNhap.aspx", site.Location);
+        var chat = await new HttpClient().GetStringAsync(Environment.GetEnvironmentVariable("IXROLIX_CHAT") + "messages");
+        Assert.Contains("Quản trị hệ thống: Đã đăng xuất khỏi hệ thống", chat);
+        await site.Get("Default.aspx");
+        Assert.Equal("/DangNhap.aspx?UrlBack=/Default", site.Location);
+    }
 }
