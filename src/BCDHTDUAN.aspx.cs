@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using IXROLIX.cs;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
 
 
 namespace IXROLIX

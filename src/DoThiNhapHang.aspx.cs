@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using IXROLIX.cs;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Web;
-using DevExpress.Data.Filtering;
 namespace IXROLIX
 {
     public partial class DoThiNhapHang : System.Web.UI.Page

@@ -1,5 +1,4 @@
 using DevExpress.Web;
-using DevExpress.Web.Data;
 using System;
 using System.Configuration;
 using System.Data;

@@ -1,6 +1,5 @@
 using IXROLIX.cs;
 using DevExpress.Web;
-using DevExpress.Web.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;

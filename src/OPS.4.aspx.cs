@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Services;
 using System.Data.SqlClient;
-using DevExpress.Data.Filtering;
 using IXROLIX.cs;
 using System.Web.UI.HtmlControls;
 

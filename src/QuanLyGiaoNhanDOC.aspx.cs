@@ -14,7 +14,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.IO;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
-using DevExpress.XtraPrinting;
 using DevExpress.Web;
 using System.Data.SqlClient;
 using System.Web.UI.Adapters;

@@ -1,7 +1,5 @@
 using IXROLIX.cs;
-using DevExpress.Data;
 using DevExpress.Web;
-using DevExpress.Web.Rendering;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

@@ -18,8 +18,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Web.Services;
 using System.Web.Script.Services;
 
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Drawing;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -8,7 +8,6 @@ using System.IO;
 using System.Data.OleDb;
 using System.Net;
 using IXROLIX.cs;
-using DevExpress.XtraPrinting;
 using DevExpress.Web;
 using System.Web.Services;
 using OfficeOpenXml;

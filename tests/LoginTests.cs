@@ -19,6 +19,7 @@ public class LoginTests
         Assert.Equal("/Default.aspx", site.Location);
         Assert.Contains("Quản trị hệ thống", page);
         Assert.Contains("wugroup=1 wugroupname=ADMIN", page);
+        Assert.Contains("id=\"ctl00_MainContent_ASPxDockZone1\"", page);
     }
 
     [Fact]

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.Services;
 using System.Web.Script.Serialization;
 using System.Web.Script.Services;
-using DevExpress.Utils.OAuth.Provider;
 using System.Data;
 using Newtonsoft.Json;
 using System.Net.Mail;

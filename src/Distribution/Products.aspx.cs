@@ -1,5 +1,4 @@
 using IXROLIX.cs;
-using DevExpress.Data.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data;

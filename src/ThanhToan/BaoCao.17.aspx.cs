@@ -11,7 +11,6 @@ using System.IO;
 using DevExpress.XtraReports.UI;
 using EditControl;
 using EDITXML;
-using DevExpress.XtraPrinting;
 using System.Collections.Generic;
 using Ionic.Zlib;
 using DevExpress.XtraReports.Web;

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.Security;
 using DevExpress.XtraCharts;
 using DevExpress.Utils;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;

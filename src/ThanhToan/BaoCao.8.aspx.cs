@@ -12,7 +12,6 @@ using IXROLIX.ACM;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using OfficeOpenXml;
-using DevExpress.XtraPrinting;
 using System.Net;
 using DevExpress.Web;
 using DevExpress.XtraCharts;
@@ -21,7 +20,6 @@ using OfficeOpenXml.Style;
 using System.Runtime.Remoting.Activation;
 using System.Drawing;
 
-using Label = DevExpress.XtraReports.UI.Label;
 
 using Newtonsoft.Json;
 using System.Security.Policy;

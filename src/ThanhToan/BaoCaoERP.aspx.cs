@@ -12,8 +12,6 @@ using OfficeOpenXml.Table;
 using OfficeOpenXml.Style;
 using OfficeOpenXml.Drawing.Chart;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.HtmlExport;
 
 namespace IXROLIX.ThanhToan
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Net;
 using System.Web.UI;
 using System.Net.Http;
-using DevExpress.Data;
 using DevExpress.XtraReports.UI;
 using System.Collections.Generic;
 using System.Data.Sql;

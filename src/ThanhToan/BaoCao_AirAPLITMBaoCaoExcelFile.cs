@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraReports.UI;
 using System.Web.Configuration;
-using DevExpress.XtraPrinting;
 using System.Net;
 using System.Net.Http.Headers;
 using IXROLIX.Classes;

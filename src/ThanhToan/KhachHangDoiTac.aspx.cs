@@ -9,7 +9,6 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using DevExpress.Utils;
 using DevExpress.Web;
-using DevExpress.Web.Data;
 using System.Web.Services;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Linq;
 using IXROLIX.cs;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Web;
 using OfficeOpenXml;
 using System.Web.Script.Serialization;

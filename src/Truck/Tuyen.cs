@@ -6,7 +6,6 @@ using System.Web.Services;
 using System.Web.UI;
 using IXROLIX.cs;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Web;
 using OfficeOpenXml;
 using System.Web.Script.Serialization;

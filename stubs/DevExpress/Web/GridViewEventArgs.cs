@@ -1,0 +1,85 @@
+// Stand-in for DevExpress (which can't be had here): holds only what the project uses.
+// The arguments of the grid events the project handles.
+using System;
+
+namespace DevExpress.Web
+{
+    /// <summary>Arguments of ASPxGridView.CustomCallback: the parameters string sent by the page.</summary>
+    public class ASPxGridViewCustomCallbackEventArgs : EventArgs
+    {
+        public ASPxGridViewCustomCallbackEventArgs(string parameters) { Parameters = parameters; }
+
+        public string Parameters { get; }
+    }
+
+    /// <summary>Arguments of ASPxGridView.CustomButtonCallback: which custom button was clicked in which row.</summary>
+    public class ASPxGridViewCustomButtonCallbackEventArgs : EventArgs
+    {
+        public ASPxGridViewCustomButtonCallbackEventArgs(string buttonID, int visibleIndex)
+        {
+            ButtonID = buttonID;
+            VisibleIndex = visibleIndex;
+        }
+
+        public string ButtonID { get; }
+
+        /// <summary>The row's index among the grid's visible (filtered and sorted) rows, across all pages.</summary>
+        public int VisibleIndex { get; }
+    }
+
+    /// <summary>Arguments of ASPxGridView.CustomColumnDisplayText: set DisplayText to change what a cell shows.</summary>
+    public class ASPxGridViewColumnDisplayTextEventArgs : EventArgs
+    {
+        readonly ASPxGridView grid;
+
+        internal ASPxGridViewColumnDisplayTextEventArgs(ASPxGridView grid, GridViewDataColumn column, int visibleIndex, object value, string displayText)
+        {
+            this.grid = grid;
+            Column = column;
+            VisibleIndex = visibleIndex;
+            Value = value;
+            DisplayText = displayText;
+        }
+
+        public GridViewDataColumn Column { get; }
+
+        public object Value { get; }
+
+        public string DisplayText { get; set; }
+
+        /// <summary>The row's index among the grid's visible rows, across all pages.</summary>
+        public int VisibleIndex { get; }
+
+        /// <summary>The same as VisibleIndex.</summary>
+        public int VisibleRowIndex => VisibleIndex;
+
+        /// <summary>The value of another field of the same row.</summary>
+        public object GetFieldValue(string fieldName) => grid.GetRowValues(VisibleIndex, fieldName);
+    }
+
+    /// <summary>Arguments of ASPxGridView.CustomUnboundColumnData: set Value to supply an unbound column's value for a row.</summary>
+    public class ASPxGridViewColumnDataEventArgs : EventArgs
+    {
+        readonly ASPxGridView grid;
+
+        internal ASPxGridViewColumnDataEventArgs(ASPxGridView grid, GridViewDataColumn column, int listSourceRowIndex)
+        {
+            this.grid = grid;
+            Column = column;
+            ListSourceRowIndex = listSourceRowIndex;
+        }
+
+        public GridViewDataColumn Column { get; }
+
+        /// <summary>The row's index in the bound data, before filtering and sorting.</summary>
+        public int ListSourceRowIndex { get; }
+
+        /// <summary>Always true here: the grid only asks for values.</summary>
+        public bool IsGetData => true;
+
+        public object Value { get; set; }
+
+        /// <summary>The value of a field of this row in the bound data.</summary>
+        public object GetListSourceFieldValue(string fieldName) => grid.GetListSourceValue(ListSourceRowIndex, fieldName);
+    }
+}
