@@ -33,7 +33,7 @@ public class Site
             path = new Uri(new Uri(Url + path.TrimStart('/')), res.Headers.Location).PathAndQuery;
             res = await Http.GetAsync(path);
         }
-        Location = path;
+        Location = new Uri(new Uri(Url), path).PathAndQuery;
         Page = await res.Content.ReadAsStringAsync();
         return Page;
     }
