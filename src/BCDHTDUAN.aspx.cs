@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using IXROLIX.cs;
+using DevExpress.XtraReports;
+using DevExpress.XtraReports.UI;
 
 
 namespace IXROLIX
