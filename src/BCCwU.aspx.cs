@@ -248,6 +248,7 @@ namespace IXROLIX
                                     html += "<td>" + string.Format("{0:0.00}", datetime00.Subtract(datetime1).TotalHours) + "</td>";
                                     html += "<td>" + string.Format("{0:0.00}", datetime2.Subtract(datetime00).TotalHours) + "</td>";
                                     tongtgdem += datetime2.Subtract(datetime00).TotalHours;
+                                    tongtgngay += datetime00.Subtract(datetime1).TotalHours;
                                 }
                                 else
                                 {

@@ -197,4 +197,50 @@ public class TimekeepingTests
         Assert.Contains("\"Id\":null", await site.Call("TraCuuLuong/Default.aspx/TraCuu", Ask("wrong", "K1")));
         Assert.Contains("\"Id\":null", await site.Call("TraCuuLuong/Default.aspx/TraCuu", Ask("pw1", "K2")));
     }
+
+    [Fact]
+    public async Task NhanVienPageShowsTheMonthsHoursAndAddsChangesAndDeletesClockings()
+    {
+        var (id, name, _) = Employee();
+        Clock(id, ("2026-06-02 08:00", 0), ("2026-06-02 23:00", 1));
+        var site = await Admin();
+        var page = await site.Get($"NhanVien.aspx?NVID={id}&UID={id}&Nam=2026&Thang=6");
+        Assert.Contains(name, page);
+        Assert.Contains("<td>02/06/2026</td><td>08:00</td><td>23:00</td><td>14.00</td><td>1.00</td><td>15.00</td>", page);
+        Assert.Contains("Tổng</td><td></td><td></td><td></td><td>14.00</td><td>1.00</td><td>15.00</td>", page);
+
+        await site.Get($"NhanVien.aspx?NVID={id}&UID={id}&Nam=2026&Thang=6&View=1");
+        await site.Post(new() { ["ctl00$MainContent$ddlThemCC"] = "1", ["ctl00$MainContent$txtNgay"] = "03/06/2026",
+            ["ctl00$MainContent$txtGio"] = "17:30", ["ctl00$MainContent$btnThem"] = "Thêm" });
+        var added = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id} AND NgayGioChamCong = '2026-06-03 17:30' AND LoaiChamCong = 1").Single();
+        Assert.Contains($"getioid=\"{added}\"", site.Page);
+
+        await site.Post(new() { ["ctl00$MainContent$txtdelGetIOID"] = added, ["ctl00$MainContent$ddlIO"] = "0", ["ctl00$MainContent$btnSua"] = "Sửa" });
+        Assert.Equal("0", Site.Sql("ChamCong", $"SELECT LoaiChamCong FROM ChamCong WHERE ChamCongId = {added}").Single());
+        await site.Post(new() { ["ctl00$MainContent$txtdelGetIOID"] = added, ["ctl00$MainContent$btnXoa"] = "Xóa" });
+        Assert.Empty(Site.Sql("ChamCong", $"SELECT 1 FROM ChamCong WHERE ChamCongId = {added}"));
+    }
+
+    [Fact]
+    public async Task DvaipsAddsChangesAndDeletesCarRequests()
+    {
+        var plate = "29C-" + Guid.NewGuid().ToString("N")[..8];
+        var site = await Admin();
+        await site.Get("DVAIPS.aspx");
+        await site.Post(new() { ["ctl00$MainContent$txtBienKiemSoat"] = plate, ["ctl00$MainContent$txtThoiGianYeuCau"] = "13/12/2026",
+            ["ctl00$MainContent$txtThoiGianYeuCauTime"] = "08:30", ["ctl00$MainContent$txtThoiGianXeDen"] = "13/12/2026",
+            ["ctl00$MainContent$txtThoiGianXeDenTime"] = "09:15", ["ctl00$MainContent$ddlLyDo"] = "2", ["ctl00$MainContent$ddlCanBo"] = "3",
+            ["ctl00$MainContent$txtGhiChu"] = "", ["ctl00$MainContent$btnThem"] = "Thêm" });
+        Assert.Equal("/DVAIPS.aspx?CanBo=3", site.Location);
+        var id = Site.Sql("CARGO", $"SELECT DVAIPSID FROM DVAIPS WHERE BKS = '{plate}'").Single();
+        Assert.Matches($"dvaipsid =\"{id}\">{plate}</td><td class=\"gtgyc\" >13/12/2026 08:30</td><td class=\"gtgxd\" >13/12/2026 09:15</td><td class=\"gld\" ldid =\"2\">[^<]*</td><td class=\"gcb\" cbid =\"3\">[^<]*</td><td class=\"gtgc tm-red\" >00:45</td>", site.Page);
+
+        await site.Post(new() { ["ctl00$MainContent$txtDVAIPSID"] = id, ["ctl00$MainContent$txtBienKiemSoat"] = plate + "X",
+            ["ctl00$MainContent$txtThoiGianYeuCau"] = "13/12/2026", ["ctl00$MainContent$txtThoiGianYeuCauTime"] = "08:30",
+            ["ctl00$MainContent$ddlLyDo"] = "1", ["ctl00$MainContent$ddlCanBo"] = "3", ["ctl00$MainContent$btnCapNhat"] = "Cập nhật" });
+        Assert.Equal(new[] { plate + "X" }, Site.Sql("CARGO", $"SELECT BKS FROM DVAIPS WHERE DVAIPSID = {id} AND ThoiGianXeDen IS NULL AND LyDo = 1"));
+
+        await site.Post(new() { ["ctl00$MainContent$txtDVAIPSID"] = id, ["ctl00$MainContent$btnXoaBKS"] = "Xóa" });
+        Assert.Empty(Site.Sql("CARGO", $"SELECT 1 FROM DVAIPS WHERE DVAIPSID = {id}"));
+    }
 }
