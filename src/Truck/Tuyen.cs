@@ -12,7 +12,7 @@ using System.Web.Script.Serialization;
 using System.Web.UI.WebControls;
 using DevExpress.Utils;
 using System.Net.Mail;
-using IXROLIX.cs.HamDungChung;
+using static IXROLIX.cs.HamDungChung;
 using System.Web.UI.HtmlControls;
 
 namespace IXROLIX.Truck
