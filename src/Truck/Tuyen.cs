@@ -59,7 +59,7 @@ namespace IXROLIX.Truck
                         NguoiTao = ds.Tables[0].Rows[i]["NguoiTao"].ToString(),
                         NgayTao = ds.Tables[0].Rows[i]["NgayTao"].ToString(),
                         NguoiSua = ds.Tables[0].Rows[i]["NguoiSua"].ToString(),
-                        NgaySua = ds.Tables[0].Rows[i]["GhiChu"].ToString()
+                        NgaySua = ds.Tables[0].Rows[i]["NgaySua"].ToString()
                     });
                 }
             }
