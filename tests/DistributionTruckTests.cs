@@ -125,8 +125,7 @@ public class DistributionTruckTests
         var id = line.GetProperty("Id").GetString();
         await site.Call("Distribution/Products.aspx/UpdateStock", $$$"""{"listAjaxGet3":[{"get1":"{{{id}}}","get2":"3","get3":"1"}]}""");
         Assert.Contains($"\"ProductId\":\"{p1}\"", await site.Call("Distribution/Products.aspx/LoadProducts", """{"ajaxGet":{"get":""}}"""));
-        Assert.Equal(new[] { "3" }, Site.Sql("cargo", $"SELECT QuailityStock + QuailityPromotionStock * 10 FROM Distribution_DeliveryOrders WHERE Id = {id}").Select(v => (int.Parse(v) % 10).ToString()));
-        Assert.Equal(new[] { "1" }, Site.Sql("cargo", $"SELECT QuailityPromotionStock FROM Distribution_DeliveryOrders WHERE Id = {id}"));
+        Assert.Equal(new[] { "3/1" }, Site.Sql("cargo", $"SELECT CONCAT(QuailityStock, '/', QuailityPromotionStock) FROM Distribution_DeliveryOrders WHERE Id = {id}"));
         await site.Call("Distribution/Products.aspx/UpdateStockZeroByProductId", $$$"""{"ajaxGet":{"get":"{{{p1}}}"}}""");
         Assert.Equal(new[] { "0" }, Site.Sql("cargo", $"SELECT QuailityStock + QuailityPromotionStock FROM Distribution_DeliveryOrders WHERE Id = {id}"));
     }
