@@ -42,3 +42,20 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
+-- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
+CREATE TABLE IF NOT EXISTS ThanhToan (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    dinhkem INT NOT NULL DEFAULT 0
+);
+ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS dinhkem INT NOT NULL DEFAULT 0;
+
+DELIMITER $$
+
+CREATE PROCEDURE Web_s_thanhtoan_dinhkem(IN iu VARCHAR(10), IN id VARCHAR(50), IN dinhkem VARCHAR(10))
+BEGIN
+    UPDATE ThanhToan t SET t.dinhkem = dinhkem WHERE t.id = id;
+END$$
+
+DELIMITER ;

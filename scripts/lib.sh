@@ -1,6 +1,7 @@
 # Shared by scripts/start and scripts/test: builds the site and starts or stops what it needs.
-# Everything runs on 127.0.0.1 under $RUN: MariaDB, the SQL Server and chat stand-ins, the site (Mono's
-# FastCGI server behind nginx). Ports come from HTTP_PORT, FCGI_PORT, DB_PORT, TDS_PORT and CHAT_PORT.
+# Everything runs on 127.0.0.1 under $RUN: MariaDB, the SQL Server and chat stand-ins, the FTP and SMTP
+# servers, the site (Mono's FastCGI server behind nginx). Ports come from HTTP_PORT, FCGI_PORT, DB_PORT,
+# TDS_PORT, CHAT_PORT, FTP_PORT and SMTP_PORT.
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 export MONO_IOMAP=all
 
@@ -51,11 +52,31 @@ start_chat() {
     wait_port "$CHAT_PORT"
 }
 
+# The file server: Debian's pyftpdlib with the account in Web.config, its folder $RUN/ftp holding the
+# sub-folders that the code stores files in.
+start_ftp() {
+    local cfg="$ROOT/src/Web.config" user pass
+    user=$(sed -n 's/.*key="FTPUsername" value="\([^"]*\)".*/\1/p' "$cfg")
+    pass=$(sed -n 's/.*key="FTPPassword" value="\([^"]*\)".*/\1/p' "$cfg")
+    mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution,DeliveryOrders,OPS,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
+    /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
+    echo $! > "$RUN/ftp.pid"
+    wait_port "$FTP_PORT"
+}
+
+# The mail server: Debian's aiosmtpd, keeping each message it receives in the maildir $RUN/mail.
+start_smtp() {
+    mkdir -p "$RUN/mail"
+    /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
+    echo $! > "$RUN/smtp.pid"
+    wait_port "$SMTP_PORT"
+}
+
 start_site() {
     local site="$RUN/site"
     rm -rf "$site"; mkdir -p "$site" "$RUN/nginx"
     (cd "$ROOT/src" && find . \( -path ./obj -o -name '*.cs' -o -name '*.csproj' \) -prune -o -type f -print | cpio -pdm --quiet "$site")
-    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|" "$site/Web.config"
+    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|; s|ftp://127\.0\.0\.1:2121/|ftp://127.0.0.1:$FTP_PORT/|; s|\"SMTPPort\" value=\"2525\"|\"SMTPPort\" value=\"$SMTP_PORT\"|; s|127\.0\.0\.1:8080/checkip|127.0.0.1:$HTTP_PORT/checkip|" "$site/Web.config"
     fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
     echo $! > "$RUN/site.pid"
     sed -e "s|@RUN@|$RUN|g; s|@SITE@|$site|g; s|@HTTP_PORT@|$HTTP_PORT|g; s|@FCGI_PORT@|$FCGI_PORT|g" \
@@ -66,13 +87,13 @@ start_site() {
 
 start_all() {
     mkdir -p "$RUN"
-    start_mariadb && start_sqlserver && start_chat && start_site
+    start_mariadb && start_sqlserver && start_chat && start_ftp && start_smtp && start_site
 }
 
 stop_all() {
     [ -f "$RUN/nginx/nginx.pid" ] && nginx -p "$RUN/nginx" -c "$RUN/nginx/nginx.conf" -s stop 2>/dev/null
     local p
-    for p in site sqlserver chat; do
+    for p in site sqlserver chat ftp smtp; do
         [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null
     done
     [ -f "$RUN/mariadb/pid" ] && kill "$(cat "$RUN/mariadb/pid")" 2>/dev/null

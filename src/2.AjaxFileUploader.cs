@@ -11,9 +11,9 @@ namespace IXROLIX
     /// </summary>
     public class AjaxFileUploader : IHttpHandler
     {
-        String user = "ftp_upload";
-        String pass = "<FTP_PASSWORD>";
-        string ftp = "ftp://localhost:1003/";
+        String user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        String pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"];
 
         string ftpRoot = "";
         string ftpFolder = "";

@@ -19,10 +19,10 @@ namespace IXROLIX
         private static cs.SIUD siud = new cs.SIUD();
         private static cs.Pr pr = new IXROLIX.cs.Pr();
         private static DataSet ds = new DataSet();
-        private static string user = "ftp_upload";
-        private static string pass = "<FTP_PASSWORD>";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
 
-        private static string ftp = "ftp://203.0.113.20:1003/OTHER/";
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "OTHER/";
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -225,7 +225,7 @@ namespace IXROLIX
             string path = "";
             byte[] fileData = null;
             string ftpfilepath = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             path = ftp + ftpfilepath + "/DRAVARIO_TEMP.xlsx";
             try
             {
@@ -428,7 +428,7 @@ namespace IXROLIX
             string path = "";
             byte[] fileData = null;
             string ftpfilepath = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             path = ftp + ftpfilepath + "/RALRIDEX_TEMP.xlsx";
             try
             {

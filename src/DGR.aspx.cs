@@ -501,9 +501,9 @@ namespace IXROLIX
             return string_value;
         }
 
-        static string user = "ftp_upload";
-        static string pass = "<FTP_PASSWORD>";
-        static string ftp = "ftp://203.0.113.20:1003/DGR/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "DGR/";
         static FtpWebRequest ftpRequest = null;
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
@@ -825,7 +825,7 @@ namespace IXROLIX
 
             string folder_temp = "REPORT/DGR_TEMP";
 
-            ftpClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            ftpClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             myurl = ftp + folder_temp + "/HCS_IXROLIX_SOLRILIO_TEMP.xlsx";
 
             try
@@ -1323,13 +1323,13 @@ namespace IXROLIX
                     }
                     
                     SmtpClient smtp = new SmtpClient();
-                    smtp.Host = "mail.cargo.example";
+                    smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                     NetworkCredential NetworkCred = new NetworkCredential();
                     NetworkCred.UserName = "dgd.ixrolix@cargo.example";
                     NetworkCred.Password = "<SMTP_PASSWORD>";
                     smtp.UseDefaultCredentials = true;
                     smtp.Credentials = NetworkCred;
-                    smtp.Port = 25;
+                    smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
 
                     string du10 = "0";
                     if (bse.list_emailid.Count > 0)

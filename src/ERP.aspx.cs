@@ -31,9 +31,9 @@ namespace IXROLIX
         private static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
         private static DataSet ds = new DataSet();
 
-        private static string user = "ftp_upload";
-        private static string pass = @"<ftp-password>";
-        private static string ftp = @"ftp://203.0.113.20:1003/ERP/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ERP/";
 
         public class XmlValue
         {

@@ -19,9 +19,9 @@ namespace IXROLIX
         static SIUD siud = new SIUD();
         static Pr pr = new Pr();
         static DataSet ds = new DataSet();
-        static string user = "FTP_USER";
-        static string pass = "FTP_PASSWORD";
-        static string ftp = "ftp://203.0.113.20:1003/OTHER/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "OTHER/";
         protected void Page_Load(object sender, EventArgs e)
         {
             
@@ -108,7 +108,7 @@ namespace IXROLIX
             string filePath = "";
             byte[] newFileData = null;
             string ftpfilesub = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("FTP_USER", "FTP_PASSWORD");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             filePath = ftp + ftpfilesub + "/Bookng_TEMP.xlsx";
             try
             {

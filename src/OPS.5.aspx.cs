@@ -243,7 +243,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -381,7 +381,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -462,7 +462,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -544,7 +544,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -628,7 +628,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -713,7 +713,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try

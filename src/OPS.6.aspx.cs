@@ -165,9 +165,9 @@ namespace IXROLIX
             public string NVCheckPhieucan { get; set; }
         }
 
-        private static string user = "ftp_upload";
-        private static string pass = "<FTP_PASSWORD>";
-        private static string ftp = "ftp://203.0.113.20:1003/OPS/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "OPS/";
         private static string storeName = "";
         private static string excel_temp = "";
         private static DataSet ds = new DataSet();
@@ -350,7 +350,7 @@ namespace IXROLIX
             string url = "";
             byte[] currentContents = null;
             string doitac = "TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + doitac + "/" + excel_temp;
 
             try

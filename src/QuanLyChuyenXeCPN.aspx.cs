@@ -1,7 +1,5 @@
 using IXROLIX.cs;
 using DevExpress.XtraReports.UI;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -25,9 +25,9 @@ namespace IXROLIX
         static Pr pr = new Pr();
         static SIUD2 siud = new SIUD2();
         static SIUD2.SIUDResult sIUDResult = new SIUD2.SIUDResult();
-        static string user = "ftp_upload";
-        static string pass = "<FTP_PASSWORD>";
-        static string ftp = "ftp://ftp.congvan.example:1003/CongVanHQ/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "CongVanHQ/";
         #endregion
         #region event
         protected void Page_Load(object sender, EventArgs e)
@@ -271,7 +271,7 @@ namespace IXROLIX
             string link = "";
             byte[] result = null;
             string folder = "TEMP";
-            ftpClient.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            ftpClient.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             link = ftp + folder + "/CongVanHQ_Temp.xlsx";
             try

@@ -296,9 +296,9 @@ namespace IXROLIX
         static FtpWebRequest ftpRequest = null;
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
-        static string user = "ftp_upload";
-        static string pass = "FTP_PASSWORD_PLACEHOLDER";
-        static string ftp = "ftp://"+HamDungChung._ipWebcare_DOC+"/DOC/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "DOC/";
         static string folder = "";
         public class FileInfo
         {

@@ -33,10 +33,10 @@ namespace IXROLIX
         static FtpWebRequest ftpRequest = null;
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
-        static string user = "ftp_upload";
-        static string pass = "<FTP_PASSWORD>";
-        static string ftp = "ftp://192.168.99.20:1003/HoaDonNhap/";
-        static string ftp1 = "ftp://192.168.99.20:1003/Other/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "HoaDonNhap/";
+        static string ftp1 = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Other/";
         static string folder = "";
 
         protected void Page_Load(object sender, EventArgs e)
@@ -1495,14 +1495,14 @@ namespace IXROLIX
                     mail.CC.Add(new MailAddress("staff.five@warehouse.example"));
 
                     SmtpClient smtp = new SmtpClient();
-                    smtp.Host = "mail.warehouse.example";
+                    smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
 
                     System.Net.NetworkCredential NetworkCred = new System.Net.NetworkCredential();
                     NetworkCred.UserName = "import.ops@warehouse.example";
                     NetworkCred.Password = "<SMTP_PASSWORD>";
                     smtp.UseDefaultCredentials = true;
                     smtp.Credentials = NetworkCred;
-                    smtp.Port = 25;
+                    smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                     // send mail
                     smtp.Send(mail);
                 }

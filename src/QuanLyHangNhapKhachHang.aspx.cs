@@ -1083,16 +1083,16 @@ namespace IXROLIX
                     mail.CC.Add(new System.Net.Mail.MailAddress("import@company.example"));
                     mail.CC.Add(new System.Net.Mail.MailAddress("staff5@company.example"));
                     System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
-                    smtp.Host = "mail.company.example";
+                    smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                     //-------- Credentials of sender email
                     System.Net.NetworkCredential Credentials = new System.Net.NetworkCredential();
-                    Credentials.UserName = "import@company.example";
-                    Credentials.Password = "<SMTP_PASSWORD>";
+                    Credentials.UserName = System.Configuration.ConfigurationManager.AppSettings["SMTPUsername"];
+                    Credentials.Password = System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"];
                     //--------done
                     smtp.UseDefaultCredentials = true;
                     smtp.Credentials = Credentials;
                     //-------- Setting port
-                    smtp.Port = 25;
+                    smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                     //-------- send email
                     smtp.Send(mail);
                     //-------- done

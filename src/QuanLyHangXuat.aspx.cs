@@ -1258,9 +1258,9 @@ namespace IXROLIX
             public string FullName5 { get; set; }
         }
 
-        private static string user = "ftp_upload";
-        private static string pass = "<ftp-password>";
-        private static string ftp = "ftp://192.168.99.20:1003/EI/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "EI/";
         public static void Save_TaifileExcelToFTP(string filename, List<TaifileExcel> taifileExcels)
         {
             using (Stream saveStream = Create_TaifileExcelFile(taifileExcels))
@@ -1311,8 +1311,8 @@ namespace IXROLIX
         {
             string link = "";
             string ftp2 = "";
-            string user1 = "ftp_upload";
-            string pass1 = "<ftp-password>";
+            string user1 = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+            string pass1 = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
             string folderName12 = "BAOCAO/TEMP";
             WebClient m_wcftp = new WebClient();
             m_wcftp.Credentials = new System.Net.NetworkCredential(user1, pass1);

@@ -21,8 +21,6 @@ using System.Web.Script.Services;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Drawing;
 
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 using System.IO.Compression;
 
@@ -32,9 +30,9 @@ namespace IXROLIX
 {
     public class QuanLyKhoNhap : System.Web.UI.Page
     {
-        private static string user = "ftp_upload";
-        private static string pass = "<FTP_PASSWORD>";
-        private static string ftp = "ftp://files.warehouse.example:1003/ThanhToan/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
         private static SIUD siud = new SIUD();
         private static Pr pr = new Pr();
         private static DataSet ds = new DataSet();
@@ -384,7 +382,7 @@ namespace IXROLIX
             byte[] outputFileContent = null;
 
             string subPatch = "BAOCAO/TEMP";
-            wc.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
             catch (WebException) { }
@@ -611,7 +609,7 @@ namespace IXROLIX
             byte[] outputFileContent = null;
 
             string subPatch = "BAOCAO/TEMP";
-            wc.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG_BANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
             catch (WebException) { }

@@ -29,9 +29,9 @@ namespace IXROLIX
         private static DataSet ds = new DataSet();
         private static string userId = "";
         private static string userGroup = "";
-        private static string user = "ftp_upload";
-        private static string pass = "<FTP_PASSWORD>";
-        private static string ftp = @"ftp://192.168.99.20:1003/ThanhToan/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
         private static string filename = "";
 
 
@@ -599,7 +599,7 @@ namespace IXROLIX
             byte[] data = null;
             string folder = "BAOCAO/TEMP";
 
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             location = ftp + folder + @"/GTTvsGTVPOD_TEM.xlsx";
 
             try
@@ -755,7 +755,7 @@ namespace IXROLIX
             byte[] data = null;
             string folder = "BAOCAO/TEMP";
 
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             location = ftp + folder + @"/ALSE日报表 BÁO CÁO HÀNG NGÀY IXROLIX - NORTHWIND.xlsx";
 
             try
@@ -905,13 +905,13 @@ namespace IXROLIX
 
                     //Add the Credentials
                     SmtpClient smtp = new SmtpClient();
-                    smtp.Host = "mail.logistics.example";
+                    smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                     NetworkCredential Credentials = new NetworkCredential();
                     Credentials.UserName = "import@logistics.example";
                     Credentials.Password = "<SMTP_PASSWORD>";
                     smtp.UseDefaultCredentials = true;
                     smtp.Credentials = Credentials;
-                    smtp.Port = 25;
+                    smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                     //Send the msg
                     string sendOrNot = "0";
                     if (ds != null && ds.Tables[0].Rows.Count > 0)

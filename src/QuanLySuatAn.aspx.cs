@@ -26,9 +26,9 @@ namespace IXROLIX
         private static string userid = "";
         private static string userGroup = "";
         private static string userId = "";
-        private static string user = "ftp_upload";
-        private static string pass = "<ftp-password>";
-        private static string ftp = "ftp://203.0.113.20:1003/SuatAn/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "SuatAn/";
         private static string[] thangToCol = new string[] { "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "AA", "AB", "AC", "AD", "AE", "AF", "AG", "AH", "AI", "AJ", "AK" };
         private static int[] buaAnSang = new int[31];
         private static int[] buaAnTrua = new int[31];
@@ -382,7 +382,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string foldername = "Template";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<ftp-password>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + foldername + "/BaoCaoSuatAnDangKi_Temp.xlsx";
             try
             {
@@ -611,7 +611,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string foldername = "Template";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<ftp-password>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + foldername + "/BaoCaoSuatAn_Temp.xlsx";
             try
             {

@@ -9,8 +9,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.IO;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using System.Data.SqlClient;
 
 namespace IXROLIX
@@ -127,9 +125,9 @@ namespace IXROLIX
         private static FtpWebResponse ftpResponse = null;
         private static Stream ftpStream = null;
 
-        private static string user = "ftp_upload";
-        private static string pass = "YOUR_FTP_PASSWORD";
-        private static string ftp = "ftp://192.168.99.20:1003/TrienKhaiVanBan/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "TrienKhaiVanBan/";
 
         private static string folder = "";
 

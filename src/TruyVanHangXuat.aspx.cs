@@ -23,7 +23,7 @@ namespace IXROLIX
         static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
         static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
         static DataSet ds = new DataSet();
-        static string user = "ftp_upload", pass = "<FTP_PASSWORD>", ftp = "ftp://192.168.99.20:1003/EI/";
+        static string user = ConfigurationManager.AppSettings["FTPUsername"], pass = ConfigurationManager.AppSettings["FTPPassword"], ftp = ConfigurationManager.AppSettings["FTPServer"] + "EI/";
         public class TaifileExcel
         {
             public string SoMaWB { get; set; }

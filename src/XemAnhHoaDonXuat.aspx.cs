@@ -72,9 +72,9 @@ namespace IXROLIX
             public string filethump { get; set; }
         }
 
-        static string user = "ftp_upload";
-        static string pass = "<ftp-password>";
-        static string ftp = "ftp://192.168.99.20:1003/HoaDon/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "HoaDon/";
         static string folder = "";
 
         [System.Web.Services.WebMethod, System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]

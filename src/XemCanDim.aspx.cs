@@ -16,9 +16,9 @@ namespace IXROLIX
         static Pr pr = new Pr();
         static DataSet ds = new DataSet();
         static string userid = "";
-        static string user = "ftp_upload";
-        static string pass = "<ftp-password>";
-        static string ftp = "ftp://192.168.99.20:1003/CanDim/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "CanDim/";
         protected void Page_Load(object sender, EventArgs e)
         {
         }
@@ -274,7 +274,7 @@ namespace IXROLIX
             WebClient wc = new WebClient();
             string fileurl = "";
             byte[] myByte = null;
-            wc.Credentials = new NetworkCredential("ftp_upload", "<ftp-password>");
+            wc.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             string sfolder = "BAOCAO/TEMP";
             fileurl = ftp + sfolder + "/CAN_DIM.xlsx";

@@ -24,7 +24,7 @@ namespace IXROLIX
 
         protected void PrintButton_Click(object sender, EventArgs e)
         {
-            string printerIp = "172.16.6.12";  // Địa chỉ IP của máy in
+            string printerIp = System.Configuration.ConfigurationManager.AppSettings["PrinterIP"];  // Địa chỉ IP của máy in
             int printerPort = 9100;            // Cổng thường được sử dụng cho in TCP P9100
             string content = "\x1B! DEMO COURT CENTER ph«ng tiÕng viÖt \n" +
                      "\x1B!\0DEMO COURT\n\n" +

@@ -78,9 +78,9 @@ namespace IXROLIX.ChamCong
         }
         #region Header
 
-        private static string user = "ftp_upload";
-        private static string pass = "<FTP_PASSWORD>";
-        private static string ftp = "ftp://192.168.99.20:1003/ChamCong/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ChamCong/";
 
         public static void Save_BaoCao_ChamCongExcelToFTP(string filename, string save_thang, string save_nam, List<ChiTietCong> save_chiTietCongs)
         {
@@ -130,7 +130,7 @@ namespace IXROLIX.ChamCong
 
 
             string folder = "Template";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folder + "/BangChamCong_Temp.xlsx";
             try
             {         

@@ -319,14 +319,14 @@ namespace IXROLIX.CongViec
                         }
 
                         SmtpClient smtp = new SmtpClient();
-                        smtp.Host = "mail.company.example";
+                        smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                         NetworkCredential NetworkCred = new NetworkCredential();
                         NetworkCred.UserName = "export@company.example";//ten mail
 
                         NetworkCred.Password = "<SMTP_PASSWORD>";//mat khau
                         smtp.UseDefaultCredentials = true;
                         smtp.Credentials = NetworkCred;
-                        smtp.Port = 25;
+                        smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                         string str_result = "0";
                         if (ds != null && ds.Tables[0].Rows.Count > 0)
                         {

@@ -56,9 +56,9 @@ namespace IXROLIX.Distribution
         private static FtpWebResponse ftpResponse = null;
         private static Stream ftpStream = null;
 
-        static string user = "ftp_upload";
-        static string pass = "<password>";
-        static string ftp = "ftp://192.168.99.20:1003/ThanhToan/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
         static string folder = "";
         protected void Page_Load(object sender, EventArgs e)
         {

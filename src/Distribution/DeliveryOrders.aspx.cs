@@ -242,9 +242,9 @@ namespace IXROLIX.Distribution
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
 
-        static String user = "ftp_upload";
-        static String pass = "<ftp-password>";
-        static String ftp = "ftp://192.168.99.20:1003/Distribution/";
+        static String user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static String pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static String ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Distribution/";
         static String folder = "";
         public static String[] directoryList(String directory)
         {

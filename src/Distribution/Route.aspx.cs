@@ -33,9 +33,9 @@ namespace IXROLIX.Distribution
 
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
-        static string user = "ftp_upload";
-        static string pass = "YOUR_FTP_PASSWORD";
-        static string ftp = "ftp://192.168.99.20:1003/Distribution/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Distribution/";
         static string folder = "";
 
         public class cRoute
@@ -582,7 +582,7 @@ namespace IXROLIX.Distribution
             WebClient request = new WebClient();
             string url = "";
             byte[] newfileData = null;
-            request.Credentials = new NetworkCredential("ftp_upload", "YOUR_FTP_PASSWORD");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + "AutoRoute/TEMP/AutoRoute_Temp.xlsx";
             try
             {

@@ -26,7 +26,7 @@ namespace IXROLIX.ThanhToan
             byte[] newFileData = null;
 
             string s_tongblock = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + @s_tongblock + "/HCS_IXROLIX_SFMTL_TEMP.xlsx";
             try
             {

@@ -41,7 +41,7 @@ namespace IXROLIX.ThanhToan
 
             String ftpDirectory = "BAOCAO/TEMP";
 
-            wc.Credentials = new NetworkCredential("<FTP_USERNAME>", "<FTP_PASSWORD>");
+            wc.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             remoteFilePath = ftp + ftpDirectory + "/HCS_IXROLIX_SFMTL_TEMP.xlsx";
 

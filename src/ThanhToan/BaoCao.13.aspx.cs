@@ -54,7 +54,7 @@ namespace IXROLIX.ThanhToan
             string URL = "";
             byte[] data = null;
             string folder = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             URL = ftp + folder + "/Bang_KN" + ".xlsx";
             try { data = webClient.DownloadData(URL); }
             catch (WebException) { }

@@ -25,7 +25,7 @@ namespace IXROLIX.ThanhToan
             byte[] fileData = null;
 
             string path = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + path + "/HCS_IXROLIX_APLITM_TEMP.xlsx";
             try
             {

@@ -8,9 +8,9 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
-        private static string user = "ftp_upload";
-        private static string pass = "YOUR_FTP_PASSWORD";
-        private static string ftp = "ftp://203.0.113.10/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"];
 
         #region tạo báo cáo excel
         public static void SaveAirKWEMBaoCaoExcelToFTP(string filename, List<AIR_KWE> save_AIR_KWEs)
@@ -56,7 +56,7 @@ namespace IXROLIX.ThanhToan
             string fileUrl = "";
             byte[] fileBytes = null;
             string folder_Url = "BAOCAO/TEMP";
-            retreive.Credentials = new NetworkCredential("ftp_upload", "YOUR_FTP_PASSWORD");
+            retreive.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             fileUrl = ftp + folder_Url + "/TEMP_KWE.xlsx";
             try
@@ -130,7 +130,7 @@ namespace IXROLIX.ThanhToan
             byte[] fileBytes = null;
             string folder_Url = "BAOCAO/TEMP";
 
-            retreive.Credentials = new NetworkCredential("ftp_upload", "YOUR_FTP_PASSWORD");
+            retreive.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             //ghi sẵn cái footer thep size bên excel 
             fileUrl = ftp + folder_Url + "/HCS_IXROLIX_LANVOTOR_ITM_TEMP.xlsx";

@@ -34,7 +34,7 @@ namespace IXROLIX.ThanhToan
             byte[] data = null;
             String folder = "BAOCAO/TEMP";
 
-            client.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             FileNameBase = ftp + folder + "/HCS_IXROLIX_SFWNC_TEMP.xlsx";
             try
             {

@@ -87,7 +87,7 @@ namespace IXROLIX.ThanhToan
             byte[] bytes = null;
             String fileStore = "BAOCAO/TEMP";
 
-            ftpClient.Credentials = new System.Net.NetworkCredential("FTP_USER_PLACEHOLDER", "FTP_PASSWORD_PLACEHOLDER");
+            ftpClient.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             link = ftp + fileStore + "/" + excel_temp;
             try
             {
@@ -279,7 +279,7 @@ namespace IXROLIX.ThanhToan
             byte[] bytes = null;
             String fileStore = "BAOCAO/TEMP";
 
-            ftpClient.Credentials = new System.Net.NetworkCredential("FTP_USER_PLACEHOLDER", "FTP_PASSWORD_PLACEHOLDER");
+            ftpClient.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             link = ftp + fileStore + "/" + excel_temp;
             try
             {

@@ -28,7 +28,7 @@ namespace IXROLIX.ThanhToan
             string path = "";
             byte[] arrayRes = null;
             string folder_ftp = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             // ftp and excel_temp are class-level values, so every report starts from the same
             // template file.
             path = ftp + folder_ftp + "/" + excel_temp;
@@ -189,7 +189,7 @@ namespace IXROLIX.ThanhToan
             string path = "";
             byte[] arrayRes = null;
             string folder_ftp = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             path = ftp + folder_ftp + "/" + excel_temp;
             try
             {

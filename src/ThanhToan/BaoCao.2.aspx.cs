@@ -1,8 +1,5 @@
 using DevExpress.XtraCharts;
 using DevExpress.XtraReports.UI;
-using iTextSharp.text;
-using iTextSharp.text.html.simpleparser;
-using iTextSharp.text.pdf;
 using Newtonsoft.Json;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
@@ -29,7 +26,7 @@ namespace IXROLIX.ThanhToan
             string url = "";
             byte[] fileData = null;
             string path = "BAOCAO/TEMP";
-            request.Credentials = new System.Net.NetworkCredential("ftp_upload", "<ftp-password>");
+            request.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + path + "/" + "LOGISTICS_MAPLE.xlsx";
             try
             {
@@ -485,7 +482,7 @@ namespace IXROLIX.ThanhToan
             string url = "";
             byte[] fileData = null;
             string path = "BAOCAO/TEMP";
-            request.Credentials = new System.Net.NetworkCredential("ftp_upload", "<ftp-password>");
+            request.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + path + "/" + "LOGISTICS_LANNOTOR.xlsx";
             try
             {
@@ -573,7 +570,7 @@ namespace IXROLIX.ThanhToan
             string url = "";
             byte[] fileData = null;
             string path = "BAOCAO/TEMP";
-            request.Credentials = new System.Net.NetworkCredential("ftp_upload", "<ftp-password>");
+            request.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + path + "/" + "LOGISTICS_ALRATRA.xlsx";
             try
             {

@@ -16,8 +16,6 @@ using Company.Interface;
 using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using OfficeOpenXml.Drawing;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using IXROLIX.LogiAspx.Reports;
 using Newtonsoft.Json;
 using System.Net.Http;

@@ -37,9 +37,7 @@ namespace IXROLIX.ThanhToan
             string stFilePath = "";
             byte[] Bytes = null;
             string formName = "BAOCAO/TEMP";
-            // Template downloads use this fixed login, while uploads use the shared user and pass
-            // fields. The two can point at different accounts on the same server.
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             // ftp must end with a path separator, because BAOCAO/TEMP is appended directly to it.
             stFilePath = ftp + formName + "/" + "LOGISTICS_EI.xlsx";
             try
@@ -137,7 +135,7 @@ namespace IXROLIX.ThanhToan
             string stFilePath = "";
             byte[] Bytes = null;
             string formName = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             stFilePath = ftp + formName + "/" + "LOGISTICS_EI_SEA.xlsx";
             try
             {
@@ -270,7 +268,7 @@ namespace IXROLIX.ThanhToan
             string stFilePath = "";
             byte[] Bytes = null;
             string formName = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             stFilePath = ftp + formName + "/" + "LOGISTICS_KN_WNC.xlsx";
             try
             {
@@ -386,7 +384,7 @@ namespace IXROLIX.ThanhToan
             string stFilePath = "";
             byte[] Bytes = null;
             string formName = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             stFilePath = ftp + formName + "/" + "LOGISTICS_RAM.xlsx";
             try
             {

@@ -25,7 +25,7 @@ namespace IXROLIX.ThanhToan
             var downloadURL = "";
             byte[] templatefile = null;
             string templateurl = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             // The template path is relative to the ftp base, so the same folder layout must exist
             // under BAOCAO/TEMP on the server.
@@ -187,7 +187,7 @@ namespace IXROLIX.ThanhToan
             var downloadURL = "";
             byte[] templatefile = null;
             string templateurl = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             downloadURL = ftp + templateurl + "/LOGISTICS_EI_AIR.xlsx";
 
@@ -318,7 +318,7 @@ namespace IXROLIX.ThanhToan
             var downloadURL = "";
             byte[] templatefile = null;
             string templateurl = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             downloadURL = ftp + templateurl + "/LOGISTICS_EI_TRUCK.xlsx";
 
@@ -449,7 +449,7 @@ namespace IXROLIX.ThanhToan
             var downloadURL = "";
             byte[] templatefile = null;
             string templateurl = "BAOCAO/TEMP";
-            client.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             downloadURL = ftp + templateurl + "/LOGISTICS_DRE.xlsx";
 

@@ -157,7 +157,7 @@ namespace IXROLIX.ThanhToan
 
             string HOMEFTP = @"BAOCAO/TEMP";
 
-            request.Credentials = new NetworkCredential(@"FTP_USER_PLACEHOLDER", @"FTP_PASSWORD_PLACEHOLDER");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             FULURLMAUEXCEL = ftp + HOMEFTP + @"/KIEM_SOAT_VAN_TAI_TEMP.xlsx";
 

@@ -73,7 +73,7 @@ namespace IXROLIX.ThanhToan
             byte[] dataExcel = null;
 
             string ftpDirectory = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             filename = ftp + ftpDirectory + "/HCS_IXROLIX_GTT.xlsx";
             // If the download fails the exception is swallowed and dataExcel stays null, so the
             // failure surfaces at the MemoryStream constructor below and not here.
@@ -223,7 +223,7 @@ namespace IXROLIX.ThanhToan
             byte[] dataExcel = null;
 
             string ftpDirectory = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             // Each report type has its own template file in BAOCAO/TEMP. The row-16 start and the
             // column letters below must match that file's header.
             filename = ftp + ftpDirectory + "/HCS_IXROLIX_EFL.xlsx";
@@ -341,7 +341,7 @@ namespace IXROLIX.ThanhToan
             byte[] dataExcel = null;
 
             string ftpDirectory = "BAOCAO/TEMP";
-            webClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             // This template file name carries a _TEMP suffix, unlike the GTT and EFL templates.
             filename = ftp + ftpDirectory + "/HCS_IXROLIX_FDI_TEMP.xlsx";
             try

@@ -17,7 +17,7 @@ namespace IXROLIX.ThanhToan
             byte[] objData = null;
             string templatepath = "BAOCAO/TEMP";
 
-            request.Credentials = new NetworkCredential("FTP_USER_PLACEHOLDER", "FTP_PASSWORD_PLACEHOLDER");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             localfile = ftp + templatepath + "/HCS_IXROLIX_UNIQUE.xlsx";
             try
             {
@@ -140,7 +140,7 @@ namespace IXROLIX.ThanhToan
             byte[] objData = null;
             string templatepath = "BAOCAO/TEMP";
 
-            request.Credentials = new NetworkCredential("FTP_USER_PLACEHOLDER", "FTP_PASSWORD_PLACEHOLDER");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             localfile = ftp + templatepath + "/HCS_IXROLIX_JALTALOR_TEMP.xlsx";
             try
             {

@@ -9,8 +9,6 @@ using DevExpress.XtraReports.UI;
 using System.Web.UI.WebControls;
 using System.IO;
 using IXROLIX.ACM;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using OfficeOpenXml;
 using DevExpress.XtraPrinting;
 using System.Net;
@@ -43,7 +41,7 @@ namespace IXROLIX.ThanhToan
             byte[] downFileByteArr = null;
 
             string sFolder = "BAOCAO/TEMP";
-            ftpClient.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            ftpClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             sFileName = ftp + sFolder + "/" + "HCS_IXROLIX_DRAREMEX_TEMP" + ".xlsx";
             //down file
             try

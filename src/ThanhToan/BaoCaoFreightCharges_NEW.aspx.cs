@@ -32,7 +32,7 @@ namespace IXROLIX.ThanhToan
             try
             {
                 string downloadFolder1 = "BAOCAO/TEMP";
-                request1.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+                request1.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
                 url1 = ftp + downloadFolder1 + "/HCS_IXROLIX_SMKHP_TEMP.xlsx";
                 newFileData = request1.DownloadData(url1);
 

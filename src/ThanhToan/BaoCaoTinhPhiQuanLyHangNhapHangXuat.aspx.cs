@@ -32,7 +32,7 @@ namespace IXROLIX.ThanhToan
             byte[] responseArray = null;
 
             string Folder = "BAOCAO/TEMP";
-            myWebClient.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            myWebClient.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             // The template path is the ftp base plus the BAOCAO/TEMP folder. The template is
             // expected to supply headers, rate tables and the sheet names that the formulas below

@@ -35,7 +35,7 @@ namespace IXROLIX.ThanhToan
             String url = "";
             byte[] excelData=null;
             string folderName = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folderName + "/HCS_IXROLIX_APLITM_TEMP.xlsx";
             try
             {

@@ -381,7 +381,7 @@ namespace IXROLIX.ThanhToan
             // The template is always read from this folder, separate from the BAOCAO folder that
             // finished reports are written to.
             string folder_ftp = "BAOCAO/TEMP";
-            wr.Credentials = new System.Net.NetworkCredential("ftp_upload", "<ftp-password>");
+            wr.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folder_ftp + "/" + excel_temp;
             
             try

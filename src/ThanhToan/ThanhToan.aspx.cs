@@ -31,9 +31,9 @@ namespace IXROLIX.ThanhToan
         private static FtpWebRequest ftpRequest = null;
         private static FtpWebResponse ftpResponse = null;
         private static Stream ftpStream = null;
-        private static string user = "ftp_upload";
-        private static string pass = "<ftp-password>";
-        private static string ftp = "ftp://192.168.99.20:1003/ThanhToan/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
         private static string folder = "";
         private static List<string> listIdAdminThongKe = new List<string>(new string[] { "1", "8", "9", "20", "83", "84", "111", "94" });
 

@@ -74,7 +74,7 @@ namespace IXROLIX.ThanhToan
             string temp_uri = "";
             Byte[] temp_Bytes = null;
             string temp_FilePath = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             temp_uri = ftp + temp_FilePath + "/HCS_IXROLIX_TORTEDEX_TEMP.xlsx";
             try
             {
@@ -201,7 +201,7 @@ namespace IXROLIX.ThanhToan
             string temp_uri = "";
             Byte[] temp_Bytes = null;
             string temp_FilePath = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             temp_uri = ftp + temp_FilePath + "/HCS_IXROLIX_LUX_TEMP.xlsx";
             try
             {

@@ -5,9 +5,9 @@ namespace IXROLIX.KhaiBaoYTe.cs
 {
     public class ftp
     {
-        public const string _ftp = "ftp://10.10.0.19:1001/";
-        public const string _user = "FTP_USER_PLACEHOLDER";
-        public const string _pass = "FTP_PASSWORD_PLACEHOLDER";
+        public static readonly string _ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"];
+        public static readonly string _user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        public static readonly string _pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static FtpWebRequest ftpRequest = null;
         private static FtpWebResponse ftpResponse = null;
         private static Stream ftpStream = null;
