@@ -66,7 +66,6 @@ start_ftp() {
 
 # The mail server: Debian's aiosmtpd, keeping each message it receives in the maildir $RUN/mail.
 start_smtp() {
-    mkdir -p "$RUN/mail"
     /usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$SMTP_PORT" -c aiosmtpd.handlers.Mailbox "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
     echo $! > "$RUN/smtp.pid"
     wait_port "$SMTP_PORT"

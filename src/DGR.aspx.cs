@@ -1327,7 +1327,7 @@ namespace IXROLIX
                     NetworkCredential NetworkCred = new NetworkCredential();
                     NetworkCred.UserName = "dgd.ixrolix@cargo.example";
                     NetworkCred.Password = "<SMTP_PASSWORD>";
-                    smtp.UseDefaultCredentials = true;
+                    smtp.UseDefaultCredentials = false;
                     smtp.Credentials = NetworkCred;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
 

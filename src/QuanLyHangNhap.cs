@@ -1500,7 +1500,7 @@ namespace IXROLIX
                     System.Net.NetworkCredential NetworkCred = new System.Net.NetworkCredential();
                     NetworkCred.UserName = "import.ops@warehouse.example";
                     NetworkCred.Password = "<SMTP_PASSWORD>";
-                    smtp.UseDefaultCredentials = true;
+                    smtp.UseDefaultCredentials = false;
                     smtp.Credentials = NetworkCred;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                     // send mail

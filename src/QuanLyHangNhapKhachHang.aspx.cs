@@ -1089,7 +1089,7 @@ namespace IXROLIX
                     Credentials.UserName = System.Configuration.ConfigurationManager.AppSettings["SMTPUsername"];
                     Credentials.Password = System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"];
                     //--------done
-                    smtp.UseDefaultCredentials = true;
+                    smtp.UseDefaultCredentials = false;
                     smtp.Credentials = Credentials;
                     //-------- Setting port
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);

@@ -909,7 +909,7 @@ namespace IXROLIX
                     NetworkCredential Credentials = new NetworkCredential();
                     Credentials.UserName = "import@logistics.example";
                     Credentials.Password = "<SMTP_PASSWORD>";
-                    smtp.UseDefaultCredentials = true;
+                    smtp.UseDefaultCredentials = false;
                     smtp.Credentials = Credentials;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                     //Send the msg

@@ -324,7 +324,7 @@ namespace IXROLIX.CongViec
                         NetworkCred.UserName = "export@company.example";//ten mail
 
                         NetworkCred.Password = "<SMTP_PASSWORD>";//mat khau
-                        smtp.UseDefaultCredentials = true;
+                        smtp.UseDefaultCredentials = false;
                         smtp.Credentials = NetworkCred;
                         smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
                         string str_result = "0";
