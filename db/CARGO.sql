@@ -389,6 +389,10 @@ BEGIN
     SELECT g.*, IFNULL(b.KhachHang, '') AS KhachHang, b.GiaBan, b.GiaDeXuat
     FROM Truck_GiaMua g LEFT JOIN Truck_GiaBan b ON b.GiaMuaId = g.Id
     ORDER BY g.Tuyen, g.Id;
+END$$
+
+DELIMITER ;
+
 -- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
 -- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
 CREATE TABLE IF NOT EXISTS ThanhToan (
