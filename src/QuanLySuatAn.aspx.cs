@@ -382,7 +382,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string foldername = "Template";
 
-            request.Credentials = new NetworkCredential(user, pass);
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + foldername + "/BaoCaoSuatAnDangKi_Temp.xlsx";
             try
             {
@@ -611,7 +611,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string foldername = "Template";
 
-            request.Credentials = new NetworkCredential(user, pass);
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + foldername + "/BaoCaoSuatAn_Temp.xlsx";
             try
             {

@@ -130,7 +130,7 @@ namespace IXROLIX.ChamCong
 
 
             string folder = "Template";
-            request.Credentials = new NetworkCredential(user, pass);
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folder + "/BangChamCong_Temp.xlsx";
             try
             {         
