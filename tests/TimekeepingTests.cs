@@ -19,6 +19,39 @@ public class TimekeepingTests
             Site.Sql("ChamCong", $"INSERT INTO ChamCong (NhanVienId, NgayGioChamCong, LoaiChamCong) VALUES ({id}, '{c.at}', {c.io})");
     }
 
+    static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
+
+    /// <summary>Puts a one-sheet workbook on the file server as the template that an export starts from.</summary>
+    static void Template(string folder, string name)
+    {
+        Directory.CreateDirectory(Path.Combine(FtpDir, folder, "BaoCao"));
+        var path = Path.Combine(FtpDir, folder, "Template", name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        if (File.Exists(path)) return;
+        using var zip = new System.IO.Compression.ZipArchive(File.Create(path + "." + Guid.NewGuid()), System.IO.Compression.ZipArchiveMode.Create);
+        void Part(string n, string xml) { using var w = new StreamWriter(zip.CreateEntry(n).Open()); w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + xml); }
+        const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships", pkg = "http://schemas.openxmlformats.org/package/2006/";
+        Part("[Content_Types].xml", $"<Types xmlns=\"{pkg}content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+        Part("_rels/.rels", $"<Relationships xmlns=\"{pkg}relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+        Part("xl/workbook.xml", $"<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"{rel}\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+        Part("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{pkg}relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+        Part("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData/></worksheet>");
+        zip.Dispose();
+        var made = Directory.GetFiles(Path.GetDirectoryName(path), name + ".*");
+        foreach (var f in made) { try { File.Move(f, path); } catch (IOException) { File.Delete(f); } }
+    }
+
+    /// <summary>The cells that have a value in an exported workbook's first sheet, as "A4=1 B4=..." text.</summary>
+    static string Cells(string path)
+    {
+        using var zip = System.IO.Compression.ZipFile.OpenRead(path);
+        string Read(string n) { var e = zip.GetEntry(n); return e == null ? "" : new StreamReader(e.Open()).ReadToEnd(); }
+        var shared = System.Text.RegularExpressions.Regex.Matches(Read("xl/sharedStrings.xml"), "<si>(.*?)</si>")
+            .Select(m => System.Text.RegularExpressions.Regex.Match(m.Groups[1].Value, "<t[^>]*>([^<]*)</t>").Groups[1].Value).ToList();
+        var cells = System.Text.RegularExpressions.Regex.Matches(Read("xl/worksheets/sheet1.xml"), "<c r=\"([A-Z]+[0-9]+)\"([^>]*)>(?:<f>[^<]*</f>)?<v>([^<]*)</v>");
+        return string.Join(" ", cells.Select(m => m.Groups[1].Value + "=" + (m.Groups[2].Value.Contains("t=\"s\"") ? shared[int.Parse(m.Groups[3].Value)] : m.Groups[3].Value)));
+    }
+
     static async Task<Site> Admin()
     {
         var site = new Site();
@@ -242,5 +275,48 @@ public class TimekeepingTests
 
         await site.Post(new() { ["ctl00$MainContent$txtDVAIPSID"] = id, ["ctl00$MainContent$btnXoaBKS"] = "Xóa" });
         Assert.Empty(Site.Sql("CARGO", $"SELECT 1 FROM DVAIPS WHERE DVAIPSID = {id}"));
+    }
+
+    [Fact]
+    public async Task XuatBangChamCongPutsTheMonthsDayAndNightHoursOnTheFileServer()
+    {
+        var (id, name, _) = Employee();
+        int year = Random.Shared.Next(2040, 2999);
+        Clock(id, ($"{year}-03-02 08:00", 0), ($"{year}-03-02 17:00", 1), ($"{year}-03-03 20:00", 0), ($"{year}-03-04 06:30", 1));
+        Template("ChamCong", "BangChamCong_Temp.xlsx");
+        var site = await Admin();
+        Assert.Equal("{\"d\":\"OK\"}", await site.Call("ChamCong/XuatBangChamCong.aspx/XuatBangCong", $"{{\"ajaxGet3\":{{\"get1\":\"3\",\"get2\":\"{year}\",\"get3\":\"ALL\"}}}}"));
+        var cells = Cells(Path.Combine(FtpDir, "ChamCong", "BaoCao", $"BangChamCong_ALL_Thang_3_Nam_{year}.xlsx"));
+        Assert.Contains($"A4=1 B4={id} ", cells);
+        Assert.Contains($"D4={name} E4=Khai thác F4=Ngày", cells);
+        Assert.Contains("H4=8 I4=1 J4=0.5 ", cells);
+        Assert.Contains("I5=2 J5=6 ", cells);
+        Assert.Contains("AL4=9.5 AM4=1.19 AN4=17.5 AO4=2.19", cells);
+        Assert.Contains("AL5=8 AM5=1", cells);
+    }
+
+    [Fact]
+    public async Task SuatAnExportsCountTheMealsOrderedAndServedByDay()
+    {
+        var (id, name, _) = Employee();
+        int year = Random.Shared.Next(2040, 2999);
+        Site.Sql("HR", $"INSERT INTO QL_SuatAn_DangKi (MaNV, CongTy, BoPhan, SoLuongSuat, NgayAn, BuaAn, HienThi) VALUES ({id}, 'ASG', 'Kho', 1, '{year}-05-02', 'Trưa', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-03', 'Tối', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-04', 'Tối', 0)");
+        Site.Sql("HR", $"INSERT INTO QL_SuatAn (MaNV, NgayGioAn, BuaAn, HienThi) VALUES ({id}, '{year}-05-02 11:30', 'Trưa', 1), ({id}, '{year}-05-02 18:30', 'Tối', 1)");
+        Template("SuatAn", "BaoCaoSuatAnDangKi_Temp.xlsx");
+        Template("SuatAn", "BaoCaoSuatAn_Temp.xlsx");
+        var site = await Admin();
+        var month = $"{{\"ajaxGet3\":{{\"get1\":\"5\",\"get2\":\"{year}\",\"get3\":\"\"}}}}";
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAnDangKi", month));
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAn", month));
+        var ordered = Cells(Path.Combine(FtpDir, "SuatAn", "BaoCao", $"SuatAn_DangKi_Thang_5_Nam_{year}.xlsx"));
+        Assert.Contains($"A4=1 C4={id} D4={name} E4=Kho 1", ordered);
+        Assert.Contains("H4=1 ", ordered);
+        Assert.Contains("I5=1 ", ordered);
+        Assert.Contains("AL4=2", ordered);
+        var served = Cells(Path.Combine(FtpDir, "SuatAn", "BaoCao", $"SuatAn_Thang_5_Nam_{year}.xlsx"));
+        Assert.Contains("H4=1 ", served);
+        Assert.Contains("H5=1 ", served);
+        Assert.Contains("AL4=2", served);
+        Assert.Equal("{\"d\":\"lỗi\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAnDangKi", $"{{\"ajaxGet3\":{{\"get1\":\"5\",\"get2\":\"{year + 1000}\",\"get3\":\"\"}}}}"));
     }
 }
