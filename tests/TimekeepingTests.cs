@@ -319,4 +319,21 @@ public class TimekeepingTests
         Assert.Contains("AL4=2", served);
         Assert.Equal("{\"d\":\"lỗi\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAnDangKi", $"{{\"ajaxGet3\":{{\"get1\":\"5\",\"get2\":\"{year + 1000}\",\"get3\":\"\"}}}}"));
     }
+
+    [Fact]
+    public async Task ClockingsAreChangedOnlyByTheUsersAllowedTo()
+    {
+        var (id, _, _) = Employee();
+        Clock(id, ("2026-05-04 08:40", 0));
+        var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id}").Single();
+        int uid = Random.Shared.Next(100000, int.MaxValue);
+        var user = "u" + Guid.NewGuid().ToString("N")[..10];
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({uid}, '{user}', MD5('pw1'), '{user}', 1)");
+        var site = new Site();
+        await site.LogIn(user, "pw1");
+        Assert.Equal("{\"d\":\"error\"}", await site.Call("BCC.aspx/CapNhatChamCong",
+            $"{{\"ajaxGet6\":{{\"get1\":\"3\",\"get2\":\"{id}\",\"get3\":\"{ccid}\",\"get4\":\"\",\"get5\":\"\",\"get6\":\"\"}}}}"));
+        await site.Call("ChamCong/DiMuon.aspx/UpdateDiMuon", $"{{\"ajaxGet4\":{{\"get1\":\"2\",\"get2\":\"Tắc đường\",\"get3\":\"\",\"get4\":\"{ccid}\"}}}}");
+        Assert.Equal(new string[] { null }, Site.Sql("ChamCong", $"SELECT LyDoDiMuon FROM ChamCong WHERE ChamCongId = {ccid}"));
+    }
 }
