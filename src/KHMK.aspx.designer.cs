@@ -1,0 +1,7 @@
+namespace IXROLIX
+{
+    public partial class KHMK
+    {
+        protected global::System.Web.UI.WebControls.Button btnDownloadKeHoachKH;
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="TrangThai.ascx.cs" Inherits="IXROLIX.UC.TrangThaiNhanVien" %>
