@@ -22,7 +22,7 @@ namespace IXROLIX
                 int type = 0;
                 string hawbPreAlert = iText.Substring(iText.IndexOf("|1|") + 1).Split(new string[] { "+-----+" }, StringSplitOptions.None)[0]
                                                         .Trim()
-                                                        .Replace(Environment.NewLine, "")
+                                                        .Replace("\r\n", "")
                                                         .Replace("|||", "| ||");
 
                 string[] hawbList = hawbPreAlert.Substring(0, hawbPreAlert.Length - 1).Split(new string[] { "||" }, StringSplitOptions.None);
