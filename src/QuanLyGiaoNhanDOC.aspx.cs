@@ -14,7 +14,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.IO;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraReports.Web;
-using DevExpress.XtraPrinting;
 using DevExpress.Web;
 using System.Data.SqlClient;
 using System.Web.UI.Adapters;
@@ -296,9 +295,9 @@ namespace IXROLIX
         static FtpWebRequest ftpRequest = null;
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
-        static string user = "ftp_upload";
-        static string pass = "FTP_PASSWORD_PLACEHOLDER";
-        static string ftp = "ftp://"+HamDungChung._ipWebcare_DOC+"/DOC/";
+        static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "DOC/";
         static string folder = "";
         public class FileInfo
         {

@@ -11,7 +11,6 @@ using System.IO;
 using DevExpress.XtraReports.UI;
 using EditControl;
 using EDITXML;
-using DevExpress.XtraPrinting;
 using System.Collections.Generic;
 using Ionic.Zlib;
 using DevExpress.XtraReports.Web;
@@ -34,7 +33,7 @@ namespace IXROLIX.ThanhToan
             byte[] data = null;
             String folder = "BAOCAO/TEMP";
 
-            client.Credentials = new System.Net.NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            client.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             FileNameBase = ftp + folder + "/HCS_IXROLIX_SFWNC_TEMP.xlsx";
             try
             {
