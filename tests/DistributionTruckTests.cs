@@ -165,4 +165,26 @@ public class DistributionTruckTests
         Assert.Equal("1", route.GetProperty("CheckReceiveFromFactory").GetString());
         Assert.Equal("Driver", route.GetProperty("GiaoHangNguoiGiao").GetString());
     }
+
+    [Fact]
+    public async Task APlanUploadedAsExcelBecomesDeliveryOrdersAndUnroutedOrdersGoToAnAutoRouteFile()
+    {
+        var site = await Admin();
+        var (sub, plan) = ("s" + Id(), $"2025-{Random.Shared.Next(1, 12):00}-{Random.Shared.Next(1, 28):00} 08:00");
+        var form = new MultipartFormDataContent
+        {
+            { new StringContent("Distribution"), "root" }, { new StringContent("DeliveryOrders/" + sub), "folder" },
+            { new StringContent(plan), "ngaykehoach" }, { new StringContent(sub), "subfolder" },
+            { new ByteArrayContent(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", "KeHoachGiaoHang.xlsx"))), "file", "KeHoachGiaoHang.xlsx" }
+        };
+        Assert.True((await site.Http.PostAsync("AjaxFileUploader.ashx", form)).IsSuccessStatusCode);
+        Assert.Equal(new[] { "PRD-1 4 1", "PRD-2 5 0" }, Site.Sql("cargo",
+            $"SELECT CONCAT(ProductId, ' ', QuailityOrder, ' ', QuailityPromotion) FROM Distribution_DeliveryOrders WHERE Folder = '{sub}' AND PlanDateTime = '{plan}' ORDER BY Id"));
+
+        var file = "auto" + Id();
+        Assert.Equal("ok", D(await site.Call("Distribution/Route.aspx/SaveAutoRouteExcel", $$$"""{"ajaxGet":{"get":"{{{file}}}"}}""")).GetString());
+        var path = Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR"), "Distribution", "AutoRoute", file + ".xlsx");
+        Assert.True(new FileInfo(path).Length > 0);
+        Site.Sql("cargo", $"DELETE FROM Distribution_DeliveryOrders WHERE Folder = '{sub}'");
+    }
 }
