@@ -21,26 +21,6 @@ public class TimekeepingTests
 
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
 
-    /// <summary>Puts a one-sheet workbook on the file server as the template that an export starts from.</summary>
-    static void Template(string folder, string name)
-    {
-        Directory.CreateDirectory(Path.Combine(FtpDir, folder, "BaoCao"));
-        var path = Path.Combine(FtpDir, folder, "Template", name);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        if (File.Exists(path)) return;
-        using var zip = new System.IO.Compression.ZipArchive(File.Create(path + "." + Guid.NewGuid()), System.IO.Compression.ZipArchiveMode.Create);
-        void Part(string n, string xml) { using var w = new StreamWriter(zip.CreateEntry(n).Open()); w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + xml); }
-        const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships", pkg = "http://schemas.openxmlformats.org/package/2006/";
-        Part("[Content_Types].xml", $"<Types xmlns=\"{pkg}content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-        Part("_rels/.rels", $"<Relationships xmlns=\"{pkg}relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-        Part("xl/workbook.xml", $"<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"{rel}\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
-        Part("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{pkg}relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
-        Part("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData/></worksheet>");
-        zip.Dispose();
-        var made = Directory.GetFiles(Path.GetDirectoryName(path), name + ".*");
-        foreach (var f in made) { try { File.Move(f, path); } catch (IOException) { File.Delete(f); } }
-    }
-
     /// <summary>The cells that have a value in an exported workbook's first sheet, as "A4=1 B4=..." text.</summary>
     static string Cells(string path)
     {
@@ -283,7 +263,6 @@ public class TimekeepingTests
         var (id, name, _) = Employee();
         int year = Random.Shared.Next(2040, 2999);
         Clock(id, ($"{year}-03-02 08:00", 0), ($"{year}-03-02 17:00", 1), ($"{year}-03-03 20:00", 0), ($"{year}-03-04 06:30", 1));
-        Template("ChamCong", "BangChamCong_Temp.xlsx");
         var site = await Admin();
         Assert.Equal("{\"d\":\"OK\"}", await site.Call("ChamCong/XuatBangChamCong.aspx/XuatBangCong", $"{{\"ajaxGet3\":{{\"get1\":\"3\",\"get2\":\"{year}\",\"get3\":\"ALL\"}}}}"));
         var cells = Cells(Path.Combine(FtpDir, "ChamCong", "BaoCao", $"BangChamCong_ALL_Thang_3_Nam_{year}.xlsx"));
@@ -302,8 +281,6 @@ public class TimekeepingTests
         int year = Random.Shared.Next(2040, 2999);
         Site.Sql("HR", $"INSERT INTO QL_SuatAn_DangKi (MaNV, CongTy, BoPhan, SoLuongSuat, NgayAn, BuaAn, HienThi) VALUES ({id}, 'ASG', 'Kho', 1, '{year}-05-02', 'Trưa', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-03', 'Tối', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-04', 'Tối', 0)");
         Site.Sql("HR", $"INSERT INTO QL_SuatAn (MaNV, NgayGioAn, BuaAn, HienThi) VALUES ({id}, '{year}-05-02 11:30', 'Trưa', 1), ({id}, '{year}-05-02 18:30', 'Tối', 1)");
-        Template("SuatAn", "BaoCaoSuatAnDangKi_Temp.xlsx");
-        Template("SuatAn", "BaoCaoSuatAn_Temp.xlsx");
         var site = await Admin();
         var month = $"{{\"ajaxGet3\":{{\"get1\":\"5\",\"get2\":\"{year}\",\"get3\":\"\"}}}}";
         Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAnDangKi", month));
