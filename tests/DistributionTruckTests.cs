@@ -32,7 +32,7 @@ public class DistributionTruckTests
     public async Task AUserOutsideTheTruckListIsSentToTheDefaultPage()
     {
         var name = "truck" + Id();
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{name}', MD5('pw'), 'Truck user', 1)");
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({Random.Shared.Next(100000, 999999)}, '{name}', MD5('pw'), 'Truck user', 1)");
         var site = new Site();
         await site.LogIn(name, "pw");
         await site.Get("Truck/GiaMua.aspx");
