@@ -122,7 +122,7 @@ public class TimekeepingTests
         var site = await Admin();
         var list = await site.Call("ChamCong/BangChamCongLoi.aspx/reChamCongLoi", "{\"ajaxGet2\":{\"get1\":\"9\",\"get2\":\"2026\"}}");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
-        Assert.Contains("09:00", list);
+        Assert.Contains("9/2/2026 9:00:00 AM", list);
     }
 
     [Fact]
