@@ -409,3 +409,407 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Office: daily reports, work news board, error log, document roll-out, customs letters, health declarations
+
+CREATE TABLE BaoCaoNgay_MauBaoCao (
+    Id INT AUTO_INCREMENT PRIMARY KEY, BoPhan VARCHAR(100), MauBaoCao TEXT, ThuTu INT
+);
+CREATE TABLE BaoCaoNgay_UserBaoCao (
+    Id INT AUTO_INCREMENT PRIMARY KEY, WebUserId INT, MauBaoCao INT
+);
+CREATE TABLE BaoCaoNgay_BaoCao (
+    Id INT AUTO_INCREMENT PRIMARY KEY, MauBaoCaoId INT, NgayBaoCao DATE, NoiDungBaoCao TEXT,
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE CongViec_BangTin (
+    Id INT AUTO_INCREMENT PRIMARY KEY, HoanThanh INT DEFAULT 0, NgayHoanThanh DATETIME, UuTien VARCHAR(50),
+    BoPhan VARCHAR(100), CaNhan VARCHAR(50), NgayBatDau DATETIME, HanKetThuc DATETIME, NoiDung TEXT, SuaNoiDung VARCHAR(10),
+    PhanLoai VARCHAR(100), NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+CREATE TABLE CongViec_ThucHien (
+    Id INT AUTO_INCREMENT PRIMARY KEY, BangTinId INT, UserId VARCHAR(50), NoiDung TEXT,
+    NgayTao DATETIME DEFAULT NOW(), NgaySua DATETIME
+);
+-- Who may be given work: a department, or a person (an account's Id) in it.
+CREATE TABLE CongViec_DoiTuong (
+    Id INT AUTO_INCREMENT PRIMARY KEY, BoPhan VARCHAR(100), CaNhan VARCHAR(50), Admin VARCHAR(10), GhiChu VARCHAR(500),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+-- Mailing lists; group_ 'BanGiaoCa' is the shift hand-over report's.
+CREATE TABLE IF NOT EXISTS EmailList (
+    id INT AUTO_INCREMENT PRIMARY KEY, email_name VARCHAR(200), email VARCHAR(200), type_ VARCHAR(10),
+    active VARCHAR(10) DEFAULT '1', group_ VARCHAR(50), dgr VARCHAR(10), eusu VARCHAR(10)
+);
+
+CREATE TABLE QuanLyLoi_DanhSach (
+    Id INT AUTO_INCREMENT PRIMARY KEY, MaSo VARCHAR(50), BoPhan VARCHAR(100), NgayPhatSinh DATETIME, NoiDung TEXT,
+    ViTriPhatSinh VARCHAR(200), NguyenNhan TEXT, XuLy TEXT, CaNhanDonViNhanBaoCao VARCHAR(300), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+CREATE TABLE QuanLyLoi_DanhSachNhanVien (
+    Id INT AUTO_INCREMENT PRIMARY KEY, DanhSachId INT, NhanVienId VARCHAR(50), MaKhachHang VARCHAR(50), Loai VARCHAR(50)
+);
+CREATE TABLE QuanLyLoi_DanhMucHuongDan (
+    Id INT AUTO_INCREMENT PRIMARY KEY, MaSo VARCHAR(50), NoiDung TEXT, ViTri VARCHAR(200), NguyenNhan TEXT, CacBuocXuLy TEXT,
+    TrachNhiemXuLy VARCHAR(300), TrachNhiemKiemTra VARCHAR(300), CaNhanDonViNhanBaoCao VARCHAR(300), TrachNhiemTheoDoi VARCHAR(300),
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+CREATE TABLE QuanLyLoi_PheDuyet (
+    Id INT AUTO_INCREMENT PRIMARY KEY, DanhSachId INT, PhuongAnXuLy TEXT, LyDo TEXT, NgayYeuCauXuLyXong DATETIME,
+    NguoiPheDuyet VARCHAR(50), NgayPheDuyet DATETIME, NgaySuaPheDuyet DATETIME, KiemTraXacNhan TEXT, BienPhapTiepTheo TEXT,
+    NgayKiemTra DATETIME, NguoiKiemTra VARCHAR(50), NgayCapNhatKiemTra DATETIME, NgaySuaCapNhatKiemTra DATETIME,
+    XacNhanDongSuVu VARCHAR(10), NguoiXacNhanDongSuVu VARCHAR(50), NgayXacNhanDongSuVu DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS Airlines (
+    Prefix CHAR(3) PRIMARY KEY, IATADesignator VARCHAR(3), AirlinesName VARCHAR(100)
+);
+CREATE TABLE TrienKhaiVanBan (
+    Id INT AUTO_INCREMENT PRIMARY KEY, KhoHang VARCHAR(100), HangHangKhong VARCHAR(100), ViTri VARCHAR(200), BoPhan VARCHAR(100),
+    NgayTrienKhai DATETIME, NgayHieuLuc DATETIME, NgayHetHieuLuc DATETIME, NoiDung TEXT, NoiDungChiTiet TEXT, PhanLoai VARCHAR(100),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE QuanLyCongVanHQ_CongVan (
+    Id INT AUTO_INCREMENT PRIMARY KEY, CongVan VARCHAR(300),
+    NguoiTao VARCHAR(50), NgayGioTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgayGioSua DATETIME
+);
+CREATE TABLE QuanLyCongVanHQ_KhachHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY, MaKhachHang VARCHAR(50), KhachHang VARCHAR(300), DiaChi VARCHAR(500),
+    NguoiTao VARCHAR(50), NgayGioTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgayGioSua DATETIME
+);
+CREATE TABLE QuanLyCongVanHQ_Kho (
+    Id INT AUTO_INCREMENT PRIMARY KEY, MaKho VARCHAR(50), TenKho VARCHAR(300),
+    NguoiTao VARCHAR(50), NgayGioTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgayGioSua DATETIME
+);
+CREATE TABLE QuanLyCongVanHQ_DanhSach (
+    Id INT AUTO_INCREMENT PRIMARY KEY, CongVanId INT, NgayGioCongVan DATETIME, KhachHangGuiId INT, SoMawb VARCHAR(50),
+    SoHawb VARCHAR(50), KhachHangSuaId INT, NoiDung TEXT, KhoId INT,
+    NguoiTao VARCHAR(50), NgayGioTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgayGioSua DATETIME
+);
+
+CREATE TABLE KhaiBaoYTe_KhaiBao (
+    Id INT AUTO_INCREMENT PRIMARY KEY, NgayKhaiBao DATE, NhanVienId VARCHAR(50), HoTen VARCHAR(200), NamSinh VARCHAR(10),
+    GioiTinh VARCHAR(20), CongTy VARCHAR(200), CMT_HoChieu VARCHAR(50), QuocTich VARCHAR(100), SDT VARCHAR(50),
+    DiaChiThuongTru VARCHAR(500), DauHieu1 VARCHAR(10), DauHieu2 VARCHAR(10), DauHieu3 VARCHAR(10), DauHieu4 VARCHAR(10),
+    DauHieu5 VARCHAR(10), DauHieu6 VARCHAR(10), TiepXuc1 VARCHAR(10), TiepXuc2 VARCHAR(10), TiepXuc3 VARCHAR(10),
+    TiepXuc4 VARCHAR(10), NgayTao DATETIME DEFAULT NOW()
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE Web_S_BaoCaoNgay_MauBaoCao(IN iu VARCHAR(10), IN Id VARCHAR(50), IN BoPhan VARCHAR(100),
+    IN MauBaoCao TEXT, IN ThuTu VARCHAR(10))
+BEGIN
+    SELECT m.Id, m.BoPhan, m.MauBaoCao, m.ThuTu FROM BaoCaoNgay_MauBaoCao m ORDER BY m.ThuTu;
+END$$
+
+CREATE PROCEDURE Web_S_BaoCaoNgay_UserBaoCao(IN iu VARCHAR(10), IN id VARCHAR(50), IN WebUserId VARCHAR(50), IN MauBaoCao VARCHAR(50))
+BEGIN
+    -- The report forms that a user writes.
+    SELECT u.MauBaoCao FROM BaoCaoNgay_UserBaoCao u WHERE u.WebUserId = WebUserId;
+END$$
+
+CREATE PROCEDURE Web_S_BaoCaoNgay_BaoCao(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MauBaoCaoId VARCHAR(50),
+    IN NgayBaoCao VARCHAR(50), IN NoiDungBaoCao TEXT, IN Nguoi VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT b.Id, b.MauBaoCaoId, b.NgayBaoCao, b.NoiDungBaoCao, m.ThuTu, b.NgayTao, b.NguoiTao, b.NgaySua, b.NguoiSua
+        FROM BaoCaoNgay_BaoCao b LEFT JOIN BaoCaoNgay_MauBaoCao m ON m.Id = b.MauBaoCaoId
+        ORDER BY b.NgayBaoCao DESC, m.ThuTu;
+    WHEN '1' THEN
+        INSERT INTO BaoCaoNgay_BaoCao (MauBaoCaoId, NgayBaoCao, NoiDungBaoCao, NguoiTao) VALUES (MauBaoCaoId, NgayBaoCao, NoiDungBaoCao, Nguoi);
+    WHEN '2' THEN
+        UPDATE BaoCaoNgay_BaoCao b SET b.MauBaoCaoId = MauBaoCaoId, b.NgayBaoCao = NgayBaoCao, b.NoiDungBaoCao = NoiDungBaoCao,
+            b.NguoiSua = Nguoi, b.NgaySua = NOW()
+        WHERE b.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_CongViec_BangTin(IN iu VARCHAR(10), IN Id VARCHAR(50), IN HoanThanh VARCHAR(10), IN NgayBatDau VARCHAR(50),
+    IN HanKetThuc VARCHAR(50), IN UuTien VARCHAR(50), IN SuaNoiDung VARCHAR(10), IN NoiDung TEXT, IN BoPhan VARCHAR(100),
+    IN CaNhan VARCHAR(50), IN NguoiTaoSua VARCHAR(50), IN tungay VARCHAR(50), IN denngay VARCHAR(50), IN userid VARCHAR(50),
+    IN PhanLoai VARCHAR(100))
+BEGIN
+    CASE
+    WHEN iu IN ('0', '4') THEN -- the work between two days, or one item; then what was done on it
+        CREATE TEMPORARY TABLE IF NOT EXISTS tmp_BangTin (Id INT PRIMARY KEY);
+        DELETE FROM tmp_BangTin;
+        INSERT INTO tmp_BangTin SELECT b.Id FROM CongViec_BangTin b
+        WHERE (iu = '4' AND b.Id = Id)
+           OR (iu = '0' AND DATE(b.NgayBatDau) <= DATE(denngay) AND (b.HanKetThuc IS NULL OR DATE(b.HanKetThuc) >= DATE(tungay)));
+        SELECT b.Id, b.HoanThanh, b.UuTien, b.BoPhan, c.TenHienThi AS CaNhan, b.CaNhan AS CaNhanId,
+               DATE_FORMAT(b.NgayBatDau, '%Y-%m-%d %H:%i') AS NgayBatDau, DATE_FORMAT(b.HanKetThuc, '%Y-%m-%d %H:%i') AS HanKetThuc,
+               b.NoiDung, b.SuaNoiDung, b.PhanLoai, t.TenHienThi AS NguoiTao, b.NguoiTao AS NguoiTaoId, b.NgayTao,
+               s.TenHienThi AS NguoiSua, b.NguoiSua AS NguoiSuaId, b.NgaySua
+        FROM CongViec_BangTin b JOIN tmp_BangTin k ON k.Id = b.Id
+        LEFT JOIN TaiKhoan c ON c.Id = b.CaNhan LEFT JOIN TaiKhoan t ON t.Id = b.NguoiTao LEFT JOIN TaiKhoan s ON s.Id = b.NguoiSua
+        ORDER BY b.NgayBatDau;
+        SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
+        FROM CongViec_ThucHien h JOIN tmp_BangTin k ON k.Id = h.BangTinId LEFT JOIN TaiKhoan a ON a.Id = h.UserId
+        ORDER BY h.Id;
+    WHEN iu = '1' THEN
+        INSERT INTO CongViec_BangTin (HoanThanh, NgayBatDau, HanKetThuc, UuTien, SuaNoiDung, NoiDung, BoPhan, CaNhan, PhanLoai, NguoiTao)
+        VALUES (IFNULL(NULLIF(HoanThanh, ''), 0), NULLIF(NgayBatDau, ''), NULLIF(HanKetThuc, ''), UuTien, SuaNoiDung, NoiDung,
+            BoPhan, CaNhan, PhanLoai, NguoiTaoSua);
+    WHEN iu = '2' THEN
+        UPDATE CongViec_BangTin b SET b.HoanThanh = IFNULL(NULLIF(HoanThanh, ''), 0), b.NgayBatDau = NULLIF(NgayBatDau, ''),
+            b.HanKetThuc = NULLIF(HanKetThuc, ''), b.UuTien = UuTien, b.SuaNoiDung = SuaNoiDung, b.NoiDung = NoiDung,
+            b.BoPhan = BoPhan, b.CaNhan = CaNhan, b.PhanLoai = PhanLoai, b.NguoiSua = NguoiTaoSua, b.NgaySua = NOW()
+        WHERE b.Id = Id;
+    WHEN iu = '3' THEN
+        DELETE FROM CongViec_ThucHien WHERE CongViec_ThucHien.BangTinId = Id;
+        DELETE FROM CongViec_BangTin WHERE CongViec_BangTin.Id = Id;
+    WHEN iu = '5' THEN -- how far the work is done; done at 100
+        UPDATE CongViec_BangTin b SET b.HoanThanh = IFNULL(NULLIF(HoanThanh, ''), 0),
+            b.NgayHoanThanh = IF(HoanThanh = '100', NOW(), NULL), b.NguoiSua = NguoiTaoSua, b.NgaySua = NOW()
+        WHERE b.Id = Id;
+    WHEN iu = '6' THEN -- the shift hand-over: work open at the shift's end, and work done during it
+        SELECT b.HanKetThuc, b.HoanThanh, b.NgayHoanThanh, b.PhanLoai, b.NoiDung
+        FROM CongViec_BangTin b
+        WHERE b.NgayBatDau <= GREATEST(STR_TO_DATE(NgayBatDau, '%c/%e/%Y %r'), STR_TO_DATE(HanKetThuc, '%c/%e/%Y %r'))
+          AND (b.HoanThanh < 100 OR b.NgayHoanThanh BETWEEN LEAST(STR_TO_DATE(NgayBatDau, '%c/%e/%Y %r'), STR_TO_DATE(HanKetThuc, '%c/%e/%Y %r'))
+                                                       AND GREATEST(STR_TO_DATE(NgayBatDau, '%c/%e/%Y %r'), STR_TO_DATE(HanKetThuc, '%c/%e/%Y %r')))
+        ORDER BY b.HanKetThuc;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_CongViec_ThucHien(IN iu VARCHAR(10), IN Id VARCHAR(50), IN BangTinId VARCHAR(50), IN UserId VARCHAR(50),
+    IN NoiDung TEXT, IN tungay VARCHAR(50), IN denngay VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '4' THEN
+        SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
+        FROM CongViec_ThucHien h LEFT JOIN TaiKhoan a ON a.Id = h.UserId WHERE h.Id = Id;
+    WHEN '1' THEN
+        INSERT INTO CongViec_ThucHien (BangTinId, UserId, NoiDung) VALUES (BangTinId, UserId, NoiDung);
+    WHEN '2' THEN
+        UPDATE CongViec_ThucHien h SET h.NoiDung = NoiDung, h.NgaySua = NOW() WHERE h.Id = Id;
+    WHEN '3' THEN
+        DELETE FROM CongViec_ThucHien WHERE CongViec_ThucHien.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_congviec_doituong(IN iu VARCHAR(10), IN Id VARCHAR(50), IN BoPhan VARCHAR(100), IN CaNhan VARCHAR(50),
+    IN Admin VARCHAR(10), IN GhiChu VARCHAR(500), IN NguoiTaoSua VARCHAR(50), IN userid VARCHAR(50))
+BEGIN
+    -- The departments, then the persons, that work can be given to.
+    SELECT DISTINCT d.BoPhan AS _Value, d.BoPhan AS _Text FROM CongViec_DoiTuong d WHERE d.HienThi = '1' AND d.BoPhan <> '' ORDER BY d.BoPhan;
+    SELECT d.CaNhan AS _Value, a.TenHienThi AS _Text FROM CongViec_DoiTuong d JOIN TaiKhoan a ON a.Id = d.CaNhan
+    WHERE d.HienThi = '1' ORDER BY a.TenHienThi;
+END$$
+
+CREATE PROCEDURE Web_s_emaillist(IN iu VARCHAR(10), IN id VARCHAR(50), IN email_name VARCHAR(200), IN email VARCHAR(200),
+    IN type VARCHAR(10), IN active VARCHAR(10), IN group_ VARCHAR(50), IN dgr VARCHAR(10), IN eusu VARCHAR(10))
+BEGIN
+    -- 10: who gets the shift hand-over report.
+    SELECT e.email, e.email_name, e.type_ FROM EmailList e WHERE iu = '10' AND e.active = '1' AND e.group_ = 'BanGiaoCa';
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyLoi_DanhSach(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaSo VARCHAR(50), IN BoPhan VARCHAR(100),
+    IN NgayPhatSinh VARCHAR(50), IN NoiDung TEXT, IN ViTriPhatSinh VARCHAR(200), IN NguyenNhan TEXT, IN XuLy TEXT,
+    IN CaNhanDonViNhanBaoCao VARCHAR(300), IN NguoiTaoSua VARCHAR(50), IN TuNgay VARCHAR(50), IN DenNgay VARCHAR(50))
+BEGIN
+    CASE
+    WHEN iu IN ('0', '4') THEN -- the errors between two days, or one; their staff; their approvals
+        CREATE TEMPORARY TABLE IF NOT EXISTS tmp_Loi (Id INT PRIMARY KEY);
+        DELETE FROM tmp_Loi;
+        INSERT INTO tmp_Loi SELECT l.Id FROM QuanLyLoi_DanhSach l
+        WHERE l.HienThi = '1' AND ((iu = '4' AND l.Id = Id) OR (iu = '0' AND DATE(l.NgayPhatSinh) BETWEEN DATE(TuNgay) AND DATE(DenNgay)));
+        SELECT l.Id, l.MaSo, l.BoPhan, DATE_FORMAT(l.NgayPhatSinh, '%Y-%m-%d %H:%i') AS NgayPhatSinh, l.NoiDung, l.ViTriPhatSinh,
+               l.NguyenNhan, l.XuLy, l.CaNhanDonViNhanBaoCao, l.NgayTao, t.TenHienThi AS NguoiTao, l.NgaySua,
+               s.TenHienThi AS NguoiSua, l.NguoiTao AS NguoiTaoID
+        FROM QuanLyLoi_DanhSach l JOIN tmp_Loi k ON k.Id = l.Id LEFT JOIN TaiKhoan t ON t.Id = l.NguoiTao LEFT JOIN TaiKhoan s ON s.Id = l.NguoiSua
+        ORDER BY l.NgayPhatSinh DESC;
+        SELECT n.Id, n.DanhSachId, n.NhanVienId, a.TenHienThi AS TenNhanVien, n.MaKhachHang, n.Loai
+        FROM QuanLyLoi_DanhSachNhanVien n JOIN tmp_Loi k ON k.Id = n.DanhSachId LEFT JOIN TaiKhoan a ON a.Id = n.NhanVienId;
+        SELECT p.Id, p.DanhSachId, p.PhuongAnXuLy, p.LyDo, p.NgayYeuCauXuLyXong, a.TenHienThi AS NguoiPheDuyet, p.NgayPheDuyet,
+               p.NgaySuaPheDuyet, p.KiemTraXacNhan, p.BienPhapTiepTheo, p.NgayKiemTra, b.TenHienThi AS NguoiKiemTra,
+               p.NgayCapNhatKiemTra, p.NgaySuaCapNhatKiemTra, p.XacNhanDongSuVu, c.TenHienThi AS NguoiXacNhanDongSuVu, p.NgayXacNhanDongSuVu
+        FROM QuanLyLoi_PheDuyet p JOIN tmp_Loi k ON k.Id = p.DanhSachId LEFT JOIN TaiKhoan a ON a.Id = p.NguoiPheDuyet
+        LEFT JOIN TaiKhoan b ON b.Id = p.NguoiKiemTra LEFT JOIN TaiKhoan c ON c.Id = p.NguoiXacNhanDongSuVu;
+    WHEN iu = '1' THEN -- a new error; its Id comes back
+        INSERT INTO QuanLyLoi_DanhSach (MaSo, BoPhan, NgayPhatSinh, NoiDung, ViTriPhatSinh, NguyenNhan, XuLy, CaNhanDonViNhanBaoCao, NguoiTao)
+        VALUES (MaSo, BoPhan, NULLIF(NgayPhatSinh, ''), NoiDung, ViTriPhatSinh, NguyenNhan, XuLy, CaNhanDonViNhanBaoCao, NguoiTaoSua);
+        SELECT LAST_INSERT_ID() AS SCOPE_IDENTITY;
+    WHEN iu = '2' THEN
+        UPDATE QuanLyLoi_DanhSach l SET l.MaSo = MaSo, l.BoPhan = BoPhan, l.NgayPhatSinh = NULLIF(NgayPhatSinh, ''), l.NoiDung = NoiDung,
+            l.ViTriPhatSinh = ViTriPhatSinh, l.NguyenNhan = NguyenNhan, l.XuLy = XuLy, l.CaNhanDonViNhanBaoCao = CaNhanDonViNhanBaoCao,
+            l.NguoiSua = NguoiTaoSua, l.NgaySua = NOW()
+        WHERE l.Id = Id;
+        SELECT Id AS SCOPE_IDENTITY;
+    WHEN iu = '3' THEN
+        UPDATE QuanLyLoi_DanhSach l SET l.HienThi = '0', l.NguoiSua = NguoiTaoSua, l.NgaySua = NOW() WHERE l.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyLoi_DanhSachNhanVien(IN iu VARCHAR(10), IN Id VARCHAR(50), IN DanhSachId VARCHAR(50),
+    IN NhanVienId VARCHAR(50), IN MaKhachHang VARCHAR(50), IN Loai VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '1' THEN
+        INSERT INTO QuanLyLoi_DanhSachNhanVien (DanhSachId, NhanVienId, MaKhachHang, Loai) VALUES (DanhSachId, NhanVienId, MaKhachHang, Loai);
+    WHEN '3' THEN -- an error's staff, all of them
+        DELETE FROM QuanLyLoi_DanhSachNhanVien WHERE QuanLyLoi_DanhSachNhanVien.DanhSachId = DanhSachId;
+    WHEN '5' THEN -- the staff to choose from
+        SELECT a.Id, a.TenHienThi AS HoTen FROM TaiKhoan a ORDER BY a.TenHienThi;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyLoi_DanhMucHuongDan(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaSo VARCHAR(50), IN MaSo1 VARCHAR(50),
+    IN MaSo2 VARCHAR(50), IN MaSo3 VARCHAR(50), IN NoiDung TEXT, IN ViTri VARCHAR(200), IN NguyenNhan TEXT, IN CacBuocXuLy TEXT,
+    IN TrachNhiemXuLy VARCHAR(300), IN TrachNhiemKiemTra VARCHAR(300), IN CaNhanDonViNhanBaoCao VARCHAR(300),
+    IN TrachNhiemTheoDoi VARCHAR(300), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    SELECT h.Id, h.MaSo, h.NoiDung, h.ViTri, h.NguyenNhan, h.CacBuocXuLy, h.TrachNhiemXuLy, h.TrachNhiemKiemTra,
+           h.CaNhanDonViNhanBaoCao, h.TrachNhiemTheoDoi, h.NguoiTao, h.NgayTao, h.NguoiSua, h.NgaySua
+    FROM QuanLyLoi_DanhMucHuongDan h WHERE iu = '0' OR h.Id = Id ORDER BY h.MaSo;
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyLoi_PheDuyet(IN iu VARCHAR(10), IN Id VARCHAR(50), IN DanhSachId VARCHAR(50), IN PhuongAnXuLy TEXT,
+    IN LyDo TEXT, IN NgayYeuCauXuLyXong VARCHAR(50), IN NguoiPheDuyet VARCHAR(50), IN KiemTraXacNhan TEXT, IN BienPhapTiepTheo TEXT,
+    IN NgayKiemTra VARCHAR(50), IN NguoiKiemTra VARCHAR(50), IN NguoiXacNhanDongSuVu VARCHAR(50), IN TuNgay VARCHAR(50), IN DenNgay VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '1' THEN -- approved with a way to deal with it
+        INSERT INTO QuanLyLoi_PheDuyet (DanhSachId, PhuongAnXuLy, LyDo, NgayYeuCauXuLyXong, NguoiPheDuyet, NgayPheDuyet)
+        VALUES (DanhSachId, PhuongAnXuLy, LyDo, NULLIF(NgayYeuCauXuLyXong, ''), NguoiPheDuyet, NOW());
+    WHEN '2' THEN -- checked
+        UPDATE QuanLyLoi_PheDuyet p SET p.KiemTraXacNhan = KiemTraXacNhan, p.BienPhapTiepTheo = BienPhapTiepTheo,
+            p.NgayKiemTra = NULLIF(NgayKiemTra, ''), p.NguoiKiemTra = NguoiKiemTra, p.NgayCapNhatKiemTra = IFNULL(p.NgayCapNhatKiemTra, NOW()),
+            p.NgaySuaCapNhatKiemTra = NOW()
+        WHERE p.Id = Id;
+    WHEN '3' THEN -- the case closed
+        UPDATE QuanLyLoi_PheDuyet p SET p.XacNhanDongSuVu = '1', p.NguoiXacNhanDongSuVu = NguoiXacNhanDongSuVu, p.NgayXacNhanDongSuVu = NOW()
+        WHERE p.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_trienkhaivanban(IN iu VARCHAR(10), IN Id VARCHAR(50), IN KhoHang VARCHAR(100), IN HangHangKhong VARCHAR(100),
+    IN ViTri VARCHAR(200), IN BoPhan VARCHAR(100), IN NgayTrienKhai VARCHAR(50), IN NgayHieuLuc VARCHAR(50), IN NgayHetHieuLuc VARCHAR(50),
+    IN NoiDung TEXT, IN NoiDungChiTiet TEXT, IN PhanLoai VARCHAR(100), IN HienThi VARCHAR(10), IN NguoiTaoSua VARCHAR(50), IN NgayTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT v.Id, v.KhoHang, v.HangHangKhong, v.ViTri, v.BoPhan, v.NgayTrienKhai, v.NgayHieuLuc, v.NgayHetHieuLuc, v.NoiDung,
+               v.NoiDungChiTiet, v.PhanLoai, a.TenHienThi AS NguoiTao, v.NgayTao, v.NguoiTao AS NguoiTaoID
+        FROM TrienKhaiVanBan v LEFT JOIN TaiKhoan a ON a.Id = v.NguoiTao WHERE v.HienThi = '1' ORDER BY v.NgayTrienKhai DESC;
+    WHEN '4' THEN
+        SELECT v.Id, v.KhoHang, v.HangHangKhong, v.ViTri, v.BoPhan, v.NgayTrienKhai, v.NgayHieuLuc, v.NgayHetHieuLuc, v.NoiDung,
+               v.NoiDungChiTiet, v.PhanLoai, a.TenHienThi AS NguoiTao, v.NgayTao, v.NguoiTao AS NguoiTaoID
+        FROM TrienKhaiVanBan v LEFT JOIN TaiKhoan a ON a.Id = v.NguoiTao WHERE v.Id = Id;
+    WHEN '1' THEN
+        INSERT INTO TrienKhaiVanBan (KhoHang, HangHangKhong, ViTri, BoPhan, NgayTrienKhai, NgayHieuLuc, NgayHetHieuLuc, NoiDung,
+            NoiDungChiTiet, PhanLoai, NguoiTao)
+        VALUES (KhoHang, HangHangKhong, ViTri, BoPhan, NULLIF(NgayTrienKhai, ''), NULLIF(NgayHieuLuc, ''), NULLIF(NgayHetHieuLuc, ''),
+            NoiDung, NoiDungChiTiet, PhanLoai, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE TrienKhaiVanBan v SET v.KhoHang = KhoHang, v.HangHangKhong = HangHangKhong, v.ViTri = ViTri, v.BoPhan = BoPhan,
+            v.NgayTrienKhai = NULLIF(NgayTrienKhai, ''), v.NgayHieuLuc = NULLIF(NgayHieuLuc, ''), v.NgayHetHieuLuc = NULLIF(NgayHetHieuLuc, ''),
+            v.NoiDung = NoiDung, v.NoiDungChiTiet = NoiDungChiTiet, v.PhanLoai = PhanLoai, v.NguoiSua = NguoiTaoSua, v.NgaySua = NOW()
+        WHERE v.Id = Id;
+    WHEN '3' THEN
+        UPDATE TrienKhaiVanBan v SET v.HienThi = '0', v.NguoiSua = NguoiTaoSua, v.NgaySua = NOW() WHERE v.Id = Id;
+    WHEN '5' THEN -- the airlines to choose from
+        SELECT a.IATADesignator AS Airlines FROM Airlines a ORDER BY a.IATADesignator;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_quanlycongvanhq_CongVan(IN iu VARCHAR(10), IN Id VARCHAR(50), IN CongVan VARCHAR(300), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT c.* FROM QuanLyCongVanHQ_CongVan c ORDER BY c.CongVan;
+    WHEN '4' THEN SELECT c.* FROM QuanLyCongVanHQ_CongVan c WHERE c.Id = Id;
+    WHEN '1' THEN INSERT INTO QuanLyCongVanHQ_CongVan (CongVan, NguoiTao) VALUES (CongVan, NguoiTaoSua);
+    WHEN '2' THEN UPDATE QuanLyCongVanHQ_CongVan c SET c.CongVan = CongVan, c.NguoiSua = NguoiTaoSua, c.NgayGioSua = NOW() WHERE c.Id = Id;
+    WHEN '3' THEN DELETE FROM QuanLyCongVanHQ_CongVan WHERE QuanLyCongVanHQ_CongVan.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_quanlycongvanhq_KhachHang(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaKhachHang VARCHAR(50),
+    IN KhachHang VARCHAR(300), IN DiaChi VARCHAR(500), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT k.* FROM QuanLyCongVanHQ_KhachHang k ORDER BY k.MaKhachHang;
+    WHEN '4' THEN SELECT k.* FROM QuanLyCongVanHQ_KhachHang k WHERE k.Id = Id;
+    WHEN '1' THEN INSERT INTO QuanLyCongVanHQ_KhachHang (MaKhachHang, KhachHang, DiaChi, NguoiTao) VALUES (MaKhachHang, KhachHang, DiaChi, NguoiTaoSua);
+    WHEN '2' THEN UPDATE QuanLyCongVanHQ_KhachHang k SET k.MaKhachHang = MaKhachHang, k.KhachHang = KhachHang, k.DiaChi = DiaChi,
+        k.NguoiSua = NguoiTaoSua, k.NgayGioSua = NOW() WHERE k.Id = Id;
+    WHEN '3' THEN DELETE FROM QuanLyCongVanHQ_KhachHang WHERE QuanLyCongVanHQ_KhachHang.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_quanlycongvanhq_Kho(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaKho VARCHAR(50), IN TenKho VARCHAR(300),
+    IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT k.* FROM QuanLyCongVanHQ_Kho k ORDER BY k.MaKho;
+    WHEN '4' THEN SELECT k.* FROM QuanLyCongVanHQ_Kho k WHERE k.Id = Id;
+    WHEN '1' THEN INSERT INTO QuanLyCongVanHQ_Kho (MaKho, TenKho, NguoiTao) VALUES (MaKho, TenKho, NguoiTaoSua);
+    WHEN '2' THEN UPDATE QuanLyCongVanHQ_Kho k SET k.MaKho = MaKho, k.TenKho = TenKho, k.NguoiSua = NguoiTaoSua, k.NgayGioSua = NOW() WHERE k.Id = Id;
+    WHEN '3' THEN DELETE FROM QuanLyCongVanHQ_Kho WHERE QuanLyCongVanHQ_Kho.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_quanlycongvanhq_danhsach(IN iu VARCHAR(10), IN Id VARCHAR(50), IN CongVanId VARCHAR(50),
+    IN NgayGioCongVan VARCHAR(50), IN KhachHangGuiId VARCHAR(50), IN SoMawb VARCHAR(50), IN SoHawb VARCHAR(50),
+    IN KhachHangSuaId VARCHAR(50), IN NoiDung TEXT, IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '5' THEN -- what a new letter is made from: the letters, the customers
+        SELECT c.Id, c.CongVan, c.NguoiTao, c.NgayGioTao, c.NguoiSua, c.NgayGioSua FROM QuanLyCongVanHQ_CongVan c ORDER BY c.CongVan;
+        SELECT k.Id, k.MaKhachHang, k.KhachHang, k.DiaChi, k.NguoiTao, k.NgayGioTao, k.NguoiSua, k.NgayGioSua
+        FROM QuanLyCongVanHQ_KhachHang k ORDER BY k.MaKhachHang;
+    WHEN '1' THEN
+        INSERT INTO QuanLyCongVanHQ_DanhSach (CongVanId, NgayGioCongVan, KhachHangGuiId, SoMawb, SoHawb, KhachHangSuaId, NoiDung, NguoiTao)
+        VALUES (CongVanId, IFNULL(NULLIF(NgayGioCongVan, ''), NOW()), KhachHangGuiId, SoMawb, SoHawb, KhachHangSuaId, NoiDung, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE QuanLyCongVanHQ_DanhSach d SET d.CongVanId = CongVanId, d.NgayGioCongVan = IFNULL(NULLIF(NgayGioCongVan, ''), d.NgayGioCongVan),
+            d.KhachHangGuiId = KhachHangGuiId, d.SoMawb = SoMawb, d.SoHawb = SoHawb, d.KhachHangSuaId = KhachHangSuaId, d.NoiDung = NoiDung,
+            d.NguoiSua = NguoiTaoSua, d.NgayGioSua = NOW()
+        WHERE d.Id = Id;
+    WHEN '3' THEN DELETE FROM QuanLyCongVanHQ_DanhSach WHERE QuanLyCongVanHQ_DanhSach.Id = Id;
+    ELSE -- 0: the letters of a month (NgayGioCongVan is its first day); 4: one letter
+        SELECT d.Id, d.CongVanId, c.CongVan, DATE_FORMAT(d.NgayGioCongVan, '%Y-%m-%d %H:%i') AS NgayGioCongVan, d.KhachHangGuiId,
+               g.KhachHang AS KhachHangGui, g.MaKhachHang AS MaKhachHangGui, g.DiaChi AS DiaChiGui, d.SoMawb, d.SoHawb,
+               d.KhachHangSuaId, s.KhachHang AS KhachHangSua, s.MaKhachHang AS MaKhachHangSua, s.DiaChi AS DiaChiSua, d.NoiDung,
+               k.MaKho, k.TenKho, d.NguoiTao, d.NgayGioTao, d.NguoiSua, d.NgayGioSua
+        FROM QuanLyCongVanHQ_DanhSach d LEFT JOIN QuanLyCongVanHQ_CongVan c ON c.Id = d.CongVanId
+        LEFT JOIN QuanLyCongVanHQ_KhachHang g ON g.Id = d.KhachHangGuiId LEFT JOIN QuanLyCongVanHQ_KhachHang s ON s.Id = d.KhachHangSuaId
+        LEFT JOIN QuanLyCongVanHQ_Kho k ON k.Id = d.KhoId
+        WHERE (iu = '4' AND d.Id = Id)
+           OR (iu = '0' AND DATE_FORMAT(d.NgayGioCongVan, '%Y-%m') = DATE_FORMAT(STR_TO_DATE(NgayGioCongVan, '%Y/%m/%d'), '%Y-%m'))
+        ORDER BY d.NgayGioCongVan;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_KhaiBaoYTe_KhaiBao(IN iu VARCHAR(10), IN Id VARCHAR(50), IN NgayKhaiBao VARCHAR(50), IN NhanVienId VARCHAR(50),
+    IN HoTen VARCHAR(200), IN NamSinh VARCHAR(10), IN GioiTinh VARCHAR(20), IN CongTy VARCHAR(200), IN CMT_HoChieu VARCHAR(50),
+    IN QuocTich VARCHAR(100), IN SDT VARCHAR(50), IN DiaChiThuongTru VARCHAR(500), IN DauHieu1 VARCHAR(10), IN DauHieu2 VARCHAR(10),
+    IN DauHieu3 VARCHAR(10), IN DauHieu4 VARCHAR(10), IN DauHieu5 VARCHAR(10), IN DauHieu6 VARCHAR(10), IN TiepXuc1 VARCHAR(10),
+    IN TiepXuc2 VARCHAR(10), IN TiepXuc3 VARCHAR(10), IN TiepXuc4 VARCHAR(10))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO KhaiBaoYTe_KhaiBao (NgayKhaiBao, NhanVienId, HoTen, NamSinh, GioiTinh, CongTy, CMT_HoChieu, QuocTich, SDT,
+            DiaChiThuongTru, DauHieu1, DauHieu2, DauHieu3, DauHieu4, DauHieu5, DauHieu6, TiepXuc1, TiepXuc2, TiepXuc3, TiepXuc4)
+        VALUES (IFNULL(NULLIF(NgayKhaiBao, ''), CURDATE()), NhanVienId, HoTen, NamSinh, GioiTinh, CongTy, CMT_HoChieu, QuocTich, SDT,
+            DiaChiThuongTru, DauHieu1, DauHieu2, DauHieu3, DauHieu4, DauHieu5, DauHieu6, TiepXuc1, TiepXuc2, TiepXuc3, TiepXuc4);
+    ELSE -- the declarations made since a day
+        SELECT k.* FROM KhaiBaoYTe_KhaiBao k WHERE k.NgayKhaiBao >= NgayKhaiBao ORDER BY k.NgayKhaiBao DESC, k.Id DESC;
+    END IF;
+END$$
+
+DELIMITER ;

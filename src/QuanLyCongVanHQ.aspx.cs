@@ -13,6 +13,7 @@ using OfficeOpenXml.Drawing.Chart;
 using System.IO;
 using System.Net;
 using System.Data.SqlClient;
+using SIUD2 = IXROLIX.KhaiBaoYTe.cs.SIUD;
 
 namespace IXROLIX
 {
