@@ -783,7 +783,7 @@ BEGIN
         WHERE d.Id = Id;
     WHEN '3' THEN DELETE FROM QuanLyCongVanHQ_DanhSach WHERE QuanLyCongVanHQ_DanhSach.Id = Id;
     ELSE -- 0: the letters of a month (NgayGioCongVan is its first day); 4: one letter
-        SELECT d.Id, d.CongVanId, c.CongVan, DATE_FORMAT(d.NgayGioCongVan, '%Y-%m-%d %H:%i') AS NgayGioCongVan, d.KhachHangGuiId,
+        SELECT d.Id, d.CongVanId, c.CongVan, d.NgayGioCongVan, d.KhachHangGuiId,
                g.KhachHang AS KhachHangGui, g.MaKhachHang AS MaKhachHangGui, g.DiaChi AS DiaChiGui, d.SoMawb, d.SoHawb,
                d.KhachHangSuaId, s.KhachHang AS KhachHangSua, s.MaKhachHang AS MaKhachHangSua, s.DiaChi AS DiaChiSua, d.NoiDung,
                k.MaKho, k.TenKho, d.NguoiTao, d.NgayGioTao, d.NguoiSua, d.NgayGioSua
