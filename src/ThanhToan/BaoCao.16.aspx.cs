@@ -326,6 +326,14 @@ namespace IXROLIX.ThanhToan
 
         #region AIR_ATT_ITM
 
+        private static System.IO.Stream Create_AirATT_ITMBaoCaoExcelFile(List<AIR_ATT_ITM> cre_AIR_ATT_ITMs)
+        {
+            ExcelPackage p = new ExcelPackage();
+            p.Workbook.Worksheets.Add("ATT.ITM").Cells["A1"].LoadFromCollection(cre_AIR_ATT_ITMs, true);
+            p.Save();
+            return p.Stream;
+        }
+
         public static void SaveAirATT_ITMBaoCaoExcelToFTP(string filename, List<AIR_ATT_ITM> save_AIR_ATT_ITM_IMPs)
         {
             using (var stream = Create_AirATT_ITMBaoCaoExcelFile(save_AIR_ATT_ITM_IMPs))

@@ -287,6 +287,36 @@ namespace IXROLIX.ThanhToan
             }
         }
 
+        private static Stream Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile(List<HANGTHUONG_ALRATRA_NHAP> l_HANGTHUONG_ALRATRA_NHAP, List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<HANGTHUONG_ALRATRA_XUAT> l_HANGTHUONG_ALRATRA_XUAT, List<HANGTHUONG_ALRATRA_XUAT_BOSUNG> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG)
+        {
+            ExcelPackage package = new ExcelPackage();
+            var ws_Nhap = package.Workbook.Worksheets.Add("NHAP");
+            ws_Nhap.Cells[1, 1].LoadFromCollection(l_HANGTHUONG_ALRATRA_NHAP, true);
+            ws_Nhap.Cells[1, 12].LoadFromCollection(l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, true);
+            var ws_Xuat = package.Workbook.Worksheets.Add("XUAT");
+            ws_Xuat.Cells[1, 1].LoadFromCollection(l_HANGTHUONG_ALRATRA_XUAT, true);
+            ws_Xuat.Cells[1, 12].LoadFromCollection(l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, true);
+            package.Save();
+            return package.Stream;
+        }
+
+        public static void Save_HANGTHUONG_IXDAVO_BaoCaoExcelToFTP(string filename, List<HANGTHUONG_IXDAVO_NHAP> l_NHAP, List<HANGTHUONG_IXDAVO_NHAP_BOSUNG> l_NHAP_BOSUNG, List<HANGTHUONG_IXDAVO_XUAT> l_XUAT, List<HANGTHUONG_IXDAVO_XUAT_BOSUNG> l_XUAT_BOSUNG)
+        {
+            ExcelPackage package = new ExcelPackage();
+            var ws_Nhap = package.Workbook.Worksheets.Add("NHAP");
+            ws_Nhap.Cells[1, 1].LoadFromCollection(l_NHAP, true);
+            ws_Nhap.Cells[1, 13].LoadFromCollection(l_NHAP_BOSUNG, true);
+            var ws_Xuat = package.Workbook.Worksheets.Add("XUAT");
+            ws_Xuat.Cells[1, 1].LoadFromCollection(l_XUAT, true);
+            ws_Xuat.Cells[1, 13].LoadFromCollection(l_XUAT_BOSUNG, true);
+            byte[] bytes = package.GetAsByteArray();
+            using (WebClient client = new WebClient())
+            {
+                client.Credentials = new NetworkCredential(user, pass);
+                client.UploadData(ftp + "BAOCAO/" + filename + ".xlsx", bytes);
+            }
+        }
+
         public static void Save_HANGTHUONG_ALRATRA_BaoCaoExcelToFTP(string filename, List<HANGTHUONG_ALRATRA_NHAP> l_HANGTHUONG_ALRATRA_NHAP, List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<HANGTHUONG_ALRATRA_XUAT> l_HANGTHUONG_ALRATRA_XUAT, List<HANGTHUONG_ALRATRA_XUAT_BOSUNG> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG)
         {
             using (Stream stream1 = Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile(l_HANGTHUONG_ALRATRA_NHAP, l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, l_HANGTHUONG_ALRATRA_XUAT, l_HANGTHUONG_ALRATRA_XUAT_BOSUNG))

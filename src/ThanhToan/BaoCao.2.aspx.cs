@@ -13,8 +13,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using IXROLIX.LoadDataSource;
-using IXROLIX.PrintConfiguration;
 
 namespace IXROLIX.ThanhToan
 {

@@ -11,14 +11,11 @@ using DevExpress.XtraReports.UI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System.Web.Services;
-using Company.Interface;
 using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using OfficeOpenXml.Drawing;
-using IXROLIX.LogiAspx.Reports;
 using Newtonsoft.Json;
 using System.Net.Http;
-using IXROLIX.Security;
 using System.Windows;
 
 namespace IXROLIX.ThanhToan
@@ -27,6 +24,10 @@ namespace IXROLIX.ThanhToan
     {
         public partial class HANGTHUONG_FENVEBEX_XUAT
         {
+            public DateTime? xuat_ngayxuat { get; set; }
+            public TimeSpan? xuat_gioxuat { get; set; }
+            public string xuat_tenhang { get; set; }
+            public int xuat_sokien { get; set; }
             /// <summary>
             /// These dimensions are int, while the other received and dispatched rows keep dai,
             /// rong and cao as decimal, so fractional sizes are truncated if assigned into this
@@ -733,6 +734,607 @@ namespace IXROLIX.ThanhToan
             public DateTime? NgayBayTT { get; set; }
             public TimeSpan? GioBayTT { get; set; }
             public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_Fee { get; set; }
+            public string NguoiNhanTrenMAWB { get; set; }
         }
-    }
+    
+        public class AIR_APLITML_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_ATT_ITM
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+        }
+
+        public class AIR_CNCITM_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_CNCITM_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_Fee { get; set; }
+            public string NguoiNhanTrenMAWB { get; set; }
+            public string CM { get; set; }
+        }
+
+        public class AIR_EFL
+        {
+            public string SoMAWB { get; set; }
+            public string SoHAWB { get; set; }
+            public string ChuyenBay { get; set; }
+            public DateTime? NgayBayBK { get; set; }
+            public TimeSpan? GioBayBK { get; set; }
+            public int Pieces { get; set; }
+            public int SoKien { get; set; }
+            public int TotalWeight { get; set; }
+            public TimeSpan? GioLamSLI { get; set; }
+            public DateTime? NgayLamSLI { get; set; }
+            public int StorageDay_After { get; set; }
+            public string MaPV { get; set; }
+            public string Note { get; set; }
+            public string FWD { get; set; }
+            public string LG_CustomSupervisionNoibai { get; set; }
+            public string LG_ProcessingServicesCharge { get; set; }
+            public string LG_DispatchCargotoACSV { get; set; }
+            public string LG_IssueDOC { get; set; }
+            public string LG_Terminal { get; set; }
+            public string LG_StorageCharge { get; set; }
+            public string GhiChuMaWB { get; set; }
+            public DateTime? NgayNhap { get; set; }
+            public string CW { get; set; }
+            public float BiPalet { get; set; }
+        }
+
+        public class AIR_FDI
+        {
+            public string SoMAWB { get; set; }
+            public string SoHAWB { get; set; }
+            public string ChuyenBay { get; set; }
+            public DateTime? NgayBayBK { get; set; }
+            public TimeSpan? GioBayBK { get; set; }
+            public int Pieces { get; set; }
+            public int SoKien { get; set; }
+            public int TotalWeight { get; set; }
+            public TimeSpan? GioLamSLI { get; set; }
+            public DateTime? NgayLamSLI { get; set; }
+            public DateTime? NgayNhap { get; set; }
+            public int StorageDay_After { get; set; }
+            public string MaPV { get; set; }
+            public string Note { get; set; }
+            public string FWD { get; set; }
+            public string LG_CustomSupervisionNoibai { get; set; }
+            public string LG_ProcessingServicesCharge { get; set; }
+            public string LG_DispatchCargotoACSV { get; set; }
+            public string LG_IssueDOC { get; set; }
+            public string LG_Terminal { get; set; }
+            public string LG_StorageCharge { get; set; }
+            public string GhiChuMaWB { get; set; }
+            public float CW { get; set; }
+            public string MaKho { get; set; }
+            public string TrongLuong { get; set; }
+            public decimal Facility { get; set; }
+        }
+
+        public class AIR_GTT
+        {
+            public string FWDs { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string Invoice { get; set; }
+            public string SoToKhai { get; set; }
+            public string Pic { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public string DVHQ_NBA { get; set; }
+            public DateTime? NgayToKhai { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public string SoKienThuc { get; set; }
+            public string SoCanThuc { get; set; }
+            public string masuly { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public string StorageDayBefore { get; set; }
+            public string MaPhieuGiaoHang { get; set; }
+            public string BKSXeGiao { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public string Facility { get; set; }
+            public string SplitHAWB { get; set; }
+            public string StorageCharge { get; set; }
+            public DateTime? NgayXeDenVSip { get; set; }
+            public DateTime? NgayGiao { get; set; }
+            public DateTime? NgayGiaoXong { get; set; }
+            public string ReMark { get; set; }
+            public string NCTS_Free { get; set; }
+            public string NguoiNhanTrenMAWB { get; set; }
+            public string CM { get; set; }
+        }
+
+        public class AIR_JDFS_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_JDFS_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_Fee { get; set; }
+            public DateTime? NgayGiao { get; set; }
+            public TimeSpan? GioGiao { get; set; }
+            public string CM { get; set; }
+        }
+
+        public class AIR_KWE
+        {
+            public string SoMAWB { get; set; }
+            public string ChuyenBay { get; set; }
+            public DateTime? NgayBayBK { get; set; }
+            public TimeSpan? giobaybk { get; set; }
+            public DateTime? NgayLamSLI { get; set; }
+            public TimeSpan? GioLamSLI { get; set; }
+            public int SoKien { get; set; }
+            public decimal TrongLuong { get; set; }
+            public int GCR { get; set; }
+            public int HEA { get; set; }
+            public string Note { get; set; }
+            public string FWD { get; set; }
+            public int PhiThuTuc { get; set; }
+            public int PhiXuLy { get; set; }
+            public string PhiLuuKho { get; set; }
+            public string GhiChuMaWB { get; set; }
+        }
+
+        public class AIR_MAXITML_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_MAXITM_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_Fee { get; set; }
+            public string NguoiNhanTrenMAWB { get; set; }
+        }
+
+        public class AIR_SFMTL_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_SFMTL_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_Fee { get; set; }
+            public string CM { get; set; }
+        }
+
+        public class AIR_SFWNC_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_SFWNC_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+        }
+
+        public class AIR_SMKHP_AIRMOBILE
+        {
+            public int No { get; set; }
+            public string _Type { get; set; }
+            public string _By { get; set; }
+            public DateTime? NgayXuatKho { get; set; }
+            public string Shipper { get; set; }
+            public string InvoiceNo { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string DeliveryTerm { get; set; }
+            public string POL { get; set; }
+            public string POD { get; set; }
+            public decimal PKGS { get; set; }
+            public decimal Air_G_KG { get; set; }
+            public decimal Air_C_KG { get; set; }
+        }
+
+        public class AIR_SMKHP_IMP
+        {
+            public int No { get; set; }
+            public string MAWB { get; set; }
+            public string HAWB { get; set; }
+            public string ChuyenBayTT { get; set; }
+            public DateTime? NgayBayTT { get; set; }
+            public TimeSpan? GioBayTT { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public int SoKienThuc { get; set; }
+            public decimal SoCanThuc { get; set; }
+            public string Code { get; set; }
+            public string MaGiaoHang { get; set; }
+            public string TachBill { get; set; }
+            public string MaKho { get; set; }
+            public int StorageDayBefore { get; set; }
+            public int MaPhieuGiaoHang { get; set; }
+            public string TaiTrong { get; set; }
+            public string GhiChu { get; set; }
+            public decimal Facility { get; set; }
+            public decimal SplitHAWB { get; set; }
+            public decimal StorageCharge { get; set; }
+            public string Invoice { get; set; }
+            public string DVTraHangCode { get; set; }
+            public string SoToKhai { get; set; }
+            public string NCTS_FREE { get; set; }
+        }
+
+        public class AIR_UNI
+        {
+            public string SoMAWB { get; set; }
+            public string ChuyenBay { get; set; }
+            public DateTime? NgayBayBK { get; set; }
+            public TimeSpan? GioBayBK { get; set; }
+            public int Pieces { get; set; }
+            public int SoKien { get; set; }
+            public int TotalWeight { get; set; }
+            public TimeSpan? GioLamSLI { get; set; }
+            public DateTime? NgayLamSLI { get; set; }
+            public int StorageDay_After { get; set; }
+            public string MaPV { get; set; }
+            public string Note { get; set; }
+            public string FWD { get; set; }
+            public string LG_CustomSupervisionNoibai { get; set; }
+            public string LG_ProcessingServicesCharge { get; set; }
+            public string LG_DispatchCargotoACSV { get; set; }
+            public string LG_IssueDOC { get; set; }
+            public string LG_Terminal { get; set; }
+            public string LG_StorageCharge { get; set; }
+            public string GhiChuMaWB { get; set; }
+            public DateTime? NgayNhap { get; set; }
+            public decimal KichThuocTinhGW { get; set; }
+        }
+
+        public class HANGTHUONG_FENRATIA_NHAP
+        {
+        }
+
+        public class HANGTHUONG_FENRATIA_XUAT
+        {
+        }
+
+        public class HANGTHUONG_FENRATIA_XUAT_BOSUNG
+        {
+        }
+
+        public class HANGTHUONG_FENVEBEX_NHAP
+        {
+            public DateTime? nhap_ngaynhap { get; set; }
+            public TimeSpan? nhap_gionhap { get; set; }
+            public string nhap_tenhang { get; set; }
+            public int nhap_sokien { get; set; }
+            public int nhap_dai { get; set; }
+            public int nhap_rong { get; set; }
+            public int nhap_cao { get; set; }
+            public int sotang { get; set; }
+            public int sokien { get; set; }
+            public string nhap_bksxe { get; set; }
+            public string nhap_ghichu { get; set; }
+        }
+
+        public class HANGTHUONG_LANVAFEN_NHAP
+        {
+            public DateTime? nhap_ngaynhap { get; set; }
+            public TimeSpan? nhap_gionhap { get; set; }
+            public string nhap_tenhang { get; set; }
+            public int nhap_sokien { get; set; }
+            public int nhap_dai { get; set; }
+            public int nhap_rong { get; set; }
+            public int nhap_cao { get; set; }
+            public int sotang { get; set; }
+            public int sokien { get; set; }
+            public string nhap_bksxe { get; set; }
+            public string nhap_ghichu { get; set; }
+        }
+
+        public class HANGTHUONG_LANVAFEN_XUAT
+        {
+            public DateTime? xuat_ngayxuat { get; set; }
+            public TimeSpan? xuat_gioxuat { get; set; }
+            public string xuat_tenhang { get; set; }
+            public int xuat_sokien { get; set; }
+            public int xuat_dai { get; set; }
+            public int xuat_rong { get; set; }
+            public int xuat_cao { get; set; }
+            public int sotang { get; set; }
+            public int sokien { get; set; }
+            public string xuat_bksxe { get; set; }
+            public string label { get; set; }
+            public string xuat_ghichu { get; set; }
+        }
+
+        public class HANGTHUONG_ZALNONEX_NHAP
+        {
+        }
+
+        public class HANGTHUONG_ZALNONEX_XUAT
+        {
+        }
+
+        public class HANGTHUONG_ZALNONEX_XUAT_BOSUNG
+        {
+        }
+
+        public class KN
+        {
+            public string MAWB { get; set; }
+            public string HBL { get; set; }
+            public string ChuyenBay { get; set; }
+            public DateTime? NgayBayBK { get; set; }
+            public TimeSpan? GioBayBK { get; set; }
+            public string SoKien { get; set; }
+            public string TrongLuong { get; set; }
+            public DateTime? TimeIn { get; set; }
+            public TimeSpan? GioLamSLI { get; set; }
+            public DateTime? NgayLamSLI { get; set; }
+            public TimeSpan? GioXuat { get; set; }
+            public DateTime? NgayXuat { get; set; }
+            public TimeSpan? GioXuat2 { get; set; }
+            public DateTime? NgayXuat2 { get; set; }
+            public string CD { get; set; }
+            public string MaPV { get; set; }
+            public string MaKho { get; set; }
+            public string FWD { get; set; }
+            public string GhiChuMaWB { get; set; }
+            public string Factory { get; set; }
+            public DateTime? NgayDenNoKia { get; set; }
+            public TimeSpan? GioDenNoKia { get; set; }
+            public DateTime? NhapKho_NgayRoiNhaMay { get; set; }
+            public TimeSpan? NhapKho_GioRoiNhaMay { get; set; }
+            public string NhapKho_NhaMayLayHang { get; set; }
+            public string NhapKho_TuyenDuong { get; set; }
+        }
+
+        public class NgayLe
+        {
+            public string ID { get; set; }
+            public DateTime? Ngay { get; set; }
+            public string DienGiai { get; set; }
+        }
+}
 }

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using IXROLIX.cs;
 using Newtonsoft.Json;
-using WworldAirAPI;
 
 namespace IXROLIX.ThanhToan
 {

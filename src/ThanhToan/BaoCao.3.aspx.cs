@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.Sql;
 using System.Data.SqlClient;
-using MimeTypeMap;
 using System.IO;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
@@ -19,13 +18,6 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
-        /// <summary>
-        /// These static fields are shared by every request to this page type. They must be set
-        /// before any Save method runs, because every URL and upload login is built from them.
-        /// </summary>
-        static string user;
-        static string pass;
-        static string ftp;
         #region Add BaoCao To FTP
         /// <summary>
         /// This builds the EI statement by bulk-loading the list from row 14 of the LOGISTICS_EI

@@ -3,12 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
-using IXROLIX.DataAccess;
-using IXROLIX.Logic;
 using DevExpress.XtraReports.UI;
 using System.Web.UI.WebControls;
 using System.IO;
-using IXROLIX.ACM;
 using OfficeOpenXml;
 using System.Net;
 using DevExpress.Web;

@@ -3,7 +3,6 @@ using DevExpress.XtraReports.UI;
 using System.Web.Configuration;
 using System.Net;
 using System.Net.Http.Headers;
-using IXROLIX.Classes;
 using DevExpress.XtraCharts;
 using System.Drawing;
 using System.Collections.Generic;

@@ -19,10 +19,6 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
-        private static string user;
-        private static string pass;
-        private static string ftp;
-
         /// <summary>
         /// Builds the TORTEDEX report from the shipment list and uploads it as
         /// BAOCAO/&lt;filename&gt;.xlsx, replacing any file of that name.
