@@ -59,3 +59,52 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Billing reports (class BaoCao, ThanhToan/BaoCao.aspx): each report's rows, read by its procedure
+-- for a period; the page builds the Excel file from a template in BAOCAO/TEMP on the file server and
+-- stores it in BAOCAO.
+
+-- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao).
+CREATE TABLE IF NOT EXISTS ChiTietVanTai (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Ngay DATETIME,
+    DichVu VARCHAR(50),
+    DonViVanTai VARCHAR(200),
+    KhachHang VARCHAR(200),
+    BienKiemSoat_KeHoach VARCHAR(50),
+    TaiTrong_KeHoach VARCHAR(50),
+    BienKiemSoat_ThucTe VARCHAR(50),
+    TaiTrong_ThucTe VARCHAR(50),
+    DiemDongHang VARCHAR(200),
+    DiemTraHang VARCHAR(200),
+    Ghichu VARCHAR(500),
+    Loai VARCHAR(50),
+    MAWB VARCHAR(50),
+    HAWB VARCHAR(50),
+    SoKien VARCHAR(50),
+    TrongLuong VARCHAR(50),
+    MaDiaDiemNhan VARCHAR(50),
+    NgayGioXeVe DATETIME,
+    DonViVanTai1 VARCHAR(200)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE Bang_ke_chi_tiet_van_tai_donvivanchuyen(IN iu VARCHAR(10))
+BEGIN
+    SELECT DISTINCT v.DonViVanTai AS DonViVanChuyen FROM ChiTietVanTai v ORDER BY v.DonViVanTai;
+END$$
+
+CREATE PROCEDURE Bang_ke_chi_tiet_van_tai_InsertTable(IN TuNgay DATE, IN DenNgay DATE, IN DichVu VARCHAR(50),
+    IN DonViVanChuyen VARCHAR(200))
+BEGIN
+    SELECT v.Ngay, v.DonViVanTai, v.KhachHang, v.BienKiemSoat_KeHoach, v.TaiTrong_KeHoach,
+           v.BienKiemSoat_ThucTe, v.TaiTrong_ThucTe, v.DiemDongHang, v.DiemTraHang, v.Ghichu, v.Loai,
+           v.MAWB, v.HAWB, v.SoKien, v.TrongLuong, v.MaDiaDiemNhan, v.NgayGioXeVe, v.DonViVanTai1
+    FROM ChiTietVanTai v
+    WHERE v.Ngay >= TuNgay AND v.Ngay < DATE_ADD(DenNgay, INTERVAL 1 DAY)
+      AND v.DichVu = DichVu AND v.DonViVanTai = DonViVanChuyen
+    ORDER BY v.Ngay, v.Id;
+END$$
+
+DELIMITER ;
