@@ -108,3 +108,42 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Logistics services of a customer (ReLogisticsBaoCao): one row per shipment; each customer's
+-- layout reads its own columns. Table 1 is the public holidays of the period.
+CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    SoVanDon VARCHAR(50), SoHoaDon VARCHAR(50), SoContainer VARCHAR(50), MethodOfTrans VARCHAR(50),
+    Type VARCHAR(50), Service VARCHAR(50), TrongLuong DECIMAL(18,2), SoToKhai VARCHAR(50),
+    LoaiHinhToKhai VARCHAR(50), GioThongQuan DATETIME, NgayThongQuan DATETIME,
+    GioLamGiamSatHaiQuan DATETIME, NgayLamGiamSatHaiQuan DATETIME, NgayGioDenNhaMay DATETIME,
+    NgayGioGiaoHang DATETIME, NgayGioDongHangXong DATETIME, GhiChu VARCHAR(500),
+    NgayGiaoHang_Text VARCHAR(100), BienKiemSoat VARCHAR(50), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    DonViVanChuyen VARCHAR(200), Tuyen VARCHAR(200), AWB VARCHAR(50), ContainerNo VARCHAR(50),
+    Pcs VARCHAR(50), Gw VARCHAR(50), KhoTraHang VARCHAR(200), MaTheoDoi VARCHAR(50),
+    ChuyenBayTT VARCHAR(50), NgayGioBay DATETIME, NgayGioXuat DATETIME, SoKienThuc INT,
+    SoCanThuc DECIMAL(18,2), Code VARCHAR(50), TachBill VARCHAR(50), NgayGioGiao DATETIME,
+    NgayGioGiaoXong DATETIME, MaKho VARCHAR(50), Invoice VARCHAR(50), CD VARCHAR(50),
+    LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS NgayLe (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    Ngay DATE,
+    DienGiai VARCHAR(200)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_LOGISTICS(IN khachhang VARCHAR(50), IN tungay DATE, IN denngay DATE)
+BEGIN
+    SELECT b.* FROM BangKeDichVuLogistics b
+    WHERE b.KhachHang = khachhang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+    ORDER BY b.Ngay, b.Id;
+    SELECT n.ID, CAST(n.Ngay AS DATETIME) AS Ngay, n.DienGiai FROM NgayLe n
+    WHERE n.Ngay >= tungay AND n.Ngay <= denngay ORDER BY n.Ngay;
+END$$
+
+DELIMITER ;

@@ -73,4 +73,27 @@ public class BaoCaoTests
         Assert.Equal("KH" + id, ws["C6"]);
         Assert.StartsWith("46331.604", ws["A6"]); // 5/11/2026 14:30 as an Excel date
     }
+
+    [Fact]
+    public async Task LogisticsReportStoresTheCustomersShipmentsOfThePeriod()
+    {
+        var id = Id();
+        const string cols = "KhachHang, Ngay, SoVanDon, SoHoaDon, MethodOfTrans, Type, Service, TrongLuong, GioThongQuan, NgayThongQuan, GioLamGiamSatHaiQuan, NgayLamGiamSatHaiQuan, NgayGioDenNhaMay, NgayGioGiaoHang";
+        const string times = "'2026-11-03 15:20', '2026-11-03', '2026-11-03 16:00', '2026-11-03', '2026-11-03 08:00', '2026-11-03 17:00'";
+        Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuLogistics ({cols}) VALUES
+            ('MPL', '2026-10-03 10:00', 'A{id}', 'HD', 'AIR', 'EXP', 'HCS-TRUCK', 1200, {times}),
+            ('MPL', '2026-10-04 10:00', 'B{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
+            ('MPL', '2026-11-04 10:00', 'C{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
+            ('EI',  '2026-10-04 10:00', 'D{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times})");
+        Template("LOGISTICS_MAPLE.xlsx", 1);
+        var site = new Site();
+        await site.LogIn();
+        var answer = await site.Call(Page + "ReLogisticsBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-10-01\",\"get2\":\"2026-10-31\",\"get3\":\"MPL\",\"get4\":\"lg{id}\"}}}}");
+        Assert.Equal("{\"d\":\"OK\"}", answer);
+        var ws = Sheet("lg" + id);
+        Assert.Equal(new[] { "1", "A" + id, "2", "B" + id }, new[] { ws["A14"], ws["B14"], ws["A15"], ws["B15"] });
+        Assert.False(ws.ContainsKey("B16"));
+        Assert.Equal("1200", ws["H14"]);
+    }
 }
