@@ -147,3 +147,80 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Air services of a customer (ReAirBaoCao): one row per shipment, each customer's layout reading its
+-- own columns (Gio... are times of day, NgayGio... full date-times); table 1 is the courier rows of
+-- the period (AIRMOBILE sheets) or, for JALTALOR, the customs declarations. KN and KN.LG read the
+-- times of day as date-times.
+CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    MAWB VARCHAR(50), HAWB VARCHAR(50), HBL VARCHAR(50), SoMAWB VARCHAR(50), SoHAWB VARCHAR(50),
+    ChuyenBayTT VARCHAR(50), ChuyenBay VARCHAR(50),
+    NgayGioBayTT DATETIME, NgayGioYeuCauTraHang DATETIME, NgayGioXuat DATETIME, NgayGioThongQuan DATETIME,
+    NgayBayTT DATETIME, GioBayTT TIME NOT NULL DEFAULT '00:00:00', NgayXuat DATETIME,
+    GioXuat TIME NOT NULL DEFAULT '00:00:00', NgayYeuCauTraHang DATETIME, GioYeuCauTraHang VARCHAR(20),
+    NgayBayBK DATETIME, GioBayBK TIME NOT NULL DEFAULT '00:00:00', NgayLamSLI DATETIME,
+    GioLamSLI TIME NOT NULL DEFAULT '00:00:00', NgayNhap DATETIME, NgayToKhai DATETIME,
+    NgayXeDenVSip DATETIME, NgayGiao DATETIME, GioGiao TIME NOT NULL DEFAULT '00:00:00',
+    NgayGiaoXong DATETIME, GioGiaoXong VARCHAR(20), NgayDenNhaMay DATETIME, GioDenNhaMay VARCHAR(20),
+    TimeIn DATETIME, NgayXuat2 DATETIME, GioXuat2 DATETIME, NgayDenNoKia DATETIME, GioDenNoKia DATETIME,
+    NgayRoiNhaMay DATETIME, GioRoiNhaMay DATETIME,
+    SoKienThuc INT NOT NULL DEFAULT 0, SoCanThuc DECIMAL(18,2) NOT NULL DEFAULT 0,
+    StorageDayBefore INT NOT NULL DEFAULT 0, MaPhieuGiaoHang INT NOT NULL DEFAULT 0,
+    Pieces INT NOT NULL DEFAULT 0, SoKien INT NOT NULL DEFAULT 0, TotalWeight INT NOT NULL DEFAULT 0,
+    StorageDay_After INT NOT NULL DEFAULT 0, GCR INT NOT NULL DEFAULT 0, HEA INT NOT NULL DEFAULT 0,
+    PhiThuTuc INT NOT NULL DEFAULT 0, PhiXuLy INT NOT NULL DEFAULT 0,
+    Facility DECIMAL(18,2) NOT NULL DEFAULT 0, SplitHAWB DECIMAL(18,2) NOT NULL DEFAULT 0,
+    StorageCharge DECIMAL(18,2) NOT NULL DEFAULT 0, KichThuocTinhGW DECIMAL(18,2) NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(18,2) NOT NULL DEFAULT 0, BiPalet DECIMAL(18,2) NOT NULL DEFAULT 0,
+    CW DECIMAL(18,2) NOT NULL DEFAULT 0,
+    Code VARCHAR(50), TachBill VARCHAR(50), MaKho VARCHAR(50), Invoice VARCHAR(50), TruckCode VARCHAR(50),
+    SoToKhai VARCHAR(50), LoaiHinhToKhai VARCHAR(50), LuongToKhai VARCHAR(50), MaGiaoHang VARCHAR(50),
+    TaiTrong VARCHAR(50), MaDVHN VARCHAR(50), GhiChu VARCHAR(500), NCTS_Fee VARCHAR(50), CM VARCHAR(50),
+    ReMark VARCHAR(500), DVTraHangCode VARCHAR(50), NguoiNhanTrenMAWB VARCHAR(200), DonViVanTai VARCHAR(200),
+    BKSXeGiao VARCHAR(50), MaPV VARCHAR(50), Note VARCHAR(500), FWD VARCHAR(200),
+    LG_CustomSupervisionNoibai VARCHAR(50), LG_ProcessingServicesCharge VARCHAR(50),
+    LG_DispatchCargotoACSV VARCHAR(50), LG_IssueDOC VARCHAR(50), LG_Terminal VARCHAR(50),
+    LG_StorageCharge VARCHAR(50), GhiChuMaWB VARCHAR(500), FWDs VARCHAR(200), Pic VARCHAR(100),
+    DVHQ_NBA VARCHAR(100), masuly VARCHAR(50), SoDonDieuXe VARCHAR(50), PhiLuuKho VARCHAR(50),
+    CD VARCHAR(50), Factory VARCHAR(200), NhaMayLayHang VARCHAR(200), TuyenDuong VARCHAR(200)
+);
+
+CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong_Mobile (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    _Type VARCHAR(50), _By VARCHAR(50), NgayXuatKho DATETIME, Shipper VARCHAR(200), InvoiceNo VARCHAR(50),
+    MAWB VARCHAR(50), HAWB VARCHAR(50), DeliveryTerm VARCHAR(50), POL VARCHAR(50), POD VARCHAR(50),
+    PKGS DECIMAL(18,2) NOT NULL DEFAULT 0, Air_G_KG DECIMAL(18,2) NOT NULL DEFAULT 0,
+    Air_C_KG DECIMAL(18,2) NOT NULL DEFAULT 0,
+    SoContainer VARCHAR(50), SoHoaDon VARCHAR(50), SoToKhai VARCHAR(50), LoaiHinhToKhai VARCHAR(50),
+    LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_KHONG(IN tungay DATE, IN denngay DATE, IN KhachHang VARCHAR(50))
+BEGIN
+    IF KhachHang IN ('KN', 'KN.LG') THEN
+        SELECT b.MAWB, b.HBL, b.ChuyenBay, b.NgayBayBK, TIMESTAMP(DATE(b.NgayBayBK), b.GioBayBK) AS GioBayBK,
+               b.SoKien, b.TrongLuong, b.TimeIn, TIMESTAMP(DATE(b.NgayLamSLI), b.GioLamSLI) AS GioLamSLI,
+               b.NgayLamSLI, TIMESTAMP(DATE(b.NgayXuat), b.GioXuat) AS GioXuat, b.NgayXuat, b.GioXuat2,
+               b.NgayXuat2, b.CD, b.MaPV, b.MaKho, b.FWD, b.GhiChuMaWB, b.Factory, b.NgayDenNoKia,
+               b.GioDenNoKia, b.NgayRoiNhaMay, b.GioRoiNhaMay, b.NhaMayLayHang, b.TuyenDuong
+        FROM BangKeDichVuHangKhong b
+        WHERE b.KhachHang = KhachHang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+        ORDER BY b.Ngay, b.Id;
+    ELSE
+        SELECT b.* FROM BangKeDichVuHangKhong b
+        WHERE b.KhachHang = KhachHang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+        ORDER BY b.Ngay, b.Id;
+    END IF;
+    SELECT m.* FROM BangKeDichVuHangKhong_Mobile m
+    WHERE m.KhachHang = KhachHang AND m.Ngay >= tungay AND m.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+    ORDER BY m.Ngay, m.Id;
+END$$
+
+DELIMITER ;

@@ -24,13 +24,16 @@ public class BaoCaoTests
             w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + xml);
         }
         var range = Enumerable.Range(1, sheets);
-        Add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
+        Add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/styles.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
             + string.Concat(range.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
         Add("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
         Add("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets>"
             + string.Concat(range.Select(i => $"<sheet name=\"Sheet{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
         Add("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
-            + string.Concat(range.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>")) + "</Relationships>");
+            + string.Concat(range.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>"))
+            + $"<Relationship Id=\"rId{sheets + 1}\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles\" Target=\"styles.xml\"/></Relationships>");
+        // Cells are filled white, as in the report templates, whose total rows get a colour.
+        Add("xl/styles.xml", "<styleSheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><fonts count=\"1\"><font><sz val=\"11\"/><name val=\"Calibri\"/></font></fonts><fills count=\"3\"><fill><patternFill patternType=\"none\"/></fill><fill><patternFill patternType=\"gray125\"/></fill><fill><patternFill patternType=\"solid\"><fgColor rgb=\"FFFFFFFF\"/></patternFill></fill></fills><borders count=\"1\"><border><left/><right/><top/><bottom/><diagonal/></border></borders><cellStyleXfs count=\"1\"><xf numFmtId=\"0\" fontId=\"0\" fillId=\"0\" borderId=\"0\"/></cellStyleXfs><cellXfs count=\"1\"><xf numFmtId=\"0\" fontId=\"0\" fillId=\"2\" borderId=\"0\" xfId=\"0\" applyFill=\"1\"/></cellXfs><cellStyles count=\"1\"><cellStyle name=\"Normal\" xfId=\"0\" builtinId=\"0\"/></cellStyles></styleSheet>");
         foreach (var i in range)
             Add($"xl/worksheets/sheet{i}.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData/></worksheet>");
     }
@@ -95,5 +98,44 @@ public class BaoCaoTests
         Assert.Equal(new[] { "1", "A" + id, "2", "B" + id }, new[] { ws["A14"], ws["B14"], ws["A15"], ws["B15"] });
         Assert.False(ws.ContainsKey("B16"));
         Assert.Equal("1200", ws["H14"]);
+    }
+
+    [Fact]
+    public async Task AirReportStoresTheShipmentsAndCourierRowsOfThePeriod()
+    {
+        var id = Id();
+        Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, HAWB, ChuyenBayTT, NgayBayTT, GioBayTT, NgayXuat, GioXuat, SoKienThuc, SoCanThuc, Code, TachBill)
+            VALUES ('SF.MTL', '2026-09-03', 'A{id}', 'H1', 'VN1', '2026-09-02', '22:00', '2026-09-03', '09:00', 4, 55.5, 'GEN', 'yes'),
+                   ('SF.MTL', '2026-09-04', 'B{id}', 'H2', 'VN1', '2026-09-03', '22:00', '2026-09-04', '09:00', 1, 2, 'EXP1', 'no'),
+                   ('SF.MTL', '2026-10-04', 'C{id}', 'H3', 'VN1', '2026-10-03', '22:00', '2026-10-04', '09:00', 1, 2, 'GEN', 'no');
+            INSERT INTO BangKeDichVuHangKhong_Mobile (KhachHang, Ngay, _Type, NgayXuatKho, InvoiceNo, MAWB, PKGS, Air_G_KG, Air_C_KG)
+            VALUES ('SF.MTL', '2026-09-03', 'AIR', '2026-09-03', 'I{id}', 'M{id}', 2, 10, 12)");
+        Template("HCS_IXROLIX_SFMTL_TEMP.xlsx", 3);
+        var site = new Site();
+        await site.LogIn();
+        var answer = await site.Call(Page + "ReAirBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"SF.MTL\",\"get4\":\"air{id}\"}}}}");
+        Assert.Equal("{\"d\":\"ok\"}", answer);
+        var imp = Sheet("air" + id);
+        Assert.Equal(new[] { "1", "A" + id, "55.5", "YES", "2", "B" + id }, new[] { imp["A16"], imp["B16"], imp["L16"], imp["O16"], imp["A17"], imp["B17"] });
+        Assert.Equal("Cộng/ Total:", imp["B18"]);
+        var mobile = Sheet("air" + id, 2);
+        Assert.Equal(new[] { "1", "AIR", "I" + id, "M" + id }, new[] { mobile["A4"], mobile["B4"], mobile["F4"], mobile["G4"] });
+    }
+
+    [Fact]
+    public async Task AirReportOfKnReadsTheTimesOfDayAsDateTimes()
+    {
+        var id = Id();
+        Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, NgayBayBK, GioBayBK, NgayLamSLI, GioLamSLI, NgayXuat, GioXuat, GioXuat2, GioDenNoKia, GioRoiNhaMay)
+            VALUES ('KN.LG', '2026-08-03', 'K{id}', '2026-08-02', '21:00', '2026-08-01', '10:00', '2026-08-03', '06:00', '2026-08-04 10:00', '2026-08-04 12:00', '2026-08-01 07:00')");
+        Template("Bang_KN.xlsx", 1);
+        var site = new Site();
+        await site.LogIn();
+        var answer = await site.Call(Page + "ReAirBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-08-01\",\"get2\":\"2026-08-31\",\"get3\":\"KN.LG\",\"get4\":\"kn{id}\"}}}}");
+        Assert.Equal("{\"d\":\"ok\"}", answer);
+        var ws = Sheet("kn" + id);
+        Assert.Equal(new[] { "K" + id, "0.875", "0.25" }, new[] { ws["A2"], ws["E2"], ws["K2"] }); // 21:00 and 06:00
     }
 }
