@@ -101,6 +101,22 @@ public class BaoCaoTests
     }
 
     [Fact]
+    public async Task LogisticsReportOfOneShipmentFormatsItsOwnRow()
+    {
+        var id = Id();
+        Site.Sql("CARGO", $"INSERT INTO BangKeDichVuLogistics (KhachHang, Ngay, AWB, NgayGioDenNhaMay) VALUES ('EI', '2026-06-03 10:00', 'A{id}', '2026-06-03 08:00')");
+        Template("LOGISTICS_EI.xlsx", 1);
+        var site = new Site();
+        await site.LogIn();
+        var answer = await site.Call(Page + "ReLogisticsBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-06-01\",\"get2\":\"2026-06-30\",\"get3\":\"EI\",\"get4\":\"ei{id}\"}}}}");
+        Assert.Equal("{\"d\":\"OK\"}", answer);
+        var ws = Sheet("ei" + id);
+        Assert.Equal(new[] { "1", "A" + id }, new[] { ws["A14"], ws["B14"] });
+        Assert.StartsWith("46176.333", ws["L14"]); // 3/6/2026 08:00
+    }
+
+    [Fact]
     public async Task AirReportStoresTheShipmentsAndCourierRowsOfThePeriod()
     {
         var id = Id();

@@ -588,10 +588,10 @@ namespace IXROLIX.ThanhToan
 
                 ws.Cells[14, 1].LoadFromCollection(lOGISTICS_AICs, false);
 
-                ws.Cells["L14:L" + (lOGISTICS_AICs.Count + 12).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
-                ws.Cells["M14:M" + (lOGISTICS_AICs.Count + 12).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                ws.Cells["L14:L" + (lOGISTICS_AICs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                ws.Cells["M14:M" + (lOGISTICS_AICs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
 
-                using (var Range = ws.Cells["A14:O" + (lOGISTICS_AICs.Count != 0 ? (lOGISTICS_AICs.Count + 11).ToString() : "12")])
+                using (var Range = ws.Cells["A14:O" + (lOGISTICS_AICs.Count != 0 ? (lOGISTICS_AICs.Count + 13).ToString() : "12")])
                 {
                     Range.Style.Border.Top.Style = ExcelBorderStyle.Dashed;
                     Range.Style.Border.Left.Style = ExcelBorderStyle.Dashed;

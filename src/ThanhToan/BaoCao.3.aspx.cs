@@ -51,13 +51,13 @@ namespace IXROLIX.ThanhToan
                 ExcelWorksheet worksheet = package.Workbook.Worksheets[1];
                 //Add values
                 worksheet.Cells[14, 1].LoadFromCollection(lOGISTICS_EIs);
-                // The end row is count+12, so 3 items give L14:L15 and 1 item gives L14:L13.
+                // The end row is count+13, the last data row: 3 items give L14:L16.
                 // Columns L and M get a 24-hour date-time format.
-                worksheet.Cells["L14:L" + (lOGISTICS_EIs.Count + 12).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
-                worksheet.Cells["M14:M" + (lOGISTICS_EIs.Count + 12).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
-                // With 3 items the end row is 14, so only A14:O14 gets borders. With an empty list
-                // the address becomes A14:O12, which spans rows 12 to 14.
-                using (ExcelRange rng = worksheet.Cells["A14:O" + (lOGISTICS_EIs.Count != 0 ? lOGISTICS_EIs.Count + 11 : 12).ToString()])
+                worksheet.Cells["L14:L" + (lOGISTICS_EIs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                worksheet.Cells["M14:M" + (lOGISTICS_EIs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                // With 3 items the data rows A14:O16 get borders. With an empty list the address
+                // becomes A14:O12.
+                using (ExcelRange rng = worksheet.Cells["A14:O" + (lOGISTICS_EIs.Count != 0 ? lOGISTICS_EIs.Count + 13 : 12).ToString()])
                 {
                     rng.Style.Border.Top.Style = ExcelBorderStyle.Medium;
                     rng.Style.Border.Left.Style = ExcelBorderStyle.Medium;
