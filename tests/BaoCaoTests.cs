@@ -65,6 +65,8 @@ public class BaoCaoTests
         Template("KIEM_SOAT_VAN_TAI_TEMP.xlsx", 1);
         var site = new Site();
         await site.LogIn();
+        Assert.Contains("href=\"/ThanhToan/BaoCao.aspx\"", await site.Get("ThanhToan/BaoCao.aspx"));
+        Assert.Equal("ThanhToan/BaoCao.aspx", site.Location); // not sent back to the login page
         Assert.Contains($"{{\"DonViVanChuyen\":\"VT{id}\"}}", await site.Call(Page + "ReVanTaiBaoCao_DonViVanChuyen", "{\"ajaxGet\":{\"get\":\"0\"}}"));
 
         var answer = await site.Call(Page + "ReChiTietVanTaiBaoCao",

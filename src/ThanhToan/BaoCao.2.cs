@@ -755,23 +755,7 @@ namespace IXROLIX.ThanhToan
             public string NguoiNhanTrenMAWB { get; set; }
         }
     
-        public class AIR_APLITML_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_APLITML_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_ATT_ITM
         {
@@ -799,23 +783,7 @@ namespace IXROLIX.ThanhToan
             public string Invoice { get; set; }
         }
 
-        public class AIR_CNCITM_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_CNCITM_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_CNCITM_IMP
         {
@@ -945,23 +913,7 @@ namespace IXROLIX.ThanhToan
             public string CM { get; set; }
         }
 
-        public class AIR_JDFS_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_JDFS_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_JDFS_IMP
         {
@@ -1015,71 +967,11 @@ namespace IXROLIX.ThanhToan
             public string GhiChuMaWB { get; set; }
         }
 
-        public class AIR_MAXITML_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_MAXITML_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
-        public class AIR_MAXITM_IMP
-        {
-            public int No { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string ChuyenBayTT { get; set; }
-            public DateTime? NgayBayTT { get; set; }
-            public TimeSpan? GioBayTT { get; set; }
-            public DateTime? NgayXuat { get; set; }
-            public TimeSpan? GioXuat { get; set; }
-            public int SoKienThuc { get; set; }
-            public decimal SoCanThuc { get; set; }
-            public string Code { get; set; }
-            public string MaGiaoHang { get; set; }
-            public string TachBill { get; set; }
-            public string MaKho { get; set; }
-            public int StorageDayBefore { get; set; }
-            public int MaPhieuGiaoHang { get; set; }
-            public string TaiTrong { get; set; }
-            public string GhiChu { get; set; }
-            public decimal Facility { get; set; }
-            public decimal SplitHAWB { get; set; }
-            public decimal StorageCharge { get; set; }
-            public string Invoice { get; set; }
-            public string DVTraHangCode { get; set; }
-            public string SoToKhai { get; set; }
-            public string NCTS_Fee { get; set; }
-            public string NguoiNhanTrenMAWB { get; set; }
-        }
+        public class AIR_MAXITM_IMP : AIR_APLITM_IMP { }
 
-        public class AIR_SFMTL_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_SFMTL_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_SFMTL_IMP
         {
@@ -1111,23 +1003,7 @@ namespace IXROLIX.ThanhToan
             public string CM { get; set; }
         }
 
-        public class AIR_SFWNC_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_SFWNC_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_SFWNC_IMP
         {
@@ -1157,23 +1033,7 @@ namespace IXROLIX.ThanhToan
             public string SoToKhai { get; set; }
         }
 
-        public class AIR_SMKHP_AIRMOBILE
-        {
-            public int No { get; set; }
-            public string _Type { get; set; }
-            public string _By { get; set; }
-            public DateTime? NgayXuatKho { get; set; }
-            public string Shipper { get; set; }
-            public string InvoiceNo { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string DeliveryTerm { get; set; }
-            public string POL { get; set; }
-            public string POD { get; set; }
-            public decimal PKGS { get; set; }
-            public decimal Air_G_KG { get; set; }
-            public decimal Air_C_KG { get; set; }
-        }
+        public class AIR_SMKHP_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_SMKHP_IMP
         {
@@ -1257,20 +1117,7 @@ namespace IXROLIX.ThanhToan
             public string nhap_ghichu { get; set; }
         }
 
-        public class HANGTHUONG_LANVAFEN_NHAP
-        {
-            public DateTime? nhap_ngaynhap { get; set; }
-            public TimeSpan? nhap_gionhap { get; set; }
-            public string nhap_tenhang { get; set; }
-            public int nhap_sokien { get; set; }
-            public int nhap_dai { get; set; }
-            public int nhap_rong { get; set; }
-            public int nhap_cao { get; set; }
-            public int sotang { get; set; }
-            public int sokien { get; set; }
-            public string nhap_bksxe { get; set; }
-            public string nhap_ghichu { get; set; }
-        }
+        public class HANGTHUONG_LANVAFEN_NHAP : HANGTHUONG_FENVEBEX_NHAP { }
 
         public class HANGTHUONG_LANVAFEN_XUAT
         {
