@@ -53,12 +53,13 @@ start_chat() {
 }
 
 # The file server: Debian's pyftpdlib with the account in Web.config, its folder $RUN/ftp holding the
-# sub-folders that the code stores files in.
+# sub-folders that the code stores files in and the files of ftp/ (the templates that it fills in).
 start_ftp() {
     local cfg="$ROOT/src/Web.config" user pass
     user=$(sed -n 's/.*key="FTPUsername" value="\([^"]*\)".*/\1/p' "$cfg")
     pass=$(sed -n 's/.*key="FTPPassword" value="\([^"]*\)".*/\1/p' "$cfg")
-    mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution,DeliveryOrders,OPS,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim,BAOCAO/TEMP}
+    mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution/DeliveryOrders,DeliveryOrders,OPS,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
+    cp -r "$ROOT/ftp/." "$RUN/ftp/"
     /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
     echo $! > "$RUN/ftp.pid"
     wait_port "$FTP_PORT"
@@ -75,7 +76,7 @@ start_site() {
     local site="$RUN/site"
     rm -rf "$site"; mkdir -p "$site" "$RUN/nginx"
     (cd "$ROOT/src" && find . \( -path ./obj -o -name '*.cs' -o -name '*.csproj' \) -prune -o -type f -print | cpio -pdm --quiet "$site")
-    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|; s|ftp://127\.0\.0\.1:2121/|ftp://127.0.0.1:$FTP_PORT/|; s|\"SMTPPort\" value=\"2525\"|\"SMTPPort\" value=\"$SMTP_PORT\"|; s|127\.0\.0\.1:8080/checkip|127.0.0.1:$HTTP_PORT/checkip|" "$site/Web.config"
+    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|; s|ftp://127\.0\.0\.1:2121/|ftp://127.0.0.1:$FTP_PORT/|; s|\"SMTPPort\" value=\"2525\"|\"SMTPPort\" value=\"$SMTP_PORT\"|" "$site/Web.config"
     fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
     echo $! > "$RUN/site.pid"
     sed -e "s|@RUN@|$RUN|g; s|@SITE@|$site|g; s|@HTTP_PORT@|$HTTP_PORT|g; s|@FCGI_PORT@|$FCGI_PORT|g" \

@@ -4,39 +4,13 @@ using System.Text.RegularExpressions;
 namespace IXROLIX.Tests;
 
 /// <summary>Billing reports (ThanhToan/BaoCao.aspx): each page method reads its procedure's rows, fills
-/// a template from BAOCAO/TEMP on the file server and stores the workbook in BAOCAO.</summary>
+/// its template from BAOCAO/TEMP on the file server (blank ones, from ftp/) and stores the workbook in BAOCAO.</summary>
 public class BaoCaoTests
 {
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
     const string Page = "ThanhToan/BaoCao.aspx/";
 
     static string Id() => Guid.NewGuid().ToString("N")[..10].ToUpper();
-
-    /// <summary>Puts a blank workbook with the given number of sheets on the file server as a template.</summary>
-    static void Template(string name, int sheets)
-    {
-        var path = Path.Combine(FtpDir, "BAOCAO", "TEMP", name);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using var zip = ZipFile.Open(path, ZipArchiveMode.Create);
-        void Add(string entry, string xml)
-        {
-            using var w = new StreamWriter(zip.CreateEntry(entry).Open());
-            w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + xml);
-        }
-        var range = Enumerable.Range(1, sheets);
-        Add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/styles.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
-            + string.Concat(range.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
-        Add("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-        Add("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets>"
-            + string.Concat(range.Select(i => $"<sheet name=\"Sheet{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
-        Add("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
-            + string.Concat(range.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>"))
-            + $"<Relationship Id=\"rId{sheets + 1}\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles\" Target=\"styles.xml\"/></Relationships>");
-        // Cells are filled white, as in the report templates, whose total rows get a colour.
-        Add("xl/styles.xml", "<styleSheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><fonts count=\"1\"><font><sz val=\"11\"/><name val=\"Calibri\"/></font></fonts><fills count=\"3\"><fill><patternFill patternType=\"none\"/></fill><fill><patternFill patternType=\"gray125\"/></fill><fill><patternFill patternType=\"solid\"><fgColor rgb=\"FFFFFFFF\"/></patternFill></fill></fills><borders count=\"1\"><border><left/><right/><top/><bottom/><diagonal/></border></borders><cellStyleXfs count=\"1\"><xf numFmtId=\"0\" fontId=\"0\" fillId=\"0\" borderId=\"0\"/></cellStyleXfs><cellXfs count=\"1\"><xf numFmtId=\"0\" fontId=\"0\" fillId=\"2\" borderId=\"0\" xfId=\"0\" applyFill=\"1\"/></cellXfs><cellStyles count=\"1\"><cellStyle name=\"Normal\" xfId=\"0\" builtinId=\"0\"/></cellStyles></styleSheet>");
-        foreach (var i in range)
-            Add($"xl/worksheets/sheet{i}.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData/></worksheet>");
-    }
 
     /// <summary>The cells of one sheet of a report on the file server, as "A6" → text (shared strings resolved).</summary>
     static Dictionary<string, string> Sheet(string report, int sheet = 1)
@@ -62,11 +36,10 @@ public class BaoCaoTests
                    ('2026-11-06 08:00:00', 'AIR', 'VT{id}', 'KH{id}', 'M2{id}', 'H2', '1', '2', NULL),
                    ('2026-11-06 09:00:00', 'SEA', 'VT{id}', 'KH{id}', 'M3{id}', 'H3', '1', '2', NULL),
                    ('2026-12-06 09:00:00', 'AIR', 'VT{id}', 'KH{id}', 'M4{id}', 'H4', '1', '2', NULL)");
-        Template("KIEM_SOAT_VAN_TAI_TEMP.xlsx", 1);
         var site = new Site();
         await site.LogIn();
         Assert.Contains("href=\"/ThanhToan/BaoCao.aspx\"", await site.Get("ThanhToan/BaoCao.aspx"));
-        Assert.Equal("ThanhToan/BaoCao.aspx", site.Location); // not sent back to the login page
+        Assert.Equal("/ThanhToan/BaoCao.aspx", site.Location); // not sent back to the login page
         Assert.Contains($"{{\"DonViVanChuyen\":\"VT{id}\"}}", await site.Call(Page + "ReVanTaiBaoCao_DonViVanChuyen", "{\"ajaxGet\":{\"get\":\"0\"}}"));
 
         var answer = await site.Call(Page + "ReChiTietVanTaiBaoCao",
@@ -90,7 +63,6 @@ public class BaoCaoTests
             ('MPL', '2026-10-04 10:00', 'B{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
             ('MPL', '2026-11-04 10:00', 'C{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
             ('EI',  '2026-10-04 10:00', 'D{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times})");
-        Template("LOGISTICS_MAPLE.xlsx", 1);
         var site = new Site();
         await site.LogIn();
         var answer = await site.Call(Page + "ReLogisticsBaoCao",
@@ -107,7 +79,6 @@ public class BaoCaoTests
     {
         var id = Id();
         Site.Sql("CARGO", $"INSERT INTO BangKeDichVuLogistics (KhachHang, Ngay, AWB, NgayGioDenNhaMay) VALUES ('EI', '2026-06-03 10:00', 'A{id}', '2026-06-03 08:00')");
-        Template("LOGISTICS_EI.xlsx", 1);
         var site = new Site();
         await site.LogIn();
         var answer = await site.Call(Page + "ReLogisticsBaoCao",
@@ -128,7 +99,6 @@ public class BaoCaoTests
                    ('SF.MTL', '2026-10-04', 'C{id}', 'H3', 'VN1', '2026-10-03', '22:00', '2026-10-04', '09:00', 1, 2, 'GEN', 'no');
             INSERT INTO BangKeDichVuHangKhong_Mobile (KhachHang, Ngay, _Type, NgayXuatKho, InvoiceNo, MAWB, PKGS, Air_G_KG, Air_C_KG)
             VALUES ('SF.MTL', '2026-09-03', 'AIR', '2026-09-03', 'I{id}', 'M{id}', 2, 10, 12)");
-        Template("HCS_IXROLIX_SFMTL_TEMP.xlsx", 3);
         var site = new Site();
         await site.LogIn();
         var answer = await site.Call(Page + "ReAirBaoCao",
@@ -147,7 +117,6 @@ public class BaoCaoTests
         var id = Id();
         Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, NgayBayBK, GioBayBK, NgayLamSLI, GioLamSLI, NgayXuat, GioXuat, GioXuat2, GioDenNoKia, GioRoiNhaMay)
             VALUES ('KN.LG', '2026-08-03', 'K{id}', '2026-08-02', '21:00', '2026-08-01', '10:00', '2026-08-03', '06:00', '2026-08-04 10:00', '2026-08-04 12:00', '2026-08-01 07:00')");
-        Template("Bang_KN.xlsx", 1);
         var site = new Site();
         await site.LogIn();
         var answer = await site.Call(Page + "ReAirBaoCao",
