@@ -754,7 +754,7 @@ namespace IXROLIX.ThanhToan
             public string NCTS_Fee { get; set; }
             public string NguoiNhanTrenMAWB { get; set; }
         }
-    
+
         public class AIR_APLITML_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
         public class AIR_ATT_ITM
@@ -1090,17 +1090,11 @@ namespace IXROLIX.ThanhToan
             public decimal KichThuocTinhGW { get; set; }
         }
 
-        public class HANGTHUONG_FENRATIA_NHAP
-        {
-        }
+        public class HANGTHUONG_FENRATIA_NHAP { }
 
-        public class HANGTHUONG_FENRATIA_XUAT
-        {
-        }
+        public class HANGTHUONG_FENRATIA_XUAT { }
 
-        public class HANGTHUONG_FENRATIA_XUAT_BOSUNG
-        {
-        }
+        public class HANGTHUONG_FENRATIA_XUAT_BOSUNG { }
 
         public class HANGTHUONG_FENVEBEX_NHAP
         {
@@ -1135,17 +1129,11 @@ namespace IXROLIX.ThanhToan
             public string xuat_ghichu { get; set; }
         }
 
-        public class HANGTHUONG_ZALNONEX_NHAP
-        {
-        }
+        public class HANGTHUONG_ZALNONEX_NHAP { }
 
-        public class HANGTHUONG_ZALNONEX_XUAT
-        {
-        }
+        public class HANGTHUONG_ZALNONEX_XUAT { }
 
-        public class HANGTHUONG_ZALNONEX_XUAT_BOSUNG
-        {
-        }
+        public class HANGTHUONG_ZALNONEX_XUAT_BOSUNG { }
 
         public class KN
         {
@@ -1183,5 +1171,5 @@ namespace IXROLIX.ThanhToan
             public DateTime? Ngay { get; set; }
             public string DienGiai { get; set; }
         }
-}
+    }
 }

@@ -542,7 +542,6 @@ namespace IXROLIX.ThanhToan
             }
         }
         #endregion
-    
 
         #region Ham dung chung
         public static DateTime? returnDateTime(string dt, string type)
@@ -647,5 +646,5 @@ namespace IXROLIX.ThanhToan
             return Math.Ceiling(value);
         }
         #endregion
-}
+    }
 }
