@@ -5,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using IXROLIX.cs;
 using System.Web.Services;
-using iTextSharp.text.pdf;
-using iTextSharp.text;
 
 namespace IXROLIX
 {

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Services;
 using System.Data.SqlClient;
-using DevExpress.Data.Filtering;
 using IXROLIX.cs;
 using System.Web.UI.HtmlControls;
 
@@ -17,7 +16,7 @@ namespace IXROLIX
         public static List<InMNF> ReMNFView(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<InMNF> get = new List<InMNF>();
-            pr.OPSParameter("10", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+            pr.OPSParameter("10", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count >= 1)
             {

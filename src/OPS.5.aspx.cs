@@ -1,6 +1,4 @@
 using IXROLIX.cs;
-using DevExpress.XtraReports.UI;
-using MimeTypeMap.List;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using OfficeOpenXml;
@@ -26,16 +24,6 @@ namespace IXROLIX
 {
     public partial class OPS : System.Web.UI.Page
     {
-        private static string user;
-        private static string pass;
-        private static string ftp;
-        private static string storeName;
-        private static string excel_temp;
-        private static DataSet ds;
-        private static cs.Pr pr;
-        private static SIUD siud;
-        private static string userGroup;
-        private static string userId;
 
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]

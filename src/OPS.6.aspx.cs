@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data;
-using CkeditorService;
 using System.Net;
 
 using System.IO;
@@ -15,7 +14,7 @@ using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
 using IXROLIX.cs;
 using Newtonsoft.Json;
-using IXROLIX.cs.HamDungChung;
+using static IXROLIX.cs.HamDungChung;
 using System.Web.Services;
 
 namespace IXROLIX

@@ -4,10 +4,8 @@ using IXROLIX.cs;
 using System.Data;
 using System.Collections.Generic;
 using System.Web.Services;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports;
 
-namespace IXROLIX.OPS
+namespace IXROLIX
 {
     public partial class tttc : Page
     {

@@ -21,9 +21,18 @@ namespace IXROLIX.cs
         public static string _connectionStringChamCong = "ChamCongConnectionString";
         public static string _connectionStringCARGO = "CARGOConnectionString";
         public static string _connectionStringVatTu = "VatTuConnectionString";
+        public static string _connectionStringERP = "ERPConnectionString";
         public class ajaxGet
         {
             public string get { get; set; }
+        }
+        public class responseData
+        {
+        }
+        public class responseDataToTable : responseData
+        {
+            public string ttsbd { get; set; }
+            public string hc { get; set; }
         }
         public class ajaxGet2
         {
