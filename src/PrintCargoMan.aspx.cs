@@ -1,5 +1,3 @@
-using IXROLIX.cs.XReport.Model;
-using DevExpress.XtraReports.UI;
 using System;
 namespace IXROLIX
 {
