@@ -42,3 +42,683 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Export operations (OPS) and dangerous goods
+
+-- OPS: one row per HAWB line of a MAWB. Dates the user types are kept as text, as the page
+-- sends and reads them; NgayTao/NgaySua are written by the procedures as 'yyyy-mm-dd hh:mm:ss'.
+-- The MAWB-wide fields (shipper, consignee, checks) are kept on every line of the MAWB.
+CREATE TABLE OPS_HANDLING (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(50), FLTNO VARCHAR(50), FLTDATETIME VARCHAR(50), DEST_MAWB VARCHAR(50),
+    FWD VARCHAR(100), HAWB VARCHAR(50), DEST_HAWB VARCHAR(50), DO VARCHAR(200), PO VARCHAR(200),
+    SR VARCHAR(200), PLT VARCHAR(50), CTN VARCHAR(50), QTY VARCHAR(50), GW VARCHAR(50),
+    DIM VARCHAR(500), MODEL VARCHAR(200), REMARK_MAWB VARCHAR(1000), REMARK_DO VARCHAR(1000),
+    SLIDateTime VARCHAR(50), SLI VARCHAR(10), LABEL VARCHAR(10), DOC VARCHAR(10),
+    TRUCK_ID VARCHAR(50), TRUCKDATETIME VARCHAR(50), SITE VARCHAR(100), SOP VARCHAR(100),
+    ICT VARCHAR(100), PICKUP_DATETIME VARCHAR(50), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao VARCHAR(30), NguoiSua VARCHAR(50), NgaySua VARCHAR(30),
+    PaletNo VARCHAR(100), PLANDATETIME VARCHAR(50), REMARK_MIX VARCHAR(1000),
+    SHIPPER VARCHAR(500), SHIPPER_Add VARCHAR(1000), CNEE VARCHAR(500), CNEE_Add VARCHAR(1000),
+    NOTIFY VARCHAR(500), NOTIFY_Add VARCHAR(1000), COMMODITY VARCHAR(500),
+    HANDLING_INFO VARCHAR(1000), PACKAGE VARCHAR(200), BATTERRY VARCHAR(200),
+    REMARK_SLI VARCHAR(1000), MaSoThue VARCHAR(100), ChungNhan VARCHAR(500), BOOK VARCHAR(200),
+    HSCODE VARCHAR(100), DuyetCNEE VARCHAR(10) DEFAULT '0',
+    NVCheckSLI VARCHAR(50), NgayGioCheckSLI VARCHAR(30), NVCheckDOC VARCHAR(50),
+    NgayGioCheckDOC VARCHAR(30), NVCheckLabel VARCHAR(50), NgayGioCheckLabel VARCHAR(30),
+    PHIEUCAN VARCHAR(10), NVCheckPhieucan VARCHAR(50), NgayGioPhieucan VARCHAR(30),
+    KEY (MAWB)
+);
+
+CREATE TABLE OPS_CONFIG_MATERIAL (
+    Id INT AUTO_INCREMENT PRIMARY KEY, Material VARCHAR(200), HSCode VARCHAR(100),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_DOC (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), CODE_3_SO VARCHAR(10), CODE_2_CHU VARCHAR(10),
+    ISSUE_MAWB VARCHAR(200), FORM_PIN VARCHAR(200), FORM_CSD_EU VARCHAR(200), FORM_US VARCHAR(200),
+    FORM_OTHER_1 VARCHAR(200), FORM_OTHER_2 VARCHAR(200), FORM_OTHER_3 VARCHAR(200), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_AIRLINE_INFO (
+    Id INT AUTO_INCREMENT PRIMARY KEY, Airline_Code VARCHAR(10), Airline_Name VARCHAR(200),
+    Airline_Add VARCHAR(1000), Airline_Acc_No VARCHAR(100), Airline_IATA_Code VARCHAR(100), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- Flight number to its transit point (DEST); REMARK is the warehouse that the flight is handled in.
+CREATE TABLE OPS_CONFIG_FLIGHTNO_DES (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FLTNO VARCHAR(50), DEST VARCHAR(50), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_COMMODITY (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), MODEL VARCHAR(200), COMMODITY VARCHAR(500), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_MODEL_PI (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), MODEL VARCHAR(200), PACKING_INSTRUCTION VARCHAR(200),
+    SECTION VARCHAR(100), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_DEST (
+    Id INT AUTO_INCREMENT PRIMARY KEY, PORT VARCHAR(100), DESTMAWB VARCHAR(50), DESTHAWB VARCHAR(50), FWD VARCHAR(100),
+    REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_SHIPPER_CNEE (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), DESTMAWB VARCHAR(50), DESTHAWB VARCHAR(50), DESTCODE VARCHAR(50),
+    SHIPPER VARCHAR(500), SHIPPER_Add VARCHAR(1000), SHIPPER_Tax_No VARCHAR(100),
+    CNEE VARCHAR(500), CNEE_Add VARCHAR(1000), CNEE_Tax_No VARCHAR(100),
+    NOTIFY VARCHAR(500), NOTIFY_Add VARCHAR(1000), COMMODITY VARCHAR(500),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- A line of OPS_HANDLING with what the configuration adds to it: the creator's name, the FWD's
+-- default shipper/consignee (the "Phu" columns), the flight's transit point and warehouse, the
+-- model's packing instruction, the FWD's documents and the airline of the flight; Stage is where
+-- the MAWB stands: 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and
+-- weighing slip checked too).
+CREATE VIEW OPS_HANDLING_VIEW AS
+SELECT h.*, u.TenHienThi AS FullName2,
+       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
+       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
+       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
+       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
+       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
+       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
+       p.PORT AS PORT, '' AS cutot, '' AS cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
+       h.SLIDateTime AS SLIDateTime1,
+       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
+            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
+            ELSE 1 END AS Stage
+FROM OPS_HANDLING h
+LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
+LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1');
+
+-- DGR: one row per line of a dangerous-goods MAWB.
+CREATE TABLE HandlingDGR (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    mawb VARCHAR(50), fltno VARCHAR(50), fltdate VARCHAR(50), flttime VARCHAR(50), dest VARCHAR(50),
+    fwd VARCHAR(100), `do` VARCHAR(200), model VARCHAR(200), overpack VARCHAR(50), pallet VARCHAR(50),
+    ctns VARCHAR(50), netweight_ctns VARCHAR(50), netweight_plts VARCHAR(50), remark VARCHAR(1000),
+    rqst_rcv VARCHAR(50), chk_done VARCHAR(50), truckout VARCHAR(50), truckid VARCHAR(50), nba_rcv VARCHAR(50),
+    accepted VARCHAR(50), doc VARCHAR(50), invoice VARCHAR(50), material_code VARCHAR(100),
+    cutnba VARCHAR(50), cutalsb VARCHAR(50), pcs VARCHAR(50), gw VARCHAR(50),
+    usercreated VARCHAR(50), datecreated DATETIME, usermodified VARCHAR(50), datemodified DATETIME,
+    remarkupdate VARCHAR(50),
+    KEY (mawb)
+);
+
+CREATE TABLE HandlingDGR_Activity (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), activity VARCHAR(1000), activitytime DATETIME,
+    activitycreator VARCHAR(50), activitytype VARCHAR(50), visible VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_Checklist_Template (
+    id INT AUTO_INCREMENT PRIMARY KEY, content VARCHAR(1000), showcheckbox VARCHAR(10) DEFAULT '1', thutu INT
+);
+
+CREATE TABLE HandlingDGR_Checklist (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), checklist_template_id INT, `checked` VARCHAR(10),
+    user_lastcheck VARCHAR(50), time_lastcheck DATETIME,
+    UNIQUE KEY (mawb, checklist_template_id)
+);
+
+CREATE TABLE HandlingDGR_Code_PIN (
+    id INT AUTO_INCREMENT PRIMARY KEY, material_code VARCHAR(100), model_name VARCHAR(200), watt_hour VARCHAR(50),
+    description_ VARCHAR(1000), capacity_mah VARCHAR(50), weight_gram VARCHAR(50), remark VARCHAR(1000),
+    usercreated VARCHAR(50), datecreated DATETIME, usermodified VARCHAR(50), datemodified DATETIME,
+    visible VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_EmailList (
+    id INT AUTO_INCREMENT PRIMARY KEY, email VARCHAR(200), type VARCHAR(20), group_ VARCHAR(50), active VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_SendEmail_Log (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), senddatetime DATETIME, sender VARCHAR(50),
+    emaillist TEXT, log TEXT, check_done VARCHAR(10)
+);
+
+DELIMITER $$
+
+-- Configuration lists of the OPS page: 0 the list, 1 add, 2 change, 3 delete, 4 one row by Id.
+CREATE PROCEDURE Web_S_OPS_Config_MATERIAL(IN iu VARCHAR(10), IN Id VARCHAR(20), IN Material VARCHAR(200),
+    IN HSCode VARCHAR(100), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30),
+    IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.Id, c.Material, c.HSCode, c.NguoiTao, c.NguoiSua FROM OPS_CONFIG_MATERIAL c WHERE c.HienThi = '1' ORDER BY c.Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_doc(IN iu VARCHAR(10), IN id VARCHAR(20), IN FWD VARCHAR(100),
+    IN CODE_3_SO VARCHAR(10), IN CODE_2_CHU VARCHAR(10), IN ISSUE_MAWB VARCHAR(200), IN FORM_PIN VARCHAR(200),
+    IN FORM_CSD_EU VARCHAR(200), IN FORM_US VARCHAR(200), IN FORM_OTHER_1 VARCHAR(200), IN FORM_OTHER_2 VARCHAR(200),
+    IN FORM_OTHER_3 VARCHAR(200), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_DOC c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_DOC (FWD, CODE_3_SO, CODE_2_CHU, ISSUE_MAWB, FORM_PIN, FORM_CSD_EU, FORM_US,
+            FORM_OTHER_1, FORM_OTHER_2, FORM_OTHER_3, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, CODE_3_SO, CODE_2_CHU, ISSUE_MAWB, FORM_PIN, FORM_CSD_EU, FORM_US,
+            FORM_OTHER_1, FORM_OTHER_2, FORM_OTHER_3, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_DOC c SET c.FWD = FWD, c.CODE_3_SO = CODE_3_SO, c.CODE_2_CHU = CODE_2_CHU,
+            c.ISSUE_MAWB = ISSUE_MAWB, c.FORM_PIN = FORM_PIN, c.FORM_CSD_EU = FORM_CSD_EU, c.FORM_US = FORM_US,
+            c.FORM_OTHER_1 = FORM_OTHER_1, c.FORM_OTHER_2 = FORM_OTHER_2, c.FORM_OTHER_3 = FORM_OTHER_3,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_DOC c WHERE c.Id = id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_DOC c WHERE c.Id = id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_airline_info(IN iu VARCHAR(10), IN Id VARCHAR(20), IN Airline_Code VARCHAR(10),
+    IN Airline_Name VARCHAR(200), IN Airline_Add VARCHAR(1000), IN Airline_Acc_No VARCHAR(100),
+    IN Airline_IATA_Code VARCHAR(100), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_AIRLINE_INFO (Airline_Code, Airline_Name, Airline_Add, Airline_Acc_No, Airline_IATA_Code,
+            REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (Airline_Code, Airline_Name, Airline_Add, Airline_Acc_No, Airline_IATA_Code, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_AIRLINE_INFO c SET c.Airline_Code = Airline_Code, c.Airline_Name = Airline_Name,
+            c.Airline_Add = Airline_Add, c.Airline_Acc_No = Airline_Acc_No, c.Airline_IATA_Code = Airline_IATA_Code,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_flightno_des(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FLTNO VARCHAR(50),
+    IN DEST VARCHAR(50), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_FLIGHTNO_DES (FLTNO, DEST, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FLTNO, DEST, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_FLIGHTNO_DES c SET c.FLTNO = FLTNO, c.DEST = DEST, c.REMARK = REMARK,
+            c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_config_commodity(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FWD VARCHAR(100),
+    IN MODEL VARCHAR(200), IN COMMODITY VARCHAR(500), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10),
+    IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_COMMODITY c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_COMMODITY (FWD, MODEL, COMMODITY, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, MODEL, COMMODITY, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_COMMODITY c SET c.FWD = FWD, c.MODEL = MODEL, c.COMMODITY = COMMODITY, c.REMARK = REMARK,
+            c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_COMMODITY c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_COMMODITY c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_model_pi(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FWD VARCHAR(100),
+    IN MODEL VARCHAR(200), IN PACKING_INSTRUCTION VARCHAR(200), IN SECTION VARCHAR(100), IN REMARK VARCHAR(1000),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_MODEL_PI c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_MODEL_PI (FWD, MODEL, PACKING_INSTRUCTION, SECTION, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, MODEL, PACKING_INSTRUCTION, SECTION, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_MODEL_PI c SET c.FWD = FWD, c.MODEL = MODEL, c.PACKING_INSTRUCTION = PACKING_INSTRUCTION,
+            c.SECTION = SECTION, c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_MODEL_PI c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_MODEL_PI c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_dest(IN iu VARCHAR(10), IN Id VARCHAR(20), IN PORT VARCHAR(100),
+    IN DESTMAWB VARCHAR(50), IN DESTHAWB VARCHAR(50), IN FWD VARCHAR(100), IN REMARK VARCHAR(1000),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_DEST c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_DEST (PORT, DESTMAWB, DESTHAWB, FWD, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (PORT, DESTMAWB, DESTHAWB, FWD, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_DEST c SET c.PORT = PORT, c.DESTMAWB = DESTMAWB, c.DESTHAWB = DESTHAWB, c.FWD = FWD,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_DEST c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_DEST c WHERE c.Id = Id;
+    END IF;
+END$$
+
+-- Shipper/consignee per FWD and destination: 0 the list, 1 add, 2 change, 3 one row by id, 4 delete.
+CREATE PROCEDURE Web_S_OPS_Config_SHIPPER_CNEE(IN iu VARCHAR(10), IN id VARCHAR(20), IN FWD VARCHAR(100),
+    IN DESTMAWB VARCHAR(50), IN DESTHAWB VARCHAR(50), IN DESTCODE VARCHAR(50), IN SHIPPER VARCHAR(500),
+    IN SHIPPER_Add VARCHAR(1000), IN SHIPPER_Tax_No VARCHAR(100), IN CNEE VARCHAR(500), IN CNEE_Add VARCHAR(1000),
+    IN CNEE_Tax_No VARCHAR(100), IN NOTIFY VARCHAR(500), IN NOTIFY_Add VARCHAR(1000), IN COMMODITY VARCHAR(500),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_SHIPPER_CNEE (FWD, DESTMAWB, DESTHAWB, DESTCODE, SHIPPER, SHIPPER_Add, SHIPPER_Tax_No,
+            CNEE, CNEE_Add, CNEE_Tax_No, NOTIFY, NOTIFY_Add, COMMODITY, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, DESTMAWB, DESTHAWB, DESTCODE, SHIPPER, SHIPPER_Add, SHIPPER_Tax_No,
+            CNEE, CNEE_Add, CNEE_Tax_No, NOTIFY, NOTIFY_Add, COMMODITY, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_SHIPPER_CNEE c SET c.FWD = FWD, c.DESTMAWB = DESTMAWB, c.DESTHAWB = DESTHAWB,
+            c.DESTCODE = DESTCODE, c.SHIPPER = SHIPPER, c.SHIPPER_Add = SHIPPER_Add, c.SHIPPER_Tax_No = SHIPPER_Tax_No,
+            c.CNEE = CNEE, c.CNEE_Add = CNEE_Add, c.CNEE_Tax_No = CNEE_Tax_No, c.NOTIFY = NOTIFY,
+            c.NOTIFY_Add = NOTIFY_Add, c.COMMODITY = COMMODITY, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = id;
+    ELSEIF iu = '3' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.Id = id;
+    ELSEIF iu = '4' THEN
+        DELETE c FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.Id = id;
+    END IF;
+END$$
+
+-- The OPS shipments. iu: 1 add a line, 8 change a line, 3 take a MAWB off the lists, 4 change a
+-- line's SR, 6 the actual cargo of a line, 13 a MAWB's remark; 0 the lists by stage (booking,
+-- pre-accept, completed; MAWB filter), 21 the same for one day (NgayTao); 5, 7 a MAWB's lines and
+-- data, 9 labels, 10 manifest, 11 a flight's warehouse, 12 a FWD's shippers/consignees, 14 the
+-- weighing slip, 15-20 lists for the page's choices, 22 the MAWB form, 23 a FWD's MAWBs, 24 all MAWBs.
+CREATE PROCEDURE Web_s_ops_handling(IN iu VARCHAR(10), IN Id VARCHAR(20), IN MAWB VARCHAR(50),
+    IN FLTNO VARCHAR(50), IN FLTDATETIME VARCHAR(50), IN DEST_MAWB VARCHAR(50), IN FWD VARCHAR(100),
+    IN HAWB VARCHAR(50), IN DEST_HAWB VARCHAR(50), IN DO VARCHAR(200), IN PO VARCHAR(200), IN SR VARCHAR(200),
+    IN PLT VARCHAR(50), IN CTN VARCHAR(50), IN QTY VARCHAR(50), IN GW VARCHAR(50), IN DIM VARCHAR(500),
+    IN MODEL VARCHAR(200), IN REMARK_MAWB VARCHAR(1000), IN REMARK_DO VARCHAR(1000), IN SLIDateTime VARCHAR(50),
+    IN SLI VARCHAR(10), IN LABEL VARCHAR(10), IN DOC VARCHAR(10), IN TRUCK_ID VARCHAR(50),
+    IN TRUCKDATETIME VARCHAR(50), IN SITE VARCHAR(100), IN SOP VARCHAR(100), IN ICT VARCHAR(100),
+    IN PICKUP_DATETIME VARCHAR(50), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30),
+    IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30), IN PaletNo VARCHAR(100), IN PLANDATETIME VARCHAR(50),
+    IN REMARK_MIX VARCHAR(1000))
+BEGIN
+    DECLARE bay VARCHAR(30) DEFAULT DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i:%s');
+    IF iu = '1' THEN
+        INSERT INTO OPS_HANDLING (MAWB, FLTNO, FLTDATETIME, DEST_MAWB, FWD, HAWB, DEST_HAWB, DO, PO, SR, PLT, CTN, QTY,
+            GW, DIM, MODEL, REMARK_MAWB, REMARK_DO, SLIDateTime, SLI, LABEL, DOC, TRUCK_ID, TRUCKDATETIME, SITE, SOP,
+            ICT, PICKUP_DATETIME, HienThi, NguoiTao, NgayTao, PaletNo, PLANDATETIME, REMARK_MIX)
+        VALUES (MAWB, FLTNO, FLTDATETIME, DEST_MAWB, FWD, HAWB, DEST_HAWB, DO, PO, SR, PLT, CTN, QTY,
+            GW, DIM, MODEL, REMARK_MAWB, REMARK_DO, SLIDateTime, SLI, LABEL, DOC, TRUCK_ID, TRUCKDATETIME, SITE, SOP,
+            ICT, PICKUP_DATETIME, '1', NguoiTao, bay, PaletNo, PLANDATETIME, REMARK_MIX);
+    ELSEIF iu = '8' THEN
+        UPDATE OPS_HANDLING h SET h.MAWB = MAWB, h.FLTNO = FLTNO, h.FLTDATETIME = FLTDATETIME, h.DEST_MAWB = DEST_MAWB,
+            h.FWD = FWD, h.HAWB = HAWB, h.DEST_HAWB = DEST_HAWB, h.DO = DO, h.PO = PO, h.SR = SR, h.PLT = PLT,
+            h.CTN = CTN, h.QTY = QTY, h.GW = GW, h.DIM = DIM, h.MODEL = MODEL, h.REMARK_MAWB = REMARK_MAWB,
+            h.REMARK_DO = REMARK_DO, h.SLIDateTime = SLIDateTime, h.TRUCK_ID = TRUCK_ID,
+            h.TRUCKDATETIME = TRUCKDATETIME, h.SITE = SITE, h.SOP = SOP, h.ICT = ICT,
+            h.PICKUP_DATETIME = PICKUP_DATETIME, h.PLANDATETIME = PLANDATETIME, h.REMARK_MIX = REMARK_MIX,
+            h.NguoiSua = NguoiTao, h.NgaySua = bay
+        WHERE h.Id = Id;
+    ELSEIF iu = '3' THEN
+        UPDATE OPS_HANDLING h SET h.HienThi = '0', h.NguoiSua = NguoiSua, h.NgaySua = bay WHERE h.MAWB = MAWB;
+    ELSEIF iu = '4' THEN
+        UPDATE OPS_HANDLING h SET h.SR = SR, h.NguoiSua = NguoiSua, h.NgaySua = bay WHERE h.Id = Id;
+    ELSEIF iu = '6' THEN
+        UPDATE OPS_HANDLING h SET h.PLT = PLT, h.CTN = CTN, h.QTY = QTY, h.GW = GW, h.DIM = DIM, h.PaletNo = PaletNo,
+            h.NguoiSua = NguoiSua, h.NgaySua = bay
+        WHERE h.Id = Id;
+    ELSEIF iu = '13' THEN
+        UPDATE OPS_HANDLING h SET h.REMARK_MAWB = REMARK_MAWB, h.NgaySua = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('0', '21') THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 0 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 1 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 2 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+    ELSEIF iu = '5' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND (IFNULL(FWD, '') = '' OR v.FWD = FWD) ORDER BY v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND (IFNULL(FWD, '') = '' OR v.FWD = FWD) ORDER BY v.Id LIMIT 1;
+    ELSEIF iu = '7' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '9' THEN
+        SELECT v.HANGBAY, v.MAWB, v.HAWB, v.SR, v.FLTNO, v.DEST_MAWB, v.FWD, v.DEST_HAWB, v.CTN AS KienHAWB,
+               v.REMARK_MAWB, v.REMARK_DO,
+               (SELECT SUM(x.CTN + 0) FROM OPS_HANDLING x
+                WHERE x.MAWB = v.MAWB AND x.HienThi = '1') + 0 AS TongKienMAWB
+        FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '10' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '11' THEN
+        SELECT f.REMARK AS Warehouse FROM OPS_CONFIG_FLIGHTNO_DES f WHERE f.FLTNO = FLTNO AND f.HienThi = '1' ORDER BY f.Id LIMIT 1;
+    ELSEIF iu = '12' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.FWD = FWD AND c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '14' THEN
+        SELECT v.SHIPPER, v.SHIPPER_Add, v.CNEE, v.CNEE_Add, v.MAWB, v.FLTNO, v.FLTDATETIME, v.DEST_MAWB, v.DEST_HAWB,
+               v.COMMODITY, v.FullName2, v.DEST, v.HANDLING_INFO, v.PACKAGE, v.BATTERRY, v.REMARK_SLI, v.MaSoThue,
+               v.ChungNhan, v.Warehouse, v.BOOK, v.HSCODE,
+               (SELECT SUM(x.PLT + 0) FROM OPS_HANDLING x
+                WHERE x.MAWB = v.MAWB AND x.HienThi = '1') + 0 AS PLT
+        FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
+    ELSEIF iu = '15' THEN
+        SELECT c.Id, c.FWD, c.MODEL, c.COMMODITY, c.REMARK FROM OPS_CONFIG_COMMODITY c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '16' THEN
+        SELECT c.Id, c.FWD, c.MODEL, c.PACKING_INSTRUCTION, c.SECTION, c.REMARK FROM OPS_CONFIG_MODEL_PI c
+        WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '17' THEN
+        SELECT IFNULL((SELECT MAX(h.DuyetCNEE) FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1'), '0') AS DuyetCNEE;
+    ELSEIF iu = '18' THEN
+        SELECT DISTINCT h.BATTERRY FROM OPS_HANDLING h WHERE IFNULL(h.BATTERRY, '') <> '' ORDER BY h.BATTERRY;
+    ELSEIF iu = '19' THEN
+        SELECT DISTINCT h.PACKAGE FROM OPS_HANDLING h WHERE IFNULL(h.PACKAGE, '') <> '' ORDER BY h.PACKAGE;
+    ELSEIF iu = '20' THEN
+        SELECT DISTINCT h.FWD FROM OPS_HANDLING h WHERE IFNULL(h.FWD, '') <> '' AND h.HienThi = '1' ORDER BY h.FWD;
+    ELSEIF iu = '22' THEN
+        SELECT v.MAWB, v.HANGBAY, v.FLTNO, v.DEST_MAWB, v.FWD, v.CNEE, v.CNEE_Add, v.SHIPPER, v.SHIPPER_Add, v.NOTIFY,
+               v.NOTIFY_Add, v.COMMODITY, v.Warehouse, v.HANDLING_INFO, v.BATTERRY, v.REMARK_SLI, v.PACKAGE, v.DEST,
+               v.BOOK, v.HSCODE, v.Airline_Name, v.Airline_Add, v.Airline_Code, v.Airline_Acc_No, v.Airline_IATA_Code,
+               v.FLTDATETIME, v.PORT AS CITY, '' AS Country,
+               t.GW, t.PLT, t.GW AS CW
+        FROM OPS_HANDLING_VIEW v
+        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT
+              FROM OPS_HANDLING x WHERE x.MAWB = MAWB AND x.HienThi = '1') t
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
+        SELECT h.DIM, h.PLT FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id;
+        SELECT COUNT(*) AS tongLine FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1';
+        SELECT COUNT(DISTINCT h.HAWB) AS tongHAWB FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1';
+        SELECT v.HAWB, v.PLT, v.QTY, v.CTN FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND IFNULL(v.PACKING_INSTRUCTION, '') <> '' ORDER BY v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '23' THEN
+        SELECT h.MAWB, MAX(h.LABEL) AS LABEL, MAX(h.NgayGioCheckLabel) AS NgayGioCheckLabel FROM OPS_HANDLING h
+        WHERE h.FWD = FWD AND h.HienThi = '1' GROUP BY h.MAWB ORDER BY h.MAWB;
+    ELSEIF iu = '24' THEN
+        SELECT DISTINCT h.MAWB FROM OPS_HANDLING h WHERE h.HienThi = '1' ORDER BY h.MAWB;
+    END IF;
+END$$
+
+-- The checks of a MAWB: 0/1 SLI, 2/3 documents, 4/5 label, 6/7 weighing slip (even sets, odd
+-- clears); 100 reads them.
+CREATE PROCEDURE Web_S_OPS_HANDLING_CHECK(IN iu VARCHAR(10), IN id VARCHAR(20), IN MAWB VARCHAR(50), IN NVCheck VARCHAR(50))
+BEGIN
+    DECLARE bay VARCHAR(30) DEFAULT DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i:%s');
+    DECLARE v VARCHAR(10) DEFAULT IF(iu IN ('0', '2', '4', '6'), '1', '0');
+    IF iu IN ('0', '1') THEN
+        UPDATE OPS_HANDLING h SET h.SLI = v, h.NVCheckSLI = NVCheck, h.NgayGioCheckSLI = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('2', '3') THEN
+        UPDATE OPS_HANDLING h SET h.DOC = v, h.NVCheckDOC = NVCheck, h.NgayGioCheckDOC = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('4', '5') THEN
+        UPDATE OPS_HANDLING h SET h.LABEL = v, h.NVCheckLabel = NVCheck, h.NgayGioCheckLabel = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('6', '7') THEN
+        UPDATE OPS_HANDLING h SET h.PHIEUCAN = v, h.NVCheckPhieucan = NVCheck, h.NgayGioPhieucan = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu = '100' THEN
+        SELECT h.SLI, h.NVCheckSLI, h.NgayGioCheckSLI, h.DOC, h.NVCheckDOC, h.NgayGioCheckDOC, h.LABEL,
+               h.NgayGioCheckLabel, h.NVCheckLabel, h.PHIEUCAN, h.NgayGioPhieucan, h.NVCheckPhieucan
+        FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id LIMIT 1;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_HANDLING_UPDATE_MST(IN iu VARCHAR(10), IN id VARCHAR(20), IN MAWB VARCHAR(50),
+    IN MaSoThue VARCHAR(100), IN ChungNhan VARCHAR(500))
+BEGIN
+    UPDATE OPS_HANDLING h SET h.MaSoThue = MaSoThue, h.ChungNhan = ChungNhan WHERE h.MAWB = MAWB AND h.HienThi = '1';
+END$$
+
+-- 0: a MAWB's shipper, consignee and SLI data; 1: the consignee is approved.
+CREATE PROCEDURE Web_s_ops_handling_update_cnee(IN iu VARCHAR(10), IN Id VARCHAR(20), IN SHIPPER VARCHAR(500),
+    IN SHIPPER_Add VARCHAR(1000), IN SHIPPER_Tax_No VARCHAR(100), IN CNEE VARCHAR(500), IN CNEE_Add VARCHAR(1000),
+    IN CNEE_Tax_No VARCHAR(100), IN NOTIFY VARCHAR(500), IN NOTIFY_Add VARCHAR(1000), IN COMMODITY VARCHAR(500),
+    IN MAWB VARCHAR(50), IN DuyetCNEE VARCHAR(10), IN HANDLING_INFO VARCHAR(1000), IN PACKAGE VARCHAR(200),
+    IN BATTERRY VARCHAR(200), IN REMARK_SLI VARCHAR(1000), IN MaSoThue VARCHAR(100), IN BOOK VARCHAR(200),
+    IN HSCODE VARCHAR(100), IN REMARK_MAWB VARCHAR(1000))
+BEGIN
+    IF iu = '0' THEN
+        UPDATE OPS_HANDLING h SET h.SHIPPER = SHIPPER, h.SHIPPER_Add = SHIPPER_Add, h.CNEE = CNEE, h.CNEE_Add = CNEE_Add,
+            h.NOTIFY = NOTIFY, h.NOTIFY_Add = NOTIFY_Add, h.COMMODITY = COMMODITY, h.HANDLING_INFO = HANDLING_INFO,
+            h.PACKAGE = PACKAGE, h.BATTERRY = BATTERRY, h.REMARK_SLI = REMARK_SLI, h.MaSoThue = MaSoThue,
+            h.BOOK = BOOK, h.HSCODE = HSCODE, h.REMARK_MAWB = REMARK_MAWB
+        WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu = '1' THEN
+        UPDATE OPS_HANDLING h SET h.DuyetCNEE = '1' WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_EY(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_KE(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_EK(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_MH(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_SQ(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_PIN_QR(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT v.MAWB, SUM(v.CTN + 0) AS SoLuong,
+           SUM(v.GW + 0) AS totalGW, MIN(v.DEST_MAWB) AS DEST_MAWB, MIN(v.PORT) AS PORT
+    FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' GROUP BY v.MAWB;
+END$$
+
+-- DGR lines: 1 add, 3 remove the lines of the MAWB that line id is in (remarkupdate says whether
+-- for a change or a delete); 0 all lines, 4 and 7 a MAWB's lines.
+CREATE PROCEDURE Web_S_HandlingDGR(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50), IN fltno VARCHAR(50),
+    IN fltdate VARCHAR(50), IN flttime VARCHAR(50), IN dest VARCHAR(50), IN fwd VARCHAR(100), IN `do` VARCHAR(200),
+    IN model VARCHAR(200), IN overpack VARCHAR(50), IN pallet VARCHAR(50), IN ctns VARCHAR(50),
+    IN netweight_ctns VARCHAR(50), IN netweight_plts VARCHAR(50), IN remark VARCHAR(1000), IN rqst_rcv VARCHAR(50),
+    IN chk_done VARCHAR(50), IN truckout VARCHAR(50), IN truckid VARCHAR(50), IN nba_rcv VARCHAR(50),
+    IN acceppted VARCHAR(50), IN doc VARCHAR(50), IN invoice VARCHAR(50), IN usercreated VARCHAR(50),
+    IN usermodified VARCHAR(50), IN material_code VARCHAR(100), IN remarkupdate VARCHAR(50))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO HandlingDGR (mawb, fltno, fltdate, flttime, dest, fwd, `do`, model, overpack, pallet, ctns,
+            netweight_ctns, netweight_plts, remark, rqst_rcv, chk_done, truckout, truckid, nba_rcv, accepted, doc,
+            invoice, material_code, usercreated, datecreated, usermodified, datemodified, remarkupdate)
+        VALUES (mawb, fltno, fltdate, flttime, dest, fwd, `do`, model, overpack, pallet, ctns,
+            netweight_ctns, netweight_plts, remark, rqst_rcv, chk_done, truckout, truckid, nba_rcv, acceppted, doc,
+            invoice, material_code, usercreated, NOW(), usermodified, NOW(), remarkupdate);
+    ELSEIF iu = '3' THEN
+        DELETE h FROM HandlingDGR h
+        WHERE h.mawb = (SELECT x.mawb FROM (SELECT y.mawb FROM HandlingDGR y WHERE y.id = id) x);
+    ELSEIF iu IN ('0', '4', '7') THEN
+        SELECT h.id, h.mawb, h.fltno, h.fltdate, h.flttime, h.dest, h.fwd, h.`do`, h.model, h.overpack, h.pallet, h.ctns,
+               h.netweight_ctns, h.remark, h.rqst_rcv, h.chk_done, h.truckout, h.truckid, h.nba_rcv, h.accepted, h.doc,
+               h.invoice, p.watt_hour, h.material_code, h.cutnba, h.cutalsb, h.pcs, h.gw
+        FROM HandlingDGR h
+        LEFT JOIN HandlingDGR_Code_PIN p ON p.id = (SELECT MIN(x.id) FROM HandlingDGR_Code_PIN x
+                                                   WHERE x.material_code = h.material_code AND x.visible = '1')
+        WHERE iu = '0' OR h.mawb = mawb
+        ORDER BY h.mawb, h.id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_handlingdgr_checkexist(IN mawb VARCHAR(50))
+BEGIN
+    SELECT COUNT(*) AS num FROM HandlingDGR h WHERE h.mawb = REPLACE(mawb, ' ', '');
+END$$
+
+-- 0 a MAWB's activities, 1 add one.
+CREATE PROCEDURE Web_S_HandlingDGR_Activity(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN activity VARCHAR(1000), IN activitytime VARCHAR(50), IN activitycreator VARCHAR(50),
+    IN activitytype VARCHAR(50), IN visible VARCHAR(10))
+BEGIN
+    IF iu = '0' THEN
+        SELECT a.id, a.mawb, a.activity, a.activitytime, u.TenHienThi AS activitycreator, a.activitytype
+        FROM HandlingDGR_Activity a LEFT JOIN TaiKhoan u ON u.Id = a.activitycreator
+        WHERE a.mawb = mawb AND a.visible = '1' ORDER BY a.activitytime, a.id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Activity (mawb, activity, activitytime, activitycreator, activitytype, visible)
+        VALUES (mawb, activity, NOW(), activitycreator, activitytype, '1');
+    END IF;
+END$$
+
+-- 0 the checklist of a MAWB (every template line, ticked or not), 1 tick or untick a line.
+CREATE PROCEDURE Web_S_HandlingDGR_Checklist(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN checklist_template_id VARCHAR(20), IN `checked` VARCHAR(10), IN user_lastcheck VARCHAR(50),
+    IN time_lastcheck VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT t.id, t.content, t.showcheckbox, IFNULL(c.`checked`, '0') AS `checked`
+        FROM HandlingDGR_Checklist_Template t
+        LEFT JOIN HandlingDGR_Checklist c ON c.checklist_template_id = t.id AND c.mawb = mawb
+        ORDER BY t.thutu, t.id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Checklist (mawb, checklist_template_id, `checked`, user_lastcheck, time_lastcheck)
+        VALUES (mawb, checklist_template_id, `checked`, user_lastcheck, NOW())
+        ON DUPLICATE KEY UPDATE `checked` = VALUES(`checked`), user_lastcheck = VALUES(user_lastcheck),
+            time_lastcheck = VALUES(time_lastcheck);
+    END IF;
+END$$
+
+-- Before the manifest goes out: 1 when every line of the checklist with a box is ticked; the
+-- warehouse; 1 when every line has a net weight per carton; 1 when every line has a model.
+CREATE PROCEDURE Web_S_HandlingDGR_CheckBeforeSendMNF(IN iu VARCHAR(10), IN mawb VARCHAR(50))
+BEGIN
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR_Checklist_Template t
+                     LEFT JOIN HandlingDGR_Checklist c ON c.checklist_template_id = t.id AND c.mawb = mawb
+                     WHERE t.showcheckbox = '1' AND IFNULL(c.`checked`, '0') <> '1'), '0', '1') AS checklist;
+    SELECT '1' AS checkwh;
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR h WHERE h.mawb = mawb AND IFNULL(h.netweight_ctns, '') = ''), '0', '1') AS checknetweightctns;
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR h WHERE h.mawb = mawb AND IFNULL(h.model, '') = ''), '0', '1') AS checkmodel;
+END$$
+
+-- Battery codes: 0 all, 4 one by id; 1 add, 2 change, 3 delete.
+CREATE PROCEDURE Web_S_HandlingDGR_Code_PIN(IN iu VARCHAR(10), IN id VARCHAR(20), IN material_code VARCHAR(100),
+    IN model_name VARCHAR(200), IN watt_hour VARCHAR(50), IN description VARCHAR(1000), IN capacity_mah VARCHAR(50),
+    IN weight_gram VARCHAR(50), IN remark VARCHAR(1000), IN usercreated VARCHAR(50), IN datecreated VARCHAR(50),
+    IN usermodified VARCHAR(50), IN datemodified VARCHAR(50), IN visible VARCHAR(10))
+BEGIN
+    IF iu = '0' THEN
+        SELECT p.* FROM HandlingDGR_Code_PIN p WHERE p.visible = '1' ORDER BY p.id;
+    ELSEIF iu = '4' THEN
+        SELECT p.* FROM HandlingDGR_Code_PIN p WHERE p.id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Code_PIN (material_code, model_name, watt_hour, description_, capacity_mah, weight_gram,
+            remark, usercreated, datecreated, visible)
+        VALUES (material_code, model_name, watt_hour, description, capacity_mah, weight_gram, remark, usercreated, NOW(), '1');
+    ELSEIF iu = '2' THEN
+        UPDATE HandlingDGR_Code_PIN p SET p.material_code = material_code, p.model_name = model_name,
+            p.watt_hour = watt_hour, p.description_ = description, p.capacity_mah = capacity_mah,
+            p.weight_gram = weight_gram, p.remark = remark, p.usermodified = usermodified, p.datemodified = NOW()
+        WHERE p.id = id;
+    ELSEIF iu = '3' THEN
+        DELETE p FROM HandlingDGR_Code_PIN p WHERE p.id = id;
+    END IF;
+END$$
+
+-- 4 the active addresses, 5 one by id.
+CREATE PROCEDURE Web_S_HandlingDGR_EmailList(IN iu VARCHAR(10), IN id VARCHAR(20), IN email VARCHAR(200), IN type VARCHAR(20))
+BEGIN
+    IF iu = '4' THEN
+        SELECT e.* FROM HandlingDGR_EmailList e WHERE e.active = '1' ORDER BY e.type, e.id;
+    ELSEIF iu = '5' THEN
+        SELECT e.* FROM HandlingDGR_EmailList e WHERE e.id = id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_HandlingDGR_SendEmail_Log(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN senddatetime VARCHAR(50), IN sender VARCHAR(50), IN emaillist TEXT, IN log TEXT, IN check_done VARCHAR(10))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO HandlingDGR_SendEmail_Log (mawb, senddatetime, sender, emaillist, log, check_done)
+        VALUES (mawb, NOW(), sender, emaillist, log, check_done);
+    END IF;
+END$$
+
+-- The DGR MAWBs flown between two days (yyyy-mm-dd), one row each.
+CREATE PROCEDURE Web_s_handlingdgr_report(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT h.mawb AS MAWB, MIN(h.fltno) AS FLTNO, MIN(h.fltdate) AS FLTDATE, MIN(h.dest) AS DEST, MIN(h.fwd) AS FWD
+    FROM HandlingDGR h
+    WHERE DATE(h.fltdate) BETWEEN DATE(tungay) AND DATE(denngay)
+    GROUP BY h.mawb ORDER BY MIN(h.fltdate), h.mawb;
+END$$
+
+-- DGR MAWBs entered per person: between two days; per month of a year; the people.
+CREATE PROCEDURE ATOOL_DG_THONG_KE_SAN_LUONG_THEO_NHANVIEN(IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN yearthongke VARCHAR(10))
+BEGIN
+    SELECT u.TenHienThi AS FullName, COUNT(DISTINCT h.mawb) AS Tong
+    FROM HandlingDGR h LEFT JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE DATE(h.datecreated) BETWEEN DATE(tungay) AND DATE(denngay)
+    GROUP BY u.TenHienThi ORDER BY u.TenHienThi;
+    SELECT MONTH(h.datecreated) AS Thang, COUNT(DISTINCT h.mawb) AS Tong, u.TenHienThi AS FullName
+    FROM HandlingDGR h LEFT JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE YEAR(h.datecreated) = yearthongke
+    GROUP BY MONTH(h.datecreated), u.TenHienThi ORDER BY Thang, FullName;
+    SELECT DISTINCT u.TenHienThi AS FullName
+    FROM HandlingDGR h JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE YEAR(h.datecreated) = yearthongke ORDER BY FullName;
+END$$
+
+DELIMITER ;
