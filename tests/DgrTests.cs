@@ -1,0 +1,110 @@
+using System.Text.Json;
+
+namespace IXROLIX.Tests;
+
+/// <summary>Dangerous goods: DGR.aspx (DG shipments, activities, checklist, battery codes, mail list, output).</summary>
+public class DgrTests
+{
+    static string U() => Guid.NewGuid().ToString("N")[..8].ToUpper();
+
+    static async Task<JsonElement> Dgr(Site s, string method, object body)
+    {
+        var res = await s.Call("DGR.aspx/" + method, JsonSerializer.Serialize(body));
+        return JsonDocument.Parse(res).RootElement.GetProperty("d");
+    }
+
+    static object Item(string id, string mawb, string model, string ctns, string nwc) => new
+    {
+        id, mawb, fltno = "SQ185", fltdate = "12/20/2026", flttime = "10:00", dest = "SIN", fwd = "FWD", d_o = "DO1", model,
+        overpack = "OP1", pallet = "P1", ctns, netweight_ctns = nwc, netweight_plts = "", remark = "", material_code = "MAT-" + mawb
+    };
+
+    static async Task<JsonElement> Lines(Site s, string mawb) =>
+        (await Dgr(s, "LoadHDGR", new { ajaxGet2 = new { get1 = mawb, get2 = "load" } })).EnumerateArray().LastOrDefault();
+
+    [Fact]
+    public async Task DgShipmentIsEnteredRefusedTwiceChangedAndDeleted()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var mawb = "618" + U();
+        Assert.Equal("", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "10", "1.5"), Item("", mawb, "B", "4", "2") } } })).GetString());
+        Assert.Contains("đã tồn tại", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } })).GetString());
+
+        var items = (await Lines(s, mawb)).GetProperty("items");
+        Assert.Equal(new[] { "15", "8" }, items.EnumerateArray().Select(i => i.GetProperty("netweight_plts").GetString()));
+        var id = items[0].GetProperty("id").GetString();
+
+        Assert.Equal("", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item(id, mawb, "C", "3", "1") } } })).GetString());
+        items = (await Lines(s, mawb)).GetProperty("items");
+        Assert.Equal("C", items.EnumerateArray().Single().GetProperty("model").GetString());
+
+        await Dgr(s, "DeleteHDGR", new { ajaxGet = new { get = items[0].GetProperty("id").GetString() } });
+        Assert.Equal(JsonValueKind.Undefined, (await Lines(s, mawb)).ValueKind);
+    }
+
+    [Fact]
+    public async Task ActivitiesAndChecklistAreKeptPerMawb()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var mawb = "618" + U();
+        await Dgr(s, "inputActivityDGR", new { adgr = new { items = new[] { new { mawb, activity = "received", activitytype = "RCV" }, new { mawb, activity = "", activitytype = "RCV" } } } });
+        var act = (await Dgr(s, "reActivityDGR", new { ajaxGet = new { get = mawb } })).GetProperty("items");
+        Assert.Equal(("received", "Quản trị hệ thống"), (act.EnumerateArray().Single().GetProperty("activity").GetString(), act[0].GetProperty("activitycreator").GetString()));
+
+        var content = "Check " + U();
+        var tid = Site.Sql("CARGO", $"INSERT INTO HandlingDGR_Checklist_Template (content) VALUES ('{content}') RETURNING id")[0];
+        string Ticked(JsonElement l) => l.GetProperty("items").EnumerateArray().Single(i => i.GetProperty("content").GetString() == content).GetProperty("checked_").GetString();
+        Assert.Equal("0", Ticked(await Dgr(s, "reChecklistDGR", new { ajaxGet = new { get = mawb } })));
+        Assert.Equal("Success!", (await Dgr(s, "inputCheckListDGR", new { cldgr = new { items = new[] { new { mawb, checklist_template_id = tid, checked_ = "1" } } } })).GetString());
+        Assert.Equal("1", Ticked(await Dgr(s, "reChecklistDGR", new { ajaxGet = new { get = mawb } })));
+        Assert.Equal("0", Ticked(await Dgr(s, "reChecklistDGR", new { ajaxGet = new { get = "618" + U() } })));
+        Assert.Equal("Error! Please reload!", (await Dgr(s, "inputCheckListDGR", new { cldgr = new { items = new[] { new { mawb, checklist_template_id = tid, checked_ = "" } } } })).GetString());
+    }
+
+    [Fact]
+    public async Task BatteryCodesAreAddedChangedAndDeleted()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var code = "MAT" + U();
+        object Pin(string id, string wh, string remark) => new { list_dgrpin = new { items = new[] { new { id, material_code = code, model_name = "Phone", watt_hour = wh,
+            description = "Li-ion", capacity_mah = "3000", weight_gram = "45", remark } } } };
+        JsonElement Mine(JsonElement l) => l.GetProperty("items").EnumerateArray().SingleOrDefault(i => i.GetProperty("material_code").GetString() == code);
+
+        Assert.Equal("1", (await Dgr(s, "InputDGRPIN", Pin("", "11Wh", ""))).GetString());
+        var id = Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "0", get2 = "" } })).GetProperty("id").GetString();
+        Assert.Equal("2", (await Dgr(s, "InputDGRPIN", Pin(id, "12Wh", ""))).GetString());
+        Assert.Equal("12Wh", Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "4", get2 = id } })).GetProperty("watt_hour").GetString());
+        Assert.Equal("0", (await Dgr(s, "InputDGRPIN", new { list_dgrpin = new { items = new[] { new { id = "", material_code = "", model_name = "", watt_hour = "", remark = "" } } } })).GetString());
+        Assert.Equal("3", (await Dgr(s, "InputDGRPIN", Pin(id, "12Wh", "xoa!@#$%"))).GetString());
+        Assert.Equal(JsonValueKind.Undefined, Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "0", get2 = "" } })).ValueKind);
+    }
+
+    [Fact]
+    public async Task MailListShowsActiveAddressesOnly()
+    {
+        var k = U().ToLower();
+        Site.Sql("CARGO", $"INSERT INTO HandlingDGR_EmailList (email, type, group_, active) VALUES ('on{k}@cargo.example', 'TO', 'DG', '1'), ('off{k}@cargo.example', 'CC', 'DG', '0')");
+        var s = new Site();
+        await s.LogIn();
+        var mails = (await Dgr(s, "reDanhSachEmail", new { ajaxGet = new { get = "" } })).EnumerateArray().Select(e => e.GetProperty("email").GetString()).ToList();
+        Assert.Contains($"on{k}@cargo.example", mails);
+        Assert.DoesNotContain($"off{k}@cargo.example", mails);
+    }
+
+    [Fact]
+    public async Task OutputIsCountedPerPersonAndMonth()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var mawb = "618" + U();
+        await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } });
+        var month = DateTime.Now.Month.ToString();
+        var t = await Dgr(s, "thongkesanluongDG", new { ajaxGet3 = new { get1 = "2000-01-01", get2 = "2100-01-01", get3 = DateTime.Now.Year.ToString() } });
+        var row = t.GetProperty("dGThongKeSanLuongs").EnumerateArray().Single(r => r.GetProperty("Thang").GetString() == month && r.GetProperty("FullName").GetString() == "Quản trị hệ thống");
+        Assert.True(int.Parse(row.GetProperty("Tong").GetString()) >= 1);
+        Assert.Contains("Quản trị hệ thống", t.GetProperty("dGThongKeSanLuongNames").EnumerateArray().Select(r => r.GetProperty("FullNameTKSL").GetString()));
+    }
+}
