@@ -412,8 +412,8 @@ namespace IXROLIX
             {
                 if (item.Id == "") { sp = "1"; } else { sp = "2"; }
                 pr.CNEESHIPPERParameter(sp, item.Id, item.FWD, item.DESTMAWB, item.DESTHAWB, item.DESTCODE, item.SHIPPER, item.SHIPPER_Add, item.SHIPPER_Tax_No, item.CNEE, item.CNEE_Add, item.CNEE_Tax_No, item.NOTIFY, item.NOTIFY_Add, item.COMMODITY, "", userId, "", userId, "");
+                siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_OPS_Config_SHIPPER_CNEE", "swp", pr.pname, pr.pvalue);
             }
-            siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_OPS_Config_SHIPPER_CNEE", "swp", pr.pname, pr.pvalue);
             
             try
             {
@@ -457,8 +457,8 @@ namespace IXROLIX
             foreach (OPS.OPSReViews item in DataInput)
             {
                 pr.UpdateDuyetCNEEParameter("0", "", item.SHIPPER, item.SHIPPER_Add, "", item.CNEE, item.CNEE_Add, "", item.NOTIFY, item.NOTIFY_Add, item.COMMODITY, item.MAWB, "", item.HANDLING_INFO, item.PACKAGE, item.BATTERRY, item.REMARK_SLI, item.MaSoThue, item.BOOK, item.HSCODE, item.REMARK_MAWB);
+                siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling_update_cnee", "swp", pr.pname, pr.pvalue);
             }
-            siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling_update_cnee", "swp", pr.pname, pr.pvalue);
 
             try
             {

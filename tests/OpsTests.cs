@@ -159,12 +159,14 @@ public class OpsTests
     [Fact]
     public async Task ConsigneeDataIsSavedApprovedAndTaxNumberSet()
     {
-        var mawb = "160-" + U();
-        var s = await Booked(mawb, "F" + U());
+        var (mawb, mawb2) = ("160-" + U(), "160-" + U());
+        var s = await Booked(mawb, "FA", Line(mawb, "H1", "FA"), Line(mawb2, "H1", "FA"));
         Assert.Equal("0", (await Ops(s, "reDuyetCNEE", new { ajaxGet = new { get = mawb } })).GetString());
-        await Ops(s, "UpdateCNEE", new { DataInput = new[] { new { MAWB = mawb, SHIPPER = "ACME", SHIPPER_Add = "Hanoi", CNEE = "BUYER", CNEE_Add = "LA",
+        object Sli(string m, string shipper) => new { MAWB = m, SHIPPER = shipper, SHIPPER_Add = "Hanoi", CNEE = "BUYER", CNEE_Add = "LA",
             NOTIFY = "N", NOTIFY_Add = "NA", COMMODITY = "PHONES", HANDLING_INFO = "HI", PACKAGE = "CTN", BATTERRY = "PI967", REMARK_SLI = "RS",
-            MaSoThue = "", BOOK = "B1", HSCODE = "8517", REMARK_MAWB = "" } } });
+            MaSoThue = "", BOOK = "B1", HSCODE = "8517", REMARK_MAWB = "" };
+        await Ops(s, "UpdateCNEE", new { DataInput = new[] { Sli(mawb, "ACME"), Sli(mawb2, "OTHER") } });
+        Assert.Equal("OTHER", (await Ops(s, "ReOPSByMAWBViews", new { ajaxGet2 = new { get1 = mawb2, get2 = "" } })).GetProperty("reOPSViewAss")[0].GetProperty("SHIPPER").GetString());
         await Ops(s, "DuyetCNEE", new { ajaxGet = new { get = mawb } });
         Assert.Equal("1", (await Ops(s, "reDuyetCNEE", new { ajaxGet = new { get = mawb } })).GetString());
         Assert.Equal("ok", (await Ops(s, "updateMST", new { ajaxGet3 = new { get1 = mawb, get2 = "0101", get3 = "C/O" } })).GetString());
@@ -185,7 +187,8 @@ public class OpsTests
         var s = await Booked(mawb, fwd);
         await Ops(s, "insertUpdateModel", new { modelpi = new { Id = "", FWD = fwd, MODEL = "M-" + fwd, PACKING_INSTRUCTION = "PI966", SECTION = "II", REMARK = "" } });
         await Ops(s, "insertUpdateCommodity", new { listcommodity = new { Id = "", FWD = fwd, MODEL = "M-" + fwd, COMMODITY = "TABLETS", REMARK = "" } });
-        await Ops(s, "insertUpdateCnee", new { list_cnee_shipper = new { items = new[] { new { Id = "", FWD = fwd, DESTMAWB = "HKG", SHIPPER = "SH-" + fwd, CNEE = "CN-" + fwd } } } });
+        await Ops(s, "insertUpdateCnee", new { list_cnee_shipper = new { items = new[] { new { Id = "", FWD = fwd, DESTMAWB = "HKG", SHIPPER = "SH-" + fwd, CNEE = "CN-" + fwd },
+            new { Id = "", FWD = fwd, DESTMAWB = "SIN", SHIPPER = "SH2-" + fwd, CNEE = "CN2-" + fwd } } } });
         Site.Sql("CARGO", $"INSERT INTO OPS_CONFIG_MATERIAL (Material, HSCode) VALUES ('MAT-{fwd}', '8507')");
 
         var none = new { ajaxGet = new { get = "" } };
@@ -194,7 +197,7 @@ public class OpsTests
         Assert.Equal(mawb, (await Ops(s, "loadMultipleMAWB", new { ajaxGet = new { get = fwd } }))[0].GetProperty("MAWB").GetString());
         Assert.Single(Rows(await Ops(s, "rePIN", none), "FWD", fwd));
         Assert.Single(Rows(await Ops(s, "reCommomdity", none), "FWD", fwd));
-        Assert.Single(Rows(await Ops(s, "ReCNEEShow", new { ajaxGet = new { get = fwd } }), "SHIPPER", "SH-" + fwd));
+        Assert.Equal(new[] { "SH-" + fwd, "SH2-" + fwd }, (await Ops(s, "ReCNEEShow", new { ajaxGet = new { get = fwd } })).EnumerateArray().Select(r => r.GetProperty("SHIPPER").GetString()));
         Assert.Single(Rows(await Ops(s, "loadMATERIAL", none), "Material", "MAT-" + fwd));
 
         var booking = (await Ops(s, "reListOPS", new { ajaxGet3 = new { get1 = mawb, get2 = "", get3 = "" } })).GetProperty("oPSReViewsBOOKINGs")[0];
