@@ -571,6 +571,13 @@ BEGIN
     FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' GROUP BY v.MAWB;
 END$$
 
+-- The consol manifest report's data: every HAWB line of the MAWBs on the lists.
+CREATE PROCEDURE Web_S_OPS_CONSOL_MANIFEST()
+BEGIN
+    SELECT h.MAWB, h.HAWB, h.FWD, h.SHIPPER, h.CNEE, h.DEST_HAWB, h.CTN, h.GW, h.COMMODITY
+    FROM OPS_HANDLING h WHERE h.HienThi = '1' ORDER BY h.MAWB, h.Id;
+END$$
+
 -- DGR lines: 1 add, 3 remove the lines of the MAWB that line id is in (remarkupdate says whether
 -- for a change or a delete); 0 all lines, 4 and 7 a MAWB's lines.
 CREATE PROCEDURE Web_S_HandlingDGR(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50), IN fltno VARCHAR(50),

@@ -205,6 +205,19 @@ public class OpsTests
     }
 
     [Fact]
+    public async Task ConsolManifestShowsTheLinesOfOneMawb()
+    {
+        var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
+        var (mawb, other) = ("160" + n, "161" + n);
+        var s = await Booked(mawb, "FA", Line(mawb, "HA" + n, "FA"), Line(mawb, "HB" + n, "FA"), Line(other, "HZ" + n, "FA"));
+        var page = await s.Get("ConsolManifest.aspx?MAWB=" + mawb);
+        Assert.Contains("CONSOL MANIFEST", page);
+        Assert.Contains(mawb + "\tHA" + n, page);
+        Assert.Contains(mawb + "\tHB" + n, page);
+        Assert.DoesNotContain("HZ" + n, page);
+    }
+
+    [Fact]
     public async Task FreightNoticesShowTheLatestDelayAndCancellation()
     {
         var k = U();

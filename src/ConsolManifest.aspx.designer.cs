@@ -1,0 +1,7 @@
+namespace IXROLIX
+{
+    public partial class ConsolManifest
+    {
+        protected global::DevExpress.XtraReports.Web.ASPxDocumentViewer ASPxDocumentViewer1;
+    }
+}
