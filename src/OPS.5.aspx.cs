@@ -231,7 +231,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -369,7 +369,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -450,7 +450,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -532,7 +532,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -616,7 +616,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
@@ -701,7 +701,7 @@ namespace IXROLIX
             byte[] newFileData = null;
             string inputPath = @"TEMP";
 
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             url2 = ftp + inputPath + @"/" + excel_temp;
             try
