@@ -43,6 +43,373 @@ END$$
 
 DELIMITER ;
 
+-- Distribution and trucking
+
+CREATE TABLE Distribution_Customers (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    CustomerCode VARCHAR(50), CustomerName VARCHAR(300), HouseNo VARCHAR(100), Street VARCHAR(200),
+    Disrict VARCHAR(200), Address VARCHAR(500), GroupCustomer VARCHAR(100), Remark VARCHAR(500),
+    Route VARCHAR(100), City VARCHAR(100), Vung VARCHAR(100), ThanhPhoTinh VARCHAR(100),
+    QuanHuyen VARCHAR(100), QuocLo VARCHAR(100), CachDC VARCHAR(100), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE Distribution_Products (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    ProductId VARCHAR(50), ProductName VARCHAR(300), ProductCode VARCHAR(50), ProductType VARCHAR(100),
+    _Weight DECIMAL(18,3), Leng DECIMAL(18,3), Wide DECIMAL(18,3), High DECIMAL(18,3), Cbm DECIMAL(18,4),
+    Remark VARCHAR(500), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE Distribution_DeliveryOrders (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    PlanDateTime DATETIME, DeliveryDate VARCHAR(50), DeliveryInTime VARCHAR(50), OrderNo VARCHAR(50),
+    PoNo VARCHAR(50), CustomerCode VARCHAR(50), CustomerName VARCHAR(300), DealerWH VARCHAR(100),
+    CarInfo VARCHAR(200), DeliveryRequie VARCHAR(500), ProductId VARCHAR(50), ProductName VARCHAR(300),
+    QuailityOrder INT DEFAULT 0, QuailityPromotion INT DEFAULT 0, QuailityStock INT DEFAULT 0,
+    QuailityPromotionStock INT DEFAULT 0, WHOutStatus VARCHAR(100), WHOutWH VARCHAR(100),
+    PromotionDate VARCHAR(50), Remark VARCHAR(500), TinhTrangGiao VARCHAR(100), Folder VARCHAR(200),
+    BigRoute VARCHAR(50) DEFAULT '', SmallRoute VARCHAR(50) DEFAULT '', CheckReceiveFromFactory VARCHAR(10) DEFAULT '0',
+    BoxReceive INT DEFAULT 0, PMTReceive INT DEFAULT 0,
+    ReceiveNguoiGiaoHang VARCHAR(200), ReceiveNguoiNhanHang VARCHAR(200), ReceiveRemark VARCHAR(500),
+    NhanTaiDCNgayGio VARCHAR(50), NhanTaiDCNguoiNhan VARCHAR(200), NhanTaiDCGhiChu VARCHAR(500),
+    GiaoHangNgayGio VARCHAR(50), GiaoHangNguoiGiao VARCHAR(200), GiaoHangNguoiNhan VARCHAR(200),
+    GiaoHangGhiNhanBatThuong VARCHAR(500), GiaoHangGhiChu VARCHAR(500), NgayNhanPOD VARCHAR(50),
+    Issue VARCHAR(500), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- The truck of a route: one row a big route (SmallRoute '') and one a small route in it.
+CREATE TABLE Distribution_RouteTrucks (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    BigRoute VARCHAR(50), SmallRoute VARCHAR(50), TruckID VARCHAR(50), TruckInfo VARCHAR(200),
+    TypeTruck VARCHAR(100), RemarkTruck VARCHAR(500), TruckVendor VARCHAR(200),
+    SmallRouteNgayGioKeHoachXeDen VARCHAR(50), SmallRouteNgayGioThucXuatTuVSIP VARCHAR(50),
+    NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE Truck_Tuyen (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Tuyen VARCHAR(200), Origin VARCHAR(200), OriginCity VARCHAR(200), Destination VARCHAR(200),
+    DestinationCity VARCHAR(200), GhiChu VARCHAR(500),
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE Truck_KhachHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MaKH VARCHAR(50), TenCongTy VARCHAR(300), DiaChi VARCHAR(500), MaSoThue VARCHAR(50), GhiChu VARCHAR(500),
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE Truck_GiaMua (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Tuyen VARCHAR(200), Sub VARCHAR(100), Mode VARCHAR(100), ServiceType VARCHAR(100), Origin VARCHAR(200),
+    OriginCity VARCHAR(200), Destination VARCHAR(200), DestinationCity VARCHAR(200), ServiceGroup VARCHAR(100),
+    EquipmentType VARCHAR(100), LeadTime VARCHAR(100), TheTich VARCHAR(50), TaiTrong VARCHAR(50),
+    KichThuoc_Dai VARCHAR(50), KichThuoc_Rong VARCHAR(50), KichThuoc_Cao VARCHAR(50), MaNhaCungCap VARCHAR(100),
+    TruckingCost VARCHAR(50), FreeDetention VARCHAR(50), DetentionCost VARCHAR(50), MaximumDentionCost VARCHAR(50),
+    HandlingCost VARCHAR(50), CustomsSuperviseCost VARCHAR(50), CustomsSuperviseCost_RedCD VARCHAR(50),
+    LoadingUnloadingCost VARCHAR(50), Remark VARCHAR(500),
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- Selling prices of a buying price, by customer (KhachHang '' for every customer).
+CREATE TABLE Truck_GiaBan (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    GiaMuaId INT, KhachHang VARCHAR(50) DEFAULT '', GiaBan VARCHAR(50), GiaDeXuat VARCHAR(50)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE Web_s_distribution_customers(IN iu VARCHAR(10), IN Id VARCHAR(50), IN CustomerCode VARCHAR(50),
+    IN CustomerName VARCHAR(300), IN HouseNo VARCHAR(100), IN Street VARCHAR(200), IN Disrict VARCHAR(200),
+    IN Address VARCHAR(500), IN GroupCustomer VARCHAR(100), IN Remark VARCHAR(500), IN Vung VARCHAR(100),
+    IN ThanhPhoTinh VARCHAR(100), IN QuanHuyen VARCHAR(100), IN QuocLo VARCHAR(100), IN CachDC VARCHAR(100),
+    IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    -- 0: every customer shown; 4: those whose code or name holds the text. Quantities and CBM are
+    -- the customer's delivery orders'.
+    SELECT c.Id, c.CustomerCode, c.CustomerName, c.HouseNo, c.Street, c.Disrict, c.Address, c.GroupCustomer,
+           c.Remark, c.Route, c.City, c.Vung, c.ThanhPhoTinh, c.QuanHuyen, c.QuocLo, c.CachDC, c.HienThi,
+           c.NguoiTao, c.NgayTao, c.NguoiSua, c.NgaySua,
+           IFNULL(SUM(d.QuailityOrder), 0) AS QuailityOrder, IFNULL(SUM(d.QuailityPromotion), 0) AS QuailityPromotion,
+           IFNULL(SUM((d.QuailityStock + d.QuailityPromotionStock) * p.Cbm), 0) AS TotalCbm
+    FROM Distribution_Customers c
+    LEFT JOIN Distribution_DeliveryOrders d ON d.CustomerCode = c.CustomerCode
+    LEFT JOIN Distribution_Products p ON p.ProductId = d.ProductId
+    WHERE c.HienThi = '1'
+      AND (iu <> '4' OR c.CustomerCode LIKE CONCAT('%', CustomerCode, '%') OR c.CustomerName LIKE CONCAT('%', CustomerCode, '%'))
+    GROUP BY c.Id
+    ORDER BY c.CustomerCode;
+END$$
+
+CREATE PROCEDURE Web_s_distribution_products(IN iu VARCHAR(10), IN Id VARCHAR(50), IN ProductId VARCHAR(50),
+    IN ProductName VARCHAR(300), IN ProductCode VARCHAR(50), IN ProductType VARCHAR(100), IN _Weight VARCHAR(50),
+    IN Leng VARCHAR(50), IN Wide VARCHAR(50), IN High VARCHAR(50), IN Cbm VARCHAR(50), IN Remark VARCHAR(500),
+    IN HienThi VARCHAR(10), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    IF iu = '4' THEN
+        -- The delivery orders of one product.
+        SELECT d.Id, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, d.QuailityStock, d.QuailityPromotionStock
+        FROM Distribution_DeliveryOrders d WHERE d.ProductId = ProductId ORDER BY d.OrderNo;
+    ELSE
+        SELECT p.ProductId, p.ProductName, p.ProductCode, p.ProductType, p._Weight, p.Leng, p.Wide, p.High, p.Cbm, p.Remark,
+               IFNULL(SUM(d.QuailityOrder), 0) AS QuailityOrder, IFNULL(SUM(d.QuailityPromotion), 0) AS QuailityPromotion,
+               IFNULL(SUM(d.QuailityStock), 0) AS QuailityStock, IFNULL(SUM(d.QuailityPromotionStock), 0) AS QuailityPromotionStock
+        FROM Distribution_Products p
+        LEFT JOIN Distribution_DeliveryOrders d ON d.ProductId = p.ProductId
+        WHERE p.HienThi = '1'
+        GROUP BY p.Id
+        ORDER BY p.ProductId;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_Distribution_deliveryorders(IN iu VARCHAR(10), IN kehoachtungay VARCHAR(50),
+    IN kehoachdenngay VARCHAR(50), IN Id VARCHAR(50), IN PlanDateTime VARCHAR(50), IN DeliveryDate VARCHAR(50),
+    IN DeliveryInTime VARCHAR(50), IN OrderNo VARCHAR(50), IN PoNo VARCHAR(50), IN CustomerCode VARCHAR(50),
+    IN CustomerName VARCHAR(300), IN DealerWH VARCHAR(100), IN CarInfo VARCHAR(200), IN DeliveryRequie VARCHAR(500),
+    IN ProductId VARCHAR(50), IN ProductName VARCHAR(300), IN QuailityOrder VARCHAR(50), IN QuailityPromotion VARCHAR(50),
+    IN QuailityStock VARCHAR(50), IN QuailityPromotionStock VARCHAR(50), IN WHOutStatus VARCHAR(100),
+    IN WHOutWH VARCHAR(100), IN PromotionDate VARCHAR(50), IN Remark VARCHAR(500), IN TinhTrangGiao VARCHAR(100),
+    IN NguoiTaoSua VARCHAR(50), IN Folder VARCHAR(200), IN BigRoute VARCHAR(50), IN SmallRoute VARCHAR(50),
+    IN TruckID VARCHAR(50), IN TruckInfo VARCHAR(200), IN TypeTruck VARCHAR(100), IN RemarkTruck VARCHAR(500),
+    IN CheckReceiveFromFactory VARCHAR(10), IN TruckVendor VARCHAR(200), IN BoxReceive VARCHAR(50),
+    IN PMTReceive VARCHAR(50), IN ReceiveNguoiGiaoHang VARCHAR(200), IN ReceiveNguoiNhanHang VARCHAR(200),
+    IN ReceiveRemark VARCHAR(500), IN NhanTaiDCNgayGio VARCHAR(50), IN NhanTaiDCNguoiNhan VARCHAR(200),
+    IN NhanTaiDCGhiChu VARCHAR(500), IN GiaoHangNgayGio VARCHAR(50), IN GiaoHangNguoiGiao VARCHAR(200),
+    IN GiaoHangNguoiNhan VARCHAR(200), IN GiaoHangGhiNhanBatThuong VARCHAR(500), IN GiaoHangGhiChu VARCHAR(500),
+    IN NgayNhanPOD VARCHAR(50), IN SmallRouteNgayGioKeHoachXeDen VARCHAR(50), IN SmallRouteNgayGioThucXuatTuVSIP VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN -- the plans between two days
+        SELECT DATE_FORMAT(d.PlanDateTime, '%Y-%m-%d %H:%i') AS PlanDateTime, MAX(d.Folder) AS GhiChu
+        FROM Distribution_DeliveryOrders d
+        WHERE DATE(d.PlanDateTime) BETWEEN DATE(kehoachtungay) AND DATE(kehoachdenngay)
+        GROUP BY d.PlanDateTime ORDER BY d.PlanDateTime;
+    WHEN '1' THEN -- one line of a plan read from its Excel file
+        INSERT INTO Distribution_DeliveryOrders (PlanDateTime, DeliveryDate, DeliveryInTime, OrderNo, PoNo, CustomerCode,
+            CustomerName, DealerWH, CarInfo, DeliveryRequie, ProductId, ProductName, QuailityOrder, QuailityPromotion,
+            QuailityStock, QuailityPromotionStock, WHOutStatus, WHOutWH, PromotionDate, Remark, TinhTrangGiao, Folder, NguoiTao)
+        VALUES (PlanDateTime, DeliveryDate, DeliveryInTime, OrderNo, PoNo, CustomerCode, CustomerName, DealerWH, CarInfo,
+            DeliveryRequie, ProductId, ProductName, IFNULL(NULLIF(QuailityOrder, ''), 0), IFNULL(NULLIF(QuailityPromotion, ''), 0),
+            IFNULL(NULLIF(QuailityStock, ''), 0), IFNULL(NULLIF(QuailityPromotionStock, ''), 0), WHOutStatus, WHOutWH,
+            PromotionDate, Remark, TinhTrangGiao, Folder, NguoiTaoSua);
+    WHEN '3' THEN -- a whole plan
+        DELETE FROM Distribution_DeliveryOrders WHERE Distribution_DeliveryOrders.PlanDateTime = PlanDateTime;
+    WHEN '4' THEN -- the lines of a plan
+        SELECT d.*, IF(d.CheckReceiveFromFactory = '1', 'Received', '') AS Status,
+               IF(d.GiaoHangNgayGio <> '', 'Delivered', '') AS DeliveryStatus, IF(d.NgayNhanPOD <> '', 'POD', '') AS PODStatus,
+               t.TruckID, t.TruckInfo
+        FROM Distribution_DeliveryOrders d
+        LEFT JOIN Distribution_RouteTrucks t ON t.BigRoute = d.BigRoute AND t.SmallRoute = d.SmallRoute
+        WHERE d.PlanDateTime = PlanDateTime ORDER BY d.Id;
+    WHEN '5' THEN -- the stock of one line
+        UPDATE Distribution_DeliveryOrders d SET d.QuailityStock = IFNULL(NULLIF(QuailityStock, ''), 0),
+            d.QuailityPromotionStock = IFNULL(NULLIF(QuailityPromotionStock, ''), 0), d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.Id = Id;
+    WHEN '6' THEN -- the routes of an order
+        UPDATE Distribution_DeliveryOrders d SET d.BigRoute = BigRoute, d.SmallRoute = SmallRoute, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo;
+    WHEN '7' THEN -- the truck of a route
+        SELECT t.BigRoute, t.SmallRoute, t.TruckID, t.TruckInfo, t.TypeTruck, t.RemarkTruck, t.TruckVendor,
+               t.SmallRouteNgayGioKeHoachXeDen, t.SmallRouteNgayGioThucXuatTuVSIP
+        FROM Distribution_RouteTrucks t WHERE t.BigRoute = BigRoute AND t.SmallRoute = SmallRoute;
+    WHEN '8' THEN
+        DELETE FROM Distribution_RouteTrucks WHERE Distribution_RouteTrucks.BigRoute = BigRoute AND Distribution_RouteTrucks.SmallRoute = SmallRoute;
+        INSERT INTO Distribution_RouteTrucks (BigRoute, SmallRoute, TruckID, TruckInfo, TypeTruck, RemarkTruck, TruckVendor,
+            SmallRouteNgayGioKeHoachXeDen, SmallRouteNgayGioThucXuatTuVSIP, NguoiSua, NgaySua)
+        VALUES (BigRoute, SmallRoute, TruckID, TruckInfo, TypeTruck, RemarkTruck, TruckVendor,
+            SmallRouteNgayGioKeHoachXeDen, SmallRouteNgayGioThucXuatTuVSIP, NguoiTaoSua, NOW());
+    WHEN '9' THEN -- the orders of a route
+        SELECT MIN(d.Id) AS Id, d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer,
+               SUM(d.QuailityOrder) AS QuailityOrder, SUM(d.QuailityPromotion) AS QuailityPromotion,
+               SUM(d.QuailityStock) AS QuailityStock, SUM(d.QuailityPromotionStock) AS QuailityPromotionStock,
+               SUM(d.BoxReceive) AS BoxReceive, SUM(d.PMTReceive) AS PMTReceive
+        FROM Distribution_DeliveryOrders d LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute)
+        GROUP BY d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer;
+    WHEN '10' THEN -- an order received from the factory
+        UPDATE Distribution_DeliveryOrders d SET d.CheckReceiveFromFactory = CheckReceiveFromFactory, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo;
+    WHEN '11' THEN -- the lines of an order
+        SELECT d.Id, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer, d.ProductId, d.ProductName,
+               d.QuailityOrder, d.QuailityPromotion, d.QuailityStock, d.QuailityPromotionStock, d.BoxReceive, d.PMTReceive
+        FROM Distribution_DeliveryOrders d LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
+        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo ORDER BY d.Id;
+    WHEN '12' THEN -- boxes and PMT received of one line
+        UPDATE Distribution_DeliveryOrders d SET d.BoxReceive = IFNULL(NULLIF(BoxReceive, ''), 0),
+            d.PMTReceive = IFNULL(NULLIF(PMTReceive, ''), 0), d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.Id = Id;
+    WHEN '13' THEN -- received from the factory, for a route
+        UPDATE Distribution_DeliveryOrders d SET d.ReceiveNguoiGiaoHang = ReceiveNguoiGiaoHang,
+            d.ReceiveNguoiNhanHang = ReceiveNguoiNhanHang, d.ReceiveRemark = ReceiveRemark, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
+    WHEN '14' THEN -- received at the distribution centre
+        UPDATE Distribution_DeliveryOrders d SET d.NhanTaiDCNgayGio = NhanTaiDCNgayGio, d.NhanTaiDCNguoiNhan = NhanTaiDCNguoiNhan,
+            d.NhanTaiDCGhiChu = NhanTaiDCGhiChu, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
+    WHEN '15' THEN -- delivered
+        UPDATE Distribution_DeliveryOrders d SET d.GiaoHangNgayGio = GiaoHangNgayGio, d.GiaoHangNguoiGiao = GiaoHangNguoiGiao,
+            d.GiaoHangNguoiNhan = GiaoHangNguoiNhan, d.GiaoHangGhiNhanBatThuong = GiaoHangGhiNhanBatThuong,
+            d.GiaoHangGhiChu = GiaoHangGhiChu, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
+    WHEN '16' THEN -- proof of delivery received
+        UPDATE Distribution_DeliveryOrders d SET d.NgayNhanPOD = NgayNhanPOD, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
+    WHEN '17' THEN -- no stock left of a product
+        UPDATE Distribution_DeliveryOrders d SET d.QuailityStock = 0, d.QuailityPromotionStock = 0, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.ProductId = ProductId;
+    WHEN '18' THEN -- every order of a route received from the factory
+        UPDATE Distribution_DeliveryOrders d SET d.CheckReceiveFromFactory = CheckReceiveFromFactory, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
+        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_s_distribution_route(IN iu VARCHAR(10), IN SmallRoute VARCHAR(50), IN BigRoute VARCHAR(50),
+    IN AutoRoute VARCHAR(10))
+BEGIN
+    -- The orders with their customers, CBM, routes and trucks: those of a route, or with AutoRoute '1'
+    -- those not routed yet, in the order of the customers' routes.
+    SELECT d.BigRoute, d.SmallRoute, d.SmallRoute AS RouteNo, t.TruckID AS TruckNo, t.TruckInfo, t.TypeTruck, t.RemarkTruck,
+           t.TruckVendor, b.TruckVendor AS BigRouteTruckVendor, b.TruckID AS BigRouteTruckID, b.TruckInfo AS BigRouteTruckInfo,
+           b.TypeTruck AS BigRouteTypeTruck, b.RemarkTruck AS BigRouteRemarkTruck,
+           DATE_FORMAT(MIN(d.PlanDateTime), '%Y-%m-%d %H:%i') AS PlanDateTime, d.OrderNo, d.PoNo, c.GroupCustomer,
+           d.CustomerCode, MAX(d.CustomerName) AS CustomerName, SUM(d.QuailityOrder) AS QuailityOrder,
+           SUM(d.QuailityPromotion) AS QuailityPromotion, SUM(d.QuailityStock) AS QuailityStock,
+           SUM(d.QuailityPromotionStock) AS QuailityPromotionStock, SUM(d.BoxReceive) AS BoxReceive, SUM(d.PMTReceive) AS PMTReceive,
+           IFNULL(SUM((d.QuailityStock + d.QuailityPromotionStock) * p.Cbm), 0) AS TotalCbm,
+           c.Route, c.City, c.Disrict, c.Address, MAX(d.DeliveryRequie) AS DeliveryRequie, MIN(d.CheckReceiveFromFactory) AS CheckReceiveFromFactory,
+           MAX(d.ReceiveNguoiGiaoHang) AS ReceiveNguoiGiaoHang, MAX(d.ReceiveNguoiNhanHang) AS ReceiveNguoiNhanHang,
+           MAX(d.ReceiveRemark) AS ReceiveRemark, MAX(d.NhanTaiDCNgayGio) AS NhanTaiDCNgayGio, MAX(d.NhanTaiDCNguoiNhan) AS NhanTaiDCNguoiNhan,
+           MAX(d.NhanTaiDCGhiChu) AS NhanTaiDCGhiChu, MAX(d.GiaoHangNgayGio) AS GiaoHangNgayGio, MAX(d.GiaoHangNguoiGiao) AS GiaoHangNguoiGiao,
+           MAX(d.GiaoHangNguoiNhan) AS GiaoHangNguoiNhan, MAX(d.GiaoHangGhiNhanBatThuong) AS GiaoHangGhiNhanBatThuong,
+           MAX(d.GiaoHangGhiChu) AS GiaoHangGhiChu, MAX(d.NgayNhanPOD) AS NgayNhanPOD
+    FROM Distribution_DeliveryOrders d
+    LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
+    LEFT JOIN Distribution_Products p ON p.ProductId = d.ProductId
+    LEFT JOIN Distribution_RouteTrucks t ON t.BigRoute = d.BigRoute AND t.SmallRoute = d.SmallRoute AND d.SmallRoute <> ''
+    LEFT JOIN Distribution_RouteTrucks b ON b.BigRoute = d.BigRoute AND b.SmallRoute = ''
+    WHERE (AutoRoute = '1' AND d.BigRoute = '')
+       OR (AutoRoute <> '1' AND (BigRoute = '' OR d.BigRoute = BigRoute) AND (SmallRoute = '' OR d.SmallRoute = SmallRoute))
+    GROUP BY d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode
+    ORDER BY c.Route, c.City, c.Disrict, d.OrderNo;
+END$$
+
+CREATE PROCEDURE Web_S_Truck_Tuyen(IN iu VARCHAR(10), IN Id VARCHAR(50), IN Tuyen VARCHAR(200), IN Origin VARCHAR(200),
+    IN OriginCity VARCHAR(200), IN Destination VARCHAR(200), IN DestinationCity VARCHAR(200), IN GhiChu VARCHAR(500),
+    IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT t.* FROM Truck_Tuyen t ORDER BY t.Tuyen;
+    WHEN '4' THEN SELECT t.* FROM Truck_Tuyen t WHERE t.Id = Id;
+    WHEN '1' THEN
+        INSERT INTO Truck_Tuyen (Tuyen, Origin, OriginCity, Destination, DestinationCity, GhiChu, NguoiTao)
+        VALUES (Tuyen, Origin, OriginCity, Destination, DestinationCity, GhiChu, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE Truck_Tuyen t SET t.Tuyen = Tuyen, t.Origin = Origin, t.OriginCity = OriginCity, t.Destination = Destination,
+            t.DestinationCity = DestinationCity, t.GhiChu = GhiChu, t.NguoiSua = NguoiTaoSua, t.NgaySua = NOW()
+        WHERE t.Id = Id;
+    WHEN '3' THEN DELETE FROM Truck_Tuyen WHERE Truck_Tuyen.Id = Id;
+    WHEN '5' THEN SELECT DISTINCT t.OriginCity FROM Truck_Tuyen t ORDER BY t.OriginCity;
+    WHEN '6' THEN SELECT DISTINCT t.Origin FROM Truck_Tuyen t WHERE t.OriginCity = OriginCity ORDER BY t.Origin;
+    WHEN '7' THEN SELECT DISTINCT t.DestinationCity FROM Truck_Tuyen t
+        WHERE t.OriginCity = OriginCity AND t.Origin = Origin ORDER BY t.DestinationCity;
+    WHEN '8' THEN SELECT DISTINCT t.Destination FROM Truck_Tuyen t
+        WHERE t.OriginCity = OriginCity AND t.Origin = Origin AND t.DestinationCity = DestinationCity ORDER BY t.Destination;
+    WHEN '9' THEN SELECT t.Tuyen FROM Truck_Tuyen t
+        WHERE t.OriginCity = OriginCity AND t.Origin = Origin AND t.DestinationCity = DestinationCity AND t.Destination = Destination;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_Truck_KhachHang(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaKH VARCHAR(50), IN TenCongTy VARCHAR(300),
+    IN DiaChi VARCHAR(500), IN MaSoThue VARCHAR(50), IN GhiChu VARCHAR(500), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT k.* FROM Truck_KhachHang k ORDER BY k.MaKH;
+    WHEN '4' THEN SELECT k.* FROM Truck_KhachHang k WHERE k.Id = Id;
+    WHEN '1' THEN
+        INSERT INTO Truck_KhachHang (MaKH, TenCongTy, DiaChi, MaSoThue, GhiChu, NguoiTao)
+        VALUES (MaKH, TenCongTy, DiaChi, MaSoThue, GhiChu, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE Truck_KhachHang k SET k.MaKH = MaKH, k.TenCongTy = TenCongTy, k.DiaChi = DiaChi, k.MaSoThue = MaSoThue,
+            k.GhiChu = GhiChu, k.NguoiSua = NguoiTaoSua, k.NgaySua = NOW()
+        WHERE k.Id = Id;
+    WHEN '3' THEN DELETE FROM Truck_KhachHang WHERE Truck_KhachHang.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_Truck_GiaMua(IN iu VARCHAR(10), IN Id VARCHAR(50), IN Tuyen VARCHAR(200), IN Sub VARCHAR(100),
+    IN Mode VARCHAR(100), IN ServiceType VARCHAR(100), IN Origin VARCHAR(200), IN OriginCity VARCHAR(200),
+    IN Destination VARCHAR(200), IN DestinationCity VARCHAR(200), IN ServiceGroup VARCHAR(100), IN EquipmentType VARCHAR(100),
+    IN LeadTime VARCHAR(100), IN TheTich VARCHAR(50), IN TaiTrong VARCHAR(50), IN KichThuoc_Dai VARCHAR(50),
+    IN KichThuoc_Rong VARCHAR(50), IN KichThuoc_Cao VARCHAR(50), IN MaNhaCungCap VARCHAR(100), IN TruckingCost VARCHAR(50),
+    IN FreeDetention VARCHAR(50), IN DetentionCost VARCHAR(50), IN MaximumDentionCost VARCHAR(50), IN HandlingCost VARCHAR(50),
+    IN CustomsSuperviseCost VARCHAR(50), IN CustomsSuperviseCost_RedCD VARCHAR(50), IN LoadingUnloadingCost VARCHAR(50),
+    IN Remark VARCHAR(500), IN NguoiTaoSua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN SELECT g.* FROM Truck_GiaMua g ORDER BY g.Tuyen, g.Id;
+    WHEN '4' THEN SELECT g.* FROM Truck_GiaMua g WHERE g.Id = Id;
+    WHEN '1' THEN
+        INSERT INTO Truck_GiaMua (Tuyen, Sub, Mode, ServiceType, Origin, OriginCity, Destination, DestinationCity, ServiceGroup,
+            EquipmentType, LeadTime, TheTich, TaiTrong, KichThuoc_Dai, KichThuoc_Rong, KichThuoc_Cao, MaNhaCungCap, TruckingCost,
+            FreeDetention, DetentionCost, MaximumDentionCost, HandlingCost, CustomsSuperviseCost, CustomsSuperviseCost_RedCD,
+            LoadingUnloadingCost, Remark, NguoiTao)
+        VALUES (Tuyen, Sub, Mode, ServiceType, Origin, OriginCity, Destination, DestinationCity, ServiceGroup,
+            EquipmentType, LeadTime, TheTich, TaiTrong, KichThuoc_Dai, KichThuoc_Rong, KichThuoc_Cao, MaNhaCungCap, TruckingCost,
+            FreeDetention, DetentionCost, MaximumDentionCost, HandlingCost, CustomsSuperviseCost, CustomsSuperviseCost_RedCD,
+            LoadingUnloadingCost, Remark, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE Truck_GiaMua g SET g.Tuyen = Tuyen, g.Sub = Sub, g.Mode = Mode, g.ServiceType = ServiceType, g.Origin = Origin,
+            g.OriginCity = OriginCity, g.Destination = Destination, g.DestinationCity = DestinationCity, g.ServiceGroup = ServiceGroup,
+            g.EquipmentType = EquipmentType, g.LeadTime = LeadTime, g.TheTich = TheTich, g.TaiTrong = TaiTrong,
+            g.KichThuoc_Dai = KichThuoc_Dai, g.KichThuoc_Rong = KichThuoc_Rong, g.KichThuoc_Cao = KichThuoc_Cao,
+            g.MaNhaCungCap = MaNhaCungCap, g.TruckingCost = TruckingCost, g.FreeDetention = FreeDetention,
+            g.DetentionCost = DetentionCost, g.MaximumDentionCost = MaximumDentionCost, g.HandlingCost = HandlingCost,
+            g.CustomsSuperviseCost = CustomsSuperviseCost, g.CustomsSuperviseCost_RedCD = CustomsSuperviseCost_RedCD,
+            g.LoadingUnloadingCost = LoadingUnloadingCost, g.Remark = Remark, g.NguoiSua = NguoiTaoSua, g.NgaySua = NOW()
+        WHERE g.Id = Id;
+    WHEN '3' THEN DELETE FROM Truck_GiaMua WHERE Truck_GiaMua.Id = Id;
+    WHEN '5' THEN -- the choices for a look-up
+        SELECT DISTINCT g.EquipmentType FROM Truck_GiaMua g ORDER BY g.EquipmentType;
+        SELECT DISTINCT g.TaiTrong FROM Truck_GiaMua g ORDER BY g.TaiTrong;
+        SELECT DISTINCT g.TheTich FROM Truck_GiaMua g ORDER BY g.TheTich;
+        SELECT DISTINCT g.MaNhaCungCap FROM Truck_GiaMua g ORDER BY g.MaNhaCungCap;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Web_S_Truck_TraCuu(IN iu VARCHAR(10))
+BEGIN
+    -- Every buying price with its selling prices (KhachHang '' where none is set for a customer).
+    SELECT g.*, IFNULL(b.KhachHang, '') AS KhachHang, b.GiaBan, b.GiaDeXuat
+    FROM Truck_GiaMua g LEFT JOIN Truck_GiaBan b ON b.GiaMuaId = g.Id
+    ORDER BY g.Tuyen, g.Id;
+END$$
+
+DELIMITER ;
+
+-- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
+-- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
+CREATE TABLE IF NOT EXISTS ThanhToan (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    dinhkem INT NOT NULL DEFAULT 0
+);
+ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS dinhkem INT NOT NULL DEFAULT 0;
+
+DELIMITER $$
+
+CREATE PROCEDURE Web_s_thanhtoan_dinhkem(IN iu VARCHAR(10), IN id VARCHAR(50), IN dinhkem VARCHAR(10))
+BEGIN
+    UPDATE ThanhToan t SET t.dinhkem = dinhkem WHERE t.id = id;
+END$$
+
+DELIMITER ;
+
 -- Export operations (OPS) and dangerous goods
 
 -- OPS: one row per HAWB line of a MAWB. Dates the user types are kept as text, as the page
@@ -189,81 +556,6 @@ CREATE TABLE HandlingDGR_EmailList (
 CREATE TABLE HandlingDGR_SendEmail_Log (
     id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), senddatetime DATETIME, sender VARCHAR(50),
     emaillist TEXT, log TEXT, check_done VARCHAR(10)
--- Distribution and trucking
-
-CREATE TABLE Distribution_Customers (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    CustomerCode VARCHAR(50), CustomerName VARCHAR(300), HouseNo VARCHAR(100), Street VARCHAR(200),
-    Disrict VARCHAR(200), Address VARCHAR(500), GroupCustomer VARCHAR(100), Remark VARCHAR(500),
-    Route VARCHAR(100), City VARCHAR(100), Vung VARCHAR(100), ThanhPhoTinh VARCHAR(100),
-    QuanHuyen VARCHAR(100), QuocLo VARCHAR(100), CachDC VARCHAR(100), HienThi VARCHAR(10) DEFAULT '1',
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
-CREATE TABLE Distribution_Products (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    ProductId VARCHAR(50), ProductName VARCHAR(300), ProductCode VARCHAR(50), ProductType VARCHAR(100),
-    _Weight DECIMAL(18,3), Leng DECIMAL(18,3), Wide DECIMAL(18,3), High DECIMAL(18,3), Cbm DECIMAL(18,4),
-    Remark VARCHAR(500), HienThi VARCHAR(10) DEFAULT '1',
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
-CREATE TABLE Distribution_DeliveryOrders (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    PlanDateTime DATETIME, DeliveryDate VARCHAR(50), DeliveryInTime VARCHAR(50), OrderNo VARCHAR(50),
-    PoNo VARCHAR(50), CustomerCode VARCHAR(50), CustomerName VARCHAR(300), DealerWH VARCHAR(100),
-    CarInfo VARCHAR(200), DeliveryRequie VARCHAR(500), ProductId VARCHAR(50), ProductName VARCHAR(300),
-    QuailityOrder INT DEFAULT 0, QuailityPromotion INT DEFAULT 0, QuailityStock INT DEFAULT 0,
-    QuailityPromotionStock INT DEFAULT 0, WHOutStatus VARCHAR(100), WHOutWH VARCHAR(100),
-    PromotionDate VARCHAR(50), Remark VARCHAR(500), TinhTrangGiao VARCHAR(100), Folder VARCHAR(200),
-    BigRoute VARCHAR(50) DEFAULT '', SmallRoute VARCHAR(50) DEFAULT '', CheckReceiveFromFactory VARCHAR(10) DEFAULT '0',
-    BoxReceive INT DEFAULT 0, PMTReceive INT DEFAULT 0,
-    ReceiveNguoiGiaoHang VARCHAR(200), ReceiveNguoiNhanHang VARCHAR(200), ReceiveRemark VARCHAR(500),
-    NhanTaiDCNgayGio VARCHAR(50), NhanTaiDCNguoiNhan VARCHAR(200), NhanTaiDCGhiChu VARCHAR(500),
-    GiaoHangNgayGio VARCHAR(50), GiaoHangNguoiGiao VARCHAR(200), GiaoHangNguoiNhan VARCHAR(200),
-    GiaoHangGhiNhanBatThuong VARCHAR(500), GiaoHangGhiChu VARCHAR(500), NgayNhanPOD VARCHAR(50),
-    Issue VARCHAR(500), HienThi VARCHAR(10) DEFAULT '1',
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
--- The truck of a route: one row a big route (SmallRoute '') and one a small route in it.
-CREATE TABLE Distribution_RouteTrucks (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    BigRoute VARCHAR(50), SmallRoute VARCHAR(50), TruckID VARCHAR(50), TruckInfo VARCHAR(200),
-    TypeTruck VARCHAR(100), RemarkTruck VARCHAR(500), TruckVendor VARCHAR(200),
-    SmallRouteNgayGioKeHoachXeDen VARCHAR(50), SmallRouteNgayGioThucXuatTuVSIP VARCHAR(50),
-    NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
-CREATE TABLE Truck_Tuyen (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    Tuyen VARCHAR(200), Origin VARCHAR(200), OriginCity VARCHAR(200), Destination VARCHAR(200),
-    DestinationCity VARCHAR(200), GhiChu VARCHAR(500),
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
-CREATE TABLE Truck_KhachHang (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    MaKH VARCHAR(50), TenCongTy VARCHAR(300), DiaChi VARCHAR(500), MaSoThue VARCHAR(50), GhiChu VARCHAR(500),
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
-CREATE TABLE Truck_GiaMua (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    Tuyen VARCHAR(200), Sub VARCHAR(100), Mode VARCHAR(100), ServiceType VARCHAR(100), Origin VARCHAR(200),
-    OriginCity VARCHAR(200), Destination VARCHAR(200), DestinationCity VARCHAR(200), ServiceGroup VARCHAR(100),
-    EquipmentType VARCHAR(100), LeadTime VARCHAR(100), TheTich VARCHAR(50), TaiTrong VARCHAR(50),
-    KichThuoc_Dai VARCHAR(50), KichThuoc_Rong VARCHAR(50), KichThuoc_Cao VARCHAR(50), MaNhaCungCap VARCHAR(100),
-    TruckingCost VARCHAR(50), FreeDetention VARCHAR(50), DetentionCost VARCHAR(50), MaximumDentionCost VARCHAR(50),
-    HandlingCost VARCHAR(50), CustomsSuperviseCost VARCHAR(50), CustomsSuperviseCost_RedCD VARCHAR(50),
-    LoadingUnloadingCost VARCHAR(50), Remark VARCHAR(500),
-    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
--- Selling prices of a buying price, by customer (KhachHang '' for every customer).
-CREATE TABLE Truck_GiaBan (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    GiaMuaId INT, KhachHang VARCHAR(50) DEFAULT '', GiaBan VARCHAR(50), GiaDeXuat VARCHAR(50)
 );
 
 DELIMITER $$
@@ -801,290 +1093,6 @@ BEGIN
     SELECT DISTINCT u.TenHienThi AS FullName
     FROM HandlingDGR h JOIN TaiKhoan u ON u.Id = h.usercreated
     WHERE YEAR(h.datecreated) = yearthongke ORDER BY FullName;
-CREATE PROCEDURE Web_s_distribution_customers(IN iu VARCHAR(10), IN Id VARCHAR(50), IN CustomerCode VARCHAR(50),
-    IN CustomerName VARCHAR(300), IN HouseNo VARCHAR(100), IN Street VARCHAR(200), IN Disrict VARCHAR(200),
-    IN Address VARCHAR(500), IN GroupCustomer VARCHAR(100), IN Remark VARCHAR(500), IN Vung VARCHAR(100),
-    IN ThanhPhoTinh VARCHAR(100), IN QuanHuyen VARCHAR(100), IN QuocLo VARCHAR(100), IN CachDC VARCHAR(100),
-    IN NguoiTaoSua VARCHAR(50))
-BEGIN
-    -- 0: every customer shown; 4: those whose code or name holds the text. Quantities and CBM are
-    -- the customer's delivery orders'.
-    SELECT c.Id, c.CustomerCode, c.CustomerName, c.HouseNo, c.Street, c.Disrict, c.Address, c.GroupCustomer,
-           c.Remark, c.Route, c.City, c.Vung, c.ThanhPhoTinh, c.QuanHuyen, c.QuocLo, c.CachDC, c.HienThi,
-           c.NguoiTao, c.NgayTao, c.NguoiSua, c.NgaySua,
-           IFNULL(SUM(d.QuailityOrder), 0) AS QuailityOrder, IFNULL(SUM(d.QuailityPromotion), 0) AS QuailityPromotion,
-           IFNULL(SUM((d.QuailityStock + d.QuailityPromotionStock) * p.Cbm), 0) AS TotalCbm
-    FROM Distribution_Customers c
-    LEFT JOIN Distribution_DeliveryOrders d ON d.CustomerCode = c.CustomerCode
-    LEFT JOIN Distribution_Products p ON p.ProductId = d.ProductId
-    WHERE c.HienThi = '1'
-      AND (iu <> '4' OR c.CustomerCode LIKE CONCAT('%', CustomerCode, '%') OR c.CustomerName LIKE CONCAT('%', CustomerCode, '%'))
-    GROUP BY c.Id
-    ORDER BY c.CustomerCode;
-END$$
-
-CREATE PROCEDURE Web_s_distribution_products(IN iu VARCHAR(10), IN Id VARCHAR(50), IN ProductId VARCHAR(50),
-    IN ProductName VARCHAR(300), IN ProductCode VARCHAR(50), IN ProductType VARCHAR(100), IN _Weight VARCHAR(50),
-    IN Leng VARCHAR(50), IN Wide VARCHAR(50), IN High VARCHAR(50), IN Cbm VARCHAR(50), IN Remark VARCHAR(500),
-    IN HienThi VARCHAR(10), IN NguoiTaoSua VARCHAR(50))
-BEGIN
-    IF iu = '4' THEN
-        -- The delivery orders of one product.
-        SELECT d.Id, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, d.QuailityStock, d.QuailityPromotionStock
-        FROM Distribution_DeliveryOrders d WHERE d.ProductId = ProductId ORDER BY d.OrderNo;
-    ELSE
-        SELECT p.ProductId, p.ProductName, p.ProductCode, p.ProductType, p._Weight, p.Leng, p.Wide, p.High, p.Cbm, p.Remark,
-               IFNULL(SUM(d.QuailityOrder), 0) AS QuailityOrder, IFNULL(SUM(d.QuailityPromotion), 0) AS QuailityPromotion,
-               IFNULL(SUM(d.QuailityStock), 0) AS QuailityStock, IFNULL(SUM(d.QuailityPromotionStock), 0) AS QuailityPromotionStock
-        FROM Distribution_Products p
-        LEFT JOIN Distribution_DeliveryOrders d ON d.ProductId = p.ProductId
-        WHERE p.HienThi = '1'
-        GROUP BY p.Id
-        ORDER BY p.ProductId;
-    END IF;
-END$$
-
-CREATE PROCEDURE Web_s_Distribution_deliveryorders(IN iu VARCHAR(10), IN kehoachtungay VARCHAR(50),
-    IN kehoachdenngay VARCHAR(50), IN Id VARCHAR(50), IN PlanDateTime VARCHAR(50), IN DeliveryDate VARCHAR(50),
-    IN DeliveryInTime VARCHAR(50), IN OrderNo VARCHAR(50), IN PoNo VARCHAR(50), IN CustomerCode VARCHAR(50),
-    IN CustomerName VARCHAR(300), IN DealerWH VARCHAR(100), IN CarInfo VARCHAR(200), IN DeliveryRequie VARCHAR(500),
-    IN ProductId VARCHAR(50), IN ProductName VARCHAR(300), IN QuailityOrder VARCHAR(50), IN QuailityPromotion VARCHAR(50),
-    IN QuailityStock VARCHAR(50), IN QuailityPromotionStock VARCHAR(50), IN WHOutStatus VARCHAR(100),
-    IN WHOutWH VARCHAR(100), IN PromotionDate VARCHAR(50), IN Remark VARCHAR(500), IN TinhTrangGiao VARCHAR(100),
-    IN NguoiTaoSua VARCHAR(50), IN Folder VARCHAR(200), IN BigRoute VARCHAR(50), IN SmallRoute VARCHAR(50),
-    IN TruckID VARCHAR(50), IN TruckInfo VARCHAR(200), IN TypeTruck VARCHAR(100), IN RemarkTruck VARCHAR(500),
-    IN CheckReceiveFromFactory VARCHAR(10), IN TruckVendor VARCHAR(200), IN BoxReceive VARCHAR(50),
-    IN PMTReceive VARCHAR(50), IN ReceiveNguoiGiaoHang VARCHAR(200), IN ReceiveNguoiNhanHang VARCHAR(200),
-    IN ReceiveRemark VARCHAR(500), IN NhanTaiDCNgayGio VARCHAR(50), IN NhanTaiDCNguoiNhan VARCHAR(200),
-    IN NhanTaiDCGhiChu VARCHAR(500), IN GiaoHangNgayGio VARCHAR(50), IN GiaoHangNguoiGiao VARCHAR(200),
-    IN GiaoHangNguoiNhan VARCHAR(200), IN GiaoHangGhiNhanBatThuong VARCHAR(500), IN GiaoHangGhiChu VARCHAR(500),
-    IN NgayNhanPOD VARCHAR(50), IN SmallRouteNgayGioKeHoachXeDen VARCHAR(50), IN SmallRouteNgayGioThucXuatTuVSIP VARCHAR(50))
-BEGIN
-    CASE iu
-    WHEN '0' THEN -- the plans between two days
-        SELECT DATE_FORMAT(d.PlanDateTime, '%Y-%m-%d %H:%i') AS PlanDateTime, MAX(d.Folder) AS GhiChu
-        FROM Distribution_DeliveryOrders d
-        WHERE DATE(d.PlanDateTime) BETWEEN DATE(kehoachtungay) AND DATE(kehoachdenngay)
-        GROUP BY d.PlanDateTime ORDER BY d.PlanDateTime;
-    WHEN '1' THEN -- one line of a plan read from its Excel file
-        INSERT INTO Distribution_DeliveryOrders (PlanDateTime, DeliveryDate, DeliveryInTime, OrderNo, PoNo, CustomerCode,
-            CustomerName, DealerWH, CarInfo, DeliveryRequie, ProductId, ProductName, QuailityOrder, QuailityPromotion,
-            QuailityStock, QuailityPromotionStock, WHOutStatus, WHOutWH, PromotionDate, Remark, TinhTrangGiao, Folder, NguoiTao)
-        VALUES (PlanDateTime, DeliveryDate, DeliveryInTime, OrderNo, PoNo, CustomerCode, CustomerName, DealerWH, CarInfo,
-            DeliveryRequie, ProductId, ProductName, IFNULL(NULLIF(QuailityOrder, ''), 0), IFNULL(NULLIF(QuailityPromotion, ''), 0),
-            IFNULL(NULLIF(QuailityStock, ''), 0), IFNULL(NULLIF(QuailityPromotionStock, ''), 0), WHOutStatus, WHOutWH,
-            PromotionDate, Remark, TinhTrangGiao, Folder, NguoiTaoSua);
-    WHEN '3' THEN -- a whole plan
-        DELETE FROM Distribution_DeliveryOrders WHERE Distribution_DeliveryOrders.PlanDateTime = PlanDateTime;
-    WHEN '4' THEN -- the lines of a plan
-        SELECT d.*, IF(d.CheckReceiveFromFactory = '1', 'Received', '') AS Status,
-               IF(d.GiaoHangNgayGio <> '', 'Delivered', '') AS DeliveryStatus, IF(d.NgayNhanPOD <> '', 'POD', '') AS PODStatus,
-               t.TruckID, t.TruckInfo
-        FROM Distribution_DeliveryOrders d
-        LEFT JOIN Distribution_RouteTrucks t ON t.BigRoute = d.BigRoute AND t.SmallRoute = d.SmallRoute
-        WHERE d.PlanDateTime = PlanDateTime ORDER BY d.Id;
-    WHEN '5' THEN -- the stock of one line
-        UPDATE Distribution_DeliveryOrders d SET d.QuailityStock = IFNULL(NULLIF(QuailityStock, ''), 0),
-            d.QuailityPromotionStock = IFNULL(NULLIF(QuailityPromotionStock, ''), 0), d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.Id = Id;
-    WHEN '6' THEN -- the routes of an order
-        UPDATE Distribution_DeliveryOrders d SET d.BigRoute = BigRoute, d.SmallRoute = SmallRoute, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo;
-    WHEN '7' THEN -- the truck of a route
-        SELECT t.BigRoute, t.SmallRoute, t.TruckID, t.TruckInfo, t.TypeTruck, t.RemarkTruck, t.TruckVendor,
-               t.SmallRouteNgayGioKeHoachXeDen, t.SmallRouteNgayGioThucXuatTuVSIP
-        FROM Distribution_RouteTrucks t WHERE t.BigRoute = BigRoute AND t.SmallRoute = SmallRoute;
-    WHEN '8' THEN
-        DELETE FROM Distribution_RouteTrucks WHERE Distribution_RouteTrucks.BigRoute = BigRoute AND Distribution_RouteTrucks.SmallRoute = SmallRoute;
-        INSERT INTO Distribution_RouteTrucks (BigRoute, SmallRoute, TruckID, TruckInfo, TypeTruck, RemarkTruck, TruckVendor,
-            SmallRouteNgayGioKeHoachXeDen, SmallRouteNgayGioThucXuatTuVSIP, NguoiSua, NgaySua)
-        VALUES (BigRoute, SmallRoute, TruckID, TruckInfo, TypeTruck, RemarkTruck, TruckVendor,
-            SmallRouteNgayGioKeHoachXeDen, SmallRouteNgayGioThucXuatTuVSIP, NguoiTaoSua, NOW());
-    WHEN '9' THEN -- the orders of a route
-        SELECT MIN(d.Id) AS Id, d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer,
-               SUM(d.QuailityOrder) AS QuailityOrder, SUM(d.QuailityPromotion) AS QuailityPromotion,
-               SUM(d.QuailityStock) AS QuailityStock, SUM(d.QuailityPromotionStock) AS QuailityPromotionStock,
-               SUM(d.BoxReceive) AS BoxReceive, SUM(d.PMTReceive) AS PMTReceive
-        FROM Distribution_DeliveryOrders d LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute)
-        GROUP BY d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer;
-    WHEN '10' THEN -- an order received from the factory
-        UPDATE Distribution_DeliveryOrders d SET d.CheckReceiveFromFactory = CheckReceiveFromFactory, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo;
-    WHEN '11' THEN -- the lines of an order
-        SELECT d.Id, d.OrderNo, d.PoNo, d.CustomerCode, d.CustomerName, c.GroupCustomer, d.ProductId, d.ProductName,
-               d.QuailityOrder, d.QuailityPromotion, d.QuailityStock, d.QuailityPromotionStock, d.BoxReceive, d.PMTReceive
-        FROM Distribution_DeliveryOrders d LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
-        WHERE d.OrderNo = OrderNo AND d.PoNo = PoNo ORDER BY d.Id;
-    WHEN '12' THEN -- boxes and PMT received of one line
-        UPDATE Distribution_DeliveryOrders d SET d.BoxReceive = IFNULL(NULLIF(BoxReceive, ''), 0),
-            d.PMTReceive = IFNULL(NULLIF(PMTReceive, ''), 0), d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.Id = Id;
-    WHEN '13' THEN -- received from the factory, for a route
-        UPDATE Distribution_DeliveryOrders d SET d.ReceiveNguoiGiaoHang = ReceiveNguoiGiaoHang,
-            d.ReceiveNguoiNhanHang = ReceiveNguoiNhanHang, d.ReceiveRemark = ReceiveRemark, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
-    WHEN '14' THEN -- received at the distribution centre
-        UPDATE Distribution_DeliveryOrders d SET d.NhanTaiDCNgayGio = NhanTaiDCNgayGio, d.NhanTaiDCNguoiNhan = NhanTaiDCNguoiNhan,
-            d.NhanTaiDCGhiChu = NhanTaiDCGhiChu, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
-    WHEN '15' THEN -- delivered
-        UPDATE Distribution_DeliveryOrders d SET d.GiaoHangNgayGio = GiaoHangNgayGio, d.GiaoHangNguoiGiao = GiaoHangNguoiGiao,
-            d.GiaoHangNguoiNhan = GiaoHangNguoiNhan, d.GiaoHangGhiNhanBatThuong = GiaoHangGhiNhanBatThuong,
-            d.GiaoHangGhiChu = GiaoHangGhiChu, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
-    WHEN '16' THEN -- proof of delivery received
-        UPDATE Distribution_DeliveryOrders d SET d.NgayNhanPOD = NgayNhanPOD, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
-    WHEN '17' THEN -- no stock left of a product
-        UPDATE Distribution_DeliveryOrders d SET d.QuailityStock = 0, d.QuailityPromotionStock = 0, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.ProductId = ProductId;
-    WHEN '18' THEN -- every order of a route received from the factory
-        UPDATE Distribution_DeliveryOrders d SET d.CheckReceiveFromFactory = CheckReceiveFromFactory, d.NguoiSua = NguoiTaoSua, d.NgaySua = NOW()
-        WHERE d.BigRoute = BigRoute AND (SmallRoute = '' OR d.SmallRoute = SmallRoute);
-    ELSE BEGIN END;
-    END CASE;
-END$$
-
-CREATE PROCEDURE Web_s_distribution_route(IN iu VARCHAR(10), IN SmallRoute VARCHAR(50), IN BigRoute VARCHAR(50),
-    IN AutoRoute VARCHAR(10))
-BEGIN
-    -- The orders with their customers, CBM, routes and trucks: those of a route, or with AutoRoute '1'
-    -- those not routed yet, in the order of the customers' routes.
-    SELECT d.BigRoute, d.SmallRoute, d.SmallRoute AS RouteNo, t.TruckID AS TruckNo, t.TruckInfo, t.TypeTruck, t.RemarkTruck,
-           t.TruckVendor, b.TruckVendor AS BigRouteTruckVendor, b.TruckID AS BigRouteTruckID, b.TruckInfo AS BigRouteTruckInfo,
-           b.TypeTruck AS BigRouteTypeTruck, b.RemarkTruck AS BigRouteRemarkTruck,
-           DATE_FORMAT(MIN(d.PlanDateTime), '%Y-%m-%d %H:%i') AS PlanDateTime, d.OrderNo, d.PoNo, c.GroupCustomer,
-           d.CustomerCode, MAX(d.CustomerName) AS CustomerName, SUM(d.QuailityOrder) AS QuailityOrder,
-           SUM(d.QuailityPromotion) AS QuailityPromotion, SUM(d.QuailityStock) AS QuailityStock,
-           SUM(d.QuailityPromotionStock) AS QuailityPromotionStock, SUM(d.BoxReceive) AS BoxReceive, SUM(d.PMTReceive) AS PMTReceive,
-           IFNULL(SUM((d.QuailityStock + d.QuailityPromotionStock) * p.Cbm), 0) AS TotalCbm,
-           c.Route, c.City, c.Disrict, c.Address, MAX(d.DeliveryRequie) AS DeliveryRequie, MIN(d.CheckReceiveFromFactory) AS CheckReceiveFromFactory,
-           MAX(d.ReceiveNguoiGiaoHang) AS ReceiveNguoiGiaoHang, MAX(d.ReceiveNguoiNhanHang) AS ReceiveNguoiNhanHang,
-           MAX(d.ReceiveRemark) AS ReceiveRemark, MAX(d.NhanTaiDCNgayGio) AS NhanTaiDCNgayGio, MAX(d.NhanTaiDCNguoiNhan) AS NhanTaiDCNguoiNhan,
-           MAX(d.NhanTaiDCGhiChu) AS NhanTaiDCGhiChu, MAX(d.GiaoHangNgayGio) AS GiaoHangNgayGio, MAX(d.GiaoHangNguoiGiao) AS GiaoHangNguoiGiao,
-           MAX(d.GiaoHangNguoiNhan) AS GiaoHangNguoiNhan, MAX(d.GiaoHangGhiNhanBatThuong) AS GiaoHangGhiNhanBatThuong,
-           MAX(d.GiaoHangGhiChu) AS GiaoHangGhiChu, MAX(d.NgayNhanPOD) AS NgayNhanPOD
-    FROM Distribution_DeliveryOrders d
-    LEFT JOIN Distribution_Customers c ON c.CustomerCode = d.CustomerCode
-    LEFT JOIN Distribution_Products p ON p.ProductId = d.ProductId
-    LEFT JOIN Distribution_RouteTrucks t ON t.BigRoute = d.BigRoute AND t.SmallRoute = d.SmallRoute AND d.SmallRoute <> ''
-    LEFT JOIN Distribution_RouteTrucks b ON b.BigRoute = d.BigRoute AND b.SmallRoute = ''
-    WHERE (AutoRoute = '1' AND d.BigRoute = '')
-       OR (AutoRoute <> '1' AND (BigRoute = '' OR d.BigRoute = BigRoute) AND (SmallRoute = '' OR d.SmallRoute = SmallRoute))
-    GROUP BY d.BigRoute, d.SmallRoute, d.OrderNo, d.PoNo, d.CustomerCode
-    ORDER BY c.Route, c.City, c.Disrict, d.OrderNo;
-END$$
-
-CREATE PROCEDURE Web_S_Truck_Tuyen(IN iu VARCHAR(10), IN Id VARCHAR(50), IN Tuyen VARCHAR(200), IN Origin VARCHAR(200),
-    IN OriginCity VARCHAR(200), IN Destination VARCHAR(200), IN DestinationCity VARCHAR(200), IN GhiChu VARCHAR(500),
-    IN NguoiTaoSua VARCHAR(50))
-BEGIN
-    CASE iu
-    WHEN '0' THEN SELECT t.* FROM Truck_Tuyen t ORDER BY t.Tuyen;
-    WHEN '4' THEN SELECT t.* FROM Truck_Tuyen t WHERE t.Id = Id;
-    WHEN '1' THEN
-        INSERT INTO Truck_Tuyen (Tuyen, Origin, OriginCity, Destination, DestinationCity, GhiChu, NguoiTao)
-        VALUES (Tuyen, Origin, OriginCity, Destination, DestinationCity, GhiChu, NguoiTaoSua);
-    WHEN '2' THEN
-        UPDATE Truck_Tuyen t SET t.Tuyen = Tuyen, t.Origin = Origin, t.OriginCity = OriginCity, t.Destination = Destination,
-            t.DestinationCity = DestinationCity, t.GhiChu = GhiChu, t.NguoiSua = NguoiTaoSua, t.NgaySua = NOW()
-        WHERE t.Id = Id;
-    WHEN '3' THEN DELETE FROM Truck_Tuyen WHERE Truck_Tuyen.Id = Id;
-    WHEN '5' THEN SELECT DISTINCT t.OriginCity FROM Truck_Tuyen t ORDER BY t.OriginCity;
-    WHEN '6' THEN SELECT DISTINCT t.Origin FROM Truck_Tuyen t WHERE t.OriginCity = OriginCity ORDER BY t.Origin;
-    WHEN '7' THEN SELECT DISTINCT t.DestinationCity FROM Truck_Tuyen t
-        WHERE t.OriginCity = OriginCity AND t.Origin = Origin ORDER BY t.DestinationCity;
-    WHEN '8' THEN SELECT DISTINCT t.Destination FROM Truck_Tuyen t
-        WHERE t.OriginCity = OriginCity AND t.Origin = Origin AND t.DestinationCity = DestinationCity ORDER BY t.Destination;
-    WHEN '9' THEN SELECT t.Tuyen FROM Truck_Tuyen t
-        WHERE t.OriginCity = OriginCity AND t.Origin = Origin AND t.DestinationCity = DestinationCity AND t.Destination = Destination;
-    ELSE BEGIN END;
-    END CASE;
-END$$
-
-CREATE PROCEDURE Web_S_Truck_KhachHang(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaKH VARCHAR(50), IN TenCongTy VARCHAR(300),
-    IN DiaChi VARCHAR(500), IN MaSoThue VARCHAR(50), IN GhiChu VARCHAR(500), IN NguoiTaoSua VARCHAR(50))
-BEGIN
-    CASE iu
-    WHEN '0' THEN SELECT k.* FROM Truck_KhachHang k ORDER BY k.MaKH;
-    WHEN '4' THEN SELECT k.* FROM Truck_KhachHang k WHERE k.Id = Id;
-    WHEN '1' THEN
-        INSERT INTO Truck_KhachHang (MaKH, TenCongTy, DiaChi, MaSoThue, GhiChu, NguoiTao)
-        VALUES (MaKH, TenCongTy, DiaChi, MaSoThue, GhiChu, NguoiTaoSua);
-    WHEN '2' THEN
-        UPDATE Truck_KhachHang k SET k.MaKH = MaKH, k.TenCongTy = TenCongTy, k.DiaChi = DiaChi, k.MaSoThue = MaSoThue,
-            k.GhiChu = GhiChu, k.NguoiSua = NguoiTaoSua, k.NgaySua = NOW()
-        WHERE k.Id = Id;
-    WHEN '3' THEN DELETE FROM Truck_KhachHang WHERE Truck_KhachHang.Id = Id;
-    ELSE BEGIN END;
-    END CASE;
-END$$
-
-CREATE PROCEDURE Web_S_Truck_GiaMua(IN iu VARCHAR(10), IN Id VARCHAR(50), IN Tuyen VARCHAR(200), IN Sub VARCHAR(100),
-    IN Mode VARCHAR(100), IN ServiceType VARCHAR(100), IN Origin VARCHAR(200), IN OriginCity VARCHAR(200),
-    IN Destination VARCHAR(200), IN DestinationCity VARCHAR(200), IN ServiceGroup VARCHAR(100), IN EquipmentType VARCHAR(100),
-    IN LeadTime VARCHAR(100), IN TheTich VARCHAR(50), IN TaiTrong VARCHAR(50), IN KichThuoc_Dai VARCHAR(50),
-    IN KichThuoc_Rong VARCHAR(50), IN KichThuoc_Cao VARCHAR(50), IN MaNhaCungCap VARCHAR(100), IN TruckingCost VARCHAR(50),
-    IN FreeDetention VARCHAR(50), IN DetentionCost VARCHAR(50), IN MaximumDentionCost VARCHAR(50), IN HandlingCost VARCHAR(50),
-    IN CustomsSuperviseCost VARCHAR(50), IN CustomsSuperviseCost_RedCD VARCHAR(50), IN LoadingUnloadingCost VARCHAR(50),
-    IN Remark VARCHAR(500), IN NguoiTaoSua VARCHAR(50))
-BEGIN
-    CASE iu
-    WHEN '0' THEN SELECT g.* FROM Truck_GiaMua g ORDER BY g.Tuyen, g.Id;
-    WHEN '4' THEN SELECT g.* FROM Truck_GiaMua g WHERE g.Id = Id;
-    WHEN '1' THEN
-        INSERT INTO Truck_GiaMua (Tuyen, Sub, Mode, ServiceType, Origin, OriginCity, Destination, DestinationCity, ServiceGroup,
-            EquipmentType, LeadTime, TheTich, TaiTrong, KichThuoc_Dai, KichThuoc_Rong, KichThuoc_Cao, MaNhaCungCap, TruckingCost,
-            FreeDetention, DetentionCost, MaximumDentionCost, HandlingCost, CustomsSuperviseCost, CustomsSuperviseCost_RedCD,
-            LoadingUnloadingCost, Remark, NguoiTao)
-        VALUES (Tuyen, Sub, Mode, ServiceType, Origin, OriginCity, Destination, DestinationCity, ServiceGroup,
-            EquipmentType, LeadTime, TheTich, TaiTrong, KichThuoc_Dai, KichThuoc_Rong, KichThuoc_Cao, MaNhaCungCap, TruckingCost,
-            FreeDetention, DetentionCost, MaximumDentionCost, HandlingCost, CustomsSuperviseCost, CustomsSuperviseCost_RedCD,
-            LoadingUnloadingCost, Remark, NguoiTaoSua);
-    WHEN '2' THEN
-        UPDATE Truck_GiaMua g SET g.Tuyen = Tuyen, g.Sub = Sub, g.Mode = Mode, g.ServiceType = ServiceType, g.Origin = Origin,
-            g.OriginCity = OriginCity, g.Destination = Destination, g.DestinationCity = DestinationCity, g.ServiceGroup = ServiceGroup,
-            g.EquipmentType = EquipmentType, g.LeadTime = LeadTime, g.TheTich = TheTich, g.TaiTrong = TaiTrong,
-            g.KichThuoc_Dai = KichThuoc_Dai, g.KichThuoc_Rong = KichThuoc_Rong, g.KichThuoc_Cao = KichThuoc_Cao,
-            g.MaNhaCungCap = MaNhaCungCap, g.TruckingCost = TruckingCost, g.FreeDetention = FreeDetention,
-            g.DetentionCost = DetentionCost, g.MaximumDentionCost = MaximumDentionCost, g.HandlingCost = HandlingCost,
-            g.CustomsSuperviseCost = CustomsSuperviseCost, g.CustomsSuperviseCost_RedCD = CustomsSuperviseCost_RedCD,
-            g.LoadingUnloadingCost = LoadingUnloadingCost, g.Remark = Remark, g.NguoiSua = NguoiTaoSua, g.NgaySua = NOW()
-        WHERE g.Id = Id;
-    WHEN '3' THEN DELETE FROM Truck_GiaMua WHERE Truck_GiaMua.Id = Id;
-    WHEN '5' THEN -- the choices for a look-up
-        SELECT DISTINCT g.EquipmentType FROM Truck_GiaMua g ORDER BY g.EquipmentType;
-        SELECT DISTINCT g.TaiTrong FROM Truck_GiaMua g ORDER BY g.TaiTrong;
-        SELECT DISTINCT g.TheTich FROM Truck_GiaMua g ORDER BY g.TheTich;
-        SELECT DISTINCT g.MaNhaCungCap FROM Truck_GiaMua g ORDER BY g.MaNhaCungCap;
-    ELSE BEGIN END;
-    END CASE;
-END$$
-
-CREATE PROCEDURE Web_S_Truck_TraCuu(IN iu VARCHAR(10))
-BEGIN
-    -- Every buying price with its selling prices (KhachHang '' where none is set for a customer).
-    SELECT g.*, IFNULL(b.KhachHang, '') AS KhachHang, b.GiaBan, b.GiaDeXuat
-    FROM Truck_GiaMua g LEFT JOIN Truck_GiaBan b ON b.GiaMuaId = g.Id
-    ORDER BY g.Tuyen, g.Id;
-END$$
-
-DELIMITER ;
-
--- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
--- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
-CREATE TABLE IF NOT EXISTS ThanhToan (
-    id INT AUTO_INCREMENT PRIMARY KEY,
-    dinhkem INT NOT NULL DEFAULT 0
-);
-ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS dinhkem INT NOT NULL DEFAULT 0;
-
-DELIMITER $$
-
-CREATE PROCEDURE Web_s_thanhtoan_dinhkem(IN iu VARCHAR(10), IN id VARCHAR(50), IN dinhkem VARCHAR(10))
-BEGIN
-    UPDATE ThanhToan t SET t.dinhkem = dinhkem WHERE t.id = id;
 END$$
 
 DELIMITER ;
