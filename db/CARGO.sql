@@ -1070,13 +1070,15 @@ BEGIN
     END IF;
 END$$
 
--- The DGR MAWBs flown between two days (yyyy-mm-dd), one row each.
+-- The DGR MAWBs flown between two days (m/d/yyyy as the flight dates are kept, or yyyy-mm-dd),
+-- one row each.
 CREATE PROCEDURE Web_s_handlingdgr_report(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
 BEGIN
     SELECT h.mawb AS MAWB, MIN(h.fltno) AS FLTNO, MIN(h.fltdate) AS FLTDATE, MIN(h.dest) AS DEST, MIN(h.fwd) AS FWD
     FROM HandlingDGR h
-    WHERE DATE(h.fltdate) BETWEEN DATE(tungay) AND DATE(denngay)
-    GROUP BY h.mawb ORDER BY MIN(h.fltdate), h.mawb;
+    WHERE STR_TO_DATE(SUBSTRING_INDEX(h.fltdate, ' ', 1), '%m/%d/%Y')
+          BETWEEN COALESCE(STR_TO_DATE(tungay, '%m/%d/%Y'), DATE(tungay)) AND COALESCE(STR_TO_DATE(denngay, '%m/%d/%Y'), DATE(denngay))
+    GROUP BY h.mawb ORDER BY MIN(STR_TO_DATE(SUBSTRING_INDEX(h.fltdate, ' ', 1), '%m/%d/%Y')), h.mawb;
 END$$
 
 -- DGR MAWBs entered per person: between two days; per month of a year; the people.

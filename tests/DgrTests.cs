@@ -13,9 +13,9 @@ public class DgrTests
         return JsonDocument.Parse(res).RootElement.GetProperty("d");
     }
 
-    static object Item(string id, string mawb, string model, string ctns, string nwc) => new
+    static object Item(string id, string mawb, string model, string ctns, string nwc, string fltdate = "12/20/2026") => new
     {
-        id, mawb, fltno = "SQ185", fltdate = "12/20/2026", flttime = "10:00", dest = "SIN", fwd = "FWD", d_o = "DO1", model,
+        id, mawb, fltno = "SQ185", fltdate, flttime = "10:00", dest = "SIN", fwd = "FWD", d_o = "DO1", model,
         overpack = "OP1", pallet = "P1", ctns, netweight_ctns = nwc, netweight_plts = "", remark = "", material_code = "MAT-" + mawb
     };
 
@@ -80,6 +80,62 @@ public class DgrTests
         Assert.Equal("0", (await Dgr(s, "InputDGRPIN", new { list_dgrpin = new { items = new[] { new { id = "", material_code = "", model_name = "", watt_hour = "", remark = "" } } } })).GetString());
         Assert.Equal("3", (await Dgr(s, "InputDGRPIN", Pin(id, "12Wh", "xoa!@#$%"))).GetString());
         Assert.Equal(JsonValueKind.Undefined, Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "0", get2 = "" } })).ValueKind);
+    }
+
+    [Fact]
+    public async Task AttachmentsAreListedAndDeleted()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var mawb = "618" + U();
+        Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "DGR", mawb));
+        File.WriteAllBytes(Path.Combine(Xlsx.FtpDir, "DGR", mawb, "msds.pdf"), new byte[] { 1, 2, 3 });
+        var files = await Dgr(s, "reFileDinhKemDGR", new { ajaxGet = new { get = mawb } });
+        Assert.Equal(("msds.pdf", "3"), (files[0].GetProperty("filename").GetString(), files[0].GetProperty("filesize").GetString()));
+        Assert.Equal("Đã xóa thành công!", (await Dgr(s, "DeleteFile", new { ajaxGet2 = new { get1 = mawb, get2 = "msds.pdf" } })).GetString());
+        Assert.False(File.Exists(Path.Combine(Xlsx.FtpDir, "DGR", mawb, "msds.pdf")));
+    }
+
+    [Fact]
+    public async Task ManifestIsMailedOnlyOnceTheChecksPass()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var mawb = "618" + U();
+        await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "10", "1.5"), Item("", mawb, "B", "4", "2") } } });
+        var to = Site.Sql("CARGO", $"INSERT INTO HandlingDGR_EmailList (email, type, group_) VALUES ('dg{mawb.ToLower()}@cargo.example', 'to', 'DG') RETURNING id")[0];
+        Site.Sql("CARGO", $"INSERT INTO HandlingDGR_Checklist_Template (content) VALUES ('MSDS {mawb}')");
+        var bse = new { bse = new { mawb, list_emailid = new[] { new { id = to } }, check_done = "1" } };
+        Assert.StartsWith("Chưa hoàn thành Checklist", (await Dgr(s, "SendMNFDGR", bse)).GetString());
+
+        var ticks = (await Dgr(s, "reChecklistDGR", new { ajaxGet = new { get = mawb } })).GetProperty("items").EnumerateArray()
+            .Select(i => new { mawb, checklist_template_id = i.GetProperty("id").GetString(), checked_ = "1" }).ToArray();
+        await Dgr(s, "inputCheckListDGR", new { cldgr = new { items = ticks } });
+        var check = await Dgr(s, "reCheckSendEmailDGR", new { ajaxGet = new { get = mawb } });
+        Assert.Equal(("1", "1", "0"), (check.GetProperty("checklist").GetString(), check.GetProperty("checkmodel").GetString(), check.GetProperty("checkdinhkem").GetString()));
+
+        Assert.Equal("Đã gửi email!\nĐã check done!", (await Dgr(s, "SendMNFDGR", bse)).GetString());
+        Assert.True(File.Exists(Path.Combine(Xlsx.FtpDir, "DGR", mawb, mawb + ".xlsx")));
+        var mail = Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR") ?? "run/mail", "new"))
+            .Select(File.ReadAllText).Single(m => m.Contains("DG-CUS MNF MAWB: " + mawb));
+        Assert.Contains($"dg{mawb.ToLower()}@cargo.example", mail);
+        Assert.Equal("1", Site.Sql("CARGO", $"SELECT check_done FROM HandlingDGR_SendEmail_Log WHERE mawb = '{mawb}'")[0]);
+    }
+
+    [Fact]
+    public async Task ReportListsTheMawbsFlownBetweenTwoDays()
+    {
+        var s = new Site();
+        await s.LogIn();
+        var (inside, outside) = ("618" + U(), "618" + U());
+        await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", inside, "A", "1", "1", "3/15/2031") } } });
+        await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", outside, "A", "1", "1", "4/15/2031") } } });
+        Xlsx.Template("DGR/REPORT/DGR_TEMP/HCS_IXROLIX_SOLRILIO_TEMP.xlsx", 1);
+        var name = "dgr-" + U();
+        Assert.Equal("Success!", (await Dgr(s, "ReDGRBaoCao", new { ajaxGet3 = new { get1 = "3/1/2031", get2 = "3/31/2031", get3 = name } })).GetString());
+        var text = Xlsx.Text($"DGR/REPORT/{name}.xlsx");
+        Assert.Contains(inside, text);
+        Assert.DoesNotContain(outside, text);
     }
 
     [Fact]

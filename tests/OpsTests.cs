@@ -18,7 +18,7 @@ public class OpsTests
 
     static object Line(string mawb, string hawb, string fwd, string fltno = "CX100", string ctn = "10", string plt = "2", string gw = "100") => new
     {
-        Id = "", MAWB = mawb, FLTNO = fltno, FLTDatetime = "2026-12-20 10:00", DEST_MAWB = "HKG", FWD = fwd, HAWB = hawb,
+        Id = "", MAWB = mawb, FLTNO = fltno, FLTDatetime = "12/20/2026 10:00:00 AM", DEST_MAWB = "HKG", FWD = fwd, HAWB = hawb,
         DEST_HAWB = "LAX", DO = "DO-" + hawb, PO = "PO1", SR = "SR1", PLT = plt, CTN = ctn, QTY = "50", GW = gw,
         DIM = "120x80x100", MODEL = "M-" + fwd, REMARK_MAWB = "", REMARK_DO = "", SLIDateTime = "", SLI = "", LABEL = "",
         DOC = "", TRUCK_ID = "", TRUCKDatetime = "", SITE = "S1", SOP = "SOP", ICT = "ICT", PICKUP_DATETIME = "",
@@ -52,7 +52,7 @@ public class OpsTests
         {
             Assert.Contains("href=\"" + href + "\"", home);
             await s.Get(href.TrimStart('/'));
-            Assert.Equal(href.TrimStart('/'), s.Location);
+            Assert.Equal(href, s.Location);
             Assert.Contains("id=\"menu\"", s.Page);
         }
     }
@@ -215,6 +215,52 @@ public class OpsTests
         Assert.Contains(mawb + "\tHA" + n, page);
         Assert.Contains(mawb + "\tHB" + n, page);
         Assert.DoesNotContain("HZ" + n, page);
+    }
+
+    [Fact]
+    public async Task LinesAddedInOneBatchAreListed()
+    {
+        var mawb = "160-" + U();
+        var s = new Site();
+        await s.LogIn();
+        var tb = await Ops(s, "InsertUpdateOPSMAWB", new { DataInput = new[] { Line(mawb, "H1", "FA"), Line(mawb, "H2", "FA") } });
+        Assert.Equal("Thành công!", tb.GetProperty("TieuDe").GetString());
+        var lines = await Ops(s, "ReOPSViewsBYID", new { ajaxGet = new { get = mawb } });
+        Assert.Equal(new[] { "H1", "H2" }, lines.EnumerateArray().Select(l => l.GetProperty("HAWB").GetString()));
+    }
+
+    [Theory]
+    [InlineData("ReOPSBaoCao", "CSD_Form_EY", "CSD_Form_EY.xlsx", "160{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_KE", "CSD_Form_KE.xlsx", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_EK", "CSD_Form_EK.xlsx", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_MH", "CSD_Form_MH.xlsx", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_SQ", "CSD_Form_SQ.xlsx", "160-{0}")]
+    [InlineData("ReOPSBaoCaoPIN", "Bateries_Declaration_Form_QR", "QR.Security Declaration.xlsx", "160{0}")]
+    public async Task AirlineFormIsFilledFromItsTemplate(string method, string form, string template, string shown)
+    {
+        var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
+        var mawb = "160" + n;
+        var s = await Booked(mawb, "FA");
+        Xlsx.Template("OPS/TEMP/" + template, 1);
+        Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "OPS/BAOCAO"));
+        Assert.Equal("ok", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "form-" + n, get3 = form, get4 = "" } })).GetString());
+        Assert.Contains(string.Format(shown, n), Xlsx.Text($"OPS/BAOCAO/form-{n}.xlsx"));
+        Assert.Equal("lỗi", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "x" + n, get3 = "CSD_Form_XX", get4 = "" } })).GetString());
+    }
+
+    [Fact]
+    public async Task MawbFormCarriesTheLinesAndTheirTotals()
+    {
+        var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
+        var mawb = "160" + n;
+        var s = await Booked(mawb, "FA");
+        Xlsx.Template("OPS/TEMP/Form_MAWB.xlsx", 3);
+        Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "OPS/BAOCAO"));
+        await Ops(s, "OPS_Form_ISSMAWB", new { ajaxGet2 = new { get1 = mawb, get2 = "mawb-" + n } });
+        var text = Xlsx.Text($"OPS/BAOCAO/mawb-{n}.xlsx");
+        Assert.Contains("160-" + n, text);
+        Assert.Contains("DO-H1", text);
+        Assert.Contains("TOTAL:    150.5 Kgs / 100 Pcs /  3  Plts /  15 Ctns", text);
     }
 
     [Fact]

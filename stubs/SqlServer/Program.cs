@@ -66,6 +66,7 @@ sealed class Session(TcpClient client, string mariadb)
                 {
                     case Tds.SqlBatch: Batch(w, m.Value.Data); break;
                     case Tds.Rpc: Rpc(w, m.Value.Data); break;
+                    case Tds.TransactionManager: Transaction(w, m.Value.Data); break;
                     case Tds.Attention: w.Done(Tds.TokDone, Tds.DoneAttn, 0, 0); break;
                     default:
                         w.Error(50000, $"TDS message type {m.Value.Type} is not handled by the SQL Server stand-in", ServerName, "");
@@ -157,6 +158,26 @@ sealed class Session(TcpClient client, string mariadb)
 
     // ALL_HEADERS comes first in batch and RPC messages (TDS 7.2+): its total length includes itself.
     static int SkipAllHeaders(byte[] d) => d.Length >= 4 ? BitConverter.ToInt32(d, 0) : 0;
+
+    // Transaction manager requests (SqlConnection.BeginTransaction, Commit, Rollback): the same on
+    // MariaDB's connection, answered with the ENVCHANGE that carries the transaction's descriptor.
+    void Transaction(TdsWriter w, byte[] data)
+    {
+        int request = new TdsReader(data, SkipAllHeaders(data)).U16();
+        string sql = request switch { 5 => "START TRANSACTION", 7 => "COMMIT", 8 => "ROLLBACK", _ => null };
+        if (sql == null)
+        {
+            w.Error(50000, $"Transaction manager request {request} is not handled by the SQL Server stand-in", ServerName, "");
+            w.Done(Tds.TokDone, Tds.DoneError, 0, 0);
+            return;
+        }
+        using (var c = new MySqlCommand(sql, db)) c.ExecuteNonQuery();
+        byte[] descriptor = { 1, 0, 0, 0, 0, 0, 0, 0 };
+        w.U8(0xE3); w.U16(1 + 1 + 8 + 1); w.U8((byte)(request == 5 ? 8 : request == 7 ? 9 : 10));
+        if (request == 5) { w.U8(8); w.Raw(descriptor); w.U8(0); }
+        else { w.U8(0); w.U8(8); w.Raw(descriptor); }
+        w.Done(Tds.TokDone, 0, 0, 0);
+    }
 
     void Batch(TdsWriter w, byte[] data)
     {

@@ -9,7 +9,7 @@ namespace SqlServerStandIn;
 
 static class Tds
 {
-    public const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, Login7 = 16, PreLogin = 18;
+    public const byte SqlBatch = 1, Rpc = 3, Reply = 4, Attention = 6, TransactionManager = 14, Login7 = 16, PreLogin = 18;
     public const byte TokDone = 0xFD, TokDoneProc = 0xFE, TokDoneInProc = 0xFF;
     public const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
     public const ushort CmdSelect = 0xC1, CmdInsert = 0xC3, CmdExecute = 0xE0;
