@@ -58,7 +58,7 @@ start_ftp() {
     local cfg="$ROOT/src/Web.config" user pass
     user=$(sed -n 's/.*key="FTPUsername" value="\([^"]*\)".*/\1/p' "$cfg")
     pass=$(sed -n 's/.*key="FTPPassword" value="\([^"]*\)".*/\1/p' "$cfg")
-    mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution/DeliveryOrders,DeliveryOrders,OPS,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
+    mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution/DeliveryOrders,DeliveryOrders,OPS,OPS/BAOCAO,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
     cp -r "$ROOT/ftp/." "$RUN/ftp/"
     /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
     echo $! > "$RUN/ftp.pid"

@@ -130,7 +130,6 @@ public class DgrTests
         var (inside, outside) = ("618" + U(), "618" + U());
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", inside, "A", "1", "1", "3/15/2031") } } });
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", outside, "A", "1", "1", "4/15/2031") } } });
-        Xlsx.Template("DGR/REPORT/DGR_TEMP/HCS_IXROLIX_SOLRILIO_TEMP.xlsx", 1);
         var name = "dgr-" + U();
         Assert.Equal("Success!", (await Dgr(s, "ReDGRBaoCao", new { ajaxGet3 = new { get1 = "3/1/2031", get2 = "3/31/2031", get3 = name } })).GetString());
         var text = Xlsx.Text($"DGR/REPORT/{name}.xlsx");

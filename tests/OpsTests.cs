@@ -230,19 +230,17 @@ public class OpsTests
     }
 
     [Theory]
-    [InlineData("ReOPSBaoCao", "CSD_Form_EY", "CSD_Form_EY.xlsx", "160{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_KE", "CSD_Form_KE.xlsx", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_EK", "CSD_Form_EK.xlsx", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_MH", "CSD_Form_MH.xlsx", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_SQ", "CSD_Form_SQ.xlsx", "160-{0}")]
-    [InlineData("ReOPSBaoCaoPIN", "Bateries_Declaration_Form_QR", "QR.Security Declaration.xlsx", "160{0}")]
-    public async Task AirlineFormIsFilledFromItsTemplate(string method, string form, string template, string shown)
+    [InlineData("ReOPSBaoCao", "CSD_Form_EY", "160{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_KE", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_EK", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_MH", "160-{0}")]
+    [InlineData("ReOPSBaoCao", "CSD_Form_SQ", "160-{0}")]
+    [InlineData("ReOPSBaoCaoPIN", "Bateries_Declaration_Form_QR", "160{0}")]
+    public async Task AirlineFormIsFilledFromItsTemplate(string method, string form, string shown)
     {
         var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
         var mawb = "160" + n;
         var s = await Booked(mawb, "FA");
-        Xlsx.Template("OPS/TEMP/" + template, 1);
-        Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "OPS/BAOCAO"));
         Assert.Equal("ok", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "form-" + n, get3 = form, get4 = "" } })).GetString());
         Assert.Contains(string.Format(shown, n), Xlsx.Text($"OPS/BAOCAO/form-{n}.xlsx"));
         Assert.Equal("lỗi", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "x" + n, get3 = "CSD_Form_XX", get4 = "" } })).GetString());
@@ -254,8 +252,6 @@ public class OpsTests
         var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
         var mawb = "160" + n;
         var s = await Booked(mawb, "FA");
-        Xlsx.Template("OPS/TEMP/Form_MAWB.xlsx", 3);
-        Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "OPS/BAOCAO"));
         await Ops(s, "OPS_Form_ISSMAWB", new { ajaxGet2 = new { get1 = mawb, get2 = "mawb-" + n } });
         var text = Xlsx.Text($"OPS/BAOCAO/mawb-{n}.xlsx");
         Assert.Contains("160-" + n, text);
