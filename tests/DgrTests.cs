@@ -23,12 +23,24 @@ public class DgrTests
         (await Dgr(s, "LoadHDGR", new { ajaxGet2 = new { get1 = mawb, get2 = "load" } })).EnumerateArray().LastOrDefault();
 
     [Fact]
+    public async Task PageIsForAdministratorsOnly()
+    {
+        var u = "dg" + U();
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{u}', MD5('pw'), 'x', 2)");
+        var s = new Site();
+        await s.LogIn(u, "pw");
+        await s.Get("DGR.aspx");
+        Assert.Equal("/Default.aspx", s.Location);
+    }
+
+    [Fact]
     public async Task DgShipmentIsEnteredRefusedTwiceChangedAndDeleted()
     {
         var s = new Site();
         await s.LogIn();
         var mawb = "618" + U();
         Assert.Equal("", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "10", "1.5"), Item("", mawb, "B", "4", "2") } } })).GetString());
+        Assert.Equal("", (await Dgr(s, "DataInputNew", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } })).GetString());
         Assert.Contains("đã tồn tại", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } })).GetString());
 
         var items = (await Lines(s, mawb)).GetProperty("items");
