@@ -1,6 +1,6 @@
 // A stand-in for SQL Server, used because SQL Server can't be had on this machine: it speaks TDS
 // to the site's SqlClient on 127.0.0.1 and hands every call (stored procedures, sp_executesql,
-// SQL batches) on to MariaDB through MySqlConnector, one MariaDB connection per client connection.
+// SQL batches, transactions) on to MariaDB through MySqlConnector, one MariaDB connection per client connection.
 // Usage: dotnet SqlServer.dll --port <tdsPort> --mariadb "<MySqlConnector connection string without Database>"
 using System.Collections.Concurrent;
 using System.Net;
