@@ -230,20 +230,21 @@ public class OpsTests
     }
 
     [Theory]
-    [InlineData("ReOPSBaoCao", "CSD_Form_EY", "160{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_KE", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_EK", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_MH", "160-{0}")]
-    [InlineData("ReOPSBaoCao", "CSD_Form_SQ", "160-{0}")]
-    [InlineData("ReOPSBaoCaoPIN", "Bateries_Declaration_Form_QR", "160{0}")]
-    public async Task AirlineFormIsFilledFromItsTemplate(string method, string form, string shown)
+    [InlineData("ReOPSBaoCao", "CSD_Form_EY", "160{0}", true)]
+    [InlineData("ReOPSBaoCao", "CSD_Form_KE", "160-{0}", false)]
+    [InlineData("ReOPSBaoCao", "CSD_Form_EK", "160-{0}", false)]
+    [InlineData("ReOPSBaoCao", "CSD_Form_MH", "160-{0}", false)]
+    [InlineData("ReOPSBaoCao", "CSD_Form_SQ", "160-{0}", false)]
+    [InlineData("ReOPSBaoCaoPIN", "Bateries_Declaration_Form_QR", "160{0}", true)]
+    public async Task AirlineFormIsFilledFromItsTemplate(string method, string form, string shown, bool unknownForm)
     {
         var n = Random.Shared.NextInt64(10_000_000, 99_999_999);
         var mawb = "160" + n;
         var s = await Booked(mawb, "FA");
         Assert.Equal("ok", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "form-" + n, get3 = form, get4 = "" } })).GetString());
         Assert.Contains(string.Format(shown, n), Xlsx.Text($"OPS/BAOCAO/form-{n}.xlsx"));
-        Assert.Equal("lỗi", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "x" + n, get3 = "CSD_Form_XX", get4 = "" } })).GetString());
+        if (unknownForm)
+            Assert.Equal("lỗi", (await Ops(s, method, new { ajaxGet4 = new { get1 = mawb, get2 = "x" + n, get3 = "CSD_Form_XX", get4 = "" } })).GetString());
     }
 
     [Fact]
