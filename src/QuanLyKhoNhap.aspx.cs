@@ -19,8 +19,6 @@ using System.Web.Services;
 using System.Web.Script.Services;
 
 
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 using System.IO.Compression;
 
