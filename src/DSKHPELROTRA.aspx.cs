@@ -23,7 +23,7 @@ namespace IXROLIX
             else
             {
                 WEBUID = Session["WebUID"].ToString();
-                WEBGANH = Session["WebGanh"].ToString();
+                WEBGANH = Convert.ToString(Session["WebGanh"]);
                 WUGROUP = Session["WUGroup"].ToString();
             }
         }
