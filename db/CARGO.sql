@@ -89,7 +89,7 @@ CREATE TABLE QuanLyHangXuat_Booking (
     SHIPPER VARCHAR(200), CNEE VARCHAR(200), COMMODITY VARCHAR(200), ATA_DATETIME VARCHAR(50), FWD VARCHAR(50),
     REMARK VARCHAR(500), OneHand VARCHAR(100), INVDNN VARCHAR(100), PartNumber VARCHAR(100), NhaMay VARCHAR(100),
     BienSoXe VARCHAR(50), NgayKeHoach VARCHAR(20), STTHAWB INT, MaTheoDoi VARCHAR(50), ViTri VARCHAR(50),
-    InTemDRAVARIO TINYINT(1) NOT NULL DEFAULT 0, HienThi TINYINT NOT NULL DEFAULT 1,
+    InTemDRAVARIO BIT(1) NOT NULL DEFAULT 0, HienThi TINYINT NOT NULL DEFAULT 1,
     NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
 );
 
@@ -319,7 +319,8 @@ BEGIN
     WHERE b.HAWB = pltId AND b.HienThi = 1 LIMIT 1;
 END$$
 
--- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far), 2 adds, 3 changes, 4 hides.
+-- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far; no weight is kept on issue), 2 adds,
+-- 3 changes, 4 hides.
 CREATE PROCEDURE Web_s_phanphoiapple_kehoach(IN iu VARCHAR(10), IN Id VARCHAR(20), IN HAWB VARCHAR(50),
     IN CONSIGNEE_NAME VARCHAR(200), IN Type VARCHAR(50), IN DN VARCHAR(100), IN ETD VARCHAR(50), IN ETA VARCHAR(50),
     IN PLT VARCHAR(20), IN GW VARCHAR(20), IN CTN VARCHAR(20), IN STATUS VARCHAR(100),
@@ -333,7 +334,7 @@ BEGIN
                k.DUE_FOR_CUSTOMS_CLEARANCE, k.ACTUAL_CUSTOMS_CLEARANCE, k.ESTIMATE_WH_ARRIVAL_TIME,
                k.DEIVERY_TRUCK_PLATE, k.DRIVER_NAME, k.DRIVER_PHONE, k.CARGO_ASSISTANT_NAME, k.CARGO_ASSISTANT_PHONE,
                (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB) AS CTNTT,
-               (SELECT COUNT(DISTINCT x.PLT_ID) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB) AS GWTT
+               NULL AS GWTT
         FROM PhanPhoiApple_KeHoach k
         WHERE k.HIENTHI = 1 AND (iu = '0' OR k.HAWB = HAWB) ORDER BY k.Id;
     ELSEIF iu = '2' THEN
@@ -357,7 +358,7 @@ BEGIN
 END$$
 
 -- Apple issues: iu 1 loads a piece on a truck; 3 lists the trucks; 0 the pallets of a truck (KeyWord
--- = its plate); 6 a truck's issue slip; 7 the pieces of a HAWB; 4 approves and 5 deletes a truck's load.
+-- = its plate); 6 a truck's issue slip; 7 the pieces of a pallet; 4 approves and 5 deletes a truck's load.
 CREATE PROCEDURE Web_s_phanphoiapple_xuatkho(IN iu VARCHAR(10), IN BKSXuat VARCHAR(50), IN NgayGioXuat VARCHAR(50),
     IN LaiXe VARCHAR(100), IN NVXuat VARCHAR(50), IN TrangThaiCheck VARCHAR(10), IN PLT_ID VARCHAR(50),
     IN KienSo VARCHAR(20), IN DN VARCHAR(100), IN SSCC VARCHAR(50), IN HAWB VARCHAR(50), IN SoDienThoai VARCHAR(50),
@@ -386,7 +387,7 @@ BEGIN
         GROUP BY x.HAWB, x.DN, x.PLT_ID, x.NgayGioXuat, x.BKSXuat ORDER BY x.HAWB, x.PLT_ID;
     ELSEIF iu = '7' THEN
         SELECT x.HAWB, x.DN, x.SSCC, COUNT(*) AS SLSSCC
-        FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = HAWB GROUP BY x.HAWB, x.DN, x.SSCC ORDER BY x.SSCC;
+        FROM PhanPhoiApple_XuatKho x WHERE x.PLT_ID = PLT_ID GROUP BY x.HAWB, x.DN, x.SSCC ORDER BY x.SSCC;
     END IF;
 END$$
 

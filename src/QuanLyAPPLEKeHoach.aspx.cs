@@ -63,7 +63,7 @@ namespace IXROLIX
         {
             List<APPLEKeHoach> cnl = new List<APPLEKeHoach>();
             DataSet ds = new DataSet();
-            pr.APPLE_KeHoach_Parameter("1", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+            pr.APPLE_KeHoach_Parameter("1", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_kehoach", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
