@@ -12,6 +12,35 @@ public class WarehouseTests
     static JsonElement D(string answer) => JsonDocument.Parse(answer).RootElement.GetProperty("d");
     static string[] All(JsonElement list, string field) => list.EnumerateArray().Select(e => e.GetProperty(field).GetString()).ToArray();
 
+    static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
+
+    /// <summary>Puts an empty workbook of the given sheets where the site reads its report templates.</summary>
+    static void Template(string path, int sheets)
+    {
+        path = Path.Combine(FtpDir, path);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using var zip = new System.IO.Compression.ZipArchive(File.Create(path), System.IO.Compression.ZipArchiveMode.Create);
+        var range = Enumerable.Range(1, sheets);
+        void Add(string name, string xml) { using var w = new StreamWriter(zip.CreateEntry(name).Open()); w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + xml); }
+        const string ns = "http://schemas.openxmlformats.org/", rel = ns + "officeDocument/2006/relationships";
+        Add("[Content_Types].xml", $"<Types xmlns=\"{ns}package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
+            + string.Concat(range.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
+        Add("_rels/.rels", $"<Relationships xmlns=\"{ns}package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+        Add("xl/workbook.xml", $"<workbook xmlns=\"{ns}spreadsheetml/2006/main\" xmlns:r=\"{rel}\"><sheets>" + string.Concat(range.Select(i => $"<sheet name=\"S{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
+        Add("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{ns}package/2006/relationships\">" + string.Concat(range.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>")) + "</Relationships>");
+        foreach (var i in range) Add($"xl/worksheets/sheet{i}.xml", $"<worksheet xmlns=\"{ns}spreadsheetml/2006/main\"><sheetData/></worksheet>");
+    }
+
+    /// <summary>The text cells of a sheet of a workbook on the file server, row by row.</summary>
+    static string[] Sheet(string path, int sheet)
+    {
+        using var zip = System.IO.Compression.ZipFile.OpenRead(Path.Combine(FtpDir, path));
+        System.Xml.Linq.XDocument Read(string name) { using var r = zip.GetEntry(name).Open(); return System.Xml.Linq.XDocument.Load(r); }
+        var strings = Read("xl/sharedStrings.xml").Descendants().Where(e => e.Name.LocalName == "si").Select(e => e.Value).ToList();
+        return Read($"xl/worksheets/sheet{sheet}.xml").Descendants().Where(e => e.Name.LocalName == "c")
+            .Select(c => (string)c.Attribute("t") == "s" ? strings[int.Parse(c.Value)] : c.Value).ToArray();
+    }
+
     static async Task<Site> Admin()
     {
         var site = new Site();
@@ -278,6 +307,34 @@ public class WarehouseTests
         Assert.Equal("A-09", Site.Sql("CARGO", $"SELECT ViTri FROM QuanLyHangXuat_Booking WHERE HAWB = '{hawb}'").Single());
 
         Assert.Equal("lỗi", D(await site.Call("KeHoachDetails.aspx/ReLabelMAWBDHL", $$$"""{"ajaxGet5":{"get1":"{{{hawb}}}","get2":"A-09","get3":"{{{ip}}}","get4":"1","get5":""}}""")).GetString());
+    }
+
+    [Fact]
+    public async Task WarehouseReportsAreWrittenToTheFileServer()
+    {
+        var u = U();
+        Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, NgayNhap, FWD, NgayXuat) VALUES ('N{u}', 'D1', 3, '2031-01-02', 'F', NULL), ('X{u}', 'D2', 2, '2031-01-01', 'F', '2031-01-03')");
+        Template("ThanhToan/BAOCAO/TEMP/KHO_HANG.xlsx", 3);
+        Template("ThanhToan/BAOCAO/TEMP/KHO_HANG_BANG.xlsx", 1);
+        var site = await Admin();
+        Assert.Equal("ok", D(await site.Call("QuanLyKhoNhap.aspx/LoadDataExcel", $$$"""{"ajaxGet4":{"get1":"2031-01-01","get2":"2031-01-02","get3":"","get4":"kho{{{u}}}"}}""")).GetString());
+        var file = $"ThanhToan/BAOCAO/kho{u}.xlsx";
+        Assert.Equal(new[] { "N" + u, "X" + u }, Sheet(file, 1).Where(v => v.EndsWith(u))); // received
+        Assert.DoesNotContain(Sheet(file, 2), v => v.EndsWith(u));                          // issued by the 2nd: none
+        Assert.Equal(new[] { "N" + u, "X" + u }, Sheet(file, 3).Where(v => v.EndsWith(u))); // in stock on the 2nd
+
+        Assert.Equal("ok", D(await site.Call("QuanLyKhoNhap.aspx/excelToTableLoHang", $$$"""{"lohang":[{"DNN":"D{{{u}}}","PALETID":"P1","PCS":"3","FWD":"F1","QUANTITY":"4"}],"filename":"lo{{{u}}}"}""")).GetString());
+        Assert.Equal(new[] { "D" + u, "P1", "3", "F1", "4" }, Sheet($"ThanhToan/BAOCAO/lo{u}.xlsx", 1).Where(v => v != ""));
+    }
+
+    [Fact]
+    public async Task PlanReportIsWrittenToTheFileServer()
+    {
+        var u = U();
+        Template("OTHER/BAOCAO/TEMP/Bookng_TEMP.xlsx", 1);
+        var site = await Admin();
+        await site.Call("KeHoachDetails.aspx/KeHoach_Report", $$$"""{"datas":[{"SoMawb":"M{{{u}}}","SoHawb":"H1","SoKien":"3"},{"SoMawb":"M{{{u}}}","SoHawb":"H2","ViTri":"A-1"}]}""");
+        Assert.Equal(new[] { "M" + u, "H1", "3", "M" + u, "H2", "A-1" }, Sheet("OTHER/BAOCAO/Report_Kehoach.xlsx", 1));
     }
 
     [Fact]
