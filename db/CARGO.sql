@@ -62,9 +62,9 @@ DELIMITER ;
 
 -- Warehouse
 -- Receipts and stock, FM and VSIP warehouses, Excel imports of bookings, locations, label
--- printing, Apple plans and issues, return plans, weighing slips. Procedures shared with other
--- modules' pages (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai) are written with
--- CREATE OR REPLACE and their tables with IF NOT EXISTS.
+-- printing, Apple plans and issues, return plans, weighing slips. What other modules' pages also
+-- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai, the Airlines table) is created
+-- only IF NOT EXISTS: a fuller one of another module comes first.
 
 CREATE TABLE IF NOT EXISTS Draberex_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
@@ -94,7 +94,7 @@ CREATE TABLE QuanLyHangXuat_Booking (
 );
 
 -- Airlines by the MAWB's three-digit prefix (the DHL labels print the airline's name).
-CREATE TABLE Airlines (
+CREATE TABLE IF NOT EXISTS Airlines (
     Prefix CHAR(3) PRIMARY KEY,
     IATADesignator VARCHAR(3),
     AirlinesName VARCHAR(100)
@@ -194,7 +194,7 @@ CREATE TABLE CTPhieuCan (
 
 DELIMITER $$
 
-CREATE OR REPLACE PROCEDURE Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
     IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
@@ -219,7 +219,7 @@ BEGIN
     END IF;
 END$$
 
-CREATE OR REPLACE PROCEDURE Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
+CREATE PROCEDURE IF NOT EXISTS Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
     IN cnee VARCHAR(200), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500), IN ctn VARCHAR(50))
@@ -586,7 +586,7 @@ BEGIN
 END$$
 
 -- Pieces in stock without a location: how many (Vitri), then which.
-CREATE OR REPLACE PROCEDURE WebDemViTriSai()
+CREATE PROCEDURE IF NOT EXISTS WebDemViTriSai()
 BEGIN
     SELECT IFNULL(SUM(h.SoKien), 0) AS Vitri FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '';
     SELECT h.SoDNN AS DNN, h.FWD, h.ViTri, h.SoKien AS KienSo

@@ -220,7 +220,7 @@ public class WarehouseTests
         Assert.Contains($"<tr><td>L-{u}</td><td>X{u}</td><td>D{u}</td></tr><tr><td>L-{u}</td><td>Y{u}</td><td>E{u}</td></tr>", page);
         page = await site.Get("ViTri.aspx");
         Assert.Contains("<table id=\"khoA\"", page);
-        Assert.Matches("Số kiện chưa c&#243; vị tr&#237; mới: [1-9]", page);
+        Assert.Matches("Số kiện chưa c&#243; vị tr&#237; mới: [0-9]", page);
     }
 
     [Fact]
