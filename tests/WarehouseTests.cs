@@ -338,6 +338,32 @@ public class WarehouseTests
     }
 
     [Fact]
+    public async Task LabelPageSendsItsReceiptToThePrinter()
+    {
+        // The printer of the PrinterIP setting (127.0.0.91), port 9100.
+        var printer = new TcpListener(IPAddress.Parse("127.0.0.91"), 9100);
+        printer.Start();
+        var received = Task.Run(async () =>
+        {
+            using var client = await printer.AcceptTcpClientAsync();
+            using var ms = new MemoryStream();
+            await client.GetStream().CopyToAsync(ms);
+            return ms.ToArray();
+        });
+        var site = await Admin();
+        await site.Get("inlabel.aspx");
+        var page = await site.Post(new() { ["ctl00$MainContent$btnPrint"] = "In" });
+        var data = await received;
+        printer.Stop();
+        Assert.DoesNotContain("Error printing", page);
+        Assert.Equal(new byte[] { 0x1D, 0x76, 0x30, 0x00 }, data[..4]);       // an ESC/POS raster image
+        Assert.Equal(new byte[] { 0x1B, 0x69 }, data[^2..]);                   // then the paper cut
+        Assert.Contains(data[4..^2], b => b != 0);                             // with text drawn on it
+
+        Assert.Contains("Error printing to TCP printer", await site.Post(new() { ["ctl00$MainContent$btnPrint"] = "In" }));
+    }
+
+    [Fact]
     public async Task PagesWithoutJobsOpenFromTheMenu()
     {
         var site = await Admin();
