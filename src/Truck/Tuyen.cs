@@ -12,7 +12,7 @@ using System.Web.Script.Serialization;
 using System.Web.UI.WebControls;
 using DevExpress.Utils;
 using System.Net.Mail;
-using IXROLIX.cs.HamDungChung;
+using static IXROLIX.cs.HamDungChung;
 using System.Web.UI.HtmlControls;
 
 namespace IXROLIX.Truck
@@ -59,7 +59,7 @@ namespace IXROLIX.Truck
                         NguoiTao = ds.Tables[0].Rows[i]["NguoiTao"].ToString(),
                         NgayTao = ds.Tables[0].Rows[i]["NgayTao"].ToString(),
                         NguoiSua = ds.Tables[0].Rows[i]["NguoiSua"].ToString(),
-                        NgaySua = ds.Tables[0].Rows[i]["GhiChu"].ToString()
+                        NgaySua = ds.Tables[0].Rows[i]["NgaySua"].ToString()
                     });
                 }
             }
