@@ -230,7 +230,7 @@ public class WarehouseTests
         Site.Sql("CARGO", $"INSERT INTO KeHoachTraHang (MAWB, HAWB, FWDS, NgayYeuCauTraHang, GioYeuCauTraHang) VALUES ('M{u}', 'H{u}', 'F{u}', 'd{u}', '10:00')");
         var site = await Admin();
         await site.Get("KeHoachTraHang.aspx");
-        Assert.Equal("KeHoachTraHang.aspx", site.Location);
+        Assert.Equal("KeHoachTraHang.aspx", site.Location.TrimStart('/'));
         var plans = D(await site.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}"""));
         Assert.Equal(new[] { "H" + u }, All(plans, "HAWB"));
         Assert.Contains("F" + u, All(D(await site.Call("KeHoachTraHang.aspx/LoadDanhSachFWD", """{"ajaxGet":{"get":""}}""")), "fwd"));
@@ -373,7 +373,7 @@ public class WarehouseTests
         foreach (var p in new[] { "DSKHOND.aspx", "DSKHPELROTRA.aspx", "KhoVsip1.aspx", "QRCode.aspx", "ScanCode.aspx", "QuanLyViTriKhoMoi.aspx", "BCONTO.aspx?Date=2026-12-13" })
         {
             await site.Get(p);
-            Assert.Equal(p, site.Location);
+            Assert.Equal(p, site.Location.TrimStart('/'));
         }
     }
 }
