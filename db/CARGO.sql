@@ -1062,8 +1062,9 @@ DELIMITER ;
 -- Warehouse
 -- Receipts and stock, FM and VSIP warehouses, Excel imports of bookings, locations, label
 -- printing, Apple plans and issues, return plans, weighing slips. What other modules' pages also
--- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai, the Airlines table) is created
--- only IF NOT EXISTS: a fuller one of another module comes first.
+-- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai) is created only IF NOT EXISTS:
+-- a fuller one of another module comes first. The DHL labels read the airline's name from Airlines
+-- (the Office block's table) by the MAWB's three-digit prefix.
 
 CREATE TABLE IF NOT EXISTS Draberex_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
@@ -1090,13 +1091,6 @@ CREATE TABLE QuanLyHangXuat_Booking (
     BienSoXe VARCHAR(50), NgayKeHoach VARCHAR(20), STTHAWB INT, MaTheoDoi VARCHAR(50), ViTri VARCHAR(50),
     InTemDRAVARIO BIT(1) NOT NULL DEFAULT 0, HienThi TINYINT NOT NULL DEFAULT 1,
     NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
-);
-
--- Airlines by the MAWB's three-digit prefix (the DHL labels print the airline's name).
-CREATE TABLE IF NOT EXISTS Airlines (
-    Prefix CHAR(3) PRIMARY KEY,
-    IATADesignator VARCHAR(3),
-    AirlinesName VARCHAR(100)
 );
 
 CREATE TABLE PhanPhoiApple_KeHoach (

@@ -14,30 +14,13 @@ public class WarehouseTests
 
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
 
-    /// <summary>Puts an empty workbook of the given sheets where the site reads its report templates.</summary>
-    static void Template(string path, int sheets)
-    {
-        path = Path.Combine(FtpDir, path);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using var zip = new System.IO.Compression.ZipArchive(File.Create(path), System.IO.Compression.ZipArchiveMode.Create);
-        var range = Enumerable.Range(1, sheets);
-        void Add(string name, string xml) { using var w = new StreamWriter(zip.CreateEntry(name).Open()); w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + xml); }
-        const string ns = "http://schemas.openxmlformats.org/", rel = ns + "officeDocument/2006/relationships";
-        Add("[Content_Types].xml", $"<Types xmlns=\"{ns}package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
-            + string.Concat(range.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
-        Add("_rels/.rels", $"<Relationships xmlns=\"{ns}package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-        Add("xl/workbook.xml", $"<workbook xmlns=\"{ns}spreadsheetml/2006/main\" xmlns:r=\"{rel}\"><sheets>" + string.Concat(range.Select(i => $"<sheet name=\"S{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
-        Add("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{ns}package/2006/relationships\">" + string.Concat(range.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>")) + "</Relationships>");
-        foreach (var i in range) Add($"xl/worksheets/sheet{i}.xml", $"<worksheet xmlns=\"{ns}spreadsheetml/2006/main\"><sheetData/></worksheet>");
-    }
-
-    /// <summary>The text cells of a sheet of a workbook on the file server, row by row.</summary>
+    /// <summary>The text cells of a sheet of a workbook on the file server, row by row under the heading row.</summary>
     static string[] Sheet(string path, int sheet)
     {
         using var zip = System.IO.Compression.ZipFile.OpenRead(Path.Combine(FtpDir, path));
         System.Xml.Linq.XDocument Read(string name) { using var r = zip.GetEntry(name).Open(); return System.Xml.Linq.XDocument.Load(r); }
         var strings = Read("xl/sharedStrings.xml").Descendants().Where(e => e.Name.LocalName == "si").Select(e => e.Value).ToList();
-        return Read($"xl/worksheets/sheet{sheet}.xml").Descendants().Where(e => e.Name.LocalName == "c")
+        return Read($"xl/worksheets/sheet{sheet}.xml").Descendants().Where(e => e.Name.LocalName == "c" && (string)e.Parent.Attribute("r") != "1")
             .Select(c => (string)c.Attribute("t") == "s" ? strings[int.Parse(c.Value)] : c.Value).ToArray();
     }
 
@@ -314,8 +297,6 @@ public class WarehouseTests
     {
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, NgayNhap, FWD, NgayXuat) VALUES ('N{u}', 'D1', 3, '2031-01-02', 'F', NULL), ('X{u}', 'D2', 2, '2031-01-01', 'F', '2031-01-03')");
-        Template("ThanhToan/BAOCAO/TEMP/KHO_HANG.xlsx", 3);
-        Template("ThanhToan/BAOCAO/TEMP/KHO_HANG_BANG.xlsx", 1);
         var site = await Admin();
         Assert.Equal("ok", D(await site.Call("QuanLyKhoNhap.aspx/LoadDataExcel", $$$"""{"ajaxGet4":{"get1":"2031-01-01","get2":"2031-01-02","get3":"","get4":"kho{{{u}}}"}}""")).GetString());
         var file = $"ThanhToan/BAOCAO/kho{u}.xlsx";
@@ -331,7 +312,6 @@ public class WarehouseTests
     public async Task PlanReportIsWrittenToTheFileServer()
     {
         var u = U();
-        Template("OTHER/BAOCAO/TEMP/Bookng_TEMP.xlsx", 1);
         var site = await Admin();
         await site.Call("KeHoachDetails.aspx/KeHoach_Report", $$$"""{"datas":[{"SoMawb":"M{{{u}}}","SoHawb":"H1","SoKien":"3"},{"SoMawb":"M{{{u}}}","SoHawb":"H2","ViTri":"A-1"}]}""");
         Assert.Equal(new[] { "M" + u, "H1", "3", "M" + u, "H2", "A-1" }, Sheet("OTHER/BAOCAO/Report_Kehoach.xlsx", 1));
