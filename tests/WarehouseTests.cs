@@ -282,7 +282,7 @@ public class WarehouseTests
         var zpl = await received;
         printer.Stop();
         Assert.Equal(2, zpl.Split("^XZ").Length - 1);
-        Assert.Contains("^FDSINGAPORE AIRLINES^FS", zpl);
+        Assert.Contains($"^FD{Site.Sql("CARGO", "SELECT AirlinesName FROM Airlines WHERE Prefix = '618'").Single()}^FS", zpl);
         Assert.Contains($"^FD{mawb[..3]}-{mawb[3..]}^FS", zpl);
         Assert.Contains("^FDSIN^FS", zpl);
         Assert.Contains("^FD5^FS", zpl); // pieces of the MAWB
