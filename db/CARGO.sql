@@ -409,3 +409,228 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Express delivery and proof of delivery
+
+-- Express (CPN) shipments: a plan row per HAWB; MaTheoDoi puts it on a trip, CargoReady marks it
+-- ready, Duyet is set when the trip is approved (complete).
+CREATE TABLE IF NOT EXISTS HN_ChuyenPhatNhanh (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    HAWB VARCHAR(50), PCS VARCHAR(20), GW VARCHAR(20), CBM VARCHAR(20), SoTMS VARCHAR(50), SoInvoice VARCHAR(100),
+    NCC VARCHAR(200), NgayGioYeuCauTraHang VARCHAR(50), PIC VARCHAR(100), KhoCPN VARCHAR(100), CDNo VARCHAR(50),
+    BU VARCHAR(50), KhoGiaoHang VARCHAR(200), FWD VARCHAR(100), BKSXe VARCHAR(50), TenLaiXe VARCHAR(200),
+    SDT VARCHAR(50), CCCD VARCHAR(50), TaiTrong VARCHAR(50), SoSeal VARCHAR(50), NgayGioThucTe VARCHAR(50),
+    GhiChu VARCHAR(500), NgayGioThongBao VARCHAR(50), MaTheoDoi VARCHAR(50) DEFAULT '', DonViVanTai VARCHAR(200),
+    SoNiemPhong VARCHAR(50), DonDieuPhoi VARCHAR(100), Pallet VARCHAR(20), Carton VARCHAR(20),
+    DiaChiGiaoHang VARCHAR(500), NguoiNhanHang VARCHAR(200), SDTNguoiNhanHang VARCHAR(50),
+    NgayGioGiaoHangXong VARCHAR(50), CargoReady TINYINT NOT NULL DEFAULT 0, Duyet TINYINT NOT NULL DEFAULT 0,
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- Trucks that deliver with a POD.
+CREATE TABLE IF NOT EXISTS Truck_POD (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    BienSoXe VARCHAR(50), LaiXe VARCHAR(200), SoDienThoai VARCHAR(50), SoCMND VARCHAR(50), TaiTrong VARCHAR(50),
+    NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- Documents (DOC) of an export MAWB handed over: received at VSIP, given to a truck, received at
+-- NBA, given to the airline.
+CREATE TABLE IF NOT EXISTS GiaoNhanDOC (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Mawb VARCHAR(20) NOT NULL UNIQUE, Loai VARCHAR(50), flightDateTime VARCHAR(50),
+    NVVsipNhanDOC VARCHAR(50), VsipNhanDOC VARCHAR(10) DEFAULT '', ThoiGianNhanDocVsip VARCHAR(50),
+    BKSXeGiaoDOC VARCHAR(50), NVVsipGiaoDOCXe VARCHAR(50), XeGiaoDOC VARCHAR(10) DEFAULT '', ThoiGianXeGiaoDOC VARCHAR(50),
+    NVNBANhanDOC VARCHAR(50), NBANhanDOC VARCHAR(10) DEFAULT '', ThoiGianNhanDOCNBA VARCHAR(50),
+    NBAGiaoAirlineDOC VARCHAR(50), AirlineNhanDOC VARCHAR(10) DEFAULT '', ThoiGianNhanDOCAirline VARCHAR(50),
+    UpAnh VARCHAR(10) DEFAULT '', ThongTinTheoXe VARCHAR(500)
+);
+
+DELIMITER $$
+
+-- iu 0 the four stages (plan, on a trip, cargo ready, complete), 1 a new plan row, 2 it changed,
+-- 3 one row, 4 deleted, 5 its HAWB details changed, 6 the HAWB, 7 put on a trip, 8 the next
+-- tracking code, 9 the trips, 10 the rows of a trip, 11 and 13 a trip's row changed, 12 a trip
+-- undone (its rows back to plan), 14 cargo ready, 15 a trip approved.
+CREATE PROCEDURE Web_S_HN_ChuyenPhatNhanh(IN iu VARCHAR(10),
+    IN Id VARCHAR(20), IN HAWB VARCHAR(50), IN PCS VARCHAR(20), IN GW VARCHAR(20), IN CBM VARCHAR(20),
+    IN SoTMS VARCHAR(50), IN SoInvoice VARCHAR(100), IN NCC VARCHAR(200), IN NgayGioYeuCauTraHang VARCHAR(50),
+    IN PIC VARCHAR(100), IN KhoCPN VARCHAR(100), IN CDNo VARCHAR(50), IN BU VARCHAR(50), IN KhoGiaoHang VARCHAR(200),
+    IN FWD VARCHAR(100), IN BKSXe VARCHAR(50), IN TenLaiXe VARCHAR(200), IN SDT VARCHAR(50), IN CCCD VARCHAR(50),
+    IN TaiTrong VARCHAR(50), IN SoSeal VARCHAR(50), IN NgayGioThucTe VARCHAR(50), IN GhiChu VARCHAR(500),
+    IN HienThi VARCHAR(10), IN NguoiTaoSua VARCHAR(50), IN NgayTaoSua VARCHAR(50), IN NgayGioThongBao VARCHAR(50),
+    IN MaTheoDoi VARCHAR(50), IN DonViVanTai VARCHAR(200), IN SoNiemPhong VARCHAR(50), IN DonDieuPhoi VARCHAR(100),
+    IN Pallet VARCHAR(20), IN Carton VARCHAR(20), IN DiaChiGiaoHang VARCHAR(500), IN NguoiNhanHang VARCHAR(200),
+    IN SDTNguoiNhanHang VARCHAR(50), IN NgayGioGiaoHangXong VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE IFNULL(c.MaTheoDoi, '') = '' ORDER BY c.Id;
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi <> '' AND c.CargoReady = 0 AND c.Duyet = 0 ORDER BY c.Id;
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi <> '' AND c.CargoReady = 1 AND c.Duyet = 0 ORDER BY c.Id;
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi <> '' AND c.Duyet = 1 ORDER BY c.Id;
+    WHEN '1' THEN
+        INSERT INTO HN_ChuyenPhatNhanh (HAWB, PCS, GW, CBM, SoTMS, SoInvoice, NCC, NgayGioYeuCauTraHang, PIC, KhoCPN, CDNo, BU,
+            KhoGiaoHang, FWD, BKSXe, TenLaiXe, SDT, CCCD, TaiTrong, SoSeal, NgayGioThucTe, GhiChu, NgayGioThongBao, NguoiTao)
+        VALUES (HAWB, PCS, GW, CBM, SoTMS, SoInvoice, NCC, NgayGioYeuCauTraHang, PIC, KhoCPN, CDNo, BU,
+            KhoGiaoHang, FWD, BKSXe, TenLaiXe, SDT, CCCD, TaiTrong, SoSeal, NgayGioThucTe, GhiChu, NgayGioThongBao, NguoiTaoSua);
+    WHEN '2' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.HAWB = HAWB, c.PCS = PCS, c.GW = GW, c.CBM = CBM, c.SoTMS = SoTMS, c.SoInvoice = SoInvoice,
+               c.NCC = NCC, c.NgayGioYeuCauTraHang = NgayGioYeuCauTraHang, c.PIC = PIC, c.KhoCPN = KhoCPN, c.CDNo = CDNo, c.BU = BU,
+               c.KhoGiaoHang = KhoGiaoHang, c.FWD = FWD, c.BKSXe = BKSXe, c.TenLaiXe = TenLaiXe, c.SDT = SDT, c.CCCD = CCCD,
+               c.TaiTrong = TaiTrong, c.SoSeal = SoSeal, c.NgayGioThucTe = NgayGioThucTe, c.GhiChu = GhiChu,
+               c.NgayGioThongBao = NgayGioThongBao, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '3' THEN
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE c.Id = Id;
+    WHEN '4' THEN
+        DELETE c FROM HN_ChuyenPhatNhanh c WHERE c.Id = Id;
+    WHEN '5' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.HAWB = HAWB, c.PCS = PCS, c.GW = GW, c.CBM = CBM, c.SoTMS = SoTMS, c.SoInvoice = SoInvoice,
+               c.NCC = NCC, c.NgayGioYeuCauTraHang = NgayGioYeuCauTraHang, c.PIC = PIC, c.KhoCPN = KhoCPN, c.CDNo = CDNo, c.BU = BU,
+               c.KhoGiaoHang = KhoGiaoHang, c.FWD = FWD, c.BKSXe = BKSXe, c.TenLaiXe = TenLaiXe, c.SDT = SDT, c.CCCD = CCCD,
+               c.TaiTrong = TaiTrong, c.SoSeal = SoSeal, c.NgayGioThucTe = NgayGioThucTe, c.GhiChu = GhiChu,
+               c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '6' THEN
+        SELECT DISTINCT c.HAWB FROM HN_ChuyenPhatNhanh c WHERE IFNULL(c.HAWB, '') <> '' ORDER BY c.HAWB;
+    WHEN '7' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.HAWB = HAWB, c.PCS = PCS, c.GW = GW, c.CBM = CBM, c.SoTMS = SoTMS, c.SoInvoice = SoInvoice,
+               c.NCC = NCC, c.NgayGioYeuCauTraHang = NgayGioYeuCauTraHang, c.PIC = PIC, c.KhoCPN = KhoCPN, c.CDNo = CDNo, c.BU = BU,
+               c.KhoGiaoHang = KhoGiaoHang, c.FWD = FWD, c.BKSXe = BKSXe, c.TenLaiXe = TenLaiXe, c.SDT = SDT, c.CCCD = CCCD,
+               c.TaiTrong = TaiTrong, c.SoSeal = SoSeal, c.NgayGioThucTe = NgayGioThucTe, c.GhiChu = GhiChu,
+               c.MaTheoDoi = MaTheoDoi, c.DonViVanTai = DonViVanTai, c.SoNiemPhong = SoNiemPhong, c.DonDieuPhoi = DonDieuPhoi,
+               c.NgayGioGiaoHangXong = NgayGioGiaoHangXong, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '8' THEN
+        SELECT CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT c.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+        FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi LIKE CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), '%');
+    WHEN '9' THEN
+        SELECT c.MaTheoDoi, MAX(c.BKSXe) AS BKSXe, MAX(c.NgayGioThucTe) AS NgayGioThucTe, MAX(c.TaiTrong) AS TaiTrong,
+               MAX(c.DonViVanTai) AS DonViVanTai, MAX(c.SoNiemPhong) AS SoNiemPhong, MAX(c.NgayGioGiaoHangXong) AS NgayGioGiaoHangXong,
+               MAX(c.DonDieuPhoi) AS DonDieuPhoi, MAX(IFNULL(c.NguoiSua, c.NguoiTao)) AS NguoiTao, MAX(t.TenHienThi) AS FullName2,
+               MIN(c.NgayTao) AS NgayTao
+        FROM HN_ChuyenPhatNhanh c LEFT JOIN TaiKhoan t ON t.Id = IFNULL(c.NguoiSua, c.NguoiTao)
+        WHERE c.MaTheoDoi <> '' GROUP BY c.MaTheoDoi ORDER BY c.MaTheoDoi DESC;
+    WHEN '10' THEN
+        SELECT c.* FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi = MaTheoDoi ORDER BY c.Id;
+    WHEN '11' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.HAWB = HAWB, c.PCS = PCS, c.GW = GW, c.SoTMS = SoTMS, c.SoInvoice = SoInvoice, c.NCC = NCC,
+               c.BU = BU, c.GhiChu = GhiChu, c.Pallet = Pallet, c.Carton = Carton, c.DiaChiGiaoHang = DiaChiGiaoHang,
+               c.NguoiNhanHang = NguoiNhanHang, c.SDTNguoiNhanHang = SDTNguoiNhanHang, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '12' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.MaTheoDoi = '', c.DonViVanTai = NULL, c.SoNiemPhong = NULL, c.DonDieuPhoi = NULL,
+               c.NgayGioGiaoHangXong = NULL, c.CargoReady = 0, c.Duyet = 0
+        WHERE c.MaTheoDoi = MaTheoDoi;
+    WHEN '13' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.HAWB = HAWB, c.PCS = PCS, c.SoTMS = SoTMS, c.SoInvoice = SoInvoice, c.PIC = PIC, c.BU = BU,
+               c.GhiChu = GhiChu, c.DiaChiGiaoHang = DiaChiGiaoHang, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '14' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.CargoReady = 1, c.NgayGioGiaoHangXong = NgayGioGiaoHangXong, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    WHEN '15' THEN
+        UPDATE HN_ChuyenPhatNhanh c SET c.Duyet = 1, c.NgayGioThucTe = NgayGioThucTe, c.NguoiNhanHang = NguoiNhanHang,
+               c.NgayGioGiaoHangXong = NgayGioGiaoHangXong, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
+        WHERE c.MaTheoDoi = MaTheoDoi;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0 the trucks, 1 one added, 2 the truck of a plate, 3 one truck, 4 it changed, 5 it deleted.
+CREATE PROCEDURE Web_S_Truck_POD(IN iu VARCHAR(10), IN ID VARCHAR(20), IN BienSoXe VARCHAR(50), IN LaiXe VARCHAR(200),
+    IN SoDienThoai VARCHAR(50), IN SoCMND VARCHAR(50), IN TaiTrong VARCHAR(50), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(50), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(50))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT t.* FROM Truck_POD t ORDER BY t.BienSoXe;
+    WHEN '1' THEN
+        INSERT INTO Truck_POD (BienSoXe, LaiXe, SoDienThoai, SoCMND, TaiTrong, NguoiTao)
+        VALUES (BienSoXe, LaiXe, SoDienThoai, SoCMND, TaiTrong, NguoiTao);
+    WHEN '2' THEN
+        SELECT t.* FROM Truck_POD t WHERE t.BienSoXe = BienSoXe ORDER BY t.ID DESC LIMIT 1;
+    WHEN '3' THEN
+        SELECT t.* FROM Truck_POD t WHERE t.ID = ID;
+    WHEN '4' THEN
+        UPDATE Truck_POD t SET t.BienSoXe = BienSoXe, t.LaiXe = LaiXe, t.SoDienThoai = SoDienThoai, t.SoCMND = SoCMND,
+               t.TaiTrong = TaiTrong, t.NguoiSua = NguoiSua, t.NgaySua = NOW()
+        WHERE t.ID = ID;
+    WHEN '5' THEN
+        DELETE t FROM Truck_POD t WHERE t.ID = ID;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- Import invoices with their delivery plan (tables of the import block), found by receiver,
+-- supplier, address, day and hour of delivery ('' matches all).
+CREATE PROCEDURE Web_s_quanlyhangnhaptimkiempod(IN iu VARCHAR(10), IN NguoiNhanHang VARCHAR(200), IN NhaCungCap VARCHAR(200),
+    IN DiaChiGiao VARCHAR(500), IN NgayGiaoHang VARCHAR(30), IN GioGiaoHang VARCHAR(30))
+BEGIN
+    SELECT n.Invoice, n.HAWB, n.MAWB, n.TenHang, IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien,
+           IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, n.DVTraHang AS NCC_update_tu_KH, g.DiaChiGiaoHang,
+           g.NguoiNhanHang AS NguoiNhan_update_tu_KH, g.SoDienThoaiNguoiNhan AS SoDTNguoiNhan_update_tu_KH,
+           DATE_FORMAT(n.NgayGioYeuCauTraHang, '%d/%m/%Y') AS NgayYeuCauTraHang, n.DVTraHang, g.REMARK AS GhiChuHangTra,
+           n.ChuyenBayTT, DATE_FORMAT(n.NgayGioBayTT, '%d/%m/%Y') AS NgayBayTT, TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT,
+           n.FWDS, g.SoBU, g.SoKien AS SoKienGiao, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong1, g.REMARK
+    FROM HangNhap n JOIN HangNhap_GiaoHang g ON g.INVOICE = n.Invoice
+    WHERE (IFNULL(NguoiNhanHang, '') = '' OR g.NguoiNhanHang LIKE CONCAT('%', NguoiNhanHang, '%'))
+      AND (IFNULL(NhaCungCap, '') = '' OR n.DVTraHang LIKE CONCAT('%', NhaCungCap, '%'))
+      AND (IFNULL(DiaChiGiao, '') = '' OR g.DiaChiGiaoHang LIKE CONCAT('%', DiaChiGiao, '%'))
+      AND (IFNULL(NgayGiaoHang, '') = '' OR DATE(n.NgayGioYeuCauTraHang) = DATE(NgayGiaoHang))
+      AND (IFNULL(GioGiaoHang, '') = '' OR TIME_FORMAT(n.NgayGioYeuCauTraHang, '%H:%i') = GioGiaoHang)
+    ORDER BY n.NgayGioYeuCauTraHang, g.ID;
+END$$
+
+-- The DOC of a MAWB: iu 0 received at VSIP, 1 given to a truck, 2 the trucks that took DOC,
+-- 3 the MAWB given to a truck (plate and time), 4 those received at NBA, 5 given to the airline,
+-- 6 the hand-over of one MAWB.
+CREATE PROCEDURE Web_s_quanlygiaonhandoc(IN iu VARCHAR(10), IN Mawb VARCHAR(20), IN NVVsipNhanDOC VARCHAR(50),
+    IN VsipNhanDOC VARCHAR(10), IN ThoiGianNhanDocVsip VARCHAR(50), IN BKSXeGiaoDOC VARCHAR(50), IN NVVsipGiaoDOCXe VARCHAR(50),
+    IN XeGiaoDOC VARCHAR(10), IN ThoiGianXeGiaoDOC VARCHAR(50), IN NVNBANhanDOC VARCHAR(50), IN NBANhanDOC VARCHAR(10),
+    IN ThoiGianNhanDOCNBA VARCHAR(50), IN NBAGiaoAirlineDOC VARCHAR(50), IN AirlineNhanDOC VARCHAR(10),
+    IN ThoiGianNhanDOCAirline VARCHAR(50), IN UpAnh VARCHAR(10), IN ThongTinTheoXe VARCHAR(500))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        INSERT INTO GiaoNhanDOC (Mawb, NVVsipNhanDOC, VsipNhanDOC, ThoiGianNhanDocVsip)
+        VALUES (Mawb, NVVsipNhanDOC, '1', ThoiGianNhanDocVsip)
+        ON DUPLICATE KEY UPDATE NVVsipNhanDOC = VALUES(NVVsipNhanDOC), VsipNhanDOC = '1', ThoiGianNhanDocVsip = VALUES(ThoiGianNhanDocVsip);
+    WHEN '1' THEN
+        UPDATE GiaoNhanDOC d SET d.BKSXeGiaoDOC = BKSXeGiaoDOC, d.NVVsipGiaoDOCXe = NVVsipGiaoDOCXe, d.XeGiaoDOC = '1',
+               d.ThoiGianXeGiaoDOC = ThoiGianXeGiaoDOC, d.ThongTinTheoXe = ThongTinTheoXe
+        WHERE d.Mawb = Mawb;
+    WHEN '2' THEN
+        SELECT DISTINCT d.BKSXeGiaoDOC, d.ThoiGianXeGiaoDOC FROM GiaoNhanDOC d
+        WHERE d.XeGiaoDOC = '1' AND d.NBANhanDOC <> '1' ORDER BY d.ThoiGianXeGiaoDOC DESC;
+    WHEN '3' THEN
+        SELECT d.Mawb, d.ThongTinTheoXe FROM GiaoNhanDOC d
+        WHERE d.BKSXeGiaoDOC = BKSXeGiaoDOC AND d.ThoiGianXeGiaoDOC = ThoiGianXeGiaoDOC ORDER BY d.Mawb;
+    WHEN '4' THEN
+        UPDATE GiaoNhanDOC d SET d.NBANhanDOC = '1', d.NVNBANhanDOC = NVNBANhanDOC, d.ThoiGianNhanDOCNBA = DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i')
+        WHERE d.BKSXeGiaoDOC = BKSXeGiaoDOC AND d.ThoiGianXeGiaoDOC = ThoiGianXeGiaoDOC;
+    WHEN '5' THEN
+        UPDATE GiaoNhanDOC d SET d.AirlineNhanDOC = '1', d.NBAGiaoAirlineDOC = NBAGiaoAirlineDOC,
+               d.ThoiGianNhanDOCAirline = DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i')
+        WHERE d.Mawb = Mawb;
+    WHEN '6' THEN
+        SELECT d.* FROM GiaoNhanDOC d WHERE d.Mawb = Mawb;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- Every MAWB whose DOC is being handed over, with who did each step.
+CREATE PROCEDURE Web_s_quanlygiaodoc_list(IN iu VARCHAR(10))
+BEGIN
+    SELECT d.Loai, d.Mawb AS mawb, d.flightDateTime, a.TenHienThi AS NVVsipNhanDOC, b.TenHienThi AS NVVsipGiaoDOCXe,
+           c.TenHienThi AS NVNBANhanDOC, e.TenHienThi AS NBAGiaoAirlineDOC, d.VsipNhanDOC, d.ThoiGianNhanDocVsip,
+           d.BKSXeGiaoDOC, d.XeGiaoDOC, d.ThoiGianXeGiaoDOC, d.NBANhanDOC, d.ThoiGianNhanDOCNBA, d.AirlineNhanDOC,
+           d.ThoiGianNhanDOCAirline, d.UpAnh, d.ThongTinTheoXe
+    FROM GiaoNhanDOC d
+    LEFT JOIN TaiKhoan a ON a.Id = d.NVVsipNhanDOC LEFT JOIN TaiKhoan b ON b.Id = d.NVVsipGiaoDOCXe
+    LEFT JOIN TaiKhoan c ON c.Id = d.NVNBANhanDOC LEFT JOIN TaiKhoan e ON e.Id = d.NBAGiaoAirlineDOC
+    ORDER BY d.Id DESC;
+END$$
+
+DELIMITER ;

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using System.Security.AccessControl;
 using System.Data;
 using IXROLIX.cs;
-using QuanLyHangNhap;
+using static IXROLIX.QuanLyHangNhap;
 using System.Web.Configuration;
 
 namespace IXROLIX

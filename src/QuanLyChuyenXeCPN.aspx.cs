@@ -47,7 +47,7 @@ namespace IXROLIX
             //lay danh sach chuyen xe
             pr.ChuyenPhatNhanhParameter("9", "", "", "", "", "", "", "", "", "", "", "", "",
                                         "", "", "", "", "", "", "", "", "", "", "", "", "",
-                                        "", "", "", "", "", "", "", "", "", "", "", "", "");
+                                        "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(_connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -117,7 +117,7 @@ namespace IXROLIX
                 {
                     pr.ChuyenPhatNhanhParameter("13", row.Id, row.HAWB, row.PCS, "", "", row.SoTMS, row.SoInvoice, "", "", row.PIC,
                                                 "", "", row.BU, "",
-                                                "", "", "", "", "", "", "", "", "", row.GhiChu, "", userId, "", "", "", "", "", "",
+                                                "", "", "", "", "", "", "", "", row.GhiChu, "", userId, "", "", "", "", "", "",
                                                 "", "", row.DiaChiGiaoHang, "", "", "");
                     siud.UpdateSIUD(_connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
                 }

@@ -1,0 +1,149 @@
+using System.Text.Json;
+
+namespace IXROLIX.Tests;
+
+public class ExpressDeliveryPODTests
+{
+    static string Id() => Guid.NewGuid().ToString("N")[..8];
+
+    static async Task<Site> Admin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
+
+    static string Cpn(string id, string hawb, string extra = "") =>
+        $$$"""{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","PCS":"2","GW":"10","CBM":"0.1","SoTMS":"T1","SoInvoice":"I1","NCC":"N","NgayGioYeuCauTraHang":"2026-12-13 10:00","PIC":"p","KhoCPN":"k","CDNo":"cd","BU":"bu","KhoGiaoHang":"kg","FWD":"f","BKSXe":"29C","TenLaiXe":"A","SDT":"09","CCCD":"c","TaiTrong":"2T","SoSeal":"S","NgayGioThucTe":"","GhiChu":"g","NgayGioThongBao":"2026-12-13 09:00"{{{extra}}}}""";
+
+    // The stage lists of reCPN that hold the HAWB.
+    static async Task<string[]> Stages(Site site, string hawb)
+    {
+        var d = D(await site.Call("ChuyenPhatNhanh_V2.aspx/reCPN", """{"ajaxGet":{"get":""}}"""));
+        return d.EnumerateObject().Where(p => p.Value.EnumerateArray().Any(r => r.GetProperty("HAWB").GetString() == hawb)).Select(p => p.Name).ToArray();
+    }
+
+    static string OnTrip(string trip) => $$$""","MaTheoDoi":"{{{trip}}}","DonViVanTai":"VT","SoNiemPhong":"NP","DonDieuPhoi":"DD","NgayGioGiaoHangXong":"" """;
+
+    static async Task<(string id, string hawb, string trip)> PlanOnATrip(Site site)
+    {
+        var (hawb, trip) = ("H" + Id(), "CPN" + Id());
+        await site.Call("ChuyenPhatNhanh_V2.aspx/InsertUpdateCPN", $$$"""{"keHoachCPNs":[{{{Cpn("", hawb)}}}]}""");
+        var id = Site.Sql("cargo", $"SELECT Id FROM HN_ChuyenPhatNhanh WHERE HAWB = '{hawb}'").Single();
+        await site.Call("ChuyenPhatNhanh_V2.aspx/UpdateHAWBCPNChuyenXe", $$$"""{"keHoachCPNs":[{{{Cpn(id, hawb, OnTrip(trip))}}}]}""");
+        return (id, hawb, trip);
+    }
+
+    [Fact]
+    public async Task PagesOpenFromTheMenuForTheAdministrator()
+    {
+        var site = await Admin();
+        foreach (var page in new[] { "ChuyenPhatNhanh_V2.aspx", "CPNView.aspx", "QuanLyChuyenXeCPN.aspx", "PODView.aspx",
+                     "QuanLyGiaoNhanDOC.aspx", "QueryListFFM.aspx", "AWBView.aspx" })
+        {
+            Assert.Contains("href=\"/" + page + "\"", await site.Get(page));
+            Assert.Equal("/" + page, site.Location);
+        }
+    }
+
+    [Fact]
+    public async Task AnExpressPlanIsAddedChangedPutOnATripMadeReadyAndApproved()
+    {
+        var site = await Admin();
+        Assert.StartsWith("CPN" + DateTime.Now.ToString("yyMMdd"), D(await site.Call("ChuyenPhatNhanh_V2.aspx/showMatheoDoi", """{"ajaxGet":{"get":""}}""")).GetString());
+        var hawb = "H" + Id();
+        await site.Call("ChuyenPhatNhanh_V2.aspx/InsertUpdateCPN", $$$"""{"keHoachCPNs":[{{{Cpn("", hawb)}}}]}""");
+        var id = Site.Sql("cargo", $"SELECT Id FROM HN_ChuyenPhatNhanh WHERE HAWB = '{hawb}'").Single();
+        Assert.Equal(new[] { "chuyenPhatNhanhKeHoach" }, await Stages(site, hawb));
+        Assert.Contains($"\"HAWB\":\"{hawb}\"", await site.Call("ChuyenPhatNhanh_V2.aspx/reHAWB", "{}"));
+
+        await site.Call("ChuyenPhatNhanh_V2.aspx/InsertUpdateCPN", $$$"""{"keHoachCPNs":[{{{Cpn(id, hawb).Replace("\"PCS\":\"2\"", "\"PCS\":\"5\"")}}}]}""");
+        Assert.Equal("5", D(await site.Call("ChuyenPhatNhanh_V2.aspx/reCPNById", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetProperty("PCS").GetString());
+        await site.Call("ChuyenPhatNhanh_V2.aspx/UpdateHAWBCPN", $$$"""{"keHoachCPNs":[{{{Cpn(id, hawb).Replace("\"GW\":\"10\"", "\"GW\":\"12\"")}}}]}""");
+        Assert.Equal("12", D(await site.Call("ChuyenPhatNhanh_V2.aspx/reCPNById", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetProperty("GW").GetString());
+
+        var trip = "CPN" + Id();
+        await site.Call("ChuyenPhatNhanh_V2.aspx/UpdateHAWBCPNChuyenXe", $$$"""{"keHoachCPNs":[{{{Cpn(id, hawb, OnTrip(trip))}}}]}""");
+        Assert.Equal(new[] { "chuyenPhatNhanhChuyenXe" }, await Stages(site, hawb));
+        await site.Call("ChuyenPhatNhanh_V2.aspx/UpdateCargoReady", $$$"""{"keHoachCPNs":[{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","NgayGioGiaoHangXong":"2026-12-13 12:00"}]}""");
+        Assert.Equal(new[] { "chuyenPhatNhanhCargoready" }, await Stages(site, hawb));
+        await site.Call("QuanLyChuyenXeCPN.aspx/UpdateDuyetChuyenXe", $$$"""{"ajaxGet4":{"get1":"{{{trip}}}","get2":"2026-12-13 13:00","get3":"2026-12-13 14:00","get4":"Receiver"}}""");
+        Assert.Equal(new[] { "chuyenPhatNhanhComplete" }, await Stages(site, hawb));
+        Assert.Equal(new[] { "2026-12-13 13:00 Receiver 2026-12-13 14:00" }, Site.Sql("cargo",
+            $"SELECT CONCAT(NgayGioThucTe, ' ', NguoiNhanHang, ' ', NgayGioGiaoHangXong) FROM HN_ChuyenPhatNhanh WHERE Id = {id}"));
+
+        await site.Call("ChuyenPhatNhanh_V2.aspx/deleteCPN", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
+        Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM HN_ChuyenPhatNhanh WHERE Id = {id}"));
+    }
+
+    [Fact]
+    public async Task ATripIsListedItsRowsChangedAndUndone()
+    {
+        var site = await Admin();
+        var (id, hawb, trip) = await PlanOnATrip(site);
+        var t = D(await site.Call("QuanLyChuyenXeCPN.aspx/reChuyenXe", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("MaTheoDoi").GetString() == trip);
+        Assert.Equal("29C DD Quản trị hệ thống", $"{t.GetProperty("BKSXe")} {t.GetProperty("DonDieuPhoi")} {t.GetProperty("FullName2")}");
+
+        await site.Call("CPNView.aspx/UpdateCPNMaTheoDoi", $$$"""{"list":[{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","PCS":"3","GW":"11","SoTMS":"T1","SoInvoice":"I1","NCC":"N","BU":"bu","GhiChu":"g2","Pallet":"1","Carton":"4","DiaChiGiaoHang":"HN","NguoiNhanHang":"B","SDTNguoiNhanHang":"08"}]}""");
+        await site.Call("QuanLyChuyenXeCPN.aspx/UpdateChuyenXe", $$$"""{"DataInput":[{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","PCS":"3","SoTMS":"T9","SoInvoice":"I1","PIC":"q","BU":"bu","GhiChu":"g3","DiaChiGiaoHang":"HP"}]}""");
+        var row = Assert.Single(D(await site.Call("CPNView.aspx/reCPNMaTheoDoi", $$$"""{"ajaxGet":{"get":"{{{trip}}}"}}""")).EnumerateArray());
+        Assert.Equal("3 11 1 4 T9 q g3 HP B", string.Join(" ", new[] { "PCS", "GW", "Pallet", "Carton", "SoTMS", "PIC", "GhiChu", "DiaChiGiaoHang", "NguoiNhanHang" }
+            .Select(k => row.GetProperty(k).GetString())));
+
+        await site.Call("QuanLyChuyenXeCPN.aspx/DeleteMaTheoDoi", $$$"""{"ajaxGet":{"get":"{{{trip}}}"}}""");
+        Assert.Equal(new[] { "chuyenPhatNhanhKeHoach" }, await Stages(site, hawb));
+        Assert.Empty(D(await site.Call("CPNView.aspx/reCPNMaTheoDoi", $$$"""{"ajaxGet":{"get":"{{{trip}}}"}}""")).EnumerateArray());
+    }
+
+    [Fact]
+    public async Task PODTrucksAreAddedChangedFoundByPlateAndDeleted()
+    {
+        var site = await Admin();
+        var plate = "P" + Id();
+        await site.Call("PODView.aspx/insertTruckPOD", $$$"""{"ajaxGet6":{"get1":"{{{plate}}}","get2":"Driver","get3":"09","get4":"","get5":"ID1","get6":"5T"}}""");
+        var id = D(await site.Call("PODView.aspx/reTruckPOD", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("BienSoXe").GetString() == plate).GetProperty("ID").GetString();
+        await site.Call("PODView.aspx/insertTruckPOD", $$$"""{"ajaxGet6":{"get1":"{{{plate}}}","get2":"Driver 2","get3":"09","get4":"{{{id}}}","get5":"ID1","get6":"8T"}}""");
+        Assert.Equal("Driver 2", D(await site.Call("PODView.aspx/reTruckPODByID", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetProperty("LaiXe").GetString());
+        Assert.Equal("8T", D(await site.Call("PODView.aspx/LoadOrigin", $$$"""{"ajaxGet":{"get":"{{{plate}}}"}}""")).GetProperty("TaiTrong").GetString());
+        await site.Call("PODView.aspx/deleteTruckPOD", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
+        Assert.Empty(Site.Sql("cargo", $"SELECT ID FROM Truck_POD WHERE ID = {id}"));
+    }
+
+    [Fact]
+    public async Task DocumentsOfAMawbAreHandedFromVsipToATruckToNbaAndToTheAirline()
+    {
+        var site = await Admin();
+        var (m1, m2, plate) = ("M" + Id(), "M" + Id(), "X" + Id());
+        await site.Call("QuanLyGiaoNhanDOC.aspx/IUGiaoDocVsip", $$$"""{"iUGiaoDOCs":[{"Mawb":"{{{m1}}}","ThoiGianNhanDocVsip":"2026-12-13 08:00"},{"Mawb":"{{{m2}}}","ThoiGianNhanDocVsip":"2026-12-13 08:05"}]}""");
+        await site.Call("QuanLyGiaoNhanDOC.aspx/IUVSIPGiaoXe", $$$"""{"iUGiaoDOCs":[{"Mawb":"{{{m1}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"},{"Mawb":"{{{m2}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"}]}""");
+        Assert.Contains($"\"BKSXeGiaoDOC\":\"{plate}\"", await site.Call("QuanLyGiaoNhanDOC.aspx/listBKSXe", """{"ajaxGet":{"get":""}}"""));
+        var onTruck = D(await site.Call("QuanLyGiaoNhanDOC.aspx/reMawbByBKS", $$$"""{"ajaxGet2":{"get1":"{{{plate}}}","get2":"2026-12-13 09:00"}}"""));
+        Assert.Equal(new[] { m1, m2 }, onTruck.EnumerateArray().Select(r => r.GetProperty("Mawb").GetString()).Order().ToArray());
+
+        await site.Call("QuanLyGiaoNhanDOC.aspx/UNBANhanDOC", $$$"""{"ajaxGet2":{"get1":"{{{plate}}}","get2":"2026-12-13 09:00"}}""");
+        Assert.DoesNotContain($"\"BKSXeGiaoDOC\":\"{plate}\"", await site.Call("QuanLyGiaoNhanDOC.aspx/listBKSXe", """{"ajaxGet":{"get":""}}"""));
+        await site.Call("QuanLyGiaoNhanDOC.aspx/IUGiaoDOCAirLine", $$$"""{"ajaxGet":{"get":"{{{m1}}}"}}""");
+        var doc = D(await site.Call("QuanLyGiaoNhanDOC.aspx/reTraCuuDoc", $$$"""{"ajaxGet":{"get":"{{{m1}}}"}}"""));
+        Assert.Equal("1111", $"{doc.GetProperty("VsipNhanDOC")}{doc.GetProperty("XeGiaoDOC")}{doc.GetProperty("NBANhanDOC")}{doc.GetProperty("AirlineNhanDOC")}");
+        var list = D(await site.Call("QuanLyGiaoNhanDOC.aspx/reGiaoDoc", """{"ajaxGet":{"get":""}}""")).EnumerateArray().ToList();
+        Assert.Equal("", list.Single(r => r.GetProperty("mawb").GetString() == m2).GetProperty("AirlineNhanDOC").GetString());
+        Assert.Equal("Quản trị hệ thống", list.Single(r => r.GetProperty("mawb").GetString() == m1).GetProperty("NBAGiaoAirlineDOC").GetString());
+    }
+
+    [Fact]
+    public async Task FilesOfTheDocumentsAreListedAndDeletedOnlyUnderTheDocFolder()
+    {
+        var site = await Admin();
+        var mawb = "M" + Id();
+        var dir = Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR"), "DOC", mawb);
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "scan.txt"), "hello");
+        var file = Assert.Single(D(await site.Call("QuanLyGiaoNhanDOC.aspx/reFileDinhKemDOC", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""")).EnumerateArray());
+        Assert.Equal("scan.txt 5", $"{file.GetProperty("filename")} {file.GetProperty("filesize")}");
+        Assert.Equal("Đường dẫn không hợp lệ!", D(await site.Call("QuanLyGiaoNhanDOC.aspx/DeleteFile", $$$"""{"ajaxGet2":{"get1":"..","get2":"x.txt"}}""")).GetString());
+        Assert.Equal("Đã xóa thành công!", D(await site.Call("QuanLyGiaoNhanDOC.aspx/DeleteFile", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"scan.txt"}}""")).GetString());
+        Assert.False(File.Exists(Path.Combine(dir, "scan.txt")));
+    }
+}
