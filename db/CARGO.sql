@@ -634,3 +634,149 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Proof of delivery (POD): delivery lines of import invoices (HangNhap_GiaoHang, the import block's
+-- delivery plans) grouped under a POD number with the truck that carries them. The table is made
+-- here too when this block loads first; each column that these procedures use is added if missing.
+CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    INVOICE VARCHAR(100) NOT NULL
+);
+ALTER TABLE HangNhap_GiaoHang ADD COLUMN IF NOT EXISTS SoKien INT, ADD COLUMN IF NOT EXISTS NgayGioGiao VARCHAR(30),
+    ADD COLUMN IF NOT EXISTS DiaChiGiaoHang VARCHAR(500), ADD COLUMN IF NOT EXISTS NguoiNhanHang VARCHAR(200),
+    ADD COLUMN IF NOT EXISTS SoDienThoaiNguoiNhan VARCHAR(50), ADD COLUMN IF NOT EXISTS SoBU VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS REMARK VARCHAR(500), ADD COLUMN IF NOT EXISTS DaGiao TINYINT NOT NULL DEFAULT 0,
+    ADD COLUMN IF NOT EXISTS NguoiTao VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayTao DATETIME,
+    ADD COLUMN IF NOT EXISTS NguoiSua VARCHAR(20), ADD COLUMN IF NOT EXISTS NgaySua DATETIME,
+    ADD COLUMN IF NOT EXISTS SoTMS VARCHAR(50), ADD COLUMN IF NOT EXISTS SoPOD VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS DonDieuPhoi VARCHAR(100), ADD COLUMN IF NOT EXISTS BKS VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS LaiXe VARCHAR(200), ADD COLUMN IF NOT EXISTS SoCMTND VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS SoDienThoaiLaiXe VARCHAR(50), ADD COLUMN IF NOT EXISTS CBM VARCHAR(20),
+    ADD COLUMN IF NOT EXISTS GW VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayGioBKS DATETIME,
+    ADD COLUMN IF NOT EXISTS TaiTrong VARCHAR(50), ADD COLUMN IF NOT EXISTS PIC VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS SoSeal VARCHAR(50);
+
+-- Delivery addresses of the warehouses that receive the goods.
+CREATE TABLE IF NOT EXISTS ThongTinKho_POD (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    DiaChiGiaoHang VARCHAR(500), NguoiNhan VARCHAR(200), SDT VARCHAR(50), SoBU VARCHAR(50), ThoiGianNhanHang VARCHAR(100),
+    NguoiTaoSua VARCHAR(50), NgayTaoSua DATETIME
+);
+
+DELIMITER $$
+
+-- iu 0 the warehouses, 1 one added, 2 it changed, 3 it deleted, 4 one warehouse.
+CREATE PROCEDURE Web_s_thongtinkho_pod(IN iu VARCHAR(10), IN Id VARCHAR(20), IN DiaChiGiaoHang VARCHAR(500),
+    IN NguoiNhan VARCHAR(200), IN SDT VARCHAR(50), IN SoBU VARCHAR(50), IN NguoiTaoSua VARCHAR(50), IN NgayTaoSua VARCHAR(50),
+    IN ThoiGianNhanHang VARCHAR(100))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT k.* FROM ThongTinKho_POD k ORDER BY k.DiaChiGiaoHang;
+    WHEN '1' THEN
+        INSERT INTO ThongTinKho_POD (DiaChiGiaoHang, NguoiNhan, SDT, SoBU, ThoiGianNhanHang, NguoiTaoSua, NgayTaoSua)
+        VALUES (DiaChiGiaoHang, NguoiNhan, SDT, SoBU, ThoiGianNhanHang, NguoiTaoSua, NOW());
+    WHEN '2' THEN
+        UPDATE ThongTinKho_POD k SET k.DiaChiGiaoHang = DiaChiGiaoHang, k.NguoiNhan = NguoiNhan, k.SDT = SDT, k.SoBU = SoBU,
+               k.ThoiGianNhanHang = ThoiGianNhanHang, k.NguoiTaoSua = NguoiTaoSua, k.NgayTaoSua = NOW()
+        WHERE k.Id = Id;
+    WHEN '3' THEN
+        DELETE k FROM ThongTinKho_POD k WHERE k.Id = Id;
+    WHEN '4' THEN
+        SELECT k.* FROM ThongTinKho_POD k WHERE k.Id = Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0 the PODs not yet all delivered, 11 those delivered, 13 all; 2 a line added to a POD, 6 a
+-- line changed, 4 a POD deleted, 5 its lines, 7 its lines for printing, 8 import invoices with no
+-- POD, 14 express (CPN) invoices with no POD, 10 and 15 an invoice's delivery line set (added
+-- when it has none), 9 the next POD number, 12 the POD lines of this month for the report.
+CREATE PROCEDURE Web_S_QuanLyPOD(IN iu VARCHAR(10), IN ID VARCHAR(20), IN SoKien VARCHAR(20), IN INVOICE VARCHAR(100),
+    IN NgayGioGiao VARCHAR(30), IN DiaChiGiaoHang VARCHAR(500), IN NguoiNhanHang VARCHAR(200), IN SoDienThoaiNguoiNhan VARCHAR(50),
+    IN SoBU VARCHAR(50), IN REMARK VARCHAR(500), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(20), IN NgayTao VARCHAR(30),
+    IN NguoiSua VARCHAR(20), IN NgaySua VARCHAR(30), IN SoTMS VARCHAR(50), IN SoPOD VARCHAR(50), IN DonDieuPhoi VARCHAR(100),
+    IN BKS VARCHAR(50), IN LaiXe VARCHAR(200), IN SoCMTND VARCHAR(50), IN SoDienThoaiLaiXe VARCHAR(50), IN CBM VARCHAR(20),
+    IN GW VARCHAR(20), IN NgayGioBKS VARCHAR(30), IN TaiTrong VARCHAR(50), IN PIC VARCHAR(100), IN SoSeal VARCHAR(50))
+BEGIN
+    CASE
+    WHEN iu IN ('0', '11', '13') THEN
+        SELECT g.SoPOD, MAX(g.DonDieuPhoi) AS DonDieuPhoi, MIN(g.NgayTao) AS NgayTao, MAX(g.NgaySua) AS NgaySua,
+               MAX(a.TenHienThi) AS NguoiTao, MAX(b.TenHienThi) AS NguoiSua, MAX(g.NgayGioGiao) AS NgayGioGiao, MAX(g.BKS) AS BKS,
+               MAX(g.NgayGioBKS) AS NgayGioBKS, MAX(g.TaiTrong) AS TaiTrong
+        FROM HangNhap_GiaoHang g LEFT JOIN TaiKhoan a ON a.Id = g.NguoiTao LEFT JOIN TaiKhoan b ON b.Id = g.NguoiSua
+        WHERE IFNULL(g.SoPOD, '') <> ''
+        GROUP BY g.SoPOD
+        HAVING iu = '13' OR (iu = '11' AND MIN(g.DaGiao) = 1) OR (iu = '0' AND MIN(g.DaGiao) = 0)
+        ORDER BY MIN(g.NgayTao) DESC;
+    WHEN iu = '2' THEN
+        INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, NgayGioGiao, DiaChiGiaoHang, NguoiNhanHang, SoDienThoaiNguoiNhan, SoBU, REMARK,
+            NguoiTao, NgayTao, SoTMS, SoPOD, DonDieuPhoi, BKS, LaiXe, SoCMTND, SoDienThoaiLaiXe, CBM, GW, NgayGioBKS, TaiTrong, PIC, SoSeal)
+        VALUES (INVOICE, NULLIF(SoKien, ''), NgayGioGiao, DiaChiGiaoHang, NguoiNhanHang, SoDienThoaiNguoiNhan, SoBU, REMARK,
+            NguoiTao, NOW(), SoTMS, SoPOD, DonDieuPhoi, BKS, LaiXe, SoCMTND, SoDienThoaiLaiXe, CBM, GW, NULLIF(NgayGioBKS, ''), TaiTrong, PIC, SoSeal);
+    WHEN iu = '6' THEN
+        UPDATE HangNhap_GiaoHang g SET g.SoKien = NULLIF(SoKien, ''), g.INVOICE = INVOICE, g.NgayGioGiao = NgayGioGiao,
+               g.DiaChiGiaoHang = DiaChiGiaoHang, g.NguoiNhanHang = NguoiNhanHang, g.SoDienThoaiNguoiNhan = SoDienThoaiNguoiNhan,
+               g.SoBU = SoBU, g.REMARK = REMARK, g.SoTMS = SoTMS, g.SoPOD = SoPOD, g.DonDieuPhoi = DonDieuPhoi, g.BKS = BKS,
+               g.LaiXe = LaiXe, g.SoCMTND = SoCMTND, g.SoDienThoaiLaiXe = SoDienThoaiLaiXe, g.CBM = CBM, g.GW = GW,
+               g.NgayGioBKS = NULLIF(NgayGioBKS, ''), g.TaiTrong = TaiTrong, g.PIC = PIC, g.SoSeal = SoSeal,
+               g.NguoiSua = NguoiSua, g.NgaySua = NOW()
+        WHERE g.ID = ID;
+    WHEN iu = '4' THEN
+        DELETE g FROM HangNhap_GiaoHang g WHERE g.SoPOD = SoPOD;
+    WHEN iu = '5' THEN
+        SELECT g.* FROM HangNhap_GiaoHang g WHERE g.SoPOD = SoPOD ORDER BY g.ID;
+    WHEN iu = '7' THEN
+        SELECT g.INVOICE AS Invoice, n.HAWB, n.MAWB, n.TenHang, g.SoKien, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong,
+               n.DVTraHang AS NCC_update_tu_KH, g.DiaChiGiaoHang, g.NguoiNhanHang AS NguoiNhan_update_tu_KH,
+               g.SoDienThoaiNguoiNhan AS SoDTNguoiNhan_update_tu_KH, DATE_FORMAT(n.NgayGioYeuCauTraHang, '%d/%m/%Y') AS NgayYeuCauTraHang,
+               n.DVTraHang, g.REMARK AS GhiChuHangTra, n.ChuyenBayTT, DATE_FORMAT(n.NgayGioBayTT, '%d/%m/%Y') AS NgayBayTT,
+               TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT, n.FWDS, g.SoBU, g.SoKien AS SoKienGiao, g.GW AS TrongLuong1, g.REMARK,
+               g.SoDienThoaiLaiXe, g.LaiXe, g.BKS, g.PIC, g.SoTMS, g.SoSeal, g.TaiTrong
+        FROM HangNhap_GiaoHang g LEFT JOIN HangNhap n ON n.Invoice = g.INVOICE
+        WHERE g.SoPOD = SoPOD ORDER BY g.ID;
+    WHEN iu = '8' THEN
+        SELECT DISTINCT n.Invoice FROM HangNhap n
+        WHERE IFNULL(n.Invoice, '') <> ''
+          AND NOT EXISTS (SELECT 1 FROM HangNhap_GiaoHang g WHERE g.INVOICE = n.Invoice AND IFNULL(g.SoPOD, '') <> '')
+        ORDER BY n.Invoice;
+    WHEN iu = '14' THEN
+        SELECT DISTINCT c.SoInvoice AS Invoice FROM HN_ChuyenPhatNhanh c
+        WHERE IFNULL(c.SoInvoice, '') <> ''
+          AND NOT EXISTS (SELECT 1 FROM HangNhap_GiaoHang g WHERE g.INVOICE = c.SoInvoice AND IFNULL(g.SoPOD, '') <> '')
+        ORDER BY c.SoInvoice;
+    WHEN iu IN ('10', '15') THEN
+        UPDATE HangNhap_GiaoHang g SET g.DiaChiGiaoHang = DiaChiGiaoHang, g.SoBU = SoBU, g.REMARK = REMARK, g.SoTMS = SoTMS,
+               g.NguoiSua = NguoiSua, g.NgaySua = NOW()
+        WHERE g.INVOICE = INVOICE;
+        IF ROW_COUNT() = 0 THEN
+            INSERT INTO HangNhap_GiaoHang (INVOICE, DiaChiGiaoHang, SoBU, REMARK, SoTMS, NguoiTao, NgayTao)
+            VALUES (INVOICE, DiaChiGiaoHang, SoBU, REMARK, SoTMS, NguoiSua, NOW());
+        END IF;
+    WHEN iu = '9' THEN
+        SELECT CAST(IFNULL(MAX(CAST(g.SoPOD AS UNSIGNED)), 0) + 1 AS CHAR) AS soPOD FROM HangNhap_GiaoHang g WHERE g.SoPOD REGEXP '^[0-9]+$';
+    WHEN iu = '12' THEN
+        SELECT n.MAWB, n.HAWB, n.TenHang, g.SoKien, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, g.SoBU,
+               n.NgayGioYeuCauTraHang AS NgayYeuCauTraHang, g.INVOICE AS Invoice, g.BKS AS BKSXe, g.SoTMS, g.DonDieuPhoi,
+               g.DiaChiGiaoHang, g.SoDienThoaiLaiXe, g.TaiTrong, n.NgayGioXuat AS NgayXuat,
+               TIME_FORMAT(n.NgayGioXuat, '%H:%i') AS GioXuat, MONTH(g.NgayTao) AS Thang, g.LaiXe, g.SoCMTND, n.MaKho, g.PIC,
+               g.REMARK, n.NgayGioBayTT AS NgayBayTT, TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT
+        FROM HangNhap_GiaoHang g LEFT JOIN HangNhap n ON n.Invoice = g.INVOICE
+        WHERE IFNULL(g.SoPOD, '') <> '' AND g.NgayTao >= DATE_FORMAT(NOW(), '%Y-%m-01')
+        ORDER BY g.NgayTao, g.ID;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- The POD lines made between tungay and denngay, for the GTT vs GTV report.
+CREATE PROCEDURE BANG_KE_DICH_VU_GTT_GTV_BAOCAO(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT n.MAWB, n.HAWB, n.TenHang, g.SoKien, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, g.SoBU,
+           n.NgayGioYeuCauTraHang AS NgayYeuCauTraHang, g.INVOICE AS Invoice, g.BKS, g.SoTMS, g.DonDieuPhoi, g.TaiTrong,
+           g.NgayGioBKS, g.SoPOD, n.FWDS, g.PIC, g.CBM, g.REMARK
+    FROM HangNhap_GiaoHang g LEFT JOIN HangNhap n ON n.Invoice = g.INVOICE
+    WHERE IFNULL(g.SoPOD, '') <> '' AND DATE(g.NgayTao) BETWEEN DATE(tungay) AND DATE(denngay)
+    ORDER BY g.NgayTao, g.ID;
+END$$
+
+DELIMITER ;

@@ -146,4 +146,75 @@ public class ExpressDeliveryPODTests
         Assert.Equal("Đã xóa thành công!", D(await site.Call("QuanLyGiaoNhanDOC.aspx/DeleteFile", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"scan.txt"}}""")).GetString());
         Assert.False(File.Exists(Path.Combine(dir, "scan.txt")));
     }
+    // QuanLyPOD.aspx.cs builds once class OPS (export operations) is in the build; its import lines
+    // join the import block's HangNhap.
+    const string WaitsForOps = "QuanLyPOD waits for class OPS and the import tables";
+
+    static string PodLine(string id, string invoice, string pod, string address) =>
+        $$$"""{"ID":"{{{id}}}","SoKien":"3","Invoice":"{{{invoice}}}","NgayGioGiao":"2026-12-14 09:00","DiaChiGiaoHang":"{{{address}}}","NguoiNhanHang":"B","SoDienThoaiNguoiNhan":"09","SoBU":"BU1","REMARK":"r","SoTMS":"TMS1","SoPOD":"{{{pod}}}","DonDieuPhoi":"DD1","BKS":"29C","LaiXe":"Driver","SoCMTND":"cm","SoDienThoaiLaiXe":"08","CBM":"1","GW":"12.5","NgayGioBKS":"2026-12-14 07:00","TaiTrong":"5T","PIC":"pic","SoSeal":"S1"}""";
+
+    static string Import(string invoice)
+    {
+        Site.Sql("cargo", $"""
+            INSERT INTO HangNhap (MAWB, HAWB, GM, TenHang, Invoice, DVTraHang, NgayGioYeuCauTraHang, NgayGioBayTT, FWDS, NgayGioXuat, MaKho, ChuyenBayTT)
+            VALUES ('111-{invoice[..6]}', 'HW{invoice}', 12.5, 'Laptop', '{invoice}', 'NCC1', '2026-12-14 09:00', '2026-12-12 22:00', 'FWD1', NOW(), 'K1', 'VN1')
+            """);
+        return "HW" + invoice;
+    }
+
+    [Fact(Skip = WaitsForOps)]
+    public async Task WarehousesOfThePODAreAddedChangedAndDeleted()
+    {
+        var site = await Admin();
+        var address = "KCN " + Id();
+        await site.Call("QuanLyPOD.aspx/InsertUpdateThongTinKho", $$$"""{"item":{"Id":"","DiaChiGiaoHang":"{{{address}}}","NguoiNhan":"B","SDT":"09","SoBU":"BU1","ThoiGianNhanHang":"8-17h"}}""");
+        var id = D(await site.Call("QuanLyPOD.aspx/reThongTinKho", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(k => k.GetProperty("DiaChiGiaoHang").GetString() == address).GetProperty("Id").GetString();
+        await site.Call("QuanLyPOD.aspx/InsertUpdateThongTinKho", $$$"""{"item":{"Id":"{{{id}}}","DiaChiGiaoHang":"{{{address}}}","NguoiNhan":"C","SDT":"09","SoBU":"BU2","ThoiGianNhanHang":"8-17h"}}""");
+        Assert.Equal("BU2", D(await site.Call("QuanLyPOD.aspx/reThongTinKhoById", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetProperty("SoBU").GetString());
+        Assert.Equal("ok", D(await site.Call("QuanLyPOD.aspx/deleteThongTinKho", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetString());
+        Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM ThongTinKho_POD WHERE Id = {id}"));
+    }
+
+    [Fact(Skip = WaitsForOps)]
+    public async Task ImportInvoicesArePutOnAPODChangedPrintedReportedAndTheirPODDeleted()
+    {
+        var site = await Admin();
+        var (inv1, inv2) = ("I" + Id(), "I" + Id());
+        var hawb = Import(inv1);
+        Import(inv2);
+        Assert.Contains($"\"Invoice\":\"{inv1}\"", await site.Call("QuanLyPOD.aspx/reInvoive", """{"ajaxGet":{"get":""}}"""));
+        var pod = D(await site.Call("QuanLyPOD.aspx/showPODLonNhat", """{"ajaxGet":{"get":""}}""")).GetString();
+        await site.Call("QuanLyPOD.aspx/InsertUpdateGiaoHang", $$$"""{"DataInputInsert":[{{{PodLine("", inv1, pod, "A")}}},{{{PodLine("", inv2, pod, "A")}}}]}""");
+        Assert.DoesNotContain($"\"Invoice\":\"{inv1}\"", await site.Call("QuanLyPOD.aspx/reInvoive", """{"ajaxGet":{"get":""}}"""));
+        Assert.Equal((int.Parse(pod) + 1).ToString(), D(await site.Call("QuanLyPOD.aspx/showPODLonNhat", """{"ajaxGet":{"get":""}}""")).GetString());
+        Assert.Contains($"\"SoPOD\":\"{pod}\"", await site.Call("QuanLyPOD.aspx/reList", """{"ajaxGet":{"get":"tatca"}}"""));
+
+        var lines = D(await site.Call("QuanLyPOD.aspx/reListByPOD", $$$"""{"ajaxGet":{"get":"{{{pod}}}"}}""")).EnumerateArray().ToList();
+        Assert.Equal(2, lines.Count);
+        await site.Call("QuanLyPOD.aspx/InsertUpdateGiaoHang", $$$"""{"DataInputInsert":[{{{PodLine(lines[0].GetProperty("ID").GetString(), inv1, pod, "B")}}}]}""");
+        var print = D(await site.Call("QuanLyPOD.aspx/reListByPODPrint", $$$"""{"ajaxGet":{"get":"{{{pod}}}"}}""")).EnumerateArray().First();
+        Assert.Equal($"{hawb} B Driver", $"{print.GetProperty("HAWB")} {print.GetProperty("DiaChiGiaoHang")} {print.GetProperty("LaiXe")}");
+
+        var file = "pod" + Id();
+        Assert.Equal("ok", D(await site.Call("QuanLyPOD.aspx/RePODBaoCaoThang", $$$"""{"ajaxGet3":{"get1":"{{{file}}}","get2":"","get3":""}}""")).GetString());
+        Assert.True(new FileInfo(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR"), "ThanhToan", "BAOCAO", file + ".xlsx")).Length > 0);
+        var day = DateTime.Now.ToString("yyyy-MM-dd");
+        Assert.Equal("ok", D(await site.Call("QuanLyPOD.aspx/RePODBaoCao", $$$"""{"ajaxGet3":{"get1":"{{{file}}}d","get2":"{{{day}}}","get3":"{{{day}}}"}}""")).GetString());
+        Assert.True(File.Exists(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR"), "ThanhToan", "BAOCAO", file + "d.xlsx")));
+
+        await site.Call("QuanLyPOD.aspx/DeletePOD", $$$"""{"ajaxGet":{"get":"{{{pod}}}"}}""");
+        Assert.Empty(Site.Sql("cargo", $"SELECT ID FROM HangNhap_GiaoHang WHERE SoPOD = '{pod}'"));
+    }
+
+    [Fact(Skip = WaitsForOps)]
+    public async Task AnInvoicesDeliveryLineIsAddedThenChangedAndExpressInvoicesAreListed()
+    {
+        var site = await Admin();
+        var (inv, cpn) = ("I" + Id(), "C" + Id());
+        Site.Sql("cargo", $"INSERT INTO HN_ChuyenPhatNhanh (HAWB, SoInvoice) VALUES ('H{cpn}', '{cpn}')");
+        Assert.Contains($"\"Invoice\":\"{cpn}\"", await site.Call("QuanLyPOD.aspx/reInvoiveHN", """{"ajaxGet":{"get":""}}"""));
+        await site.Call("QuanLyPOD.aspx/InsertUpdateINVOICE", $$$"""{"DataInputInsert":[{"Invoice":"{{{inv}}}","DiaChiGiaoHang":"A","SoBU":"B1","REMARK":"","SoTMS":"T1"}]}""");
+        await site.Call("QuanLyPOD.aspx/InsertUpdateINVOICEHN", $$$"""{"DataInputInsert":[{"Invoice":"{{{inv}}}","DiaChiGiaoHang":"B","SoBU":"B2","REMARK":"","SoTMS":"T2"}]}""");
+        Assert.Equal(new[] { "B B2 T2" }, Site.Sql("cargo", $"SELECT CONCAT(DiaChiGiaoHang, ' ', SoBU, ' ', SoTMS) FROM HangNhap_GiaoHang WHERE INVOICE = '{inv}'"));
+    }
 }
