@@ -780,3 +780,69 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Express (CPN) plans made from the import board: one row per HAWB, under a plan code (MaTheoDoi)
+-- and a customer plan code (MaTheoDoi_KHKH).
+CREATE TABLE IF NOT EXISTS KeHoach_CPN (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MaTheoDoi VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoKienTB VARCHAR(20), GM VARCHAR(20), CM VARCHAR(20),
+    ChuyenBayTB VARCHAR(20), NgayBayTB VARCHAR(30), GioBayTB VARCHAR(30), NgayNhanTB VARCHAR(30), GioNhanTB VARCHAR(30),
+    FWDS VARCHAR(50), TinhTrangTB VARCHAR(100), GhiChuTB VARCHAR(500), Status1 VARCHAR(50), NgayYeuCauTraHang VARCHAR(30),
+    GioYeuCauTraHang VARCHAR(30), DVTraHang VARCHAR(100), NhaCC VARCHAR(200), TenHang VARCHAR(200), MaKho VARCHAR(20),
+    NVNhapPre VARCHAR(50), NgayNhapPre VARCHAR(30), DVHQ_NBA VARCHAR(50), MaHS VARCHAR(50), Invoice VARCHAR(100),
+    Pic VARCHAR(100), `DO` VARCHAR(50), DiemDi VARCHAR(100), NguoiNhanTrenMAWB VARCHAR(200), MaTheoDoi_KHKH VARCHAR(50),
+    SoTMS VARCHAR(50), CBM VARCHAR(20), NgayTao DATETIME DEFAULT NOW()
+);
+
+DELIMITER $$
+
+-- The import board (the import block's view vHangNhap, stages as Web_S_QuanLyHangNhap gives them)
+-- with the PIC of each HAWB's express plan.
+CREATE PROCEDURE Web_S_QuanLyHangNhap_CPN(IN iu VARCHAR(10))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS cpnHangNhap;
+    CREATE TEMPORARY TABLE cpnHangNhap AS
+        SELECT v.*, (SELECT MAX(k.Pic) FROM KeHoach_CPN k WHERE k.MAWB = v.MAWB AND k.HAWB = v.HAWB) AS PIC FROM vHangNhap v;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 0 ORDER BY c.NgayGioNhanTB, c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 1 ORDER BY c.NgayGioYeuCauTraHang, c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 3 ORDER BY c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 5 ORDER BY c.NgayGioXeVe, c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 6 ORDER BY c.NgayGioXuat, c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 7 ORDER BY c.NgayGioGiao, c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 8 ORDER BY c.NgayGioGiaoXong DESC, c.Id;
+    SELECT DISTINCT c.FWDS AS fwd FROM cpnHangNhap c WHERE IFNULL(c.FWDS, '') <> '' ORDER BY c.FWDS;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 2 ORDER BY c.Id;
+    SELECT c.* FROM cpnHangNhap c WHERE c.TrangThai = 4 ORDER BY c.Id;
+    DROP TEMPORARY TABLE cpnHangNhap;
+END$$
+
+-- The next plan code and the next customer plan code of today.
+CREATE PROCEDURE Web_S_NhapKeHoach_CPN_MaTheoDoi(IN iu VARCHAR(10))
+BEGIN
+    SELECT CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+    FROM KeHoach_CPN k WHERE k.MaTheoDoi LIKE CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
+    SELECT CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi_KHKH) + 1, 3, '0')) AS MaTheoDoiKH
+    FROM KeHoach_CPN k WHERE k.MaTheoDoi_KHKH LIKE CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
+END$$
+
+-- iu 0: a HAWB of the import board put on an express plan.
+CREATE PROCEDURE Web_s_nhapkehoach_cpn(IN iu VARCHAR(10), IN Id VARCHAR(20), IN MaTheoDoi VARCHAR(50), IN MAWB VARCHAR(20),
+    IN HAWB VARCHAR(50), IN SoKienTB VARCHAR(20), IN GM VARCHAR(20), IN CM VARCHAR(20), IN ChuyenBayTB VARCHAR(20),
+    IN NgayBayTB VARCHAR(30), IN GioBayTB VARCHAR(30), IN NgayNhanTB VARCHAR(30), IN GioNhanTB VARCHAR(30), IN FWDS VARCHAR(50),
+    IN TinhTrangTB VARCHAR(100), IN GhiChuTB VARCHAR(500), IN Status1 VARCHAR(50), IN NgayYeuCauTraHang VARCHAR(30),
+    IN GioYeuCauTraHang VARCHAR(30), IN DVTraHang VARCHAR(100), IN NhaCC VARCHAR(200), IN TenHang VARCHAR(200), IN MaKho VARCHAR(20),
+    IN NVNhapPre VARCHAR(50), IN NgayNhapPre VARCHAR(30), IN DVHQ_NBA VARCHAR(50), IN MaHS VARCHAR(50), IN Invoice VARCHAR(100),
+    IN Pic VARCHAR(100), IN `DO` VARCHAR(50), IN DiemDi VARCHAR(100), IN NguoiNhanTrenMAWB VARCHAR(200),
+    IN MaTheoDoi_KHKH VARCHAR(50), IN SoTMS VARCHAR(50), IN CBM VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        INSERT INTO KeHoach_CPN (MaTheoDoi, MAWB, HAWB, SoKienTB, GM, CM, ChuyenBayTB, NgayBayTB, GioBayTB, NgayNhanTB, GioNhanTB,
+            FWDS, TinhTrangTB, GhiChuTB, Status1, NgayYeuCauTraHang, GioYeuCauTraHang, DVTraHang, NhaCC, TenHang, MaKho, NVNhapPre,
+            NgayNhapPre, DVHQ_NBA, MaHS, Invoice, Pic, `DO`, DiemDi, NguoiNhanTrenMAWB, MaTheoDoi_KHKH, SoTMS, CBM)
+        VALUES (MaTheoDoi, MAWB, HAWB, SoKienTB, GM, CM, ChuyenBayTB, NgayBayTB, GioBayTB, NgayNhanTB, GioNhanTB,
+            FWDS, TinhTrangTB, GhiChuTB, Status1, NgayYeuCauTraHang, GioYeuCauTraHang, DVTraHang, NhaCC, TenHang, MaKho, NVNhapPre,
+            NgayNhapPre, DVHQ_NBA, MaHS, Invoice, Pic, `DO`, DiemDi, NguoiNhanTrenMAWB, MaTheoDoi_KHKH, SoTMS, CBM);
+    END IF;
+END$$
+
+DELIMITER ;

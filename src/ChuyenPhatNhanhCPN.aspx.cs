@@ -277,7 +277,7 @@ namespace IXROLIX
                             Invoice = d["Invoice"].ToString().Trim(),
                             CNEEMAWB = d["CNEEMAWB"].ToString().Trim(),
                             DO = d["DO"].ToString().Trim(),
-                            GetOutAlsc = d["GetOutAlsc"].ToString().Trim(),
+                            GetOutJalvevia = d["GetOutJalvevia"].ToString().Trim(),
                             PIC = d["PIC"].ToString().Trim(),
                         });
                     }

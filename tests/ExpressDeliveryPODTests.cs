@@ -149,6 +149,7 @@ public class ExpressDeliveryPODTests
     // QuanLyPOD.aspx.cs builds once class OPS (export operations) is in the build; its import lines
     // join the import block's HangNhap.
     const string WaitsForOps = "QuanLyPOD waits for class OPS and the import tables";
+    const string WaitsForImport = "ChuyenPhatNhanhCPN waits for class QuanLyHangNhap (import) and its tables";
 
     static string PodLine(string id, string invoice, string pod, string address) =>
         $$$"""{"ID":"{{{id}}}","SoKien":"3","Invoice":"{{{invoice}}}","NgayGioGiao":"2026-12-14 09:00","DiaChiGiaoHang":"{{{address}}}","NguoiNhanHang":"B","SoDienThoaiNguoiNhan":"09","SoBU":"BU1","REMARK":"r","SoTMS":"TMS1","SoPOD":"{{{pod}}}","DonDieuPhoi":"DD1","BKS":"29C","LaiXe":"Driver","SoCMTND":"cm","SoDienThoaiLaiXe":"08","CBM":"1","GW":"12.5","NgayGioBKS":"2026-12-14 07:00","TaiTrong":"5T","PIC":"pic","SoSeal":"S1"}""";
@@ -216,5 +217,16 @@ public class ExpressDeliveryPODTests
         await site.Call("QuanLyPOD.aspx/InsertUpdateINVOICE", $$$"""{"DataInputInsert":[{"Invoice":"{{{inv}}}","DiaChiGiaoHang":"A","SoBU":"B1","REMARK":"","SoTMS":"T1"}]}""");
         await site.Call("QuanLyPOD.aspx/InsertUpdateINVOICEHN", $$$"""{"DataInputInsert":[{"Invoice":"{{{inv}}}","DiaChiGiaoHang":"B","SoBU":"B2","REMARK":"","SoTMS":"T2"}]}""");
         Assert.Equal(new[] { "B B2 T2" }, Site.Sql("cargo", $"SELECT CONCAT(DiaChiGiaoHang, ' ', SoBU, ' ', SoTMS) FROM HangNhap_GiaoHang WHERE INVOICE = '{inv}'"));
+    }
+    [Fact(Skip = WaitsForImport)]
+    public async Task AHawbOfTheImportBoardIsPutOnAnExpressPlanWithItsPic()
+    {
+        var site = await Admin();
+        var hawb = "HC" + Id();
+        Site.Sql("cargo", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, CM, TenHang, FWDS, TrangThai, NgayGioNhanTB) VALUES ('222-{hawb[..4]}', '{hawb}', 2, 5.5, 0.1, 'Docs', 'FWDX', 0, NOW())");
+        await site.Call("ChuyenPhatNhanhCPN.aspx/InsertKeHoach", $$$"""{"keHoachCPNs":[{"MAWB":"222-{{{hawb[..4]}}}","HAWB":"{{{hawb}}}","SoKienTB":"2","GM":"5.5","CM":"0.1","FWDS":"FWDX","TenHang":"Docs","Invoice":"I","Pic":"Ms P","DO":"D1","SoTMS":"T","CBM":"0.1"}]}""");
+        var arrival = D(await site.Call("ChuyenPhatNhanhCPN.aspx/listAllImport", "{}")).GetProperty("ArrivalNotice").EnumerateArray();
+        Assert.Equal("Ms P", arrival.Single(a => a.GetProperty("HawbArrivalNotice").GetString() == hawb).GetProperty("PIC").GetString());
+        Assert.Matches("^KH[0-9]{9}$", Site.Sql("cargo", $"SELECT MaTheoDoi FROM KeHoach_CPN WHERE HAWB = '{hawb}'").Single());
     }
 }
