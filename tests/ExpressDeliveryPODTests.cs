@@ -149,6 +149,7 @@ public class ExpressDeliveryPODTests
     // QuanLyPOD.aspx.cs builds once class OPS (export operations) is in the build; its import lines
     // join the import block's HangNhap.
     const string WaitsForOps = "QuanLyPOD waits for class OPS and the import tables";
+    const string WaitsForImportTables = "the import block's tables (HangNhap) are not on main yet";
     const string WaitsForImport = "ChuyenPhatNhanhCPN waits for class QuanLyHangNhap (import) and its tables";
 
     static string PodLine(string id, string invoice, string pod, string address) =>
@@ -228,5 +229,16 @@ public class ExpressDeliveryPODTests
         var arrival = D(await site.Call("ChuyenPhatNhanhCPN.aspx/listAllImport", "{}")).GetProperty("ArrivalNotice").EnumerateArray();
         Assert.Equal("Ms P", arrival.Single(a => a.GetProperty("HawbArrivalNotice").GetString() == hawb).GetProperty("PIC").GetString());
         Assert.Matches("^KH[0-9]{9}$", Site.Sql("cargo", $"SELECT MaTheoDoi FROM KeHoach_CPN WHERE HAWB = '{hawb}'").Single());
+    }
+    [Fact(Skip = WaitsForImportTables)]
+    public async Task ImportInvoicesToDeliverAreFoundByReceiverSupplierAddressDayAndHour()
+    {
+        var site = await Admin();
+        var (inv, who) = ("I" + Id(), "Receiver " + Id());
+        Import(inv);
+        Site.Sql("cargo", $"INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, DiaChiGiaoHang, NguoiNhanHang, SoBU, REMARK) VALUES ('{inv}', 3, 'KCN A', '{who}', 'BU1', 'r')");
+        var found = Assert.Single(D(await site.Call("PODView.aspx/rehangNhapPODTimKiem", $$$"""{"ajaxGet5":{"get1":"09:00","get2":"{{{who}}}","get3":"NCC1","get4":"KCN","get5":"2026-12-14"}}""")).EnumerateArray());
+        Assert.Equal($"{inv} 3 r", $"{found.GetProperty("Invoice")} {found.GetProperty("SoKienGiao")} {found.GetProperty("REMARK")}");
+        Assert.Empty(D(await site.Call("PODView.aspx/rehangNhapPODTimKiem", $$$"""{"ajaxGet5":{"get1":"10:00","get2":"{{{who}}}","get3":"","get4":"","get5":""}}""")).EnumerateArray());
     }
 }
