@@ -120,7 +120,7 @@ public class ExpressDeliveryPODTests
         await site.Call("QuanLyGiaoNhanDOC.aspx/IUVSIPGiaoXe", $$$"""{"iUGiaoDOCs":[{"Mawb":"{{{m1}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"},{"Mawb":"{{{m2}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"}]}""");
         Assert.Contains($"\"BKSXeGiaoDOC\":\"{plate}\"", await site.Call("QuanLyGiaoNhanDOC.aspx/listBKSXe", """{"ajaxGet":{"get":""}}"""));
         var onTruck = D(await site.Call("QuanLyGiaoNhanDOC.aspx/reMawbByBKS", $$$"""{"ajaxGet2":{"get1":"{{{plate}}}","get2":"2026-12-13 09:00"}}"""));
-        Assert.Equal(new[] { m1, m2 }, onTruck.EnumerateArray().Select(r => r.GetProperty("Mawb").GetString()).Order().ToArray());
+        Assert.Equal(new[] { m1, m2 }.Order(), onTruck.EnumerateArray().Select(r => r.GetProperty("Mawb").GetString()).Order().ToArray());
 
         await site.Call("QuanLyGiaoNhanDOC.aspx/UNBANhanDOC", $$$"""{"ajaxGet2":{"get1":"{{{plate}}}","get2":"2026-12-13 09:00"}}""");
         Assert.DoesNotContain($"\"BKSXeGiaoDOC\":\"{plate}\"", await site.Call("QuanLyGiaoNhanDOC.aspx/listBKSXe", """{"ajaxGet":{"get":""}}"""));
