@@ -356,4 +356,15 @@ public class WarehouseTests
             Assert.Equal(p, site.Location.TrimStart('/'));
         }
     }
+
+    [Fact]
+    public async Task LabelPdfStoresARowPerPage()
+    {
+        var site = await Admin();
+        Site.Sql("CARGO", "DELETE FROM QuanLyInTem_KhachHang WHERE MawbNumber = '61890817263'");   // the AWB of the label in tests/data
+        var form = new MultipartFormDataContent { { new ByteArrayContent(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", "NhanHang.pdf"))), "file", "NhanHang.pdf" } };
+        Assert.Equal(HttpStatusCode.OK, (await site.Http.PostAsync("AjaxReadFilePDF.ashx", form)).StatusCode);
+        Assert.Equal(new[] { "SGN|2|45.5|ACME TRADING HANOI|SAIGON ELECTRONICS CO|ELECTRONICS|2|1|1", "SGN|2|45.5|ACME TRADING HANOI|SAIGON ELECTRONICS CO|ELECTRONICS|2|2|1" },
+            Site.Sql("CARGO", "SELECT CONCAT_WS('|', BarcodeMawb, DesMawb, MawbQt, SSCC, HawbNumber, DesHawb, HawbCount, HawbQt, NguoiTaoSua) FROM QuanLyInTem_KhachHang WHERE MawbNumber = '61890817263' ORDER BY Id"));
+    }
 }
