@@ -21,12 +21,12 @@ wait_port() { # port [seconds]
 
 start_mariadb() {
     local my="$RUN/mariadb"
-    mkdir -p "$my"
+    mkdir -p "$my/tmp"
     if [ ! -d "$my/data/mysql" ]; then
         mariadb-install-db --no-defaults --user=root --datadir="$my/data" --auth-root-authentication-method=normal --skip-test-db > "$my/install.log" 2>&1 || { cat "$my/install.log"; return 1; }
     fi
     mariadbd --no-defaults --user=root --datadir="$my/data" --socket="$my/sock" --port="$DB_PORT" \
-        --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-log-bin --pid-file="$my/pid" \
+        --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-log-bin --pid-file="$my/pid" --tmpdir="$my/tmp" \
         --log-error="$my/error.log" --character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci --sql-mode=NO_BACKSLASH_ESCAPES,NO_ENGINE_SUBSTITUTION &
     wait_port "$DB_PORT" || { cat "$my/error.log"; return 1; }
     mariadb --no-defaults --socket="$my/sock" -uroot -e "CREATE USER IF NOT EXISTS 'ixrolix'@'127.0.0.1' IDENTIFIED BY 'ixrolix'; GRANT ALL ON *.* TO 'ixrolix'@'127.0.0.1';"
