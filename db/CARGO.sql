@@ -501,3 +501,463 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Billing, payments and invoices
+-- ThanhToan (its first two columns are in the files block above): one billing record of a customer
+-- or partner (makh = ThanhToan_KHDT.id) for a month: its output, value, statement, invoice,
+-- delivery and payment steps. ThanhToan/ThanhToan.aspx lists, adds, changes and deletes them;
+-- ERP.aspx exports one to the ERP as XML.
+ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS makh INT,
+    ADD COLUMN IF NOT EXISTS loaihinh VARCHAR(20), ADD COLUMN IF NOT EXISTS thang INT, ADD COLUMN IF NOT EXISTS nam INT,
+    ADD COLUMN IF NOT EXISTS ky VARCHAR(20), ADD COLUMN IF NOT EXISTS ngay_bd_ky DATETIME, ADD COLUMN IF NOT EXISTS ngay_kt_ky DATETIME,
+    ADD COLUMN IF NOT EXISTS sanluong DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatri DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatrisauthue DECIMAL(18,2),
+    ADD COLUMN IF NOT EXISTS ngaygio_gui_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_gui_bangke VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngaygio_xacnhan_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_xacnhan_bangke VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_chuyen_sl_ketoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyen_sl_ketoan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS sohoadon VARCHAR(50), ADD COLUMN IF NOT EXISTS ngay_phathanh DATETIME, ADD COLUMN IF NOT EXISTS nguoi_phathanh VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_chuyenphat DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyenphat VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_thanhtoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_thanhtoan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ghichu VARCHAR(1000), ADD COLUMN IF NOT EXISTS loai_thanhtoan VARCHAR(10),
+    ADD COLUMN IF NOT EXISTS hienthi INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS hoanthanh INT NOT NULL DEFAULT 0,
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_ngaygio DATETIME, ADD COLUMN IF NOT EXISTS danhanhdgoc_sohd VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_loaithanhtoan VARCHAR(50), ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoinhan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoichitra VARCHAR(100), ADD COLUMN IF NOT EXISTS dachuyenhdketoan_ngaygio DATETIME,
+    ADD COLUMN IF NOT EXISTS dachuyenhdketoan_nguoichuyen VARCHAR(100), ADD COLUMN IF NOT EXISTS soso VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS ChiHo VARCHAR(50), ADD COLUMN IF NOT EXISTS nguoitao VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaytao DATETIME,
+    ADD COLUMN IF NOT EXISTS nguoisua VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaysua DATETIME;
+
+-- Customers (Loai 'KH') and partners (Loai 'DT') of the billing records.
+CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Ten VARCHAR(100) NOT NULL,
+    Loai VARCHAR(10),
+    TenDayDu VARCHAR(300),
+    SDT VARCHAR(50),
+    DiaChi VARCHAR(500)
+);
+
+-- Advance payments (chi hộ) made for a customer to a supplier (NCU = ThanhToan_ChiHo_NCC.NCC), with
+-- the supplier's invoice, the customer's invoice and the approval; files under ChiHo/<Id>/.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NCU VARCHAR(50), LoaiHinh VARCHAR(20), NgayCK DATETIME, KhachHang VARCHAR(100), AWBBILL VARCHAR(50),
+    KiHieuHD VARCHAR(50), SoHD VARCHAR(50), NgayHD DATETIME, TenNguoiBan VARCHAR(300),
+    PhiChungTuNhap DECIMAL(18,2), SoTruocThue DECIMAL(18,2), ThanhTien DECIMAL(18,2), HoaDonKhach VARCHAR(50),
+    Check_ChiHo VARCHAR(10), GhiChu VARCHAR(1000), TrangThaiDNTT VARCHAR(50), IdNhap VARCHAR(50),
+    TrangThaiDoiChieuKhach VARCHAR(50), DuyetThanhToan INT NOT NULL DEFAULT 0, SoDeNghiThanhToan VARCHAR(50),
+    FileDinhKem VARCHAR(10), ThanhToanNCC VARCHAR(50), HienThi INT NOT NULL DEFAULT 1,
+    NguoiTaoSua VARCHAR(20), NgayTaoSua DATETIME
+);
+
+-- The customers of advance payments and their kind of business.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(100) NOT NULL,
+    LoaiHinh VARCHAR(20),
+    HienThi INT NOT NULL DEFAULT 1
+);
+
+-- Suppliers paid in advance: bank account, payee, invoice symbols; Bin is the bank's BIN.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NCC VARCHAR(50) NOT NULL, TenCty VARCHAR(300), SoTK VARCHAR(50), NganHang VARCHAR(200),
+    NguoiHuongThu VARCHAR(200), KiHieuHoaDon1 VARCHAR(50), KiHieuHoaDon2 VARCHAR(50), Bin VARCHAR(20) NOT NULL DEFAULT '',
+    HienThi INT NOT NULL DEFAULT 1, NguoiTaoSua VARCHAR(20), NgayTaoSua DATETIME
+);
+
+-- Export HAWBs of a MAWB with flight, SLI (the shipper's letter) time, weight and factory: the
+-- customers' monthly statements (BaoCaoOther.aspx) and the ERP export read them.
+CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    SoMaWB VARCHAR(20), SoHAWB VARCHAR(50), ChuyenBay VARCHAR(20), NgayBayBK DATE, GioBayBK TIME,
+    SoKien INT NOT NULL DEFAULT 0, TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0, NgayLamSLI DATE, GioLamSLI TIME,
+    SoDNN VARCHAR(50), MaPV VARCHAR(50), Warehouse_EXP VARCHAR(20), FWD VARCHAR(50), Factory VARCHAR(100), GhiChu VARCHAR(500)
+);
+
+-- Container trucking of a customer's shipments (the RALRIDEX statement).
+CREATE TABLE IF NOT EXISTS VanChuyen_Container (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoToKhai VARCHAR(50), SoKien INT, DichVu VARCHAR(100),
+    GhiChu VARCHAR(500), NgayGioContDenNhaMay DATETIME, BienKiemSoat VARCHAR(20), NhaCungCapVanTai VARCHAR(200), Tuyen VARCHAR(200)
+);
+
+-- Pallets of a delivery note (invoice) with their weight, size (L x W x H cm) and weighing time.
+CREATE TABLE IF NOT EXISTS DNN_Pallet (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    invoice_no VARCHAR(50) NOT NULL, model VARCHAR(100), pallet_id VARCHAR(50), gw INT NOT NULL DEFAULT 0,
+    dim VARCHAR(50), NgayTao DATETIME, fwd VARCHAR(50), NgayGioCanXong DATETIME
+);
+
+-- HAWBs of a PO with their load and delivery code.
+CREATE TABLE IF NOT EXISTS PO_HAWB (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    PO VARCHAR(50) NOT NULL, HAWB VARCHAR(50), TaiTrong VARCHAR(50), MaGiaoHang VARCHAR(50)
+);
+
+-- The export MAWBs and their stage (the same table as the export cargo block that comes with the
+-- export pages; whichever block runs first makes it).
+CREATE TABLE IF NOT EXISTS HangXuat (
+    mawb VARCHAR(20) PRIMARY KEY,
+    pcs INT NOT NULL DEFAULT 0,
+    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
+    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
+    skid INT NOT NULL DEFAULT 0,
+    carton INT NOT NULL DEFAULT 0,
+    flightNo VARCHAR(20),
+    flightDateTime DATETIME,
+    cutot DATETIME,
+    cute DATETIME,
+    fwd VARCHAR(50),
+    KhachHang VARCHAR(100),
+    warehouse VARCHAR(20),
+    dest VARCHAR(10),
+    sliDateTime DATETIME,
+    numberPlate VARCHAR(20),
+    exportDateTime DATETIME,
+    remark VARCHAR(500),
+    TenHang VARCHAR(200),
+    MaPV VARCHAR(50),
+    NPAN VARCHAR(50),
+    MaTheoDoi VARCHAR(50),
+    DuyetGiaoHangNBA VARCHAR(10),
+    DuyetCoDOC VARCHAR(10),
+    DuyetGiaoDoc VARCHAR(10),
+    GetInJalvevia DATETIME,
+    GetOutJalvevia DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
+    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
+    NguoiCapNhat VARCHAR(20),
+    NgayCapNhat DATETIME,
+    inLabelCheck INT NOT NULL DEFAULT 0,
+    danTemCheck INT NOT NULL DEFAULT 0,
+    scanPOCheck INT NOT NULL DEFAULT 0,
+    toKhaiCheck INT NOT NULL DEFAULT 0,
+    issueDocCheck INT NOT NULL DEFAULT 0,
+    NVCapNhatLabel VARCHAR(20),
+    NVCapNhatTem VARCHAR(20),
+    NVScanPO VARCHAR(20),
+    NVToKhai VARCHAR(20),
+    NVIssuaDoc VARCHAR(20),
+    NgayGioInLabel DATETIME,
+    NgayGioDanTem DATETIME,
+    NgayGioScanPO DATETIME,
+    NgayGioToKhai DATETIME,
+    NgayGioIssueDoc DATETIME
+);
+
+DELIMITER $$
+
+-- iu 0: the records of a month and year (each empty value: any) and kind of payment (empty: any);
+-- 4: one record; 1 insert, 2 update, 3 delete, 5 marks it done.
+CREATE PROCEDURE Web_S_ThanhToan(IN iu VARCHAR(10), IN id VARCHAR(20), IN makh VARCHAR(20), IN loaihinh VARCHAR(20),
+    IN thang VARCHAR(10), IN nam VARCHAR(10), IN ky VARCHAR(20), IN ngay_bd_ky VARCHAR(30), IN ngay_kt_ky VARCHAR(30),
+    IN sanluong VARCHAR(30), IN giatri VARCHAR(30), IN giatrisauthue VARCHAR(30), IN ngaygio_gui_bangke VARCHAR(30),
+    IN nguoi_gui_bangke VARCHAR(100), IN ngaygio_xacnhan_bangke VARCHAR(30), IN nguoi_xacnhan_bangke VARCHAR(100),
+    IN ngay_chuyen_sl_ketoan VARCHAR(30), IN nguoi_chuyen_sl_ketoan VARCHAR(100), IN ngay_phathanh VARCHAR(30),
+    IN nguoi_phathanh VARCHAR(100), IN ngay_chuyenphat VARCHAR(30), IN nguoi_chuyenphat VARCHAR(100),
+    IN ngay_thanhtoan VARCHAR(30), IN nguoi_thanhtoan VARCHAR(100), IN ghichu VARCHAR(1000), IN loai_thanhtoan VARCHAR(10),
+    IN hienthi VARCHAR(10), IN ngaytao VARCHAR(30), IN nguoitao VARCHAR(20), IN sohoadon VARCHAR(50),
+    IN DaNhanHDGoc_NgayGio VARCHAR(30), IN DaNhanHDGoc_SoHD VARCHAR(50), IN DaNhanHDGoc_LoaiThanhToan VARCHAR(50),
+    IN DaNhanHDGoc_NguoiNhan VARCHAR(100), IN DaNhanHDGoc_NguoiChiTra VARCHAR(100), IN DaChuyenHDKeToan_NgayGio VARCHAR(30),
+    IN DaChuyenHDKeToan_NguoiChuyen VARCHAR(100), IN SoSO VARCHAR(50), IN ChiHo VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT t.* FROM ThanhToan t
+        WHERE (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(nam, '') = '' OR t.nam = nam)
+            AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan)
+        ORDER BY t.nam, t.thang, t.id;
+    ELSEIF iu = '4' THEN
+        SELECT t.* FROM ThanhToan t WHERE t.id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan (makh, loaihinh, thang, nam, ky, ngay_bd_ky, ngay_kt_ky, sanluong, giatri, giatrisauthue,
+            ngaygio_gui_bangke, nguoi_gui_bangke, ngaygio_xacnhan_bangke, nguoi_xacnhan_bangke, ngay_chuyen_sl_ketoan,
+            nguoi_chuyen_sl_ketoan, sohoadon, ngay_phathanh, nguoi_phathanh, ngay_chuyenphat, nguoi_chuyenphat, ngay_thanhtoan,
+            nguoi_thanhtoan, ghichu, loai_thanhtoan, danhanhdgoc_ngaygio, danhanhdgoc_sohd, danhanhdgoc_loaithanhtoan,
+            danhanhdgoc_nguoinhan, danhanhdgoc_nguoichitra, dachuyenhdketoan_ngaygio, dachuyenhdketoan_nguoichuyen, soso,
+            ChiHo, nguoitao, ngaytao)
+        VALUES (NULLIF(makh, ''), loaihinh, NULLIF(thang, ''), NULLIF(nam, ''), ky, NULLIF(ngay_bd_ky, ''), NULLIF(ngay_kt_ky, ''),
+            NULLIF(sanluong, ''), NULLIF(giatri, ''), NULLIF(giatrisauthue, ''), NULLIF(ngaygio_gui_bangke, ''), nguoi_gui_bangke,
+            NULLIF(ngaygio_xacnhan_bangke, ''), nguoi_xacnhan_bangke, NULLIF(ngay_chuyen_sl_ketoan, ''), nguoi_chuyen_sl_ketoan,
+            sohoadon, NULLIF(ngay_phathanh, ''), nguoi_phathanh, NULLIF(ngay_chuyenphat, ''), nguoi_chuyenphat,
+            NULLIF(ngay_thanhtoan, ''), nguoi_thanhtoan, ghichu, loai_thanhtoan, NULLIF(DaNhanHDGoc_NgayGio, ''), DaNhanHDGoc_SoHD,
+            DaNhanHDGoc_LoaiThanhToan, DaNhanHDGoc_NguoiNhan, DaNhanHDGoc_NguoiChiTra, NULLIF(DaChuyenHDKeToan_NgayGio, ''),
+            DaChuyenHDKeToan_NguoiChuyen, SoSO, ChiHo, nguoitao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan t SET t.makh = NULLIF(makh, ''), t.loaihinh = loaihinh, t.thang = NULLIF(thang, ''),
+            t.nam = NULLIF(nam, ''), t.ky = ky, t.ngay_bd_ky = NULLIF(ngay_bd_ky, ''), t.ngay_kt_ky = NULLIF(ngay_kt_ky, ''),
+            t.sanluong = NULLIF(sanluong, ''), t.giatri = NULLIF(giatri, ''), t.giatrisauthue = NULLIF(giatrisauthue, ''),
+            t.ngaygio_gui_bangke = NULLIF(ngaygio_gui_bangke, ''), t.nguoi_gui_bangke = nguoi_gui_bangke,
+            t.ngaygio_xacnhan_bangke = NULLIF(ngaygio_xacnhan_bangke, ''), t.nguoi_xacnhan_bangke = nguoi_xacnhan_bangke,
+            t.ngay_chuyen_sl_ketoan = NULLIF(ngay_chuyen_sl_ketoan, ''), t.nguoi_chuyen_sl_ketoan = nguoi_chuyen_sl_ketoan,
+            t.sohoadon = sohoadon, t.ngay_phathanh = NULLIF(ngay_phathanh, ''), t.nguoi_phathanh = nguoi_phathanh,
+            t.ngay_chuyenphat = NULLIF(ngay_chuyenphat, ''), t.nguoi_chuyenphat = nguoi_chuyenphat,
+            t.ngay_thanhtoan = NULLIF(ngay_thanhtoan, ''), t.nguoi_thanhtoan = nguoi_thanhtoan, t.ghichu = ghichu,
+            t.loai_thanhtoan = loai_thanhtoan, t.danhanhdgoc_ngaygio = NULLIF(DaNhanHDGoc_NgayGio, ''),
+            t.danhanhdgoc_sohd = DaNhanHDGoc_SoHD, t.danhanhdgoc_loaithanhtoan = DaNhanHDGoc_LoaiThanhToan,
+            t.danhanhdgoc_nguoinhan = DaNhanHDGoc_NguoiNhan, t.danhanhdgoc_nguoichitra = DaNhanHDGoc_NguoiChiTra,
+            t.dachuyenhdketoan_ngaygio = NULLIF(DaChuyenHDKeToan_NgayGio, ''),
+            t.dachuyenhdketoan_nguoichuyen = DaChuyenHDKeToan_NguoiChuyen, t.soso = SoSO, t.ChiHo = ChiHo,
+            t.nguoisua = nguoitao, t.ngaysua = NOW()
+        WHERE t.id = id;
+    ELSEIF iu = '3' THEN
+        DELETE t FROM ThanhToan t WHERE t.id = id;
+    ELSEIF iu = '5' THEN
+        UPDATE ThanhToan t SET t.hoanthanh = 1, t.nguoisua = nguoitao, t.ngaysua = NOW() WHERE t.id = id;
+    END IF;
+END$$
+
+-- Unpaid values: by customer and month of the year, then by customer for the years before.
+CREATE PROCEDURE Web_s_thanhtoan_congno(IN iu VARCHAR(10), IN nam VARCHAR(10))
+BEGIN
+    SELECT k.Ten AS khachhang, t.thang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam AND t.ngay_thanhtoan IS NULL GROUP BY k.Ten, t.thang ORDER BY k.Ten, t.thang;
+    SELECT k.Ten AS khachhang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam < nam AND t.ngay_thanhtoan IS NULL GROUP BY k.Ten ORDER BY k.Ten;
+END$$
+
+-- Values by customer and month of the year, then by customer for the year before; each empty
+-- filter (month, customer name, kind of payment, kind of business) takes all.
+CREATE PROCEDURE Web_s_thanhtoan_thongke(IN iu VARCHAR(10), IN nam VARCHAR(10), IN thang VARCHAR(10),
+    IN khachhang VARCHAR(100), IN loai_thanhtoan VARCHAR(10), IN loaihinh VARCHAR(20))
+BEGIN
+    SELECT k.Ten AS khachhang, t.thang, t.nam, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam AND (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(khachhang, '') = '' OR k.Ten = khachhang)
+        AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan) AND (IFNULL(loaihinh, '') = '' OR t.loaihinh = loaihinh)
+    GROUP BY k.Ten, t.thang, t.nam ORDER BY k.Ten, t.thang;
+    SELECT k.Ten AS khachhang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam - 1 AND (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(khachhang, '') = '' OR k.Ten = khachhang)
+        AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan) AND (IFNULL(loaihinh, '') = '' OR t.loaihinh = loaihinh)
+    GROUP BY k.Ten ORDER BY k.Ten;
+END$$
+
+-- iu 0: the customers or partners of a kind (loai); 4: all; 5: one; 1 insert, 2 update, 3 delete.
+CREATE PROCEDURE Web_S_ThanhToan_KHDT(IN iu VARCHAR(10), IN id VARCHAR(20), IN ten VARCHAR(100), IN loai VARCHAR(10),
+    IN tendaydu VARCHAR(300), IN sdt VARCHAR(50), IN diachi VARCHAR(500))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.Id AS id, k.Ten AS ten, k.Loai AS loai FROM ThanhToan_KHDT k WHERE k.Loai = loai ORDER BY k.Ten;
+    ELSEIF iu = '4' THEN
+        SELECT k.Id, k.Ten, k.Loai, k.TenDayDu, k.SDT, k.DiaChi FROM ThanhToan_KHDT k ORDER BY k.Loai, k.Ten;
+    ELSEIF iu = '5' THEN
+        SELECT k.Id, k.Ten, k.Loai, k.TenDayDu, k.SDT, k.DiaChi FROM ThanhToan_KHDT k WHERE k.Id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_KHDT (Ten, Loai, TenDayDu, SDT, DiaChi) VALUES (ten, loai, tendaydu, sdt, diachi);
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_KHDT k SET k.Ten = ten, k.Loai = loai, k.TenDayDu = tendaydu, k.SDT = sdt, k.DiaChi = diachi WHERE k.Id = id;
+    ELSEIF iu = '3' THEN
+        DELETE k FROM ThanhToan_KHDT k WHERE k.Id = id;
+    END IF;
+END$$
+
+-- iu 0: all advance payments; 4: one; 1 insert and 2 update (both return the Id); 3 delete;
+-- 5: the bills / AWBs already paid for a customer (KhachHang) and kind (LoaiHinh); 6 approves one for
+-- payment; 7 sets its attachment mark (FileDinhKem).
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo(IN iu VARCHAR(10), IN Id VARCHAR(20), IN NCU VARCHAR(50), IN LoaiHinh VARCHAR(20),
+    IN NgayCk VARCHAR(30), IN KhachHang VARCHAR(100), IN AWBBILL VARCHAR(50), IN KiHieuHD VARCHAR(50), IN SoHD VARCHAR(50),
+    IN NgayHD VARCHAR(30), IN TenNguoiBan VARCHAR(300), IN PhiChungTuNhap VARCHAR(30), IN SoTruocThue VARCHAR(30),
+    IN ThanhTien VARCHAR(30), IN HoaDonKhach VARCHAR(50), IN Check_ChiHo VARCHAR(10), IN GhiChu VARCHAR(1000),
+    IN TrangThaiDNTT VARCHAR(50), IN IDNhap VARCHAR(50), IN NguoiTaoSua VARCHAR(20), IN NgayTaoSua VARCHAR(30),
+    IN TrangThaiDoiChieuKhach VARCHAR(50), IN DuyetThanhToan VARCHAR(10), IN SoDeNghiThanhToan VARCHAR(50),
+    IN FileDinhKem VARCHAR(10), IN ThanhToanNCC VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM ThanhToan_ChiHo c WHERE c.HienThi = 1 ORDER BY c.Id DESC;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM ThanhToan_ChiHo c WHERE c.Id = Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_ChiHo (NCU, LoaiHinh, NgayCK, KhachHang, AWBBILL, KiHieuHD, SoHD, NgayHD, TenNguoiBan,
+            PhiChungTuNhap, SoTruocThue, ThanhTien, HoaDonKhach, Check_ChiHo, GhiChu, TrangThaiDNTT, IdNhap,
+            SoDeNghiThanhToan, ThanhToanNCC, NguoiTaoSua, NgayTaoSua)
+        VALUES (NCU, LoaiHinh, NULLIF(NgayCk, ''), KhachHang, AWBBILL, KiHieuHD, SoHD, NULLIF(NgayHD, ''), TenNguoiBan,
+            NULLIF(PhiChungTuNhap, ''), NULLIF(SoTruocThue, ''), NULLIF(ThanhTien, ''), HoaDonKhach, Check_ChiHo, GhiChu,
+            TrangThaiDNTT, IDNhap, SoDeNghiThanhToan, ThanhToanNCC, NguoiTaoSua, NOW());
+        SELECT LAST_INSERT_ID() AS Id;
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_ChiHo c SET c.NCU = NCU, c.LoaiHinh = LoaiHinh, c.NgayCK = NULLIF(NgayCk, ''), c.KhachHang = KhachHang,
+            c.AWBBILL = AWBBILL, c.KiHieuHD = KiHieuHD, c.SoHD = SoHD, c.NgayHD = NULLIF(NgayHD, ''), c.TenNguoiBan = TenNguoiBan,
+            c.PhiChungTuNhap = NULLIF(PhiChungTuNhap, ''), c.SoTruocThue = NULLIF(SoTruocThue, ''), c.ThanhTien = NULLIF(ThanhTien, ''),
+            c.HoaDonKhach = HoaDonKhach, c.Check_ChiHo = Check_ChiHo, c.GhiChu = GhiChu, c.TrangThaiDNTT = TrangThaiDNTT,
+            c.IdNhap = IDNhap, c.SoDeNghiThanhToan = SoDeNghiThanhToan, c.ThanhToanNCC = ThanhToanNCC,
+            c.NguoiTaoSua = NguoiTaoSua, c.NgayTaoSua = NOW()
+        WHERE c.Id = Id;
+        SELECT Id AS Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM ThanhToan_ChiHo c WHERE c.Id = Id;
+    ELSEIF iu = '5' THEN
+        SELECT DISTINCT c.AWBBILL AS bill_awb FROM ThanhToan_ChiHo c
+        WHERE c.LoaiHinh = LoaiHinh AND c.KhachHang = KhachHang ORDER BY c.AWBBILL;
+    ELSEIF iu = '6' THEN
+        UPDATE ThanhToan_ChiHo c SET c.DuyetThanhToan = 1 WHERE c.Id = Id;
+    ELSEIF iu = '7' THEN
+        UPDATE ThanhToan_ChiHo c SET c.FileDinhKem = FileDinhKem WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_KhachHang(IN iu VARCHAR(10), IN Id VARCHAR(20), IN KhachHang VARCHAR(100),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(20), IN NgayTaoSua VARCHAR(30), IN NguoiSuaSua VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.KhachHang, k.LoaiHinh FROM ThanhToan_ChiHo_KhachHang k WHERE k.HienThi = 1 ORDER BY k.KhachHang;
+    END IF;
+END$$
+
+-- The advance payments whose bill / AWB is in a comma-separated list (param1).
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_TimKiem(IN iu VARCHAR(10), IN param1 TEXT, IN param2 VARCHAR(100),
+    IN param3 VARCHAR(100), IN param4 VARCHAR(100))
+BEGIN
+    SELECT c.Id, c.AWBBILL FROM ThanhToan_ChiHo c WHERE FIND_IN_SET(c.AWBBILL, param1) > 0 ORDER BY c.Id;
+END$$
+
+-- iu 0: all suppliers; 4: one by Id; 5: one by code (NCC); 6: whether a code exists (checkNCC);
+-- 7: the supplier's bank account of the advance payment with a customer invoice (KiHieuHoaDon1), with
+-- the payment's text; 1 insert, 2 update, 3 delete.
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_NCC(IN iu VARCHAR(10), IN Id VARCHAR(20), IN NCC VARCHAR(50), IN TenCty VARCHAR(300),
+    IN SoTK VARCHAR(50), IN NganHang VARCHAR(200), IN NguoiHuongThu VARCHAR(200), IN KiHieuHoaDon1 VARCHAR(50),
+    IN KiHieuHoaDon2 VARCHAR(50), IN NguoiTaoSua VARCHAR(20), IN NgayTaoSua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.HienThi = 1 ORDER BY n.NCC;
+    ELSEIF iu = '4' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.Id = Id;
+    ELSEIF iu = '5' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.NCC = NCC AND n.HienThi = 1;
+    ELSEIF iu = '6' THEN
+        SELECT COUNT(*) AS checkNCC FROM ThanhToan_ChiHo_NCC n WHERE n.NCC = NCC AND n.HienThi = 1;
+    ELSEIF iu = '7' THEN
+        SELECT n.SoTK, n.NganHang, n.NguoiHuongThu, n.Bin AS bin,
+            CONCAT('Thanh toan hoa don ', c.HoaDonKhach, ' ', IFNULL(c.AWBBILL, '')) AS content
+        FROM ThanhToan_ChiHo c JOIN ThanhToan_ChiHo_NCC n ON n.NCC = c.NCU AND n.HienThi = 1
+        WHERE c.HoaDonKhach = KiHieuHoaDon1 ORDER BY c.Id LIMIT 1;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_ChiHo_NCC (NCC, TenCty, SoTK, NganHang, NguoiHuongThu, KiHieuHoaDon1, KiHieuHoaDon2, NguoiTaoSua, NgayTaoSua)
+        VALUES (NCC, TenCty, SoTK, NganHang, NguoiHuongThu, KiHieuHoaDon1, KiHieuHoaDon2, NguoiTaoSua, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_ChiHo_NCC n SET n.NCC = NCC, n.TenCty = TenCty, n.SoTK = SoTK, n.NganHang = NganHang,
+            n.NguoiHuongThu = NguoiHuongThu, n.KiHieuHoaDon1 = KiHieuHoaDon1, n.KiHieuHoaDon2 = KiHieuHoaDon2,
+            n.NguoiTaoSua = NguoiTaoSua, n.NgayTaoSua = NOW()
+        WHERE n.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE n FROM ThanhToan_ChiHo_NCC n WHERE n.Id = Id;
+    END IF;
+END$$
+
+-- The HAWBs of the POs in a list (one PO a line, as <**>, or comma-separated).
+CREATE PROCEDURE Web_s_truyvanpo(IN iu VARCHAR(10), IN listpo TEXT)
+BEGIN
+    SELECT p.HAWB, p.TaiTrong, p.MaGiaoHang FROM PO_HAWB p
+    WHERE FIND_IN_SET(p.PO, REPLACE(REPLACE(REPLACE(listpo, '<**>', ','), '\r', ''), '\n', ',')) > 0 ORDER BY p.PO, p.Id;
+END$$
+
+-- iu 2: the pallets of the delivery notes (invoices) in a list (one a line, sent as <**>).
+CREATE PROCEDURE WebTruyVanDNN(IN listdnn TEXT, IN iu VARCHAR(10))
+BEGIN
+    IF iu = '2' THEN
+        SELECT d.invoice_no, d.model, d.pallet_id, d.gw, d.dim, DATE_FORMAT(d.NgayTao, '%d/%m/%Y') AS datecreate,
+            DATE_FORMAT(d.NgayTao, '%H:%i') AS timecreate, d.fwd, DATE_FORMAT(d.NgayGioCanXong, '%d/%m/%Y') AS NgayCanXong,
+            DATE_FORMAT(d.NgayGioCanXong, '%H:%i') AS GioCanXong
+        FROM DNN_Pallet d WHERE FIND_IN_SET(d.invoice_no, REPLACE(listdnn, '<**>', ',')) > 0 ORDER BY d.invoice_no, d.Id;
+    END IF;
+END$$
+
+-- The export MAWBs by stage (HangXuat.TrangThai 0 to 6), dates and times apart.
+CREATE PROCEDURE WEB_S_EXPORT(IN iu VARCHAR(10))
+BEGIN
+    DECLARE s INT DEFAULT 0;
+    WHILE s <= 6 DO
+        SELECT h.mawb, h.pcs, h.gw, h.flightNo, DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS flightDate,
+            DATE_FORMAT(h.flightDateTime, '%H:%i') AS flightTime, h.cutot, h.cute, h.fwd, h.warehouse, h.dest,
+            DATE_FORMAT(h.sliDateTime, '%d/%m/%Y') AS sliDate, DATE_FORMAT(h.sliDateTime, '%H:%i') AS sliTime, h.numberPlate,
+            DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS exportDate, DATE_FORMAT(h.exportDateTime, '%H:%i') AS exportTime, h.remark
+        FROM HangXuat h WHERE h.TrangThai = s ORDER BY h.flightDateTime, h.mawb;
+        SET s = s + 1;
+    END WHILE;
+END$$
+
+-- The export MAWBs of a forwarder (FWD; empty: DRAVARIO) by stage (HangXuat.TrangThai 0 to 6).
+CREATE PROCEDURE Web_s_billdingvsupdate(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    DECLARE s INT DEFAULT 0;
+    WHILE s <= 6 DO
+        SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.cutot, h.cute, h.fwd, h.warehouse, h.dest, h.sliDateTime,
+            h.numberPlate, h.exportDateTime, h.remark, h.DuyetCoDOC, h.DuyetGiaoDoc
+        FROM HangXuat h WHERE h.TrangThai = s AND h.fwd = IF(IFNULL(FWD, '') = '', 'DRAVARIO', FWD)
+        ORDER BY h.flightDateTime, h.mawb;
+        SET s = s + 1;
+    END WHILE;
+END$$
+
+-- iu 1: the DRAVARIO statement (HAWBs with their SLI made between tungay and denngay): customs fees
+-- by MAWB, trucking, handling fees; iu 2: the RALRIDEX containers that reached the factory then.
+CREATE PROCEDURE Web_s_baocaoother(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    IF iu = '1' THEN
+        CREATE TEMPORARY TABLE IF NOT EXISTS tmp_baocaoother AS
+            SELECT h.*, SUM(h.TrongLuong) OVER (PARTITION BY h.SoMaWB) AS TrongLuongMAWB,
+                COUNT(*) OVER (PARTITION BY h.SoMaWB) AS TotalHAWB, SUM(h.SoKien) OVER (PARTITION BY h.SoMaWB) AS SoKienTrenMAWB
+            FROM HangXuat_HAWB h WHERE h.FWD = 'DRAVARIO' AND h.NgayLamSLI BETWEEN tungay AND denngay;
+        SELECT h.SoMaWB, h.SoHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, TIME_FORMAT(h.GioBayBK, '%H:%i') AS GioBayBK,
+            h.SoKien AS SoKienTHeoHAWB, h.TrongLuong, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, h.MaPV, h.Warehouse_EXP, h.FWD,
+            h.Factory, h.GhiChu, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        SELECT h.SoMaWB, h.SoHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, TIME_FORMAT(h.GioBayBK, '%H:%i') AS GioBayBK,
+            h.TrongLuong, h.TrongLuongMAWB, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI,
+            h.MaPV, h.Warehouse_EXP, h.FWD, h.Factory, h.GhiChu, h.TotalHAWB
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        SELECT h.SoMaWB, h.SoHAWB, h.TotalHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, h.SoDNN, h.TrongLuong,
+            h.SoKienTrenMAWB, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI,
+            '' AS trong1, '' AS trong2, h.MaPV, h.Warehouse_EXP, h.FWD, h.GhiChu
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        DROP TEMPORARY TABLE tmp_baocaoother;
+    ELSEIF iu = '2' THEN
+        SELECT v.MAWB, v.HAWB, v.SoToKhai, v.SoKien, v.DichVu, v.GhiChu, v.NgayGioContDenNhaMay, v.BienKiemSoat,
+            v.NhaCungCapVanTai, v.Tuyen
+        FROM VanChuyen_Container v
+        WHERE v.KhachHang = 'RALRIDEX' AND v.NgayGioContDenNhaMay >= tungay AND v.NgayGioContDenNhaMay < DATE(denngay) + INTERVAL 1 DAY
+        ORDER BY v.NgayGioContDenNhaMay;
+    END IF;
+END$$
+
+-- A billing record (its invoice: date, number, kind, value and tax) and the HAWBs of its agent
+-- (daily) with their SLI made in the period, for the ERP.
+CREATE PROCEDURE Web_ERP(IN idthanhtoan VARCHAR(20), IN ngaybdky VARCHAR(30), IN ngayktky VARCHAR(30), IN daily VARCHAR(50))
+BEGIN
+    SELECT DATE_FORMAT(t.ngay_phathanh, '%Y%m%d') AS ngay_phathanh, t.sohoadon, t.loaihinh, t.giatri,
+        t.giatrisauthue - t.giatri AS tax
+    FROM ThanhToan t WHERE t.id = idthanhtoan;
+    SELECT DATE_FORMAT(h.NgayLamSLI, '%Y%m%d') AS ngaylamsli, h.SoHAWB, h.SoMaWB, h.TrongLuong AS trongluong
+    FROM HangXuat_HAWB h WHERE h.FWD = daily AND h.NgayLamSLI BETWEEN ngaybdky AND ngayktky ORDER BY h.SoMaWB, h.SoHAWB;
+END$$
+
+-- The summary of a year: billed values by month (export, import), by customer, by customer and month
+-- (export, import); export weights by month and warehouse; the number of records and the value by
+-- month; export weights by destination, for the year and by month.
+CREATE PROCEDURE Web_BaoCao_TongHop(IN nam VARCHAR(10))
+BEGIN
+    SELECT t.thang, SUM(IF(t.loaihinh = 'EXP', t.giatri, 0)) AS xuat, SUM(IF(t.loaihinh = 'IMP', t.giatri, 0)) AS nhap
+    FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT k.Ten AS cb, SUM(IF(t.loaihinh = 'EXP', t.giatri, 0)) AS xuat, SUM(IF(t.loaihinh = 'IMP', t.giatri, 0)) AS nhap
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam GROUP BY k.Ten ORDER BY k.Ten;
+    SELECT t.thang, SUM(IF(k.Ten = 'AGI', t.giatri, 0)) AS agi, SUM(IF(k.Ten = 'DAM', t.giatri, 0)) AS dam,
+        SUM(IF(k.Ten = 'DRAVARIO', t.giatri, 0)) AS dravario, SUM(IF(k.Ten = 'EI', t.giatri, 0)) AS ei,
+        SUM(IF(k.Ten = 'SCK', t.giatri, 0)) AS sck, SUM(IF(k.Ten = 'PT', t.giatri, 0)) AS pt
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam AND t.loaihinh = 'EXP' GROUP BY t.thang ORDER BY t.thang;
+    SELECT t.thang, SUM(IF(k.Ten = 'AGI', t.giatri, 0)) AS agi, SUM(IF(k.Ten = 'DAM', t.giatri, 0)) AS dam,
+        SUM(IF(k.Ten = 'DRAVARIO', t.giatri, 0)) AS dravario, SUM(IF(k.Ten = 'EI', t.giatri, 0)) AS ei
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam AND t.loaihinh = 'IMP' GROUP BY t.thang ORDER BY t.thang;
+    SELECT MONTH(h.flightDateTime) AS thang, SUM(IF(h.warehouse = 'ASC', h.gw, 0)) AS asc_, SUM(IF(h.warehouse = 'ALSC', h.gw, 0)) AS alsc,
+        SUM(IF(h.warehouse = 'MFS', h.gw, 0)) AS mfs, SUM(IF(h.warehouse = 'NCTS', h.gw, 0)) AS ncts,
+        CONCAT('T', MONTH(h.flightDateTime)) AS tenthang
+    FROM HangXuat h WHERE YEAR(h.flightDateTime) = nam GROUP BY MONTH(h.flightDateTime) ORDER BY 1;
+    SELECT t.thang, COUNT(*) AS soluong FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT t.thang, SUM(t.giatri) AS amount FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT h.dest, SUM(h.gw) AS trongluong FROM HangXuat h WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest ORDER BY 2 DESC;
+    SELECT h.dest, SUM(h.gw) AS trongluong, MONTH(h.flightDateTime) AS thang FROM HangXuat h
+    WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest, MONTH(h.flightDateTime) ORDER BY 3, 2 DESC;
+END$$
+
+DELIMITER ;

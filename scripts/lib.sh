@@ -60,7 +60,15 @@ start_ftp() {
     pass=$(sed -n 's/.*key="FTPPassword" value="\([^"]*\)".*/\1/p' "$cfg")
     mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution/DeliveryOrders,DeliveryOrders,OPS,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong,EI,ERP,SuatAn,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
     cp -r "$ROOT/ftp/." "$RUN/ftp/"
-    /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
+    # SIZE is answered in ASCII mode too, as the program's FTP server does (pyftpdlib refuses it).
+    /usr/bin/python3 -c 'import runpy, pyftpdlib.handlers as h
+size = h.FTPHandler.ftp_SIZE
+def ftp_SIZE(self, path):
+    self._current_type, t = "i", self._current_type
+    try: return size(self, path)
+    finally: self._current_type = t
+h.FTPHandler.ftp_SIZE = ftp_SIZE
+runpy.run_module("pyftpdlib", run_name="__main__")' -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
     echo $! > "$RUN/ftp.pid"
     wait_port "$FTP_PORT"
 }

@@ -637,7 +637,7 @@ namespace IXROLIX.cs
                     pcs = ds.Tables[0].Rows[i]["pcs"].ToString(),
                     gw = ds.Tables[0].Rows[i]["gw"].ToString(),
                     flightNo = ds.Tables[0].Rows[i]["flightNo"].ToString(),
-                    flightDate = ds.Tables[0].Rows[i]["flightTime"].ToString(),
+                    flightDate = ds.Tables[0].Rows[i]["flightDate"].ToString(),
                     cutot = ds.Tables[0].Rows[i]["cutot"].ToString(),
                     cute = ds.Tables[0].Rows[i]["cute"].ToString(),
                     fwd = ds.Tables[0].Rows[i]["fwd"].ToString(),

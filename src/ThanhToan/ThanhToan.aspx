@@ -1,0 +1,4 @@
+<%@ Page Title="Thanh toán" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="ThanhToan.aspx.cs" Inherits="IXROLIX.ThanhToan.ThanhToan" %>
+<asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Thanh toán</h2>
+</asp:Content>
