@@ -896,7 +896,8 @@ END$$
 CREATE PROCEDURE Web_s_baocaoother(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
 BEGIN
     IF iu = '1' THEN
-        CREATE TEMPORARY TABLE IF NOT EXISTS tmp_baocaoother AS
+        DROP TEMPORARY TABLE IF EXISTS tmp_baocaoother;
+        CREATE TEMPORARY TABLE tmp_baocaoother AS
             SELECT h.*, SUM(h.TrongLuong) OVER (PARTITION BY h.SoMaWB) AS TrongLuongMAWB,
                 COUNT(*) OVER (PARTITION BY h.SoMaWB) AS TotalHAWB, SUM(h.SoKien) OVER (PARTITION BY h.SoMaWB) AS SoKienTrenMAWB
             FROM HangXuat_HAWB h WHERE h.FWD = 'DRAVARIO' AND h.NgayLamSLI BETWEEN tungay AND denngay;
