@@ -363,7 +363,7 @@ public class BillingTests
         var site = await Admin();
         Site.Sql("cargo", """
             DELETE FROM ThanhToan WHERE id = 806;
-            INSERT INTO ThanhToan (id, makh, loaihinh, thang, nam, giatri, giatrisauthue, sohoadon, ngay_phathanh) VALUES (806, 1, 'EXP', 2, 2018, 1000, 1100, 'HD806', '2018-02-20');
+            INSERT INTO ThanhToan (id, makh, loaihinh, thang, nam, giatri, giatrisauthue, sohoadon, ngay_phathanh) VALUES (806, NULL, 'EXP', 2, 2018, 1000, 1100, 'HD806', '2018-02-20');
             DELETE FROM HangXuat_HAWB WHERE FWD = 'AGI' AND NgayLamSLI = '2018-02-01';
             INSERT INTO HangXuat_HAWB (SoMaWB, SoHAWB, SoKien, TrongLuong, NgayLamSLI, FWD) VALUES ('806-1', 'HA', 2, 10, '2018-02-01', 'AGI'), ('806-1', 'HB', 3, 15, '2018-02-01', 'AGI');
             """);
