@@ -962,3 +962,41 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- TracuuCongno_B.aspx reads and closes the Draberex (Pantos) MAWBs: the same table and procedure as the
+-- warehouse block has, made only IF NOT EXISTS (whichever block runs first makes them).
+CREATE TABLE IF NOT EXISTS Draberex_Input (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
+    VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+    IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
+    IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
+    IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
+BEGIN
+    IF iu = '0' THEN
+        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
+               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
+        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
+               NULL AS NGAYNHAP, NULL AS GIONHAP
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
+    ELSEIF iu = '1' THEN
+        INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
+            FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
+        VALUES (modelno, cipl, pallet, mawb, hawb, hawbdes, flightno, flightdate, flighttime, flightdes, 1, userinput, NOW(), remark);
+    ELSEIF iu = '2' THEN
+        UPDATE Draberex_Input d SET d.VISIBLE = 0 WHERE d.MAWB = mawb;
+    ELSEIF iu = '4' THEN
+        SELECT d.ID, d.MODELNO, d.CIPL, d.PALLET, d.MAWB, d.HAWB, d.FLIGHTNO, d.FLIGHTDATE, d.FLIGHTTIME, d.FLIGHTDES, d.REMARK
+        FROM Draberex_Input d WHERE d.MAWB = mawb AND d.VISIBLE = 1 ORDER BY d.ID;
+    END IF;
+END$$
+
+DELIMITER ;

@@ -397,4 +397,18 @@ public class BillingTests
         await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$grid1", ["__EVENTARGUMENT"] = "BTN|BtnPrint|0" });
         Assert.StartsWith("/ConsolManifest.aspx?MAWB=", site.Location);
     }
+
+    [Fact]
+    public async Task PantosMawbsAreListedForTheirGroupsAndClosed()
+    {
+        var site = await Admin();
+        var mawb = "P" + Id();
+        Site.Sql("cargo", $"INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, FLIGHTNO, VISIBLE) VALUES ('MD', 'C1', 'PL1', '{mawb}', 'H1', 'VN9', 1), ('MD', 'C2', 'PL2', '{mawb}', 'H2', 'VN9', 1)");
+        var list = D(await site.Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}"""))[0];
+        Assert.Equal("2", S(list.GetProperty("se").EnumerateArray().Single(r => S(r, "mawb") == mawb), "pcs"));
+        Assert.Equal(new[] { "H1", "H2" }, list.GetProperty("dese").EnumerateArray().Where(r => S(r, "mawb") == mawb).Select(r => S(r, "hawb")));
+        Assert.Empty(D(await (await User()).Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}""")).EnumerateArray());
+        await site.Call("TracuuCongno_B.aspx/updatePantoswMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""");
+        Assert.DoesNotContain(mawb, await site.Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}"""));
+    }
 }
