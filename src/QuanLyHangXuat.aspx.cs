@@ -1,5 +1,4 @@
 using IXROLIX.cs;
-using DevExpress.XtraCharts;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;
