@@ -42,3 +42,511 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Export cargo
+-- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
+-- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
+CREATE TABLE IF NOT EXISTS HangXuat (
+    mawb VARCHAR(20) PRIMARY KEY,
+    pcs INT NOT NULL DEFAULT 0,
+    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
+    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
+    skid INT NOT NULL DEFAULT 0,
+    carton INT NOT NULL DEFAULT 0,
+    flightNo VARCHAR(20),
+    flightDateTime DATETIME,
+    cutot DATETIME,
+    cute DATETIME,
+    fwd VARCHAR(50),
+    KhachHang VARCHAR(100),
+    warehouse VARCHAR(20),
+    dest VARCHAR(10),
+    sliDateTime DATETIME,
+    numberPlate VARCHAR(20),
+    exportDateTime DATETIME,
+    remark VARCHAR(500),
+    TenHang VARCHAR(200),
+    MaPV VARCHAR(50),
+    NPAN VARCHAR(50),
+    MaTheoDoi VARCHAR(50),
+    DuyetGiaoHangNBA VARCHAR(10),
+    DuyetCoDOC VARCHAR(10),
+    DuyetGiaoDoc VARCHAR(10),
+    GetInJalvevia DATETIME,
+    GetOutJalvevia DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    NguoiCapNhat VARCHAR(20),
+    NgayCapNhat DATETIME,
+    inLabelCheck INT NOT NULL DEFAULT 0,
+    danTemCheck INT NOT NULL DEFAULT 0,
+    scanPOCheck INT NOT NULL DEFAULT 0,
+    toKhaiCheck INT NOT NULL DEFAULT 0,
+    issueDocCheck INT NOT NULL DEFAULT 0,
+    NVCapNhatLabel VARCHAR(20),
+    NVCapNhatTem VARCHAR(20),
+    NVScanPO VARCHAR(20),
+    NVToKhai VARCHAR(20),
+    NVIssuaDoc VARCHAR(20),
+    NgayGioInLabel DATETIME,
+    NgayGioDanTem DATETIME,
+    NgayGioScanPO DATETIME,
+    NgayGioToKhai DATETIME,
+    NgayGioIssueDoc DATETIME
+);
+
+-- HangXuat_KeHoach: the booking plan, one row per HAWB.
+CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20),
+    HAWB VARCHAR(50) NOT NULL,
+    SoKien INT NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0,
+    FLT_No VARCHAR(20),
+    FLT_Date VARCHAR(20),
+    FLT_Time VARCHAR(20),
+    DestMAWB VARCHAR(10),
+    DestHAWB VARCHAR(10),
+    DestTRANSIT VARCHAR(10),
+    EST_PCS INT NOT NULL DEFAULT 0,
+    EST_GW DECIMAL(12,2) NOT NULL DEFAULT 0,
+    EST_VOL DECIMAL(12,3) NOT NULL DEFAULT 0,
+    DO_DNN VARCHAR(50),
+    SHIPPER VARCHAR(200),
+    COMMODITY VARCHAR(200),
+    ATA_DATETIME DATETIME,
+    FWD VARCHAR(50),
+    REMARK VARCHAR(500),
+    CNEE VARCHAR(200),
+    PO VARCHAR(100),
+    ModelNo VARCHAR(100),
+    CIPL VARCHAR(100),
+    MaTheoDoi VARCHAR(50),
+    warehouse VARCHAR(20),
+    OneHand VARCHAR(10),
+    INVDNN VARCHAR(50),
+    PartNumber VARCHAR(100),
+    NhaMay VARCHAR(100),
+    BienSoXe VARCHAR(20),
+    NgayKeHoach DATE,
+    cutot DATETIME,
+    cute DATETIME,
+    intemdhl VARCHAR(10)
+);
+
+-- CanDim: the pieces received into the export warehouse, weighed and measured (KichThuoc LxWxH cm).
+CREATE TABLE IF NOT EXISTS CanDim (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    SoMaWB VARCHAR(20),
+    SoHAWB VARCHAR(50),
+    SoDNN VARCHAR(50),
+    SoShipment VARCHAR(50),
+    KienSo VARCHAR(20),
+    KichThuoc VARCHAR(50),
+    SoKien INT NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0,
+    ViTri VARCHAR(50),
+    FWD VARCHAR(50),
+    GhiChuDNN VARCHAR(500),
+    NgayNhap DATE,
+    GioNhap TIME,
+    NgayCanThucTe DATETIME,
+    barcode_id VARCHAR(50),
+    InTemDRAVARIO VARCHAR(10),
+    MaKho VARCHAR(20)
+);
+
+CREATE TABLE IF NOT EXISTS Airline_AWB (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    DauAWB VARCHAR(3) NOT NULL,
+    AirlinesName VARCHAR(200),
+    IATADesignator VARCHAR(5),
+    ICAODesignator VARCHAR(5),
+    _CountryTerritory VARCHAR(100),
+    HienThi INT NOT NULL DEFAULT 1
+);
+
+-- Images of weighing slips and invoices taken for an export MAWB (Loai: the kind of image).
+CREATE TABLE IF NOT EXISTS HangXuat_IMG (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20) NOT NULL,
+    Loai VARCHAR(50)
+);
+
+-- Handover of goods and documents per MAWB (Control/PopupTTHX.ascx).
+CREATE TABLE IF NOT EXISTS WebStatusTTHX (
+    MAWB VARCHAR(20) PRIMARY KEY,
+    DaGiaoHang TINYINT(1) NOT NULL DEFAULT 0,
+    DaGiaoDOC TINYINT(1) NOT NULL DEFAULT 0,
+    NgayGiaoHang VARCHAR(20),
+    GioGiaoHang VARCHAR(20),
+    NgayGiaoDOC VARCHAR(20),
+    GioGiaoDOC VARCHAR(20)
+);
+
+-- Stock counts of the warehouse (the latest is shown).
+CREATE TABLE IF NOT EXISTS KiemTon (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    GioKiem DATETIME NOT NULL,
+    GhiChu VARCHAR(100)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE WEB_S_QuanLyHangXuat(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.cutot, h.cute, h.fwd, h.warehouse
+    FROM HangXuat h WHERE h.TrangThai = 0 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.MaTheoDoi, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 1 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA, h.TrangThai
+    FROM HangXuat h WHERE h.TrangThai = 2 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 3 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 4 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 5 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.GetInJalvevia, h.GetOutJalvevia, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 6 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT k.MAWB, k.SoKien, k.FLT_No, k.FLT_Date, k.FLT_Time, k.DestMAWB, k.DestHAWB, k.DestTRANSIT, k.EST_PCS, k.EST_GW,
+           k.EST_VOL, k.DO_DNN, k.SHIPPER, k.COMMODITY, k.ATA_DATETIME, k.FWD, k.REMARK, k.CNEE, k.PO, k.HAWB, k.ModelNo,
+           k.CIPL, k.TrongLuong, k.MaTheoDoi, k.warehouse, IFNULL(h.inLabelCheck, 0) AS inLabelCheck,
+           IFNULL(h.danTemCheck, 0) AS danTemCheck, IFNULL(h.scanPOCheck, 0) AS scanPOCheck,
+           IFNULL(h.toKhaiCheck, 0) AS toKhaiCheck, IFNULL(h.issueDocCheck, 0) AS issueDocCheck, k.OneHand, k.INVDNN,
+           k.PartNumber, k.NhaMay, k.BienSoXe, k.NgayKeHoach, k.cutot, k.cute, k.intemdhl
+    FROM HangXuat_KeHoach k LEFT JOIN HangXuat h ON h.mawb = k.MAWB
+    WHERE (FWD = 'ALL' OR k.FWD = FWD) ORDER BY k.NgayKeHoach, k.MAWB, k.HAWB;
+END$$
+
+-- The customer's view: the same lists for the customer's own forwarder code.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_KhachHang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    CALL WEB_S_QuanLyHangXuat(iu, IFNULL(NULLIF(FWD, 'ALL'), ''));
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyHangXuat_FWD(IN iu VARCHAR(10))
+BEGIN
+    SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE h.fwd IS NOT NULL AND h.fwd <> '' ORDER BY h.fwd;
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyHangXuat_FWD_KhachHang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE h.fwd = FWD;
+END$$
+
+CREATE PROCEDURE WebStatus(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(20), IN active VARCHAR(10),
+    IN status VARCHAR(10), IN userid VARCHAR(20))
+BEGIN
+    IF iu = '1' THEN
+        UPDATE HangXuat h SET h.TrangThai = CAST(status AS SIGNED), h.NguoiCapNhat = userid, h.NgayCapNhat = NOW()
+        WHERE h.mawb = mawb;
+    END IF;
+END$$
+
+-- iu 0 reads the checks of a MAWB; 1/2 set/clear the label check, 3/4 the sticker, 5/6 the PO scan,
+-- 7/8 the customs declaration, 9/10 the issued documents, each with who did it and when.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_CheckMAWB(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20),
+    IN inLabelCheck VARCHAR(10), IN danTemCheck VARCHAR(10), IN scanPOCheck VARCHAR(10), IN toKhaiCheck VARCHAR(10),
+    IN issueDocCheck VARCHAR(10), IN NVCapNhatLabel VARCHAR(20), IN NVCapNhatTem VARCHAR(20), IN NVScanPO VARCHAR(20),
+    IN NVToKhai VARCHAR(20), IN NVIssuaDoc VARCHAR(20), IN NgayGioInLabel VARCHAR(30), IN NgayGioDanTem VARCHAR(30),
+    IN NgayGioScanPO VARCHAR(30), IN NgayGioToKhai VARCHAR(30), IN NgayGioIssueDoc VARCHAR(30))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT h.inLabelCheck, h.danTemCheck, h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.NVCapNhatLabel,
+               h.NVCapNhatTem, h.NVScanPO, h.NVToKhai, h.NVIssuaDoc, h.NgayGioInLabel, h.NgayGioDanTem, h.NgayGioScanPO,
+               h.NgayGioToKhai, h.NgayGioIssueDoc, t1.TenHienThi AS FullName1, t2.TenHienThi AS FullName2,
+               t3.TenHienThi AS FullName3, t4.TenHienThi AS FullName4, t5.TenHienThi AS FullName5
+        FROM HangXuat h
+        LEFT JOIN TaiKhoan t1 ON t1.Id = h.NVCapNhatLabel LEFT JOIN TaiKhoan t2 ON t2.Id = h.NVCapNhatTem
+        LEFT JOIN TaiKhoan t3 ON t3.Id = h.NVScanPO LEFT JOIN TaiKhoan t4 ON t4.Id = h.NVToKhai
+        LEFT JOIN TaiKhoan t5 ON t5.Id = h.NVIssuaDoc
+        WHERE h.mawb = SoMaWB;
+    WHEN '1' THEN UPDATE HangXuat h SET h.inLabelCheck = 1, h.NVCapNhatLabel = NVCapNhatLabel, h.NgayGioInLabel = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '2' THEN UPDATE HangXuat h SET h.inLabelCheck = 0, h.NVCapNhatLabel = NVCapNhatLabel, h.NgayGioInLabel = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '3' THEN UPDATE HangXuat h SET h.danTemCheck = 1, h.NVCapNhatTem = NVCapNhatTem, h.NgayGioDanTem = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '4' THEN UPDATE HangXuat h SET h.danTemCheck = 0, h.NVCapNhatTem = NVCapNhatTem, h.NgayGioDanTem = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '5' THEN UPDATE HangXuat h SET h.scanPOCheck = 1, h.NVScanPO = NVScanPO, h.NgayGioScanPO = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '6' THEN UPDATE HangXuat h SET h.scanPOCheck = 0, h.NVScanPO = NVScanPO, h.NgayGioScanPO = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '7' THEN UPDATE HangXuat h SET h.toKhaiCheck = 1, h.NVToKhai = NVToKhai, h.NgayGioToKhai = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '8' THEN UPDATE HangXuat h SET h.toKhaiCheck = 0, h.NVToKhai = NVToKhai, h.NgayGioToKhai = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '9' THEN UPDATE HangXuat h SET h.issueDocCheck = 1, h.NVIssuaDoc = NVIssuaDoc, h.NgayGioIssueDoc = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '10' THEN UPDATE HangXuat h SET h.issueDocCheck = 0, h.NVIssuaDoc = NVIssuaDoc, h.NgayGioIssueDoc = NOW() WHERE h.mawb = SoMaWB;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0: the HAWBs booked on a MAWB; iu 1: one label line per HAWB with the airline of the MAWB's prefix.
+CREATE PROCEDURE Web_s_quanlyhangxuat_booking(IN iu VARCHAR(10), IN MAWB VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.HAWB, k.DestHAWB, k.DO_DNN, k.ModelNo, k.EST_GW, k.EST_PCS, k.EST_VOL, k.CNEE, k.SHIPPER, k.COMMODITY,
+               k.SoKien, k.TrongLuong, k.PO, k.DestTRANSIT, k.CIPL
+        FROM HangXuat_KeHoach k WHERE k.MAWB = MAWB ORDER BY k.HAWB;
+    ELSE
+        SELECT a.AirlinesName, k.MAWB, k.HAWB, MAX(k.DestHAWB) AS DestHAWB, MAX(k.DestMAWB) AS DestMAWB,
+               MAX(k.DestTRANSIT) AS DestTRANSIT, SUM(k.EST_PCS) AS EST_PCS,
+               (SELECT SUM(t.EST_PCS) FROM HangXuat_KeHoach t WHERE t.MAWB = k.MAWB) AS EST_PCSTotal,
+               MAX(k.FWD) AS FWD, MAX(k.PO) AS PO, a.IATADesignator, SUM(k.EST_PCS) AS EST_PCS_HAWB
+        FROM HangXuat_KeHoach k LEFT JOIN Airline_AWB a ON a.DauAWB = LEFT(k.MAWB, 3)
+        WHERE k.MAWB = MAWB GROUP BY k.MAWB, k.HAWB, a.AirlinesName, a.IATADesignator ORDER BY k.HAWB;
+    END IF;
+END$$
+
+-- iu 1: is the HAWB in the plan (Checked = how many rows); iu 0: books it on the MAWB and flight; iu 2: adds it.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_UpdateHAWB_Booking(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50),
+    IN FLT_No VARCHAR(20), IN FLT_Date VARCHAR(20), IN FLT_Time VARCHAR(20), IN Intem VARCHAR(10))
+BEGIN
+    CASE iu
+    WHEN '1' THEN SELECT COUNT(*) AS Checked FROM HangXuat_KeHoach k WHERE k.HAWB = SoHAWB;
+    WHEN '0' THEN
+        UPDATE HangXuat_KeHoach k SET k.MAWB = SoMaWB, k.FLT_No = FLT_No, k.FLT_Date = FLT_Date, k.FLT_Time = FLT_Time,
+               k.intemdhl = Intem
+        WHERE k.HAWB = SoHAWB;
+    WHEN '2' THEN
+        INSERT INTO HangXuat_KeHoach (MAWB, HAWB, FLT_No, FLT_Date, FLT_Time, intemdhl, NgayKeHoach)
+        VALUES (SoMaWB, SoHAWB, FLT_No, FLT_Date, FLT_Time, Intem, CURDATE());
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0: all pieces in the warehouse; iu 1: those of one forwarder.
+CREATE PROCEDURE Web_s_kehoach_list(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT c.SoMaWB AS SoMawb, c.SoHAWB AS SoHawb, c.SoShipment, c.KichThuoc, c.SoKien, c.TrongLuong, c.ViTri, c.FWD,
+           c.GhiChuDNN, c.SoDNN, c.NgayNhap, c.GioNhap, c.NgayCanThucTe AS NgayGioCanXong, c.barcode_id, c.InTemDRAVARIO,
+           c.KienSo AS Kien
+    FROM CanDim c WHERE iu = '0' OR c.FWD = FWD ORDER BY c.NgayNhap, c.GioNhap, c.Id;
+END$$
+
+-- Dimensions: iu 0 by MAWB, 1 by HAWB (with its MAWB), 2 by MAWB and HAWB, 10 a HAWB's pieces with
+-- their count, 11 every piece of a MAWB.
+CREATE PROCEDURE Web_s_candim(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50))
+BEGIN
+    DECLARE vMawb VARCHAR(20);
+    CASE iu
+    WHEN '0' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB;
+    WHEN '1' THEN
+        SELECT MAX(c.SoMaWB) INTO vMawb FROM CanDim c WHERE c.SoHAWB = SoHAWB;
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = vMawb ORDER BY c.SoHAWB;
+        SELECT vMawb AS SoMaWBtrave;
+    WHEN '2' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB;
+    WHEN '10' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT IFNULL(SUM(c.SoKien), 0) AS Kien FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB;
+    WHEN '11' THEN
+        SELECT c.SoHAWB, CONCAT(c.NgayNhap, ' ', c.GioNhap) AS NgayGioNhap, c.NgayCanThucTe, c.SoDNN, c.KienSo,
+               c.SoShipment, c.KichThuoc, c.SoKien, c.TrongLuong, c.ViTri, c.FWD, c.GhiChuDNN
+        FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB, c.Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Xem_s_candim_excel(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50))
+BEGIN
+    SELECT IFNULL(NULLIF(c.SoHAWB, ''), c.SoMaWB) AS SoMAWBHAWB, CAST(c.TrongLuong AS SIGNED) AS TrongLuong, c.SoKien,
+           c.KichThuoc
+    FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB, c.Id;
+END$$
+
+-- iu 0 lists the airlines, 1 adds one, 2 deletes one by ID.
+CREATE PROCEDURE Web_S_Airline_AWB(IN iu VARCHAR(10), IN ID VARCHAR(20), IN DauAWB VARCHAR(3), IN AirlinesName VARCHAR(200),
+    IN IATADesignator VARCHAR(5), IN ICAODesignator VARCHAR(5), IN _CountryTerritory VARCHAR(100), IN HienThi VARCHAR(10))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT a.ID, a.DauAWB, a.AirlinesName, a.IATADesignator, a.ICAODesignator, a._CountryTerritory, a.HienThi
+        FROM Airline_AWB a ORDER BY a.DauAWB;
+    WHEN '1' THEN
+        INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator, ICAODesignator, _CountryTerritory)
+        VALUES (DauAWB, AirlinesName, IATADesignator, ICAODesignator, _CountryTerritory);
+    WHEN '2' THEN DELETE FROM Airline_AWB WHERE Airline_AWB.ID = ID;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- The MAWBs that left the warehouse between two dates, for one forwarder or ALL.
+CREATE PROCEDURE Web_S_BaoCaoHangXuat(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    SELECT h.mawb AS SoMaWB, h.pcs AS SoKien, h.gw AS TrongLuong, DATE(h.flightDateTime) AS NgayBayBK, h.TenHang,
+           h.numberPlate AS BKSXeXuat, DATE(h.exportDateTime) AS NgayXuat, TIME(h.exportDateTime) AS GioXuat, h.MaPV,
+           h.fwd AS FWD, h.flightNo AS ChuyenBay, h.warehouse AS Warehouse
+    FROM HangXuat h
+    WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay) AND (FWD = 'ALL' OR FWD = '' OR h.fwd = FWD)
+    ORDER BY h.exportDateTime;
+END$$
+
+CREATE PROCEDURE Web_S_BaoCaoHangXuatASG(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    CALL Web_S_BaoCaoHangXuat(iu, tungay, denngay, FWD);
+END$$
+
+-- iu 0: what left on the day NgayXuat by warehouse and customer; iu 1: by month of that year (this
+-- year when NgayXuat is empty), the customers with their forwarders, and that day's figures.
+CREATE PROCEDURE WEB_S_QuanLyHangXuat_ThongKeSanLuong(IN iu VARCHAR(10), IN NgayXuat VARCHAR(30))
+BEGIN
+    DECLARE vNgay DATE DEFAULT IFNULL(DATE(NULLIF(NgayXuat, '')), CURDATE());
+    IF iu = '1' THEN
+        SELECT MONTH(h.exportDateTime) AS thang, SUM(h.pcs) AS SoKien, SUM(h.gw) AS TrongLuong, h.warehouse AS MaKho,
+               h.KhachHang, h.fwd AS FWD
+        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(vNgay)
+        GROUP BY MONTH(h.exportDateTime), h.warehouse, h.KhachHang, h.fwd ORDER BY thang;
+        SELECT DISTINCT h.KhachHang, h.fwd AS FWD FROM HangXuat h WHERE h.KhachHang IS NOT NULL ORDER BY h.KhachHang;
+    END IF;
+    SELECT SUM(h.pcs) AS Pcs, SUM(h.gw) AS Gw, h.warehouse AS MaKho, h.KhachHang, h.fwd AS FWD
+    FROM HangXuat h WHERE DATE(h.exportDateTime) = vNgay GROUP BY h.warehouse, h.KhachHang, h.fwd;
+END$$
+
+-- Yesterday's exports and receipts per warehouse (BN, HP), then this year's exports by month.
+CREATE PROCEDURE Web_trangthaihangxuat_thongkesl()
+BEGIN
+    SELECT
+        (SELECT IFNULL(SUM(h.pcs), 0) FROM HangXuat h WHERE h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS bn_expyesterday_pcs,
+        (SELECT IFNULL(SUM(h.gw), 0) FROM HangXuat h WHERE h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS bn_expyesterday_kgs,
+        (SELECT IFNULL(SUM(h.pcs), 0) FROM HangXuat h WHERE h.warehouse = 'HP' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS hp_expyesterday_pcs,
+        (SELECT IFNULL(SUM(h.gw), 0) FROM HangXuat h WHERE h.warehouse = 'HP' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS hp_expyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_kgs;
+    SELECT MONTH(h.exportDateTime) AS thang, SUM(h.pcs) AS sokien, SUM(h.gw) AS trongluong, h.warehouse AS kho
+    FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(CURDATE())
+    GROUP BY MONTH(h.exportDateTime), h.warehouse ORDER BY thang, kho;
+END$$
+
+-- The export board: what stands in the BN warehouse (not yet left) and per forwarder, what left and
+-- came in yesterday and today; then the same for HP.
+CREATE PROCEDURE Web_S_TrangThaiHangXuatExport()
+BEGIN
+    SELECT
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.pcs END), 0) AS bn_total_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.gw END), 0) AS bn_total_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.skid END), 0) AS bn_include_skid,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.carton END), 0) AS bn_include_carton,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN 1 END), 0) AS bn_mawb_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.gw END), 0) AS bn_mawb_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.vol END), 0) AS bn_volume_cbm,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.pcs END), 0) AS bn_expyesterday_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.gw END), 0) AS bn_expyesterday_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() THEN h.pcs END), 0) AS bn_exptoday_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() THEN h.gw END), 0) AS bn_exptoday_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'DRAVARIO' AND h.TrangThai < 6 THEN h.pcs END), 0) AS dravario_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'DRAVARIO' AND h.TrangThai < 6 THEN h.gw END), 0) AS dravario_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'AGI' AND h.TrangThai < 6 THEN h.pcs END), 0) AS agi_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'AGI' AND h.TrangThai < 6 THEN h.gw END), 0) AS agi_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'SCK' AND h.TrangThai < 6 THEN h.pcs END), 0) AS sck_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'SCK' AND h.TrangThai < 6 THEN h.gw END), 0) AS sck_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EI' AND h.TrangThai < 6 THEN h.pcs END), 0) AS ei_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EI' AND h.TrangThai < 6 THEN h.gw END), 0) AS ei_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'GOOGLE' AND h.TrangThai < 6 THEN h.pcs END), 0) AS google_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'GOOGLE' AND h.TrangThai < 6 THEN h.gw END), 0) AS google_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'PT' AND h.TrangThai < 6 THEN h.pcs END), 0) AS pt_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'PT' AND h.TrangThai < 6 THEN h.gw END), 0) AS pt_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EFL' AND h.TrangThai < 6 THEN h.pcs END), 0) AS efl_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EFL' AND h.TrangThai < 6 THEN h.gw END), 0) AS efl_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'APX' AND h.TrangThai < 6 THEN h.pcs END), 0) AS apx_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'APX' AND h.TrangThai < 6 THEN h.gw END), 0) AS apx_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE()) AS bn_intoday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE()) AS bn_intoday_kgs
+    FROM HangXuat h;
+    SELECT
+        IFNULL(SUM(CASE WHEN h.TrangThai < 6 THEN h.pcs END), 0) AS hp_total_pcs,
+        IFNULL(SUM(CASE WHEN h.TrangThai < 6 THEN h.gw END), 0) AS hp_total_kgs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.pcs END), 0) AS hp_expyesterday_pcs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.gw END), 0) AS hp_expyesterday_kgs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() THEN h.pcs END), 0) AS hp_exptoday_pcs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() THEN h.gw END), 0) AS hp_exptoday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE()) AS hp_intoday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE()) AS hp_intoday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_kgs
+    FROM HangXuat h WHERE h.warehouse = 'HP';
+END$$
+
+-- The pieces of each MAWB in the warehouse for the booking file.
+CREATE PROCEDURE WebCTTruyVanHangXuat_TaiFile(IN iu VARCHAR(10), IN MAWB VARCHAR(20))
+BEGIN
+    SELECT c.SoMaWB AS MAWB, c.SoHAWB AS HAWB, h.flightNo AS ChuyenBay,
+           DATE_FORMAT(h.flightDateTime, '%c/%e/%Y %r') AS NgayBay, TIME(h.flightDateTime) AS GioBay, h.dest AS DiemDen,
+           c.SoKien, c.TrongLuong, c.KichThuoc, c.SoKien AS DIMPCS, c.KienSo AS DIMPCS2
+    FROM CanDim c LEFT JOIN HangXuat h ON h.mawb = c.SoMaWB
+    WHERE c.SoMaWB = MAWB ORDER BY c.SoHAWB, c.Id;
+END$$
+
+-- The MAWBs with weighing-slip or invoice images (iu 0: all, else those of one forwarder).
+CREATE PROCEDURE APP_S_QuanLyHangXuat_IMG(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT i.MAWB, h.flightNo, i.Loai, h.pcs, h.gw
+    FROM HangXuat_IMG i JOIN HangXuat h ON h.mawb = i.MAWB
+    WHERE iu = '0' OR h.fwd = FWD ORDER BY i.Id DESC;
+END$$
+
+CREATE PROCEDURE Web_GetKiemTon()
+BEGIN
+    SELECT k.GioKiem, k.GhiChu FROM KiemTon k ORDER BY k.GioKiem DESC LIMIT 1;
+END$$
+
+-- Pieces with no location: how many, then which.
+CREATE PROCEDURE WebDemViTriSai()
+BEGIN
+    SELECT COUNT(*) AS Vitri FROM CanDim c WHERE IFNULL(c.ViTri, '') = '';
+    SELECT c.SoDNN, c.ViTri, c.KienSo, c.FWD, c.NgayNhap, c.GioNhap FROM CanDim c WHERE IFNULL(c.ViTri, '') = '' ORDER BY c.NgayNhap, c.Id;
+END$$
+
+-- DNN whose pieces in the warehouse don't add up to the piece count declared on their HAWB plan.
+CREATE PROCEDURE WebDNNDS()
+BEGIN
+    SELECT c.SoDNN, k.EST_PCS AS SoKienKhaiBao, SUM(c.SoKien) AS SoKienThucTe
+    FROM CanDim c JOIN HangXuat_KeHoach k ON k.DO_DNN = c.SoDNN
+    GROUP BY c.SoDNN, k.EST_PCS HAVING SUM(c.SoKien) <> k.EST_PCS ORDER BY c.SoDNN;
+END$$
+
+-- DNN whose pieces stand at more than one location.
+CREATE PROCEDURE WebDNNKhacViTri()
+BEGIN
+    SELECT c.SoDNN, GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') AS ViTri
+    FROM CanDim c WHERE IFNULL(c.SoDNN, '') <> '' AND IFNULL(c.ViTri, '') <> ''
+    GROUP BY c.SoDNN HAVING COUNT(DISTINCT c.ViTri) > 1 ORDER BY c.SoDNN;
+END$$
+
+-- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
+-- 18 the forwarders.
+CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    CASE baocao
+    WHEN '1' THEN
+        SELECT h.mawb, h.dest, h.gw, h.numberPlate, DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat,
+               TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat, h.remark, h.NPAN, h.fwd
+        FROM HangXuat h
+        WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+          AND (IFNULL(FWD, '') IN ('', 'ALL') OR h.fwd = FWD)
+        ORDER BY h.exportDateTime;
+    WHEN '2' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '18' THEN
+        SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+DELIMITER ;

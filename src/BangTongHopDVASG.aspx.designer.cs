@@ -1,0 +1,7 @@
+namespace IXROLIX
+{
+    public partial class BangTongHopDVASG
+    {
+        protected global::System.Web.UI.WebControls.Button btnTruyVan;
+    }
+}
