@@ -1,0 +1,248 @@
+using System.Net.Sockets;
+using System.Text.Json;
+
+namespace IXROLIX.Tests;
+
+/// <summary>Export cargo: the export boards, look-ups, dimensions, images and reports.</summary>
+public class ExportCargoTests
+{
+    static readonly Random Rnd = new();
+    static string NewMawb() => "999" + Rnd.Next(10000000, 99999999);
+    static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
+
+    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
+
+    static void AddMawb(string mawb, string fwd, int trangThai = 0, string warehouse = "BN", int pcs = 10, string gw = "120.5")
+        => Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, KhachHang, warehouse, dest, exportDateTime, numberPlate, TrangThai) VALUES ('{mawb}', {pcs}, {gw}, 'CX767', NOW(), '{fwd}', 'KH{fwd}', '{warehouse}', 'HKG', NOW(), '29C12345', {trangThai})");
+
+    static void AddPiece(string mawb, string hawb, string dnn, string dim, int pcs, int kg, string vitri)
+        => Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoHAWB, SoDNN, KichThuoc, SoKien, TrongLuong, ViTri, FWD, NgayNhap, GioNhap, MaKho) VALUES ('{mawb}', '{hawb}', '{dnn}', '{dim}', {pcs}, {kg}, '{vitri}', 'AGI', CURDATE(), '08:00', 'BN')");
+
+    static async Task<Site> Admin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    static IEnumerable<string> Mawbs(JsonElement list, string field) => list.EnumerateArray().Select(x => x.GetProperty(field).GetString());
+
+    [Fact]
+    public async Task ExportBoardListsMawbsByStatusAndMovesThem()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI");
+        var all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
+        Assert.Contains(mawb, Mawbs(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.DoesNotContain(mawb, Mawbs(all.GetProperty("Accepted"), "mawbAccepted"));
+
+        await site.Call("QuanLyHangXuat.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mawb}\",\"status\":\"2\"}}}}");
+        all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
+        Assert.DoesNotContain(mawb, Mawbs(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.Contains(mawb, Mawbs(all.GetProperty("Accepted"), "mawbAccepted"));
+        Assert.Equal("1", Site.Sql("CARGO", $"SELECT NguoiCapNhat FROM HangXuat WHERE mawb = '{mawb}'")[0]);
+    }
+
+    [Fact]
+    public async Task DocumentChecksAreSetAndClearedWithWhoDidThem()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI", 2);
+        await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"check\"}}}}");
+        var check = D(await site.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("1", check.GetProperty("toKhaiCheck").GetString());
+        Assert.Equal("0", check.GetProperty("inLabelCheck").GetString());
+        Assert.Equal("Quản trị hệ thống", check.GetProperty("FullName4").GetString());
+
+        await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"uncheck\"}}}}");
+        check = D(await site.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("0", check.GetProperty("toKhaiCheck").GetString());
+    }
+
+    [Fact]
+    public async Task AirlinePrefixesAreAddedListedAndDeleted()
+    {
+        var site = await Admin();
+        string name = NewCode();
+        await site.Call("QuanLyHangXuat.aspx/InputChuyenBay", $"{{\"airlineAWWB\":{{\"items\":[{{\"DauAWB\":\"998\",\"AirlinesName\":\"{name}\",\"IATADesignator\":\"ZZ\",\"ICAODesignator\":\"ZZZ\",\"_CountryTerritory\":\"VN\"}}]}}}}");
+        var row = D(await site.Call("QuanLyHangXuat.aspx/reAirlineAwb", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray().Single(x => x.GetProperty("AirlinesName").GetString() == name);
+        Assert.Equal("998", row.GetProperty("DauAWB").GetString());
+
+        await site.Call("QuanLyHangXuat.aspx/deleteChuyenBay", $"{{\"ajaxGet\":{{\"get\":\"{row.GetProperty("ID").GetString()}\"}}}}");
+        Assert.Empty(Site.Sql("CARGO", $"SELECT ID FROM Airline_AWB WHERE AirlinesName = '{name}'"));
+    }
+
+    [Fact]
+    public async Task HawbsAreBookedOnAMawbAndShownOnItsLabels()
+    {
+        var site = await Admin();
+        string mawb = "997" + Rnd.Next(10000000, 99999999), hawb = NewCode(), airline = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator) VALUES ('997', '{airline}', 'Z7')");
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (HAWB, EST_PCS, DestHAWB, FWD) VALUES ('{hawb}', 3, 'LAX', 'AGI')");
+        await site.Call("QuanLyHangXuat.aspx/updateHAWBBooking", $"{{\"DataInput\":[{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"1\"}},{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}N\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"0\"}}]}}");
+
+        var hawbs = D(await site.Call("QuanLyHangXuat.aspx/ReMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
+        Assert.Equal(new[] { hawb, hawb + "N" }, Mawbs(hawbs, "HAWB").OrderBy(x => x));
+        Assert.Equal("1", Site.Sql("CARGO", $"SELECT COUNT(*) FROM HangXuat_KeHoach WHERE HAWB = '{hawb}'")[0]);
+
+        var label = D(await site.Call("QuanLyHangXuat.aspx/ReLabelMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("HAWB").GetString() == hawb);
+        Assert.Equal(airline, label.GetProperty("AirlinesName").GetString());
+        Assert.Equal("3", label.GetProperty("EST_PCSTotal").GetString());
+    }
+
+    [Fact]
+    public async Task DhlLabelsGoToThePrinterOnePerPiece()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, DestHAWB, DestMAWB, FWD) VALUES ('{mawb}', '{hawb}', 2, 'LAX', 'LAX', 'AGI')");
+        var printer = new TcpListener(System.Net.IPAddress.Loopback, 9100);
+        printer.Start();
+        var received = Task.Run(async () =>
+        {
+            var text = "";
+            for (int i = 0; i < 2; i++)
+            {
+                using var client = await printer.AcceptTcpClientAsync();
+                text += await new StreamReader(client.GetStream()).ReadToEndAsync();
+            }
+            return text;
+        });
+        var answer = await site.Call("QuanLyHangXuat.aspx/ReLabelMAWBDHL", $"{{\"ajaxGet4\":{{\"get1\":\"{mawb}\",\"get2\":\"127.0.0.1\",\"get3\":\"\",\"get4\":\"1\"}}}}");
+        var text = await received;
+        printer.Stop();
+        Assert.Equal("ok", D(answer).GetString());
+        Assert.Contains("^FD" + mawb[..3] + "-" + mawb[3..] + "^FS", text);
+        Assert.Contains("^FDH" + hawb + "+Y0002+^FS", text);
+    }
+
+    [Fact]
+    public async Task DimensionsAreLookedUpByMawbAndHawb()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), h1 = NewCode(), h2 = NewCode();
+        AddPiece(mawb, h1, "", "100x50x40", 2, 30, "A1");
+        AddPiece(mawb, h2, "", "60x40x30", 1, 12, "A2");
+
+        var byMawb = D(await site.Call("XemCanDim.aspx/reDim", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"\"}}}}"));
+        Assert.Equal(2, byMawb.GetProperty("dims").GetArrayLength());
+        Assert.Equal(new[] { h1, h2 }.OrderBy(x => x), Mawbs(byMawb.GetProperty("listHawb"), "Hawb").OrderBy(x => x));
+
+        var byHawb = D(await site.Call("XemCanDim.aspx/reDimtheohawb", $"{{\"ajaxGet2\":{{\"get1\":\"\",\"get2\":\"{h2}\"}}}}"));
+        Assert.Equal(mawb, byHawb.GetProperty("mawb").GetString());
+        Assert.Equal("60x40x30", byHawb.GetProperty("dims")[0].GetProperty("KichThuoc").GetString());
+
+        var both = D(await site.Call("XemCanDim.aspx/reDimHAWB", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"{h1}\"}}}}"));
+        Assert.Equal("2", both.GetProperty("kienSo").GetString());
+        var pieces = D(await site.Call("QuanLyHangXuat.aspx/reListMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
+        Assert.Equal(new[] { "A1", "A2" }, Mawbs(pieces, "ViTri").OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task CustomerSeesOnlyItsOwnForwardersMawbs()
+    {
+        string fwd = NewCode(), mine = NewMawb(), other = NewMawb();
+        int group = Rnd.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, '{fwd}', '{fwd}')");
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{fwd}', MD5('pw'), '{fwd}', {group})");
+        AddMawb(mine, fwd, 6);
+        AddMawb(other, "AGI", 6);
+        var site = new Site();
+        await site.LogIn(fwd, "pw");
+
+        var all = D(await site.Call("QuanLyHangXuatKhachHang.aspx/listAllExport", "{}"));
+        var complete = Mawbs(all.GetProperty("Complete"), "mawbComplete").ToList();
+        Assert.Contains(mine, complete);
+        Assert.DoesNotContain(other, complete);
+        Assert.Equal(new[] { fwd }, Mawbs(D(await site.Call("QuanLyHangXuatKhachHang.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+    }
+
+    [Fact]
+    public async Task ExportReportListsWhatLeftForOneForwarder()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6);
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var rows = D(await site.Call("QuanLyHangXuat.aspx/getBaoCaoHangXuat", $"{{\"ajaxGet3\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{fwd}\"}}}}"));
+        Assert.Equal(new[] { mawb }, Mawbs(rows, "SoMaWB"));
+        Assert.Equal("29C12345", rows[0].GetProperty("BKSXeXuat").GetString());
+        Assert.Contains(fwd, Mawbs(D(await site.Call("QuanLyHangXuat.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+    }
+
+    [Fact]
+    public async Task ExportStatisticsCountTodaysExports()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6, "BN", 7, "70");
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var day = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuatNgay", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("FWD").GetString() == fwd);
+        Assert.Equal("7", day.GetProperty("Pcs").GetString());
+        var all = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuat", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}"));
+        Assert.Contains(fwd, Mawbs(all.GetProperty("exp_FWDs"), "FWDS"));
+        Assert.Contains(all.GetProperty("expyear").EnumerateArray(), x => x.GetProperty("FWD").GetString() == fwd && x.GetProperty("month").GetString() == DateTime.Today.Month.ToString());
+
+        var board = D(await site.Call("QuanLyHangXuat.aspx/getExportStatus", "{\"ajaxGet\":{\"get\":\"\"}}"))[0];
+        Assert.True(int.Parse(board.GetProperty("bn_ExpToday_pcs").GetString()) >= 7);
+        var sanLuong = D(await site.Call("QuanLyHangXuat.aspx/getSanLuong", "{}"));
+        Assert.Contains(sanLuong.GetProperty("slt").EnumerateArray(), x => x.GetProperty("Kho").GetString() == "BN");
+    }
+
+    [Fact]
+    public async Task WarehouseChecksCountPiecesWithoutOrWithSeveralLocations()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), dnn = NewCode();
+        int before = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString());
+        int khacBefore = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString());
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "");
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B1");
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B2");
+        Assert.True(int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString()) >= before + 1);
+        Assert.True(int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString()) >= khacBefore + 1);
+        Site.Sql("CARGO", "INSERT INTO KiemTon (GioKiem, GhiChu) VALUES (NOW() + INTERVAL 1 DAY, 'Đã kiểm xong')");
+        Assert.Equal("Đã kiểm xong", D(await site.Call("QuanLyHangXuat.aspx/getKiemTon", "{}")).GetProperty("GhiChu").GetString());
+    }
+
+    [Fact]
+    public async Task WarehousePlanListsPiecesOfOneForwarder()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), dnn = NewCode();
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "C1");
+        Site.Sql("CARGO", $"UPDATE CanDim SET FWD = '{dnn}' WHERE SoDNN = '{dnn}'");
+        var rows = D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", $"{{\"ajaxGet\":{{\"get\":\"{dnn}\"}}}}"));
+        Assert.Equal(new[] { dnn }, Mawbs(rows, "SoDNN"));
+        Assert.Contains(dnn, Mawbs(D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", "{\"ajaxGet\":{\"get\":\"ALL\"}}")), "SoDNN"));
+    }
+
+    [Fact]
+    public async Task InvoiceImagesListTheirMawbs()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI", 6);
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_IMG (MAWB, Loai) VALUES ('{mawb}', 'HOADON')");
+        var row = D(await site.Call("XemAnhHoaDonXuat.aspx/reData", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray().Single(x => x.GetProperty("MAWB").GetString() == mawb);
+        Assert.Equal("HOADON", row.GetProperty("Type").GetString());
+        Assert.Equal("CX767", row.GetProperty("FlightNo").GetString());
+    }
+
+    [Fact]
+    public async Task SupervisionReportShowsTheRangeChosenOnThePage()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6);
+        await site.Get("XuatBaoCao.aspx");
+        string today = DateTime.Today.ToString("dd/MM/yyyy");
+        var page = await site.Post(new() { ["ctl00$MainContent$ddlTenBC"] = "1", ["ctl00$MainContent$txtTuNgay"] = today, ["ctl00$MainContent$txtDenNgay"] = today, ["ctl00$MainContent$btnShow"] = "Xem" });
+        Assert.StartsWith("/XuatBaoCao.aspx?BaoCao=1&Tu=", site.Location);
+        Assert.Contains("THỐNG KÊ GIÁM SÁT", page);
+        Assert.Contains(mawb, page);
+        Assert.Contains(fwd, Mawbs(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
+    }
+}
