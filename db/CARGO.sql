@@ -75,6 +75,8 @@ CREATE TABLE IF NOT EXISTS HangXuat (
     GetInJalvevia DATETIME,
     GetOutJalvevia DATETIME,
     TrangThai INT NOT NULL DEFAULT 0,
+    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
+    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
     NguoiCapNhat VARCHAR(20),
     NgayCapNhat DATETIME,
     inLabelCheck INT NOT NULL DEFAULT 0,
@@ -188,6 +190,14 @@ CREATE TABLE IF NOT EXISTS KiemTon (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     GioKiem DATETIME NOT NULL,
     GhiChu VARCHAR(100)
+);
+
+-- Notices and reported mistakes shown on the export status board (Loai: 'noti' or 'loi').
+CREATE TABLE IF NOT EXISTS HangXuat_ThongBao (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NoiDung VARCHAR(1000) NOT NULL,
+    Loai VARCHAR(10) NOT NULL DEFAULT 'noti',
+    NgayTao DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
 DELIMITER $$
@@ -547,6 +557,37 @@ BEGIN
         SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
     ELSE BEGIN END;
     END CASE;
+END$$
+
+-- The export status board (the same figures as the export board of QuanLyHangXuat).
+CREATE PROCEDURE Web_TrangThaiHangXuat()
+BEGIN
+    CALL Web_S_TrangThaiHangXuatExport();
+END$$
+
+CREATE PROCEDURE Web_TrangThaiHangXuat_ThongBao()
+BEGIN
+    SELECT t.Id, t.NoiDung FROM HangXuat_ThongBao t WHERE t.Loai = 'noti' ORDER BY t.NgayTao DESC, t.Id DESC;
+    SELECT t.Id, t.NoiDung FROM HangXuat_ThongBao t WHERE t.Loai = 'loi' ORDER BY t.NgayTao DESC, t.Id DESC;
+END$$
+
+-- One export MAWB in detail, its columns in the order of the page's boxes.
+CREATE PROCEDURE WebCTTruyVanHangXuat(IN tvsomawb VARCHAR(20))
+BEGIN
+    SELECT h.mawb, h.dest, h.fwd, DATE_FORMAT(h.sliDateTime, '%d/%m/%Y') AS NgayNhan, h.pcs,
+           h.TenHang, TIME_FORMAT(h.sliDateTime, '%H:%i') AS GioLamSLI,
+           (SELECT TIME_FORMAT(MAX(c.NgayCanThucTe), '%H:%i') FROM CanDim c WHERE c.SoMaWB = h.mawb) AS GioKTHang,
+           h.gw, h.flightNo, h.MaPV AS MaXuLy,
+           (SELECT GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') FROM CanDim c WHERE c.SoMaWB = h.mawb) AS ViTri,
+           t1.TenHienThi AS NhanVienKT, h.SanSang,
+           DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS NgayBay,
+           (SELECT GROUP_CONCAT(DISTINCT k.DO_DNN SEPARATOR ', ') FROM HangXuat_KeHoach k WHERE k.MAWB = h.mawb) AS ToKhaiHQ,
+           h.KhachHang AS MaDV, h.remark AS GhiChu, TIME_FORMAT(h.flightDateTime, '%H:%i') AS GioBay, h.MaTheoDoi AS SoBBBG,
+           DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat, h.NPAN AS SoNiemPhongHQ, t2.TenHienThi AS NVXuat,
+           h.DaXuat, h.numberPlate AS BKSXeXuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat,
+           h.MaPV AS SoNiemPhongAN, h.DuyetGiaoHangNBA AS GhiChuXuat
+    FROM HangXuat h LEFT JOIN TaiKhoan t1 ON t1.Id = h.NVCapNhatLabel LEFT JOIN TaiKhoan t2 ON t2.Id = h.NguoiCapNhat
+    WHERE h.mawb = tvsomawb;
 END$$
 
 DELIMITER ;
