@@ -245,4 +245,93 @@ public class ExportCargoTests
         Assert.Contains(mawb, page);
         Assert.Contains(fwd, Mawbs(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
     }
+
+    /// <summary>The posted name of the control whose id ends with id on the last page.</summary>
+    static string Name(Site site, string id) => System.Text.RegularExpressions.Regex.Match(site.Page, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+
+    [Fact]
+    public async Task StatusBoardShowsMawbsByStatusAndOpensTheVolumeReport()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 5);
+        var page = await site.Get("TrangThaiHangXuat.aspx");
+        Assert.Contains(mawb, page);
+        var board = D(await site.Call("TrangThaiHangXuat.aspx/getExportStatus", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}"))[0];
+        Assert.True(int.Parse(board.GetProperty("bn_Total_pcs").GetString()) >= 10);
+
+        string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        page = await site.Post(new() { [Name(site, "ASPxDateNgayDau")] = today, [Name(site, "ASPxDateNgayCuoi")] = today, [Name(site, "ASPxButton1")] = "Xem" });
+        Assert.StartsWith("/BaoCaoXuatKho.aspx?ngaydau=", site.Location);
+        Assert.Contains(mawb, page);
+    }
+
+    [Fact]
+    public async Task StatusBoardNoticesAndMistakesAreListed()
+    {
+        var site = await Admin();
+        string note = NewCode(), loi = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_ThongBao (NoiDung, Loai) VALUES ('{note}', 'noti'), ('{loi}', 'loi')");
+        var list = D(await site.Call("TrangThaiHangXuat.aspx/getNoti", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}")).EnumerateArray().ToList();
+        Assert.Equal("noti", list.Single(x => x.GetProperty("noti_content").GetString() == note).GetProperty("noti_type").GetString());
+        Assert.Equal("mistake", list.Single(x => x.GetProperty("noti_content").GetString() == loi).GetProperty("noti_type").GetString());
+    }
+
+    [Fact]
+    public async Task HandoverOfGoodsAndDocumentsIsSavedThenChanged()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|0|09:30", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "ckbDaGiaoDOC")] = "on", [Name(site, "txtNgayGiaoDOC")] = "14/12/2026", [Name(site, "txtGioGiaoDOC")] = "11:00", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|1|11:00", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoDOC) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+    }
+
+    [Fact]
+    public async Task MawbLookUpFillsItsDetailsAndPieces()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        AddMawb(mawb, "AGI", 3);
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "D4");
+        await site.Get("TruyVanHangXuat.aspx");
+        var page = await site.Post(new() { [Name(site, "ASPxtxtSoMaWB")] = mawb, [Name(site, "btnLoc")] = "Lọc" });
+        Assert.Contains($"value=\"{mawb}\"", page);
+        Assert.Contains("value=\"29C12345\"", page);
+        Assert.Contains("Sẵn sàng", page);
+        Assert.Contains("Đã xuất", page);
+        Assert.Contains(hawb, page);
+        Assert.Contains("D4", page);
+    }
+
+    [Fact]
+    public async Task ExportChartShowsTheChosenDays()
+    {
+        var site = await Admin();
+        AddMawb(NewMawb(), "AGI", 6, "BN", 3, "33");
+        var page = await site.Get("DoThiXuatHang.aspx");
+        string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        Assert.Contains("Số kiện", page);
+        string total = Site.Sql("CARGO", "SELECT SUM(pcs) FROM HangXuat WHERE DATE(exportDateTime) = CURDATE()").Single();
+        Assert.Contains(">" + total + "<", page);
+        string old = DateTime.Today.AddDays(-30).ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        page = await site.Post(new() { [Name(site, "ASPxDateEdit1")] = old, [Name(site, "ASPxDateEdit2")] = old, [Name(site, "ASPxButton1")] = "Xem" });
+        Assert.DoesNotContain(">" + total + "<", page);
+    }
+
+    [Fact]
+    public async Task AsgExportReportListsWarehouses()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6, "HP");
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var row = D(await site.Call("TrangThaiHangXuatASG.aspx/getBaoCaoHangXuat", $"{{\"ajaxGet3\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{fwd}\"}}}}"))[0];
+        Assert.Equal(mawb, row.GetProperty("SoMaWB").GetString());
+        Assert.Equal("HP", row.GetProperty("Warehouse").GetString());
+    }
 }
