@@ -1191,7 +1191,7 @@ namespace IXROLIX
                         SoMaWB = ds.Tables[0].Rows[i]["MAWB"].ToString().Trim(),
                         SoHAWB = ds.Tables[0].Rows[i]["HAWB"].ToString().Trim(),
                         ChuyenBay = ds.Tables[0].Rows[i]["ChuyenBay"].ToString().Trim(),
-                        NgayBayBK = OPS.returnDateTime(ds.Tables[0].Rows[i]["NgayBay"].ToString().Trim(), "d"),
+                        NgayBayBK = TruyVanHangXuat.returnDateTime(ds.Tables[0].Rows[i]["NgayBay"].ToString().Trim(), "d"),
                         GioBayBK = ds.Tables[0].Rows[i]["GioBay"].ToString().Trim(),
                         DiemDen = ds.Tables[0].Rows[i]["DiemDen"].ToString().Trim(),
                         SoKien = ds.Tables[0].Rows[i]["SoKien"].ToString().Trim(),
@@ -1257,9 +1257,9 @@ namespace IXROLIX
             public string FullName5 { get; set; }
         }
 
-        private static string user = "ftp_upload";
-        private static string pass = "<ftp-password>";
-        private static string ftp = "ftp://192.168.99.20:1003/EI/";
+        private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+        private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
+        private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "EI/";
         public static void Save_TaifileExcelToFTP(string filename, List<TaifileExcel> taifileExcels)
         {
             using (Stream saveStream = Create_TaifileExcelFile(taifileExcels))
@@ -1310,8 +1310,8 @@ namespace IXROLIX
         {
             string link = "";
             string ftp2 = "";
-            string user1 = "ftp_upload";
-            string pass1 = "<ftp-password>";
+            string user1 = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
+            string pass1 = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
             string folderName12 = "BAOCAO/TEMP";
             WebClient m_wcftp = new WebClient();
             m_wcftp.Credentials = new System.Net.NetworkCredential(user1, pass1);

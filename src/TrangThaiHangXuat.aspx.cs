@@ -209,7 +209,7 @@ namespace IXROLIX
         }
 
 
-        public void GenScriptPageLoad(Control c, string js)
+        public void GenScriptPageLoad(System.Web.UI.Control c, string js)
         {
             string script = "$(document).ready(function(){ ";
             script += js + " });";
@@ -217,7 +217,7 @@ namespace IXROLIX
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), script, true);
         }
 
-        public void GenScript(Control c, string js)
+        public void GenScript(System.Web.UI.Control c, string js)
         {
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), js, true);
         }

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
-using DevExpress.Web.Data;
-using DevExpress.Xpo;
 using Common;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
@@ -41,7 +36,7 @@ namespace IXROLIX.ThanhToan
 
             String ftpDirectory = "BAOCAO/TEMP";
 
-            wc.Credentials = new NetworkCredential("<FTP_USERNAME>", "<FTP_PASSWORD>");
+            wc.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
 
             remoteFilePath = ftp + ftpDirectory + "/HCS_IXROLIX_SFMTL_TEMP.xlsx";
 

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraReports.UI;
 using System.Web.Configuration;
-using DevExpress.XtraPrinting;
 using System.Net;
 using System.Net.Http.Headers;
 using IXROLIX.Classes;
@@ -35,7 +34,7 @@ namespace IXROLIX.ThanhToan
             String url = "";
             byte[] excelData=null;
             string folderName = "BAOCAO/TEMP";
-            request.Credentials = new NetworkCredential("ftp_upload", "<FTP_PASSWORD>");
+            request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folderName + "/HCS_IXROLIX_APLITM_TEMP.xlsx";
             try
             {
