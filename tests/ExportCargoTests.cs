@@ -33,6 +33,7 @@ public class ExportCargoTests
         var site = await Admin();
         string mawb = NewMawb();
         AddMawb(mawb, "AGI");
+        await site.Get("QuanLyHangXuat.aspx");
         var all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
         Assert.Contains(mawb, Mawbs(all.GetProperty("Booking"), "mawbBooking"));
         Assert.DoesNotContain(mawb, Mawbs(all.GetProperty("Accepted"), "mawbAccepted"));
@@ -78,8 +79,9 @@ public class ExportCargoTests
     public async Task HawbsAreBookedOnAMawbAndShownOnItsLabels()
     {
         var site = await Admin();
-        string mawb = "997" + Rnd.Next(10000000, 99999999), hawb = NewCode(), airline = NewCode();
-        Site.Sql("CARGO", $"INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator) VALUES ('997', '{airline}', 'Z7')");
+        string prefix = Enumerable.Range(100, 800).Select(x => x.ToString()).Except(Site.Sql("CARGO", "SELECT DauAWB FROM Airline_AWB")).First();
+        string mawb = prefix + Rnd.Next(10000000, 99999999), hawb = NewCode(), airline = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator) VALUES ('{prefix}', '{airline}', 'Z7')");
         Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (HAWB, EST_PCS, DestHAWB, FWD) VALUES ('{hawb}', 3, 'LAX', 'AGI')");
         await site.Call("QuanLyHangXuat.aspx/updateHAWBBooking", $"{{\"DataInput\":[{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"1\"}},{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}N\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"0\"}}]}}");
 
@@ -299,7 +301,7 @@ public class ExportCargoTests
         AddMawb(mawb, "AGI", 3);
         AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "D4");
         await site.Get("TruyVanHangXuat.aspx");
-        var page = await site.Post(new() { [Name(site, "ASPxtxtSoMaWB")] = mawb, [Name(site, "btnLoc")] = "Lọc" });
+        var page = System.Net.WebUtility.HtmlDecode(await site.Post(new() { [Name(site, "ASPxtxtSoMaWB")] = mawb, [Name(site, "btnLoc")] = "Lọc" }));
         Assert.Contains($"value=\"{mawb}\"", page);
         Assert.Contains("value=\"29C12345\"", page);
         Assert.Contains("Sẵn sàng", page);
