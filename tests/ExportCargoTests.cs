@@ -336,4 +336,56 @@ public class ExportCargoTests
         Assert.Equal(mawb, row.GetProperty("SoMaWB").GetString());
         Assert.Equal("HP", row.GetProperty("Warehouse").GetString());
     }
+
+    static string FtpDir => Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR");
+
+    static string SheetText(string file)
+    {
+        using var zip = System.IO.Compression.ZipFile.OpenRead(file);
+        return string.Concat(zip.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
+    }
+
+    [Fact]
+    public async Task BookingFilesAreWrittenToTheFileServerFromTheTemplate()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        AddMawb(mawb, "AGI", 2);
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E1");
+        await site.Get("QuanLyHangXuat.aspx");
+        Assert.Equal("ok", D(await site.Call("QuanLyHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
+        var text = SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", mawb + ".xlsx"));
+        Assert.Contains(hawb, text);
+        Assert.Contains(">Total<", text);
+
+        await site.Get("TruyVanHangXuat.aspx");
+        Assert.Equal("ok", D(await site.Call("TruyVanHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
+        Assert.Contains(hawb, SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", "EI.xlsx")));
+    }
+
+    [Fact]
+    public async Task DimensionSheetGetsTheChargeableWeight()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode(), file = NewCode();
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E2");
+        await site.Get("XemCanDim.aspx");
+        Assert.Equal("ok", D(await site.Call("XemCanDim.aspx/reDimExcel", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"{file}\"}}}}")).GetString());
+        var text = SheetText(Path.Combine(FtpDir, "CanDim", "BAOCAO", file + ".xlsx"));
+        Assert.Contains("<c r=\"D2\" s=\"1\"><v>80</v>", text);
+        Assert.Contains("<v>0.48</v>", text);
+    }
+
+    [Fact]
+    public async Task InvoiceImagesOfAMawbAreListedFromTheFileServer()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        Directory.CreateDirectory(Path.Combine(FtpDir, "HoaDon", mawb));
+        File.WriteAllText(Path.Combine(FtpDir, "HoaDon", mawb, "hoadon1.jpg"), "12345");
+        await site.Get("XemAnhHoaDonXuat.aspx");
+        var file = D(await site.Call("XemAnhHoaDonXuat.aspx/reFileDinhKemHangXuat", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("hoadon1.jpg", file.GetProperty("filename").GetString());
+        Assert.Equal("5", file.GetProperty("filesize").GetString());
+    }
 }
