@@ -997,7 +997,8 @@ BEGIN
 END$$
 
 -- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
--- 18 the forwarders.
+-- 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
+-- cut-offs, 18 the forwarders.
 CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
 BEGIN
     CASE baocao
@@ -1012,6 +1013,28 @@ BEGIN
         SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
         FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
         GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '10' THEN
+        SELECT IFNULL(h.warehouse, '') AS MaKho, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY IFNULL(h.warehouse, '') ORDER BY MaKho;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '11' THEN
+        SELECT h.dest, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.dest ORDER BY h.dest;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '15' THEN
+        SELECT h.mawb, h.pcs AS sokien, h.gw AS trongluong, h.flightNo AS chuyenbay,
+               DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS ngaybay, TIME_FORMAT(h.flightDateTime, '%H:%i') AS giobay,
+               h.dest AS diemden, IFNULL(DATE_FORMAT(h.sliDateTime, '%d/%m/%Y'), '') AS ngaylamsli,
+               IFNULL(TIME_FORMAT(h.sliDateTime, '%H:%i'), '') AS giolamsli, h.numberPlate AS bksxexuat,
+               DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS ngayxuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS gioxuat,
+               h.fwd, IFNULL(DATE_FORMAT(h.cutot, '%d/%m/%Y %H:%i'), '') AS cutot,
+               IFNULL(DATE_FORMAT(h.cute, '%d/%m/%Y %H:%i'), '') AS cute
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY h.exportDateTime;
     WHEN '18' THEN
         SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
     ELSE BEGIN END;
