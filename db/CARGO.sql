@@ -701,7 +701,7 @@ END$$
 -- The customer's view: the same lists for the customer's own forwarder code.
 CREATE PROCEDURE Web_S_QuanLyHangXuat_KhachHang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
 BEGIN
-    CALL WEB_S_QuanLyHangXuat(iu, IFNULL(NULLIF(FWD, 'ALL'), ''));
+    CALL WEB_S_QuanLyHangXuat(iu, FWD);
 END$$
 
 CREATE PROCEDURE Web_S_QuanLyHangXuat_FWD(IN iu VARCHAR(10))

@@ -257,7 +257,11 @@ public class ExportCargoTests
         var site = await Admin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 5);
+        int Working(string page) => int.Parse(System.Text.RegularExpressions.Regex.Match(page, "VSIP:&nbsp; </span><span[^>]*>(\\d+)</span>").Groups[1].Value);
+        int before = Working(await site.Get("TrangThaiHangXuat.aspx"));
+        Site.Sql("ChamCong", $"INSERT INTO TrangThaiNhanVien (NVID, Ngay, GioVao, TrangThai, DiaDiem) VALUES ({Rnd.Next(1000000, 9999999)}, CURDATE(), '08:00', 'Working', 'VSIP')");
         var page = await site.Get("TrangThaiHangXuat.aspx");
+        Assert.True(Working(page) >= before + 1);
         Assert.Contains(mawb, page);
         var board = D(await site.Call("TrangThaiHangXuat.aspx/getExportStatus", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}"))[0];
         Assert.True(int.Parse(board.GetProperty("bn_Total_pcs").GetString()) >= 10);
