@@ -1150,7 +1150,7 @@ BEGIN
 END$$
 
 -- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
--- 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
+-- 6 weight by forwarder and destination per month of the year, 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
 -- cut-offs, 18 the forwarders.
 CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
 BEGIN
@@ -1166,6 +1166,10 @@ BEGIN
         SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
         FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
         GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '6' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS TrongLuong, MONTH(h.exportDateTime) AS Thang
+        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(tungay)
+        GROUP BY h.fwd, h.dest, MONTH(h.exportDateTime) ORDER BY h.fwd, h.dest, Thang;
     WHEN '10' THEN
         SELECT IFNULL(h.warehouse, '') AS MaKho, SUM(h.gw) AS TrongLuong
         FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)

@@ -397,13 +397,17 @@ public class ExportCargoTests
     public async Task ReportsSumByWarehouseAndMeasureTimesAgainstCutOffs()
     {
         var site = await Admin();
-        string mawb = NewMawb(), kho = NewCode();
-        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, fwd, warehouse, dest, sliDateTime, cute, exportDateTime, cutot, TrangThai) VALUES ('{mawb}', 4, 44.5, 'AGI', '{kho}', 'NRT', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 930 MINUTE, 6)");
+        string mawb = NewMawb(), kho = NewCode(), fwd = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, fwd, warehouse, dest, sliDateTime, cute, exportDateTime, cutot, TrangThai) VALUES ('{mawb}', 4, 44.5, '{fwd}', '{kho}', 'NRT', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 930 MINUTE, 6)");
         string day = DateTime.Today.ToString("yyyy/MM/dd");
         var page = await site.Get($"XuatBaoCao.aspx?BaoCao=15&Tu={day}&Den={day}&FWD=ALL");
         var row = System.Text.RegularExpressions.Regex.Match(page, "<tr><td>\\d+</td><td>" + mawb + "</td>.*?</tr>").Value;
         Assert.Contains("<td>5h30p</td>", row);
         Assert.Contains("<td>1h0p</td>", row);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=6&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($">{fwd}</td><td>NRT</td>", page);
+        Assert.Contains($"{fwd} Total", page);
 
         page = await site.Get($"XuatBaoCao.aspx?BaoCao=10&Tu={day}&Den={day}&FWD=ALL");
         Assert.Contains($"<td>{kho}</td><td>44.50</td>", page);
