@@ -405,6 +405,9 @@ public class ExportCargoTests
         Assert.Contains("<td>5h30p</td>", row);
         Assert.Contains("<td>1h0p</td>", row);
 
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=2&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{fwd}</td><td>NRT</td><td>44.50</td><td>{DateTime.Today:dd/MM/yyyy}</td>", page);
+
         page = await site.Get($"XuatBaoCao.aspx?BaoCao=6&Tu={day}&Den={day}&FWD=ALL");
         Assert.Contains($">{fwd}</td><td>NRT</td>", page);
         Assert.Contains($"{fwd} Total", page);
