@@ -289,12 +289,12 @@ public class ExportCargoTests
         var site = await Admin();
         string mawb = NewMawb();
         await site.Get("TrangThaiHangXuat.aspx");
-        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "btncapnhat")] = "Cập nhật" });
-        Assert.Equal("1|0|09:30", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "ckbDaGiaoDOC")] = "on", [Name(site, "txtNgayGiaoDOC")] = "14/12/2026", [Name(site, "txtGioGiaoDOC")] = "11:00", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|1|09:30|11:00", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang, '|', GioGiaoDOC) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
 
         await site.Get("TrangThaiHangXuat.aspx");
-        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "ckbDaGiaoDOC")] = "on", [Name(site, "txtNgayGiaoDOC")] = "14/12/2026", [Name(site, "txtGioGiaoDOC")] = "11:00", [Name(site, "btncapnhat")] = "Cập nhật" });
-        Assert.Equal("1|1|11:00", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoDOC) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "10:15", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|0|10:15", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
     }
 
     [Fact]

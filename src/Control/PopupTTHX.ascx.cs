@@ -75,21 +75,10 @@ namespace IXROLIX.Control
                         sqlCmd.Parameters.AddWithValue("@MAWB", txtMAWB.Text);
                         sqlCmd.Parameters.AddWithValue("@DaGiaoHang", ckbDaGiaoHang.Checked);
                         sqlCmd.Parameters.AddWithValue("@DaGiaoDOC", ckbDaGiaoDOC.Checked);
-                        // The date and time parameters are added only when their box is checked,
-                        // yet the SQL always refers to them; with a box unchecked, the statement
-                        // has no value for those names.
-                        if (ckbDaGiaoHang.Checked)
-                        {
-                            sqlCmd.Parameters.AddWithValue("@NgayGiaoHang", txtNgayGiaoHang.Text);
-                            sqlCmd.Parameters.AddWithValue("@GioGiaoHang", txtGioGiaoHang.Text);
-
-                        }
-                        if (ckbDaGiaoDOC.Checked)
-                        {
-                            sqlCmd.Parameters.AddWithValue("@NgayGiaoDOC", txtNgayGiaoDOC.Text);
-                            sqlCmd.Parameters.AddWithValue("@GioGiaoDOC", txtGioGiaoDOC.Text);
-
-                        }
+                        sqlCmd.Parameters.AddWithValue("@NgayGiaoHang", txtNgayGiaoHang.Text);
+                        sqlCmd.Parameters.AddWithValue("@GioGiaoHang", txtGioGiaoHang.Text);
+                        sqlCmd.Parameters.AddWithValue("@NgayGiaoDOC", txtNgayGiaoDOC.Text);
+                        sqlCmd.Parameters.AddWithValue("@GioGiaoDOC", txtGioGiaoDOC.Text);
 
                         // ==> Execute the command and clean-up
                         try
