@@ -1068,7 +1068,7 @@ namespace IXROLIX
         [WebMethod]
         public static string ChangeStatus(completeDetails comde)
         {
-            pr.WebStatus("1", "", comde.mawb, "1", comde.status, userid);
+            pr.WebStatus("1", "", comde.mawb, "1", comde.status, HttpContext.Current.Session["WebUID"].ToString());
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "WebStatus", "swp", pr.pname, pr.pvalue);
             return "Đã cập nhật thành công!";
         }

@@ -159,6 +159,9 @@ public class ExportCargoTests
         Assert.Contains(mine, complete);
         Assert.DoesNotContain(other, complete);
         Assert.Equal(new[] { fwd }, Mawbs(D(await site.Call("QuanLyHangXuatKhachHang.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+
+        await site.Call("QuanLyHangXuatKhachHang.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mine}\",\"status\":\"5\"}}}}");
+        Assert.Equal(Site.Sql("CARGO", $"SELECT CONCAT('5|', Id) FROM TaiKhoan WHERE TaiKhoan = '{fwd}'").Single(), Site.Sql("CARGO", $"SELECT CONCAT(TrangThai, '|', NguoiCapNhat) FROM HangXuat WHERE mawb = '{mine}'").Single());
     }
 
     [Fact]
