@@ -18,9 +18,14 @@
         <asp:ListItem Value="17" Text="Thống kê SOP JALVEVIA" />
         <asp:ListItem Value="HT-LANVAFEN-HSD" Text="Hạn sử dụng hàng tồn kho LANVAFEN" />
     </asp:DropDownList>
-    <asp:DropDownList ID="ddlFWD1" runat="server">
+    <asp:DropDownList ID="ddlFWD1" runat="server" DataSourceID="SqlDataSourceFWD" DataTextField="FWD" DataValueField="FWD" AppendDataBoundItems="true">
         <asp:ListItem Value="ALL" Text="ALL" />
     </asp:DropDownList>
+    <asp:SqlDataSource ID="SqlDataSourceFWD" runat="server" ConnectionString="<%$ ConnectionStrings:CARGOConnectionString %>" SelectCommand="WebBaoCao" SelectCommandType="StoredProcedure">
+        <SelectParameters>
+            <asp:Parameter Name="baocao" DefaultValue="18" Type="String" />
+        </SelectParameters>
+    </asp:SqlDataSource>
     <asp:TextBox ID="txtTuNgay" runat="server" placeholder="dd/MM/yyyy" />
     <asp:TextBox ID="txtDenNgay" runat="server" placeholder="dd/MM/yyyy" />
     <asp:Button ID="btnShow" runat="server" Text="Xem" OnClick="btnShow_Click" />

@@ -249,6 +249,14 @@ public class ExportCargoTests
         Assert.Contains("THỐNG KÊ GIÁM SÁT", page);
         Assert.Contains(mawb, page);
         Assert.Contains(fwd, Mawbs(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
+
+        string other = NewMawb();
+        AddMawb(other, "AGI", 6);
+        await site.Get("XuatBaoCao.aspx");
+        page = await site.Post(new() { ["ctl00$MainContent$ddlTenBC"] = "1", ["ctl00$MainContent$ddlFWD1"] = fwd, ["ctl00$MainContent$txtTuNgay"] = today, ["ctl00$MainContent$txtDenNgay"] = today, ["ctl00$MainContent$btnShow"] = "Xem" });
+        Assert.EndsWith("&FWD=" + fwd, site.Location);
+        Assert.Contains(mawb, page);
+        Assert.DoesNotContain(other, page);
     }
 
     /// <summary>The posted name of the control whose id ends with id on the last page.</summary>
