@@ -242,6 +242,7 @@ namespace IXROLIX
 
         protected void gridKHVC_CustomButtonCallback(object sender, ASPxGridViewCustomButtonCallbackEventArgs e)
         {
+            getmawb = ((ASPxGridView)sender).GetRowValues(e.VisibleIndex, "MAWB");
             if (e.ButtonID == "BtnEdit")
                 ASPxWebControl.RedirectOnCallback("~/NhapDaiLy.aspx?MAWB=" + getmawb);
             if (e.ButtonID == "BtnPrint") ASPxWebControl.RedirectOnCallback("~/ConsolManifest.aspx?MAWB=" + getmawb);

@@ -284,6 +284,22 @@ public class ExportCargoTests
     }
 
     [Fact]
+    public async Task TransportPlanButtonsOpenTheMawbsEntryAndManifest()
+    {
+        var site = await Admin();
+        string mawb = "000" + Rnd.Next(10000000, 99999999);
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{NewCode()}', 1, 'AGI')");
+        string row = Site.Sql("CARGO", $"SELECT COUNT(*) FROM (SELECT DISTINCT MAWB, FWD FROM HangXuat_KeHoach WHERE MAWB < '{mawb}') x").Single();
+        const string grid = "ctl00$MainContent$ASPxGridViewKHVC";
+        Assert.Contains(grid, await site.Get("TrangThaiHangXuat.aspx"));
+        await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + row });
+        Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnPrint|" + row });
+        Assert.Equal("/ConsolManifest.aspx?MAWB=" + mawb, site.Location);
+    }
+
+    [Fact]
     public async Task StatusBoardNoticesAndMistakesAreListed()
     {
         var site = await Admin();
