@@ -287,11 +287,12 @@ public class ExportCargoTests
     public async Task TransportPlanButtonsOpenTheMawbsEntryAndManifest()
     {
         var site = await Admin();
-        string mawb = "000" + Rnd.Next(10000000, 99999999);
-        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{NewCode()}', 1, 'AGI')");
+        string mawb = "000" + Rnd.Next(10000000, 99999999), hawb = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{hawb}', 1, 'AGI')");
         string row = Site.Sql("CARGO", $"SELECT COUNT(*) FROM (SELECT DISTINCT MAWB, FWD FROM HangXuat_KeHoach WHERE MAWB < '{mawb}') x").Single();
         const string grid = "ctl00$MainContent$ASPxGridViewKHVC";
-        Assert.Contains(grid, await site.Get("TrangThaiHangXuat.aspx"));
+        var page = await site.Get("TrangThaiHangXuat.aspx");
+        Assert.Matches($"<td>{mawb}</td><td>AGI</td>\\s*</tr><tr>\\s*<td colspan=\"3\">[\\s\\S]*?<td>1</td><td>{hawb}</td>", page);
         await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + row });
         Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
         await site.Get("TrangThaiHangXuat.aspx");
