@@ -25,7 +25,7 @@ public class ExportCargoTests
         return site;
     }
 
-    static IEnumerable<string> Mawbs(JsonElement list, string field) => list.EnumerateArray().Select(x => x.GetProperty(field).GetString());
+    static IEnumerable<string> Field(JsonElement list, string field) => list.EnumerateArray().Select(x => x.GetProperty(field).GetString());
 
     [Fact]
     public async Task ExportBoardListsMawbsByStatusAndMovesThem()
@@ -35,13 +35,13 @@ public class ExportCargoTests
         AddMawb(mawb, "AGI");
         await site.Get("QuanLyHangXuat.aspx");
         var all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
-        Assert.Contains(mawb, Mawbs(all.GetProperty("Booking"), "mawbBooking"));
-        Assert.DoesNotContain(mawb, Mawbs(all.GetProperty("Accepted"), "mawbAccepted"));
+        Assert.Contains(mawb, Field(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.DoesNotContain(mawb, Field(all.GetProperty("Accepted"), "mawbAccepted"));
 
         await site.Call("QuanLyHangXuat.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mawb}\",\"status\":\"2\"}}}}");
         all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
-        Assert.DoesNotContain(mawb, Mawbs(all.GetProperty("Booking"), "mawbBooking"));
-        Assert.Contains(mawb, Mawbs(all.GetProperty("Accepted"), "mawbAccepted"));
+        Assert.DoesNotContain(mawb, Field(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.Contains(mawb, Field(all.GetProperty("Accepted"), "mawbAccepted"));
         Assert.Equal("1", Site.Sql("CARGO", $"SELECT NguoiCapNhat FROM HangXuat WHERE mawb = '{mawb}'")[0]);
     }
 
@@ -86,7 +86,7 @@ public class ExportCargoTests
         await site.Call("QuanLyHangXuat.aspx/updateHAWBBooking", $"{{\"DataInput\":[{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"1\"}},{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}N\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"0\"}}]}}");
 
         var hawbs = D(await site.Call("QuanLyHangXuat.aspx/ReMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
-        Assert.Equal(new[] { hawb, hawb + "N" }, Mawbs(hawbs, "HAWB").OrderBy(x => x));
+        Assert.Equal(new[] { hawb, hawb + "N" }, Field(hawbs, "HAWB").OrderBy(x => x));
         Assert.Equal("1", Site.Sql("CARGO", $"SELECT COUNT(*) FROM HangXuat_KeHoach WHERE HAWB = '{hawb}'")[0]);
 
         var label = D(await site.Call("QuanLyHangXuat.aspx/ReLabelMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("HAWB").GetString() == hawb);
@@ -130,7 +130,7 @@ public class ExportCargoTests
 
         var byMawb = D(await site.Call("XemCanDim.aspx/reDim", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"\"}}}}"));
         Assert.Equal(2, byMawb.GetProperty("dims").GetArrayLength());
-        Assert.Equal(new[] { h1, h2 }.OrderBy(x => x), Mawbs(byMawb.GetProperty("listHawb"), "Hawb").OrderBy(x => x));
+        Assert.Equal(new[] { h1, h2 }.OrderBy(x => x), Field(byMawb.GetProperty("listHawb"), "Hawb").OrderBy(x => x));
 
         var byHawb = D(await site.Call("XemCanDim.aspx/reDimtheohawb", $"{{\"ajaxGet2\":{{\"get1\":\"\",\"get2\":\"{h2}\"}}}}"));
         Assert.Equal(mawb, byHawb.GetProperty("mawb").GetString());
@@ -139,7 +139,7 @@ public class ExportCargoTests
         var both = D(await site.Call("XemCanDim.aspx/reDimHAWB", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"{h1}\"}}}}"));
         Assert.Equal("2", both.GetProperty("kienSo").GetString());
         var pieces = D(await site.Call("QuanLyHangXuat.aspx/reListMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
-        Assert.Equal(new[] { "A1", "A2" }, Mawbs(pieces, "ViTri").OrderBy(x => x));
+        Assert.Equal(new[] { "A1", "A2" }, Field(pieces, "ViTri").OrderBy(x => x));
     }
 
     [Fact]
@@ -155,10 +155,10 @@ public class ExportCargoTests
         await site.LogIn(fwd, "pw");
 
         var all = D(await site.Call("QuanLyHangXuatKhachHang.aspx/listAllExport", "{}"));
-        var complete = Mawbs(all.GetProperty("Complete"), "mawbComplete").ToList();
+        var complete = Field(all.GetProperty("Complete"), "mawbComplete").ToList();
         Assert.Contains(mine, complete);
         Assert.DoesNotContain(other, complete);
-        Assert.Equal(new[] { fwd }, Mawbs(D(await site.Call("QuanLyHangXuatKhachHang.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+        Assert.Equal(new[] { fwd }, Field(D(await site.Call("QuanLyHangXuatKhachHang.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
 
         await site.Call("QuanLyHangXuatKhachHang.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mine}\",\"status\":\"5\"}}}}");
         Assert.Equal(Site.Sql("CARGO", $"SELECT CONCAT('5|', Id) FROM TaiKhoan WHERE TaiKhoan = '{fwd}'").Single(), Site.Sql("CARGO", $"SELECT CONCAT(TrangThai, '|', NguoiCapNhat) FROM HangXuat WHERE mawb = '{mine}'").Single());
@@ -172,9 +172,9 @@ public class ExportCargoTests
         AddMawb(mawb, fwd, 6);
         string today = DateTime.Today.ToString("yyyy-MM-dd");
         var rows = D(await site.Call("QuanLyHangXuat.aspx/getBaoCaoHangXuat", $"{{\"ajaxGet3\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{fwd}\"}}}}"));
-        Assert.Equal(new[] { mawb }, Mawbs(rows, "SoMaWB"));
+        Assert.Equal(new[] { mawb }, Field(rows, "SoMaWB"));
         Assert.Equal("29C12345", rows[0].GetProperty("BKSXeXuat").GetString());
-        Assert.Contains(fwd, Mawbs(D(await site.Call("QuanLyHangXuat.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+        Assert.Contains(fwd, Field(D(await site.Call("QuanLyHangXuat.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
     }
 
     [Fact]
@@ -187,7 +187,7 @@ public class ExportCargoTests
         var day = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuatNgay", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("FWD").GetString() == fwd);
         Assert.Equal("7", day.GetProperty("Pcs").GetString());
         var all = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuat", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}"));
-        Assert.Contains(fwd, Mawbs(all.GetProperty("exp_FWDs"), "FWDS"));
+        Assert.Contains(fwd, Field(all.GetProperty("exp_FWDs"), "FWDS"));
         Assert.Contains(all.GetProperty("expyear").EnumerateArray(), x => x.GetProperty("FWD").GetString() == fwd && x.GetProperty("month").GetString() == DateTime.Today.Month.ToString());
 
         var board = D(await site.Call("QuanLyHangXuat.aspx/getExportStatus", "{\"ajaxGet\":{\"get\":\"\"}}"))[0];
@@ -220,8 +220,8 @@ public class ExportCargoTests
         AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "C1");
         Site.Sql("CARGO", $"UPDATE CanDim SET FWD = '{dnn}' WHERE SoDNN = '{dnn}'");
         var rows = D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", $"{{\"ajaxGet\":{{\"get\":\"{dnn}\"}}}}"));
-        Assert.Equal(new[] { dnn }, Mawbs(rows, "SoDNN"));
-        Assert.Contains(dnn, Mawbs(D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", "{\"ajaxGet\":{\"get\":\"ALL\"}}")), "SoDNN"));
+        Assert.Equal(new[] { dnn }, Field(rows, "SoDNN"));
+        Assert.Contains(dnn, Field(D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", "{\"ajaxGet\":{\"get\":\"ALL\"}}")), "SoDNN"));
     }
 
     [Fact]
@@ -248,7 +248,7 @@ public class ExportCargoTests
         Assert.StartsWith("/XuatBaoCao.aspx?BaoCao=1&Tu=", site.Location);
         Assert.Contains("THỐNG KÊ GIÁM SÁT", page);
         Assert.Contains(mawb, page);
-        Assert.Contains(fwd, Mawbs(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
+        Assert.Contains(fwd, Field(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
 
         string other = NewMawb();
         AddMawb(other, "AGI", 6);
