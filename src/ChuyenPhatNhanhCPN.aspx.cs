@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using System.Security.AccessControl;
 using System.Data;
 using IXROLIX.cs;
-using QuanLyHangNhap;
+using static IXROLIX.QuanLyHangNhap;
 using System.Web.Configuration;
 
 namespace IXROLIX
@@ -277,7 +277,7 @@ namespace IXROLIX
                             Invoice = d["Invoice"].ToString().Trim(),
                             CNEEMAWB = d["CNEEMAWB"].ToString().Trim(),
                             DO = d["DO"].ToString().Trim(),
-                            GetOutAlsc = d["GetOutAlsc"].ToString().Trim(),
+                            GetOutJalvevia = d["GetOutJalvevia"].ToString().Trim(),
                             PIC = d["PIC"].ToString().Trim(),
                         });
                     }

@@ -1191,7 +1191,7 @@ namespace IXROLIX
                         SoMaWB = ds.Tables[0].Rows[i]["MAWB"].ToString().Trim(),
                         SoHAWB = ds.Tables[0].Rows[i]["HAWB"].ToString().Trim(),
                         ChuyenBay = ds.Tables[0].Rows[i]["ChuyenBay"].ToString().Trim(),
-                        NgayBayBK = TruyVanHangXuat.returnDateTime(ds.Tables[0].Rows[i]["NgayBay"].ToString().Trim(), "d"),
+                        NgayBayBK = OPS.returnDateTime(ds.Tables[0].Rows[i]["NgayBay"].ToString().Trim(), "d"),
                         GioBayBK = ds.Tables[0].Rows[i]["GioBay"].ToString().Trim(),
                         DiemDen = ds.Tables[0].Rows[i]["DiemDen"].ToString().Trim(),
                         SoKien = ds.Tables[0].Rows[i]["SoKien"].ToString().Trim(),

@@ -203,7 +203,7 @@ public class ExportCargoTests
         string mawb = NewMawb(), dnn = NewCode();
         int before = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString());
         int khacBefore = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString());
-        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "");
+        Site.Sql("CARGO", $"INSERT INTO KhoHang (SoDNN, SoKien, ViTri, NgayNhap) VALUES ('{dnn}', 1, '', CURDATE())");
         AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B1");
         AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B2");
         Assert.True(int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString()) >= before + 1);
