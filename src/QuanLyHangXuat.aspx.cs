@@ -1,4 +1,5 @@
 using IXROLIX.cs;
+using DevExpress.XtraCharts;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;
