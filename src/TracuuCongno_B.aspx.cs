@@ -159,13 +159,13 @@ namespace IXROLIX
             ASPxGridView41.AutoFilterByColumn((ASPxGridView41).Columns["FWD"], strDaiLy); 
             ASPxGridView51.AutoFilterByColumn((ASPxGridView51).Columns["FWD"], strDaiLy);
         }
-        public void GenScriptPageLoad(Control c, string js)
+        public void GenScriptPageLoad(System.Web.UI.Control c, string js)
         {
             string str = "$(document).ready(function(){ " + js + " });";
             System.Web.UI.ScriptManager.RegisterStartupScript(c, c.GetType(),
                             System.Guid.NewGuid().ToString(), str, true);
         }
-        public void GenScript(Control c,string js)
+        public void GenScript(System.Web.UI.Control c,string js)
         {
             System.Web.UI.ScriptManager.RegisterStartupScript(c, c.GetType(),
                             System.Guid.NewGuid().ToString(), js, true);
