@@ -437,7 +437,7 @@ CREATE TABLE CongViec_DoiTuong (
     Id INT AUTO_INCREMENT PRIMARY KEY, BoPhan VARCHAR(100), CaNhan VARCHAR(50), Admin VARCHAR(10), GhiChu VARCHAR(500),
     HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
 );
--- Mailing lists; group_ 'BanGiaoCa' is the shift hand-over report's.
+-- Mailing lists, one group_ a report.
 CREATE TABLE IF NOT EXISTS EmailList (
     id INT AUTO_INCREMENT PRIMARY KEY, email_name VARCHAR(200), email VARCHAR(200), type_ VARCHAR(10),
     active VARCHAR(10) DEFAULT '1', group_ VARCHAR(50), dgr VARCHAR(10), eusu VARCHAR(10)
@@ -608,8 +608,9 @@ END$$
 CREATE PROCEDURE Web_s_emaillist(IN iu VARCHAR(10), IN id VARCHAR(50), IN email_name VARCHAR(200), IN email VARCHAR(200),
     IN type VARCHAR(10), IN active VARCHAR(10), IN group_ VARCHAR(50), IN dgr VARCHAR(10), IN eusu VARCHAR(10))
 BEGIN
-    -- 10: who gets the shift hand-over report.
-    SELECT e.email, e.email_name, e.type_ FROM EmailList e WHERE iu = '10' AND e.active = '1' AND e.group_ = 'BanGiaoCa';
+    -- Who gets a report: 10 the shift hand-over (group_ 'BanGiaoCa'), 26 the GTT delivery report ('GTT').
+    SELECT e.email, e.email_name, e.type_ FROM EmailList e
+    WHERE e.active = '1' AND e.group_ = CASE iu WHEN '10' THEN 'BanGiaoCa' WHEN '26' THEN 'GTT' END;
 END$$
 
 CREATE PROCEDURE Web_S_QuanLyLoi_DanhSach(IN iu VARCHAR(10), IN Id VARCHAR(50), IN MaSo VARCHAR(50), IN BoPhan VARCHAR(100),
