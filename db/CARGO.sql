@@ -42,3 +42,259 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Import cargo and customs
+-- CanDim: the pieces received into the warehouse, one row per piece (KienSo), under their DNN
+-- (the same table as the Export cargo block's; created by whichever block comes first).
+CREATE TABLE IF NOT EXISTS CanDim (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    SoMaWB VARCHAR(20),
+    SoHAWB VARCHAR(50),
+    SoDNN VARCHAR(50),
+    SoShipment VARCHAR(50),
+    KienSo VARCHAR(20),
+    KichThuoc VARCHAR(50),
+    SoKien INT NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0,
+    ViTri VARCHAR(50),
+    FWD VARCHAR(50),
+    GhiChuDNN VARCHAR(500),
+    NgayNhap DATE,
+    GioNhap TIME,
+    NgayCanThucTe DATETIME,
+    barcode_id VARCHAR(50),
+    InTemDRAVARIO VARCHAR(10),
+    MaKho VARCHAR(20)
+);
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS Model VARCHAR(100);
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS PO VARCHAR(100);
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS BKSXeNhap VARCHAR(20);
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayCanXong DATE;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioCanXong TIME;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayLamSLI DATE;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioLamSLI TIME;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS DuyetSLI TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayXuat DATE;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioXuat TIME;
+
+-- HangNhap: one import HAWB, from the arrival notice (TB) through the warehouse (XeVe: the truck
+-- bringing it in) to its delivery out (NgayXuat).
+CREATE TABLE IF NOT EXISTS HangNhap (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20) NOT NULL,
+    HAWB VARCHAR(50),
+    SoKienTB INT NOT NULL DEFAULT 0,
+    GM DECIMAL(12,2) NOT NULL DEFAULT 0,
+    CM DECIMAL(12,3) NOT NULL DEFAULT 0,
+    TenHang VARCHAR(200),
+    ChuyenBayTB VARCHAR(20),
+    NgayGioBayTB DATETIME,
+    NgayGioNhanTB DATETIME,
+    FWDS VARCHAR(50),
+    SoToKhai VARCHAR(50),
+    sotkxuatkho VARCHAR(50),
+    SoKienThuc INT,
+    SoCanThuc DECIMAL(12,2),
+    ChuyenBayTT VARCHAR(20),
+    NgayGioBayTT DATETIME,
+    BKSXeVe VARCHAR(20),
+    NgayGioXeVe DATETIME,
+    NgayXuat DATETIME,
+    NgayKiemTon DATETIME
+);
+
+-- WebKHVC: the agents' transport plans (NhapDaiLy), one row per HAWB/DNN of a MAWB.
+CREATE TABLE IF NOT EXISTS WebKHVC (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20),
+    HAWB VARCHAR(50),
+    DNN VARCHAR(50),
+    DEST VARCHAR(10),
+    FLTNO VARCHAR(20),
+    FLTDATE VARCHAR(20),
+    FLTTIME VARCHAR(20),
+    ESTPLT VARCHAR(20),
+    FWD VARCHAR(50)
+);
+
+-- WebKSHSC: pieces passed through the X-ray (DNN + the piece's three-digit number).
+CREATE TABLE IF NOT EXISTS WebKSHSC (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    DNN VARCHAR(50) NOT NULL,
+    KienSo VARCHAR(20) NOT NULL,
+    NgayGio VARCHAR(50),
+    NgayTao DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+-- WebNgayGioToKhai: the customs declaration date and time of a DNN (NhapGTK).
+CREATE TABLE IF NOT EXISTS WebNgayGioToKhai (
+    TKID INT AUTO_INCREMENT PRIMARY KEY,
+    DNN VARCHAR(50) NOT NULL,
+    NgayTK DATE,
+    GioTK VARCHAR(10),
+    NguoiXacNhan VARCHAR(20),
+    NgayGioXacNhan DATETIME,
+    NguoiCapNhat VARCHAR(20),
+    NgayGioCapNhat DATETIME
+);
+
+DELIMITER $$
+
+-- Import HAWB in the warehouse whose stock has not been counted.
+CREATE PROCEDURE WebKiemTonHangNhap()
+BEGIN
+    SELECT h.MAWB, h.HAWB, IFNULL(h.SoKienThuc, h.SoKienTB) AS SoKien, IFNULL(h.SoCanThuc, h.GM) AS TrongLuong,
+           DATE_FORMAT(h.NgayGioXeVe, '%d/%m/%Y') AS NgayNhap, TIME_FORMAT(h.NgayGioXeVe, '%H:%i') AS GioNhap, h.FWDS AS DaiLy
+    FROM HangNhap h
+    WHERE h.NgayGioXeVe IS NOT NULL AND h.NgayXuat IS NULL AND h.NgayKiemTon IS NULL
+    ORDER BY h.NgayGioXeVe, h.Id;
+END$$
+
+-- X-ray checks: load 0 those of today, 1 those of tungay..denngay (yyyy/MM/dd).
+CREATE PROCEDURE WebGetKSHSC(IN `load` VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN dnn VARCHAR(50))
+BEGIN
+    SELECT k.ID, k.DNN, k.KienSo, k.NgayGio, DATE_FORMAT(k.NgayTao, '%d/%m/%Y') AS NgaySoi,
+           TIME_FORMAT(k.NgayTao, '%H:%i') AS GioSoi, c.FWD, c.SoKien, c.TrongLuong, c.KichThuoc, c.ViTri,
+           DATE_FORMAT(c.NgayNhap, '%d/%m/%Y') AS NgayNhap
+    FROM WebKSHSC k LEFT JOIN CanDim c ON c.SoDNN = k.DNN AND c.KienSo = k.KienSo
+    WHERE (`load` = '0' AND DATE(k.NgayTao) = CURDATE())
+       OR (`load` = '1' AND DATE(k.NgayTao) BETWEEN DATE(tungay) AND DATE(denngay))
+    ORDER BY k.NgayTao DESC, k.ID DESC;
+END$$
+
+CREATE PROCEDURE WebLuuKSHSC(IN dnn VARCHAR(50), IN kienso VARCHAR(20), IN ngaygio VARCHAR(50))
+BEGIN
+    INSERT INTO WebKSHSC (DNN, KienSo, NgayGio) VALUES (dnn, kienso, ngaygio);
+END$$
+
+-- One agent's plan of a MAWB, its columns in the order NhapDaiLy reads them.
+CREATE PROCEDURE WebQLKHVCEDIT(IN mawb VARCHAR(20))
+BEGIN
+    SELECT k.ID, k.MAWB, k.HAWB, k.DNN, k.DEST, k.FLTNO, k.FLTDATE, k.FLTTIME, k.ESTPLT, k.FWD
+    FROM WebKHVC k WHERE k.MAWB = mawb ORDER BY k.ID;
+END$$
+
+-- Reports (tungay, denngay: yyyy/MM/dd). Export: 1 supervision list, 2 weight by forwarder and
+-- destination per day, 18 the forwarders. Customs, of the import warehouse: 12 out, 13 in,
+-- 14 in stock at denngay; 19 declarations received in the range and what they hold in
+-- the warehouse; 20 what stays in the warehouse.
+CREATE OR REPLACE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    CASE baocao
+    WHEN '1' THEN
+        SELECT h.mawb, h.dest, h.gw, h.numberPlate, DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat,
+               TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat, h.remark, h.NPAN, h.fwd
+        FROM HangXuat h
+        WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+          AND (IFNULL(FWD, '') IN ('', 'ALL') OR h.fwd = FWD)
+        ORDER BY h.exportDateTime;
+    WHEN '2' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '18' THEN
+        SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
+    WHEN '12' THEN
+        SELECT n.MAWB, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien,
+               IFNULL(n.ChuyenBayTT, n.ChuyenBayTB) AS ChuyenBay, DATE_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%d/%m/%Y') AS NgayBay,
+               DATE_FORMAT(n.NgayGioXeVe, '%d/%m/%Y') AS NgayNhap, DATE_FORMAT(n.NgayXuat, '%d/%m/%Y') AS NgayXuat, n.FWDS AS DaiLy, n.HAWB
+        FROM HangNhap n WHERE DATE(n.NgayXuat) BETWEEN DATE(tungay) AND DATE(denngay) ORDER BY n.NgayXuat, n.Id;
+    WHEN '13' THEN
+        SELECT n.MAWB, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien,
+               IFNULL(n.ChuyenBayTT, n.ChuyenBayTB) AS ChuyenBay, DATE_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%d/%m/%Y') AS NgayBay,
+               DATE_FORMAT(n.NgayGioXeVe, '%d/%m/%Y') AS NgayNhap, DATE_FORMAT(n.NgayXuat, '%d/%m/%Y') AS NgayXuat, n.FWDS AS DaiLy, n.HAWB
+        FROM HangNhap n WHERE DATE(n.NgayGioXeVe) BETWEEN DATE(tungay) AND DATE(denngay) ORDER BY n.NgayGioXeVe, n.Id;
+    WHEN '14' THEN
+        SELECT n.MAWB, IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien,
+               IFNULL(n.ChuyenBayTT, n.ChuyenBayTB) AS ChuyenBay, DATE_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%d/%m/%Y') AS NgayBay,
+               DATE_FORMAT(n.NgayGioXeVe, '%d/%m/%Y') AS NgayNhap, DATE_FORMAT(n.NgayXuat, '%d/%m/%Y') AS NgayXuat, n.FWDS AS DaiLy, n.HAWB
+        FROM HangNhap n WHERE DATE(n.NgayGioXeVe) <= DATE(denngay) AND (n.NgayXuat IS NULL OR DATE(n.NgayXuat) > DATE(denngay))
+        ORDER BY n.NgayGioXeVe, n.Id;
+    WHEN '19' THEN
+        SELECT n.SoToKhai, n.MAWB, n.HAWB, n.SoKienTB, n.GM, n.TenHang, n.sotkxuatkho, n.NgayGioNhanTB AS NgayNhanTB, n.NgayXuat
+        FROM HangNhap n WHERE DATE(n.NgayGioNhanTB) BETWEEN DATE(tungay) AND DATE(denngay) ORDER BY n.NgayGioNhanTB, n.Id;
+        SELECT n.MAWB, n.HAWB, n.SoKienThuc, n.SoCanThuc
+        FROM HangNhap n WHERE n.NgayGioXeVe IS NOT NULL AND n.NgayXuat IS NULL
+          AND DATE(n.NgayGioNhanTB) BETWEEN DATE(tungay) AND DATE(denngay) ORDER BY n.Id;
+    WHEN '20' THEN
+        SELECT n.MAWB, n.HAWB, n.SoKienTB, n.GM, n.FWDS
+        FROM HangNhap n WHERE n.NgayGioXeVe IS NOT NULL AND n.NgayXuat IS NULL ORDER BY n.NgayGioXeVe, n.Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- DNN look-up (listdnn: DNN separated by commas): iu 1 one row per piece, else one row per DNN.
+CREATE PROCEDURE Webtruyvandnn(IN iu VARCHAR(10), IN listdnn VARCHAR(4000))
+BEGIN
+    SELECT MIN(c.SoMaWB) AS SoMAWB, c.SoDNN, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS NgayNhap, TIME_FORMAT(MIN(c.GioNhap), '%H:%i') AS GioNhap,
+           DATE_FORMAT(MAX(c.NgayXuat), '%d/%m/%Y') AS NgayXuat, TIME_FORMAT(MAX(c.GioXuat), '%H:%i') AS GioXuat,
+           SUM(c.SoKien) AS SoKien, SUM(c.TrongLuong) AS TrongLuong,
+           DATE_FORMAT(MAX(c.NgayLamSLI), '%d/%m/%Y') AS NgayLamSLI, TIME_FORMAT(MAX(c.GioLamSLI), '%H:%i') AS GioLamSLI,
+           DATE_FORMAT(MAX(c.NgayCanXong), '%d/%m/%Y') AS NgayCanXong, TIME_FORMAT(MAX(c.GioCanXong), '%H:%i') AS GioCanXong,
+           MIN(c.FWD) AS FWD, MIN(c.PO) AS PO, GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') AS ViTri,
+           GROUP_CONCAT(c.KichThuoc ORDER BY c.KienSo SEPARATOR ', ') AS KichThuoc,
+           GROUP_CONCAT(c.KienSo ORDER BY c.KienSo SEPARATOR ', ') AS Kien, MIN(c.GhiChuDNN) AS GhiChuDNN
+    FROM CanDim c
+    WHERE FIND_IN_SET(c.SoDNN, REPLACE(REPLACE(listdnn, ' ', ''), '\n', ',')) > 0
+    GROUP BY c.SoDNN, IF(iu = '1', c.Id, 0)
+    ORDER BY c.SoDNN, MIN(c.KienSo);
+END$$
+
+CREATE PROCEDURE Web_S_TraCuuHAWB(IN iu VARCHAR(10), IN HAWB VARCHAR(50))
+BEGIN
+    SELECT DISTINCT c.SoDNN, c.SoHAWB, c.SoShipment AS SoSHIPMENT
+    FROM CanDim c WHERE c.SoHAWB = HAWB ORDER BY c.SoDNN;
+END$$
+
+CREATE PROCEDURE Web_S_UpdateFWD(IN iu VARCHAR(10), IN HAWB VARCHAR(50), IN FWD VARCHAR(50))
+BEGIN
+    UPDATE HangNhap n SET n.FWDS = FWD WHERE n.HAWB = HAWB;
+END$$
+
+-- The DNN in the warehouse not yet on an SLI, of the forwarders in fwd (a list separated by ", "),
+-- then their total pieces and weight.
+CREATE PROCEDURE WebDanhSachDNN(IN fwd VARCHAR(500), IN so VARCHAR(10))
+BEGIN
+    SELECT c.SoShipment, c.SoDNN, c.KienSo, c.SoKien, c.TrongLuong, c.KichThuoc, c.ViTri,
+           DATE_FORMAT(c.NgayNhap, '%Y/%m/%d') AS NgayNhap, TIME_FORMAT(c.GioNhap, '%H:%i') AS GioNhap, c.FWD, c.Model,
+           c.SoMaWB, c.SoHAWB, c.PO, c.MaKho, c.GhiChuDNN,
+           DATE_FORMAT(c.NgayNhap, '%d/%m/%Y') AS NgayNhap1,
+           DATE_FORMAT(c.NgayCanXong, '%d/%m/%Y') AS NgayCanXong, TIME_FORMAT(c.GioCanXong, '%H:%i') AS GioCanXong
+    FROM CanDim c
+    WHERE c.DuyetSLI = 0 AND c.NgayLamSLI IS NULL AND FIND_IN_SET(c.FWD, REPLACE(fwd, ', ', ',')) > 0
+    ORDER BY c.NgayNhap, c.GioNhap, c.SoDNN, c.KienSo;
+    SELECT IFNULL(SUM(c.SoKien), 0) AS PCS, IFNULL(SUM(c.TrongLuong), 0) AS GW
+    FROM CanDim c
+    WHERE c.DuyetSLI = 0 AND c.NgayLamSLI IS NULL AND FIND_IN_SET(c.FWD, REPLACE(fwd, ', ', ',')) > 0;
+END$$
+
+-- DNN in the warehouse with no declaration time yet, and how long they have waited (h:m).
+CREATE PROCEDURE WebNhapNGTK()
+BEGIN
+    SELECT c.SoDNN AS DNN, SUM(c.SoKien) AS TongKien, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS NgayNhap,
+           TIME_FORMAT(MIN(c.GioNhap), '%H:%i') AS GioNhap, MIN(c.BKSXeNhap) AS BKSXeNhap, MIN(c.FWD) AS DaiLy,
+           CONCAT(TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, c.GioNhap)), NOW()) DIV 60, ':',
+                  TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, c.GioNhap)), NOW()) MOD 60) AS ThoiGianCho
+    FROM CanDim c
+    WHERE IFNULL(c.SoDNN, '') <> '' AND c.NgayNhap IS NOT NULL
+      AND NOT EXISTS (SELECT 1 FROM WebNgayGioToKhai t WHERE t.DNN = c.SoDNN)
+    GROUP BY c.SoDNN ORDER BY MIN(TIMESTAMP(c.NgayNhap, c.GioNhap));
+END$$
+
+-- Declaration times entered between tungay and denngay (yyyy/MM/dd), with the wait from arrival.
+CREATE PROCEDURE WebLogNGTK(IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT t.DNN, d.TongKien, DATE_FORMAT(d.Den, '%d/%m/%Y') AS NgayNhap, TIME_FORMAT(d.Den, '%H:%i') AS GioNhap,
+           d.BKSXeNhap, d.DaiLy,
+           IF(d.Den IS NULL, '*:*', CONCAT(TIMESTAMPDIFF(MINUTE, d.Den, TIMESTAMP(t.NgayTK, t.GioTK)) DIV 60, ':',
+                                          TIMESTAMPDIFF(MINUTE, d.Den, TIMESTAMP(t.NgayTK, t.GioTK)) MOD 60)) AS ThoiGianCho,
+           DATE_FORMAT(t.NgayTK, '%d/%m/%Y') AS NgayTK, t.GioTK, t.NguoiXacNhan, t.NgayGioXacNhan, t.TKID
+    FROM WebNgayGioToKhai t
+    LEFT JOIN (SELECT c.SoDNN, SUM(c.SoKien) AS TongKien, MIN(TIMESTAMP(c.NgayNhap, c.GioNhap)) AS Den,
+                      MIN(c.BKSXeNhap) AS BKSXeNhap, MIN(c.FWD) AS DaiLy
+               FROM CanDim c GROUP BY c.SoDNN) d ON d.SoDNN = t.DNN
+    WHERE t.NgayTK BETWEEN DATE(tungay) AND DATE(denngay)
+    ORDER BY t.NgayTK, t.GioTK, t.TKID;
+END$$
+
+DELIMITER ;

@@ -3,28 +3,24 @@ using System.Data;
 
 namespace IXROLIX.cs
 {
+    /// <summary>Import declarations (DNN) whose pieces stand at more than one location.</summary>
     public class DnnCheck
     {
-        // [0]: the table rows of the DNN whose packages stand at more than one location, [1]: how many.
+        /// <summary>[0]: the table rows as HTML, [1]: how many such DNN there are.</summary>
         public string[] dsdnnc()
         {
             string html = "";
+            int dem = 0;
             DataSet ds = new SIUD().ScripSIUD(HamDungChung._connectionStringCARGO, "WebDNNKhacViTri", "s", new List<string>(), new List<string>());
-            int n = ds != null && ds.Tables.Count > 0 ? ds.Tables[0].Rows.Count : 0;
-            if (n > 0)
+            if (ds != null && ds.Tables.Count > 0)
             {
-                html = html + "<tr><td>STT</td><td>DNN</td><td>FWD</td><td>Vị Trí</td></tr>";
-                for (int i = 0; i < n; i++)
+                dem = ds.Tables[0].Rows.Count;
+                for (int i = 0; i < dem; i++)
                 {
-                    html = html + "<tr>";
-                    html = html + "<td>" + (i + 1).ToString() + "</td>";
-                    html = html + "<td>" + ds.Tables[0].Rows[i]["SoDNN"].ToString() + "</td>";
-                    html = html + "<td>" + ds.Tables[0].Rows[i]["FWD"].ToString() + "</td>";
-                    html = html + "<td>" + ds.Tables[0].Rows[i]["ViTri"].ToString() + "</td>";
-                    html = html + "</tr>";
+                    html += "<tr><td>" + (i + 1).ToString() + "</td><td>" + ds.Tables[0].Rows[i]["SoDNN"].ToString() + "</td><td>" + ds.Tables[0].Rows[i]["ViTri"].ToString() + "</td></tr>";
                 }
             }
-            return new string[] { html, n.ToString() };
+            return new string[] { html, dem.ToString() };
         }
     }
 }
