@@ -1,0 +1,127 @@
+using System.Text.Json;
+
+namespace IXROLIX.Tests;
+
+/// <summary>Import cargo and customs: DNN look-ups and checks, X-ray checks, agents' plans, customs reports.</summary>
+public class ImportCargoTests
+{
+    static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
+    static string NewMawb() => "888" + Random.Shared.Next(10000000, 99999999);
+    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
+    static string Field(string name) => "ctl00$MainContent$" + name;
+
+    static async Task<Site> Admin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    static void AddPiece(string dnn, string kienso, string hawb = "", string vitri = "A1", string fwd = "AGI")
+        => Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoHAWB, SoDNN, SoShipment, KienSo, KichThuoc, SoKien, TrongLuong, ViTri, FWD, NgayNhap, GioNhap, Model) VALUES ('{NewMawb()}', '{hawb}', '{dnn}', 'S{dnn}', '{kienso}', '120x100x80', 1, 55.5, '{vitri}', '{fwd}', CURDATE(), '08:00', 'M{dnn}')");
+
+    static void AddImport(string hawb, string inWarehouse = "NOW()", string outOfWarehouse = "NULL")
+        => Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, ChuyenBayTB, NgayGioBayTB, NgayGioNhanTB, FWDS, NgayGioXeVe, NgayXuat) VALUES ('{NewMawb()}', '{hawb}', 4, 80.5, 'VN123', NOW(), NOW(), 'SCK', {inWarehouse}, {outOfWarehouse})");
+
+    [Fact]
+    public async Task ImportStockNotCountedIsListed()
+    {
+        var site = await Admin();
+        string hawb = NewCode(), counted = NewCode();
+        AddImport(hawb);
+        AddImport(counted);
+        Site.Sql("CARGO", $"UPDATE HangNhap SET NgayKiemTon = NOW() WHERE HAWB = '{counted}'");
+        var page = await site.Get("DNNCHECK.aspx?Tab=KiemTonHangNhap");
+        Assert.Contains("Chưa kiểm tồn", page);
+        Assert.Contains($"<td>{hawb}</td>", page);
+        Assert.DoesNotContain(counted, page);
+    }
+
+    [Fact]
+    public async Task XRayCheckIsSavedAndListedForItsDay()
+    {
+        var site = await Admin();
+        string dnn = NewCode();
+        AddPiece(dnn, "007", vitri: "B7");
+        await site.Get("KiemSoatHSC.aspx");
+        await site.Post(new() { [Field("txtNhapDNN")] = dnn + "007", [Field("btnNhapDNN")] = "Nhập" });
+        Assert.Equal("007", Site.Sql("CARGO", $"SELECT KienSo FROM WebKSHSC WHERE DNN = '{dnn}'").Single());
+        Assert.Contains($"<td class=\"todam-dnn\">{dnn}</td><td>007</td>", site.Page);
+        var day = await site.Get("KiemSoatHSC.aspx?View=1&TuNgay=" + DateTime.Now.ToString("yyyy/MM/dd"));
+        Assert.Contains("DANH SÁCH HÀNG SOI CHIẾU NGÀY " + DateTime.Now.ToString("dd/MM/yyyy"), day);
+        Assert.Contains("B7", day);
+    }
+
+    [Fact]
+    public async Task AgentPlanIsSavedAndOpenedForEditing()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        await site.Get("NhapDaiLy.aspx");
+        await site.Post(new() { [Field("TextBoxDT")] = $"('{mawb}', '{hawb}', 'DNN{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')", [Field("Button1")] = "Lưu" });
+        Assert.Equal("SQ185", Site.Sql("CARGO", $"SELECT FLTNO FROM WebKHVC WHERE MAWB = '{mawb}' AND HAWB = '{hawb}'").Single());
+        var page = await site.Get("NhapDaiLy.aspx?MAWB=" + mawb);
+        Assert.Contains($"value=\"{mawb[..3]}-{mawb.Substring(3, 4)} {mawb.Substring(7, 4)}\"", page);
+        Assert.Contains("value=\"12 / 25 / 2026\"", page);
+        Assert.Contains($"[[&quot;{hawb}&quot;, &quot;DNN{hawb}&quot;] ]", page);
+    }
+
+    [Fact]
+    public async Task CustomsReportsListGoodsInOutAndInStock()
+    {
+        var site = await Admin();
+        string stays = NewCode(), left = NewCode();
+        AddImport(stays);
+        AddImport(left, "NOW() - INTERVAL 1 DAY", "NOW()");
+        string today = DateTime.Now.ToString("dd/MM/yyyy");
+        await site.Get("ReportHaiQuan.aspx");
+        var inReport = await site.Post(new() { [Field("txtTuNgay")] = today, [Field("txtDenNgay")] = today, [Field("btnNhap")] = "Nhập" });
+        Assert.Contains("Báo cáo hàng nhập kho", inReport);
+        Assert.Contains($"<td>{stays}</td>", inReport);
+        Assert.DoesNotContain(left, inReport);
+        var outReport = await site.Post(new() { [Field("txtTuNgay")] = today, [Field("txtDenNgay")] = today, [Field("btnXuat")] = "Xuất" });
+        Assert.Contains($"<td>{left}</td>", outReport);
+        Assert.DoesNotContain(stays, outReport);
+        var stock = await site.Post(new() { [Field("txtTuNgay")] = today, [Field("txtDenNgay")] = today, [Field("btnTonKho")] = "Tồn kho" });
+        Assert.Contains($"<td>{stays}</td>", stock);
+        Assert.DoesNotContain(left, stock);
+    }
+
+    [Fact]
+    public async Task DnnLookUpGivesEachDnnAndEachPiece()
+    {
+        var site = await Admin();
+        string dnn = NewCode(), other = NewCode();
+        AddPiece(dnn, "001", vitri: "C1");
+        AddPiece(dnn, "002", vitri: "C2");
+        AddPiece(other, "001");
+        var sum = D(await site.Call("Tool/TruyVanDNN.aspx/LoadTruyVan", $"{{\"ajaxGet2\":{{\"get1\":\"0\",\"get2\":\"{dnn}\"}}}}")).EnumerateArray().Single();
+        Assert.Equal("2", sum.GetProperty("SoKien").GetString());
+        Assert.Equal("C1, C2", sum.GetProperty("ViTri").GetString());
+        var pieces = D(await site.Call("Tool/TruyVanDNN.aspx/LoadTruyVanChiTiet", $"{{\"ajaxGet2\":{{\"get1\":\"1\",\"get2\":\"{dnn},{other}\"}}}}")).EnumerateArray().ToList();
+        Assert.Equal(3, pieces.Count);
+        Assert.Equal(new[] { "001", "002" }, pieces.Where(p => p.GetProperty("SoDNN").GetString() == dnn).Select(p => p.GetProperty("Kien").GetString()));
+    }
+
+    [Fact]
+    public async Task HawbLeadsToItsDnn()
+    {
+        var site = await Admin();
+        string dnn = NewCode(), hawb = NewCode();
+        AddPiece(dnn, "001", hawb);
+        AddPiece(dnn, "002", hawb);
+        var found = D(await site.Call("TraCuuDNN.aspx/reDNNs", $"{{\"ajaxGet\":{{\"get\":\"{hawb}\"}}}}")).EnumerateArray().Single();
+        Assert.Equal(dnn, found.GetProperty("SoDNN").GetString());
+        Assert.Equal("S" + dnn, found.GetProperty("SoSHIPMENT").GetString());
+    }
+
+    [Fact]
+    public async Task ForwarderOfAnImportHawbIsChanged()
+    {
+        var site = await Admin();
+        string hawb = NewCode();
+        AddImport(hawb);
+        Assert.Equal("ok", D(await site.Call("UpdateFWD.aspx/UpdateFWDByHawb", $"{{\"ajaxGet2\":{{\"get1\":\"{hawb}\",\"get2\":\"AGI\"}}}}")).GetString());
+        Assert.Equal("AGI", Site.Sql("CARGO", $"SELECT FWDS FROM HangNhap WHERE HAWB = '{hawb}'").Single());
+    }
+}
