@@ -73,7 +73,7 @@ ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayCanXong DATE;
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioCanXong TIME;
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayLamSLI DATE;
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioLamSLI TIME;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS DuyetSLI TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS DuyetSLI BIT(1) NOT NULL DEFAULT 0;
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayXuat DATE;
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioXuat TIME;
 
@@ -100,8 +100,34 @@ CREATE TABLE IF NOT EXISTS HangNhap (
     BKSXeVe VARCHAR(20),
     NgayGioXeVe DATETIME,
     NgayXuat DATETIME,
-    NgayKiemTon DATETIME
+    NgayKiemTon DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    CW DECIMAL(12,2),
+    TinhTrangTB VARCHAR(100),
+    GhiChuTB VARCHAR(500),
+    NgayGioYeuCauTraHang DATETIME,
+    LACK VARCHAR(50),
+    MaKho VARCHAR(20),
+    DVHQ_NBA VARCHAR(50),
+    Invoice VARCHAR(100),
+    CNEEMAWB VARCHAR(200),
+    `DO` VARCHAR(50),
+    NgayGioGiao DATETIME,
+    DVTraHang VARCHAR(100),
+    SoKienDSVCMD INT,
+    SoKienBCXD INT,
+    SoCanDSVCMD DECIMAL(12,2),
+    Code VARCHAR(50),
+    GhiChu VARCHAR(500),
+    MaDonViNhan VARCHAR(50),
+    NgayGioXuat DATETIME,
+    BKSXeGiao VARCHAR(20),
+    SoDienThoaiLaiXeGiao VARCHAR(20),
+    NgayGioGiaoXong DATETIME,
+    GetOutJalvevia DATETIME
 );
+-- TrangThai: 0 arrival notice, 1 delivery plan, 2 cargo ready, 3 loading on truck, 4 trucking to
+-- the warehouse, 5 in the warehouse, 6 customs cleared, 7 delivering, 8 complete.
 
 -- WebKHVC: the agents' transport plans (NhapDaiLy), one row per HAWB/DNN of a MAWB.
 CREATE TABLE IF NOT EXISTS WebKHVC (
@@ -295,6 +321,113 @@ BEGIN
                FROM CanDim c GROUP BY c.SoDNN) d ON d.SoDNN = t.DNN
     WHERE t.NgayTK BETWEEN DATE(tungay) AND DATE(denngay)
     ORDER BY t.NgayTK, t.GioTK, t.TKID;
+END$$
+
+DELIMITER ;
+
+ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS WNC VARCHAR(10);
+
+DELIMITER $$
+
+-- Import HAWB counted by stage: one row for each TrangThai 0..8 (Shipment, Pcs, Kgs), then all.
+CREATE PROCEDURE WebThongKeHangNhap_FWD(IN fwd VARCHAR(50))
+BEGIN
+    SELECT COUNT(n.Id) AS Shipment, IFNULL(SUM(IFNULL(n.SoKienThuc, n.SoKienTB)), 0) AS Pcs,
+           IFNULL(SUM(IFNULL(n.SoCanThuc, n.GM)), 0) AS Kgs
+    FROM (SELECT 0 AS s UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4
+          UNION ALL SELECT 5 UNION ALL SELECT 6 UNION ALL SELECT 7 UNION ALL SELECT 8 UNION ALL SELECT 9) t
+    LEFT JOIN HangNhap n ON (n.TrangThai = t.s OR t.s = 9) AND (fwd IS NULL OR n.FWDS = fwd)
+    GROUP BY t.s ORDER BY t.s;
+END$$
+
+CREATE PROCEDURE WebThongKeHangNhap()
+BEGIN
+    CALL WebThongKeHangNhap_FWD(NULL);
+END$$
+
+-- The pieces of DNN in the warehouse, for the DNN list report (the page filters them).
+CREATE PROCEDURE Web_S_ConsolManifestDNN()
+BEGIN
+    SELECT c.SoShipment, c.SoDNN, c.KienSo, c.SoKien, c.TrongLuong, c.KichThuoc, c.ViTri, c.NgayNhap, c.GioNhap,
+           c.FWD, c.Model, c.WNC, c.DuyetSLI, c.NgayLamSLI
+    FROM CanDim c ORDER BY c.NgayNhap, c.GioNhap, c.SoDNN, c.KienSo;
+END$$
+
+DELIMITER ;
+
+-- (the Export cargo block's table, which the agents' pages read; created by whichever block comes first)
+-- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
+-- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
+CREATE TABLE IF NOT EXISTS HangXuat (
+    mawb VARCHAR(20) PRIMARY KEY,
+    pcs INT NOT NULL DEFAULT 0,
+    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
+    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
+    skid INT NOT NULL DEFAULT 0,
+    carton INT NOT NULL DEFAULT 0,
+    flightNo VARCHAR(20),
+    flightDateTime DATETIME,
+    cutot DATETIME,
+    cute DATETIME,
+    fwd VARCHAR(50),
+    KhachHang VARCHAR(100),
+    warehouse VARCHAR(20),
+    dest VARCHAR(10),
+    sliDateTime DATETIME,
+    numberPlate VARCHAR(20),
+    exportDateTime DATETIME,
+    remark VARCHAR(500),
+    TenHang VARCHAR(200),
+    MaPV VARCHAR(50),
+    NPAN VARCHAR(50),
+    MaTheoDoi VARCHAR(50),
+    DuyetGiaoHangNBA VARCHAR(10),
+    DuyetCoDOC VARCHAR(10),
+    DuyetGiaoDoc VARCHAR(10),
+    GetInJalvevia DATETIME,
+    GetOutJalvevia DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
+    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
+    NguoiCapNhat VARCHAR(20),
+    NgayCapNhat DATETIME,
+    inLabelCheck INT NOT NULL DEFAULT 0,
+    danTemCheck INT NOT NULL DEFAULT 0,
+    scanPOCheck INT NOT NULL DEFAULT 0,
+    toKhaiCheck INT NOT NULL DEFAULT 0,
+    issueDocCheck INT NOT NULL DEFAULT 0,
+    NVCapNhatLabel VARCHAR(20),
+    NVCapNhatTem VARCHAR(20),
+    NVScanPO VARCHAR(20),
+    NVToKhai VARCHAR(20),
+    NVIssuaDoc VARCHAR(20),
+    NgayGioInLabel DATETIME,
+    NgayGioDanTem DATETIME,
+    NgayGioScanPO DATETIME,
+    NgayGioToKhai DATETIME,
+    NgayGioIssueDoc DATETIME
+);
+
+DELIMITER $$
+
+-- A forwarder's export figures: in the warehouse (pcs, kgs, skid, carton, MAWB), exported today,
+-- ready on MAWB, exported yesterday, volume in the warehouse and exported today, then pieces
+-- received today and yesterday.
+CREATE PROCEDURE WebTongCanKienTTHX_FWD(IN fwd VARCHAR(50))
+BEGIN
+    SELECT IFNULL(SUM(IF(h.TrangThai < 3, h.pcs, 0)), 0), IFNULL(SUM(IF(h.TrangThai < 3, h.gw, 0)), 0),
+           IFNULL(SUM(IF(h.TrangThai < 3, h.skid, 0)), 0), IFNULL(SUM(IF(h.TrangThai < 3, h.carton, 0)), 0),
+           IFNULL(SUM(h.TrangThai < 3), 0),
+           IFNULL(SUM(IF(DATE(h.exportDateTime) = CURDATE(), h.pcs, 0)), 0), IFNULL(SUM(IF(DATE(h.exportDateTime) = CURDATE(), h.gw, 0)), 0),
+           IFNULL(SUM(IF(h.TrangThai = 2, h.pcs, 0)), 0), IFNULL(SUM(IF(h.TrangThai = 2, h.gw, 0)), 0),
+           IFNULL(SUM(IF(DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY, h.pcs, 0)), 0),
+           IFNULL(SUM(IF(DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY, h.gw, 0)), 0),
+           IFNULL(SUM(IF(h.TrangThai < 3, h.vol, 0)), 0), IFNULL(SUM(IF(DATE(h.exportDateTime) = CURDATE(), h.vol, 0)), 0),
+           (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.FWD = fwd AND c.NgayNhap = CURDATE()),
+           (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.FWD = fwd AND c.NgayNhap = CURDATE()),
+           (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.FWD = fwd AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY),
+           (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.FWD = fwd AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY)
+    FROM HangXuat h WHERE h.fwd = fwd;
 END$$
 
 DELIMITER ;

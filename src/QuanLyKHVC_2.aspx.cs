@@ -82,12 +82,12 @@ namespace IXROLIX
             ASPxGridView41.AutoFilterByColumn(ASPxGridView41.Columns["FWD"], wugn);
             ASPxGridView51.AutoFilterByColumn(ASPxGridView51.Columns["FWD"], wugn);
         }
-        public void GenScriptPageLoad(Control c, string js)
+        public void GenScriptPageLoad(System.Web.UI.Control c, string js)
         {
             string script = "$(document).ready(function(){ " + js + " });";
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), script, true);
         }
-        public void GenScript(Control c, string js)
+        public void GenScript(System.Web.UI.Control c, string js)
         {
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), js, true);
         }
@@ -112,6 +112,7 @@ namespace IXROLIX
 
         protected void grid1_CustomButtonCallback(object sender, ASPxGridViewCustomButtonCallbackEventArgs e)
         {
+            getmawb = ASPxGridView1.GetRowValues(e.VisibleIndex, new string[] { ASPxGridView1.KeyFieldName });
             if (e.ButtonID == "BtnEdit")
             {
                 ASPxWebControl.RedirectOnCallback("~/NhapDaiLy.aspx?MAWB=" + getmawb);

@@ -36,5 +36,6 @@ namespace IXROLIX
         protected global::System.Web.UI.WebControls.SqlDataSource SqlDataSourceHangDaDenSanBay;
         protected global::DevExpress.Web.ASPxGridView ASPxGridView5;
         protected global::System.Web.UI.WebControls.SqlDataSource SqlDataSourceHangDaGiaoXong;
+        protected global::DevExpress.Web.ASPxGridView ASPxGridView1;
     }
 }

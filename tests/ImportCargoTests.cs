@@ -124,4 +124,103 @@ public class ImportCargoTests
         Assert.Equal("ok", D(await site.Call("UpdateFWD.aspx/UpdateFWDByHawb", $"{{\"ajaxGet2\":{{\"get1\":\"{hawb}\",\"get2\":\"AGI\"}}}}")).GetString());
         Assert.Equal("AGI", Site.Sql("CARGO", $"SELECT FWDS FROM HangNhap WHERE HAWB = '{hawb}'").Single());
     }
+
+    static async Task<Site> User(string groupName, string groupId = null)
+    {
+        string name = NewCode();
+        groupId ??= Random.Shared.Next(100000, 999999).ToString();
+        Site.Sql("CARGO", $"INSERT IGNORE INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({groupId}, '{groupName}', '{groupName}')");
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{name}', MD5('pw'), '{name}', {groupId})");
+        var site = new Site();
+        await site.LogIn(name, "pw");
+        return site;
+    }
+
+    [Fact]
+    public async Task ForwarderSeesItsImportsByStage()
+    {
+        string fwd = NewCode(), hawb = NewCode(), other = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, FWDS, MaDonViNhan, TrangThai, NgayGioXeVe) VALUES ('{NewMawb()}', '{hawb}', 6, 70, '{fwd}', '{fwd}', 5, NOW()), ('{NewMawb()}', '{other}', 2, 10, 'ZZ{fwd}', 'ZZ{fwd}', 5, NOW())");
+        var site = await User(fwd);
+        var page = await site.Get("HangDaVeKho.aspx");
+        Assert.Contains($"<td>{hawb}</td>", page);
+        Assert.DoesNotContain(other, page);
+        Assert.Contains("<tr><td>In warehouse</td><td><span id=\"ctl00_MainContent_ASPxLabelx10\">1</span></td><td><span id=\"ctl00_MainContent_ASPxLabelx11\">6</span>", page);
+    }
+
+    [Fact]
+    public async Task ImportChartShowsTheWeekByDay()
+    {
+        var site = await Admin();
+        string hawb = NewCode();
+        AddImport(hawb);
+        var page = await site.Get("DoThiNhapHang.aspx");
+        Assert.Contains(DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture), page);
+        var old = await site.Post(new() { [Field("ASPxDateEdit1")] = "01/01/2020", [Field("ASPxDateEdit2")] = "01/07/2020", [Field("ASPxButton1")] = "Xem" });
+        Assert.DoesNotContain(DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture), old.Substring(old.IndexOf("ASPxButton1")));
+    }
+
+    [Fact]
+    public async Task AsgBoardShowsImportsByStage()
+    {
+        var site = await Admin();
+        string hawb = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, FWDS, TrangThai) VALUES ('{NewMawb()}', '{hawb}', 6, 70, 'AGI', 6)");
+        var page = await site.Get("TrangThaiHangNhapASG.aspx");
+        int at = page.IndexOf(hawb);
+        Assert.True(at > page.IndexOf("Đã thông quan") && at < page.IndexOf("Đang giao"));
+    }
+
+    [Fact]
+    public async Task DeclarationTimesAreEnteredListedChangedAndDeleted()
+    {
+        var site = await Admin();
+        string dnn = NewCode();
+        AddPiece(dnn, "001");
+        var page = await site.Get("NhapGTK.aspx");
+        Assert.Contains($"\">{dnn}</td>", page);
+        string today = DateTime.Now.ToString("yyyy/MM/dd");
+        await site.Post(new() { [Field("txt2")] = $"('{dnn}', '{today}', '10:30', '1', '{today} 10:40:00')", [Field("btnLuu")] = "Lưu" });
+        string tkid = Site.Sql("CARGO", $"SELECT TKID FROM WebNgayGioToKhai WHERE DNN = '{dnn}'").Single();
+        Assert.DoesNotContain($"\">{dnn}</td>", await site.Get("NhapGTK.aspx"));
+
+        await site.Get("NhapGTK.aspx?View=1");
+        var log = await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.AddDays(-1).ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" });
+        Assert.Contains($"<td tkid=\"{tkid}\" class=\"dnn dnn", log);
+
+        await site.Post(new() { [Field("txtCDID")] = tkid, [Field("txtNgayTK")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("txtGioTK")] = "11:15", [Field("btnCapNhat")] = "Cập nhật" });
+        Assert.Equal("11:15", Site.Sql("CARGO", $"SELECT GioTK FROM WebNgayGioToKhai WHERE TKID = {tkid}").Single());
+        await site.Get("NhapGTK.aspx?View=1");
+        await site.Post(new() { [Field("txtCDID")] = tkid, [Field("btnDel")] = "Xóa" });
+        Assert.Empty(Site.Sql("CARGO", $"SELECT TKID FROM WebNgayGioToKhai WHERE TKID = {tkid}"));
+    }
+
+    [Fact]
+    public async Task DnnListShowsTheForwardersPiecesWithTotals()
+    {
+        string dnn = NewCode();
+        AddPiece(dnn, "001", fwd: "SCK");
+        AddPiece(dnn, "002", fwd: "SCK");
+        var site = await User("SCK", "5");
+        var page = await site.Get("DanhSachDNN.aspx");
+        Assert.Contains($"<td>{dnn}</td><td>001</td><td>1</td><td>55.50</td><td>120x100x80</td><td>A1</td>", page);
+        var report = await site.Get("DanhSachDNN.aspx?View=1");
+        Assert.Contains(dnn, report.Substring(report.IndexOf("ASPxDocumentViewer1")));
+    }
+
+    [Fact]
+    public async Task AgentSeesItsExportsAndOpensItsPlanForEditing()
+    {
+        string mawb = NewMawb(), other = NewMawb();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, fwd, TrangThai) VALUES ('{mawb}', 7, 90, 'PT', 0), ('{other}', 3, 30, 'ZZPT', 0)");
+        Site.Sql("CARGO", $"INSERT INTO WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES ('{mawb}', 'H{mawb}', 'D{mawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'PT')");
+        var site = await User("PT");
+        Assert.Equal("/QuanLyKHVC.aspx", site.Location);
+        Assert.Contains($"<td>{mawb}</td>", site.Page);
+        Assert.DoesNotContain($"<td>{other}</td>", site.Page);
+        var rows = Site.Sql("CARGO", "SELECT k.MAWB FROM WebKHVC k GROUP BY k.MAWB ORDER BY k.MAWB");
+        var edit = await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$ASPxGridView1", ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + rows.IndexOf(mawb) });
+        Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
+        Assert.Contains("value=\"SQ185\"", edit);
+    }
 }
