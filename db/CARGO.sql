@@ -431,3 +431,193 @@ BEGIN
 END$$
 
 DELIMITER ;
+
+-- Delivery plans of import invoices (QuanLyHangNhap): one row per delivery of an invoice.
+CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    INVOICE VARCHAR(100) NOT NULL,
+    SoKien INT,
+    NgayGioGiao VARCHAR(30),
+    DiaChiGiaoHang VARCHAR(500),
+    NguoiNhanHang VARCHAR(200),
+    SoDienThoaiNguoiNhan VARCHAR(50),
+    SoBU VARCHAR(50),
+    REMARK VARCHAR(500),
+    DaGiao TINYINT NOT NULL DEFAULT 0,
+    NguoiTao VARCHAR(20),
+    NgayTao DATETIME,
+    NguoiSua VARCHAR(20),
+    NgaySua DATETIME
+);
+
+-- Messages (XML) sent to customs about an import HAWB.
+CREATE TABLE IF NOT EXISTS HangNhap_DienXML (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20),
+    HAWB VARCHAR(50),
+    TieuDe VARCHAR(200),
+    NgayCapNhat DATETIME,
+    Loai VARCHAR(50),
+    DaGui TINYINT NOT NULL DEFAULT 0
+);
+
+-- Stock counts of the import warehouse, piece by piece, with who counted.
+CREATE TABLE IF NOT EXISTS HangNhap_KiemTon (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20),
+    HAWB VARCHAR(50),
+    SoKien INT,
+    Checker VARCHAR(100),
+    NgayKiem DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+-- Reports of damaged or irregular import pieces (one per MAWB and HAWB).
+CREATE TABLE IF NOT EXISTS HangNhap_BatThuong (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Mawb VARCHAR(20) NOT NULL,
+    Hawb VARCHAR(50) NOT NULL,
+    SoKien VARCHAR(20),
+    MSCA VARCHAR(20), Crushed VARCHAR(20), Wet VARCHAR(20), FDCA VARCHAR(20), Torn VARCHAR(20),
+    Broken VARCHAR(20), OVCD VARCHAR(20), Others VARCHAR(200), Withoutlabel VARCHAR(20),
+    GhiChu VARCHAR(500),
+    NgayTaoSua DATETIME,
+    NguoiTaoSua VARCHAR(20),
+    TrangThai VARCHAR(20),
+    UNIQUE KEY (Mawb, Hawb)
+);
+
+-- An import HAWB with the figures the import board shows.
+CREATE OR REPLACE VIEW vHangNhap AS
+SELECT n.*, IFNULL(n.SoKienThuc, '') AS HTSoKienThuc, IFNULL(n.SoCanThuc, '') AS HTSoCanThuc
+FROM HangNhap n;
+
+DELIMITER $$
+
+-- The import board: 0 arrival notice, 1 delivery plan, 2 loading on truck, 3 in the warehouse,
+-- 4 customs cleared, 5 delivering, 6 complete, 7 the forwarders, 8 cargo ready, 9 trucking.
+CREATE PROCEDURE Web_S_QuanLyHangNhap(IN iu VARCHAR(10))
+BEGIN
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 0 ORDER BY v.NgayGioNhanTB, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 1 ORDER BY v.NgayGioYeuCauTraHang, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 3 ORDER BY v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 5 ORDER BY v.NgayGioXeVe, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 6 ORDER BY v.NgayGioXuat, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 7 ORDER BY v.NgayGioGiao, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 8 ORDER BY v.NgayGioGiaoXong DESC, v.Id;
+    SELECT DISTINCT n.FWDS AS fwd FROM HangNhap n WHERE IFNULL(n.FWDS, '') <> '' ORDER BY n.FWDS;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 2 ORDER BY v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.TrangThai = 4 ORDER BY v.Id;
+END$$
+
+-- Shipments, pieces and weight of the import board's stages (iu 1: of one forwarder).
+CREATE PROCEDURE Web_s_quanlyhangnhap_thongke(IN iu VARCHAR(10), IN fwd VARCHAR(50))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tkHangNhap;
+    CREATE TEMPORARY TABLE tkHangNhap AS
+        SELECT n.TrangThai, IFNULL(n.SoKienThuc, n.SoKienTB) AS Pcs, IFNULL(n.SoCanThuc, n.GM) AS Kgs,
+               DATE(n.NgayGioYeuCauTraHang) AS NgayYeuCau, DATE(n.NgayGioXeVe) AS NgayVao, DATE(n.NgayXuat) AS NgayRa
+        FROM HangNhap n WHERE iu <> '1' OR n.FWDS = fwd;
+    SELECT COUNT(*) AS ShptArrival, IFNULL(SUM(t.Pcs), 0) AS PcsArrival, IFNULL(SUM(t.Kgs), 0) AS KgsArrival FROM tkHangNhap t WHERE t.TrangThai = 0;
+    SELECT COUNT(*) AS ShptPlan, IFNULL(SUM(t.Pcs), 0) AS PcsPlan, IFNULL(SUM(t.Kgs), 0) AS KgsPlan FROM tkHangNhap t WHERE t.TrangThai = 1;
+    SELECT COUNT(*) AS ShptPlanToDay, IFNULL(SUM(t.Pcs), 0) AS PcsPlanToDay, IFNULL(SUM(t.Kgs), 0) AS KgsPlanToDay FROM tkHangNhap t WHERE t.TrangThai = 1 AND t.NgayYeuCau = CURDATE();
+    SELECT COUNT(*) AS ShptIxrolix, IFNULL(SUM(t.Pcs), 0) AS PcsIxrolix, IFNULL(SUM(t.Kgs), 0) AS KgsIxrolix FROM tkHangNhap t WHERE t.TrangThai = 5;
+    SELECT COUNT(*) AS ShptClear, IFNULL(SUM(t.Pcs), 0) AS PcsClear, IFNULL(SUM(t.Kgs), 0) AS KgsClear FROM tkHangNhap t WHERE t.TrangThai = 6;
+    SELECT COUNT(*) AS ShptDelivering, IFNULL(SUM(t.Pcs), 0) AS PcsDelivering, IFNULL(SUM(t.Kgs), 0) AS KgsDelivering FROM tkHangNhap t WHERE t.TrangThai = 7;
+    SELECT COUNT(*) AS ShptIxrolixYDayIn, IFNULL(SUM(t.Pcs), 0) AS PcsIxrolixYDayIn, IFNULL(SUM(t.Kgs), 0) AS KgsIxrolixYDayIn FROM tkHangNhap t WHERE t.NgayVao = CURDATE() - INTERVAL 1 DAY;
+    SELECT COUNT(*) AS ShptIxrolixToDayIn, IFNULL(SUM(t.Pcs), 0) AS PcsIxrolixToDayIn, IFNULL(SUM(t.Kgs), 0) AS KgsIxrolixToDayIn FROM tkHangNhap t WHERE t.NgayVao = CURDATE();
+    SELECT COUNT(*) AS ShptIxrolixYDayOut, IFNULL(SUM(t.Pcs), 0) AS PcsIxrolixYDayOut, IFNULL(SUM(t.Kgs), 0) AS KgsIxrolixYDayOut FROM tkHangNhap t WHERE t.NgayRa = CURDATE() - INTERVAL 1 DAY;
+    SELECT COUNT(*) AS ShptIxrolixToDayOut, IFNULL(SUM(t.Pcs), 0) AS PcsIxrolixToDayOut, IFNULL(SUM(t.Kgs), 0) AS KgsIxrolixToDayOut FROM tkHangNhap t WHERE t.NgayRa = CURDATE();
+    DROP TEMPORARY TABLE tkHangNhap;
+END$$
+
+CREATE PROCEDURE Web_s_quanlyhangnhap_guidienxml(IN iu VARCHAR(10))
+BEGIN
+    SELECT d.MAWB, d.HAWB, d.TieuDe, d.NgayCapNhat, d.Loai, d.DaGui FROM HangNhap_DienXML d ORDER BY d.NgayCapNhat DESC, d.Id DESC;
+END$$
+
+-- Import invoices with their delivery plans: iu 0 those due today, 1 the delivered (POD),
+-- 3 those due between tungay and denngay, 4 all not yet delivered.
+CREATE PROCEDURE Web_S_QuanLyHangNhapGTK(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT n.Id AS ID, n.Invoice, n.HAWB, n.MAWB, n.TenHang, IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien,
+           IFNULL(n.SoCanThuc, n.GM) AS TrongLuong, n.DVTraHang AS NCC_update_tu_KH, g.DiaChiGiaoHang,
+           g.NguoiNhanHang AS NguoiNhan_update_tu_KH, g.SoDienThoaiNguoiNhan AS SoDTNguoiNhan_update_tu_KH,
+           DATE_FORMAT(n.NgayGioYeuCauTraHang, '%d/%m/%Y') AS NgayYeuCauTraHang, TIME_FORMAT(n.NgayGioYeuCauTraHang, '%H:%i') AS GioYeuCauTraHang,
+           n.DVTraHang, g.REMARK AS GhiChuHangTra, n.ChuyenBayTT, DATE_FORMAT(n.NgayGioBayTT, '%d/%m/%Y') AS NgayBayTT,
+           TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT, n.FWDS, n.TrangThai, n.GhiChuTB, g.SoBU, g.SoKien AS SoKienGiao
+    FROM HangNhap n LEFT JOIN HangNhap_GiaoHang g ON g.INVOICE = n.Invoice
+    WHERE IFNULL(n.Invoice, '') <> ''
+      AND ((iu = '0' AND DATE(n.NgayGioYeuCauTraHang) = CURDATE())
+        OR (iu = '1' AND g.DaGiao = 1)
+        OR (iu = '3' AND DATE(n.NgayGioYeuCauTraHang) BETWEEN DATE(tungay) AND DATE(denngay))
+        OR (iu = '4' AND IFNULL(g.DaGiao, 0) = 0))
+    ORDER BY n.NgayGioYeuCauTraHang, n.Id, g.ID;
+END$$
+
+-- Delivery plans: 0 invoices with no plan yet, 1 invoices not yet delivered, 2 a new plan,
+-- 3 the invoice delivered, 4 its delivery time and place changed, 5 its plans, 6 its plans changed.
+CREATE PROCEDURE Web_S_QuanLyHangNhapCapNhatGiaoHang(IN iu VARCHAR(10), IN ID VARCHAR(20), IN SoKien VARCHAR(20),
+    IN INVOICE VARCHAR(100), IN NgayGioGiao VARCHAR(30), IN DiaChiGiaoHang VARCHAR(500), IN NguoiNhanHang VARCHAR(200),
+    IN SoDienThoaiNguoiNhan VARCHAR(50), IN SoBU VARCHAR(50), IN REMARK VARCHAR(500), IN HienThi VARCHAR(10),
+    IN NguoiTao VARCHAR(20), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(20), IN NgaySua VARCHAR(30))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT DISTINCT n.Invoice FROM HangNhap n
+        WHERE IFNULL(n.Invoice, '') <> '' AND NOT EXISTS (SELECT 1 FROM HangNhap_GiaoHang g WHERE g.INVOICE = n.Invoice) ORDER BY n.Invoice;
+    WHEN '1' THEN
+        SELECT DISTINCT n.Invoice FROM HangNhap n
+        WHERE IFNULL(n.Invoice, '') <> '' AND NOT EXISTS (SELECT 1 FROM HangNhap_GiaoHang g WHERE g.INVOICE = n.Invoice AND g.DaGiao = 1) ORDER BY n.Invoice;
+    WHEN '2' THEN
+        INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, NgayGioGiao, DiaChiGiaoHang, NguoiNhanHang, SoDienThoaiNguoiNhan, SoBU, REMARK, NguoiTao, NgayTao)
+        VALUES (INVOICE, NULLIF(SoKien, ''), NgayGioGiao, DiaChiGiaoHang, NguoiNhanHang, SoDienThoaiNguoiNhan, SoBU, REMARK, NguoiTao, NOW());
+    WHEN '3' THEN
+        UPDATE HangNhap_GiaoHang g SET g.DaGiao = 1, g.NguoiSua = NguoiTao, g.NgaySua = NOW() WHERE g.INVOICE = INVOICE;
+    WHEN '4' THEN
+        UPDATE HangNhap_GiaoHang g SET g.NgayGioGiao = NgayGioGiao, g.DiaChiGiaoHang = DiaChiGiaoHang, g.NguoiNhanHang = NguoiNhanHang,
+               g.SoDienThoaiNguoiNhan = SoDienThoaiNguoiNhan, g.SoBU = SoBU, g.NguoiSua = NguoiTao, g.NgaySua = NOW()
+        WHERE g.INVOICE = INVOICE;
+    WHEN '5' THEN
+        SELECT g.NgayGioGiao, g.DiaChiGiaoHang, g.NguoiNhanHang, g.SoDienThoaiNguoiNhan, g.SoBU FROM HangNhap_GiaoHang g WHERE g.INVOICE = INVOICE ORDER BY g.ID;
+    WHEN '6' THEN
+        UPDATE HangNhap_GiaoHang g SET g.SoKien = NULLIF(SoKien, ''), g.NgayGioGiao = NgayGioGiao, g.DiaChiGiaoHang = DiaChiGiaoHang,
+               g.NguoiNhanHang = NguoiNhanHang, g.SoDienThoaiNguoiNhan = SoDienThoaiNguoiNhan, g.SoBU = SoBU, g.REMARK = REMARK,
+               g.NguoiSua = NguoiTao, g.NgaySua = NOW()
+        WHERE g.INVOICE = INVOICE;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- Customs supervision: the HAWB cleared between tungay and denngay, with their forwarder.
+CREATE PROCEDURE Web_s_baocaohqgs(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT n.FWDS AS FWDs, n.HAWB FROM HangNhap n
+    WHERE DATE(n.NgayGioXuat) BETWEEN DATE(tungay) AND DATE(denngay) ORDER BY n.FWDS, n.HAWB;
+END$$
+
+-- Stock counts of the import warehouse: iu 1 who counted last.
+CREATE PROCEDURE APP_IMPORT_KiemTon(IN iu VARCHAR(10), IN MAWB VARCHAR(20), IN HAWB VARCHAR(50), IN SoKien VARCHAR(20))
+BEGIN
+    SELECT k.Checker, k.NgayKiem FROM HangNhap_KiemTon k ORDER BY k.NgayKiem DESC, k.Id DESC LIMIT 1;
+END$$
+
+-- Irregularity reports: iu 0 saves the one of a MAWB and HAWB, 1 reads it (a row of nulls when none).
+CREATE PROCEDURE Web_S_HN_BienBanBatThuong(IN iu VARCHAR(10), IN Mawb VARCHAR(20), IN Hawb VARCHAR(50), IN SoKien VARCHAR(20),
+    IN MSCA VARCHAR(20), IN Crushed VARCHAR(20), IN Wet VARCHAR(20), IN FDCA VARCHAR(20), IN Torn VARCHAR(20),
+    IN Broken VARCHAR(20), IN OVCD VARCHAR(20), IN Others VARCHAR(200), IN Withoutlabel VARCHAR(20), IN GhiChu VARCHAR(500),
+    IN NgayTaoSua VARCHAR(30), IN NguoiTaoSua VARCHAR(20), IN TrangThai VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        INSERT INTO HangNhap_BatThuong (Mawb, Hawb, SoKien, MSCA, Crushed, Wet, FDCA, Torn, Broken, OVCD, Others, Withoutlabel, GhiChu, NgayTaoSua, NguoiTaoSua, TrangThai)
+        VALUES (Mawb, Hawb, SoKien, MSCA, Crushed, Wet, FDCA, Torn, Broken, OVCD, Others, Withoutlabel, GhiChu, NOW(), NguoiTaoSua, TrangThai)
+        ON DUPLICATE KEY UPDATE SoKien = VALUES(SoKien), MSCA = VALUES(MSCA), Crushed = VALUES(Crushed), Wet = VALUES(Wet),
+            FDCA = VALUES(FDCA), Torn = VALUES(Torn), Broken = VALUES(Broken), OVCD = VALUES(OVCD), Others = VALUES(Others),
+            Withoutlabel = VALUES(Withoutlabel), GhiChu = VALUES(GhiChu), NgayTaoSua = NOW(), NguoiTaoSua = VALUES(NguoiTaoSua),
+            TrangThai = VALUES(TrangThai);
+    ELSE
+        SELECT b.MSCA, b.Crushed, b.Wet, b.FDCA, b.Torn, b.Broken, b.OVCD, b.Others, b.Withoutlabel, b.GhiChu, b.TrangThai
+        FROM (SELECT 1 AS one) d LEFT JOIN HangNhap_BatThuong b ON b.Mawb = Mawb AND b.Hawb = Hawb;
+    END IF;
+END$$
+
+DELIMITER ;
