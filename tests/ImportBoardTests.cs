@@ -8,6 +8,8 @@ public class ImportBoardTests
     static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
     static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
     const string Page = "QuanLyHangNhap.aspx/";
+    static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
+    static readonly string MailDir = Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR") ?? "run/mail";
 
     static async Task<Site> Admin()
     {
@@ -116,5 +118,66 @@ public class ImportBoardTests
         string checker = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangNhap_KiemTon (MAWB, HAWB, SoKien, Checker, NgayKiem) VALUES ('1', 'H', 1, '{checker}', NOW() + INTERVAL 1 DAY)");
         Assert.Equal(checker, D(await site.Call(Page + "loadKiemTon", "{\"ajaxGet\":{\"get\":\"\"}}")).GetString());
+    }
+
+    [Fact]
+    public async Task TodaysDeliveriesAreMailed()
+    {
+        var site = await Admin();
+        string hawb = NewCode();
+        AddImport(hawb, 1, ", Invoice, NgayGioYeuCauTraHang", $", 'INV{hawb}', NOW()");
+        Assert.Equal("ok", D(await site.Call(Page + "SendEmailGTTvsGTV", "{\"ajaxGet\":{\"get\":\"\"}}")).GetString());
+        // The body is base64 after the headers' blank line.
+        var bodies = Directory.GetFiles(Path.Combine(MailDir, "new")).Select(File.ReadAllText).Where(m => m.Contains("Subject: Information ETA HAN"))
+            .Select(m => System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(m[(m.IndexOf("\n\n") + 2)..].Replace("\n", ""))));
+        Assert.Contains(bodies, b => b.Contains($">INV{hawb}</td>"));
+    }
+
+    [Fact]
+    public async Task CustomsReportIsWrittenFromTheTemplateToTheFileServer()
+    {
+        var site = await Admin();
+        string hawb = NewCode(), name = "BC" + hawb;
+        AddImport(hawb, 5, ", SoToKhai, NgayGioXeVe, SoKienThuc, SoCanThuc", $", 'TK{hawb}', NOW(), 3, 44");
+        string temp = Path.Combine(FtpDir, "Other", "BAOCAO", "TEMP");
+        Directory.CreateDirectory(temp);
+        File.WriteAllBytes(Path.Combine(temp, "BaoCaoHQ_TEMP.xlsx"), Workbook(2));
+        string today = DateTime.Now.ToString("yyyy/MM/dd");
+        await site.Call(Page + "HaiQuan_Report", $"{{\"ajaxGet5\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{name}\",\"get4\":\"{today}\",\"get5\":\"{today}\"}}}}");
+        using var xlsx = new System.IO.Compression.ZipArchive(File.OpenRead(Path.Combine(FtpDir, "Other", "BAOCAO", name + ".xlsx")));
+        string strings = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd();
+        Assert.Contains("TK" + hawb, strings);
+        Assert.Contains(hawb, strings);
+    }
+
+    /// <summary>An empty workbook with the given number of sheets.</summary>
+    static byte[] Workbook(int sheets)
+    {
+        var ms = new MemoryStream();
+        using (var zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create, true))
+        {
+            void Put(string path, string xml) { using var w = new StreamWriter(zip.CreateEntry(path).Open()); w.Write(xml); }
+            const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main", rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+            var n = Enumerable.Range(1, sheets).ToList();
+            Put("[Content_Types].xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
+                + string.Concat(n.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
+            Put("_rels/.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+            Put("xl/workbook.xml", $"<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"{main}\" xmlns:r=\"{rel}\"><sheets>" + string.Concat(n.Select(i => $"<sheet name=\"Sheet{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
+            Put("xl/_rels/workbook.xml.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">" + string.Concat(n.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>")) + "</Relationships>");
+            foreach (int i in n) Put($"xl/worksheets/sheet{i}.xml", $"<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"{main}\"><sheetData/></worksheet>");
+        }
+        return ms.ToArray();
+    }
+
+    [Fact]
+    public async Task InvoiceAttachmentsAreListedFromTheFileServer()
+    {
+        var site = await Admin();
+        string folder = NewCode();
+        Directory.CreateDirectory(Path.Combine(FtpDir, "HoaDonNhap", folder));
+        File.WriteAllBytes(Path.Combine(FtpDir, "HoaDonNhap", folder, "hd.pdf"), new byte[1234]);
+        var file = D(await site.Call(Page + "reFileDinhKemDGR", $"{{\"ajaxGet\":{{\"get\":\"{folder}\"}}}}")).EnumerateArray().Single();
+        Assert.Equal("hd.pdf", file.GetProperty("filename").GetString());
+        Assert.Equal("1234", file.GetProperty("filesize").GetString());
     }
 }
