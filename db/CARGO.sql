@@ -922,7 +922,8 @@ BEGIN
 END$$
 
 -- Delivery plans: 0 invoices with no plan yet, 1 invoices not yet delivered, 2 a new plan,
--- 3 the invoice delivered, 4 its delivery time and place changed, 5 its plans, 6 its plans changed.
+-- 3 the invoice delivered, 4 its delivery time changed (and the place, receiver and BU where given),
+-- 5 its plans, 6 its plans changed.
 CREATE PROCEDURE Web_S_QuanLyHangNhapCapNhatGiaoHang(IN iu VARCHAR(10), IN ID VARCHAR(20), IN SoKien VARCHAR(20),
     IN INVOICE VARCHAR(100), IN NgayGioGiao VARCHAR(30), IN DiaChiGiaoHang VARCHAR(500), IN NguoiNhanHang VARCHAR(200),
     IN SoDienThoaiNguoiNhan VARCHAR(50), IN SoBU VARCHAR(50), IN REMARK VARCHAR(500), IN HienThi VARCHAR(10),
@@ -941,8 +942,10 @@ BEGIN
     WHEN '3' THEN
         UPDATE HangNhap_GiaoHang g SET g.DaGiao = 1, g.NguoiSua = NguoiTao, g.NgaySua = NOW() WHERE g.INVOICE = INVOICE;
     WHEN '4' THEN
-        UPDATE HangNhap_GiaoHang g SET g.NgayGioGiao = NgayGioGiao, g.DiaChiGiaoHang = DiaChiGiaoHang, g.NguoiNhanHang = NguoiNhanHang,
-               g.SoDienThoaiNguoiNhan = SoDienThoaiNguoiNhan, g.SoBU = SoBU, g.NguoiSua = NguoiTao, g.NgaySua = NOW()
+        UPDATE HangNhap_GiaoHang g SET g.NgayGioGiao = NgayGioGiao,
+               g.DiaChiGiaoHang = IFNULL(NULLIF(DiaChiGiaoHang, ''), g.DiaChiGiaoHang), g.NguoiNhanHang = IFNULL(NULLIF(NguoiNhanHang, ''), g.NguoiNhanHang),
+               g.SoDienThoaiNguoiNhan = IFNULL(NULLIF(SoDienThoaiNguoiNhan, ''), g.SoDienThoaiNguoiNhan), g.SoBU = IFNULL(NULLIF(SoBU, ''), g.SoBU),
+               g.NguoiSua = NguoiTao, g.NgaySua = NOW()
         WHERE g.INVOICE = INVOICE;
     WHEN '5' THEN
         SELECT g.NgayGioGiao, g.DiaChiGiaoHang, g.NguoiNhanHang, g.SoDienThoaiNguoiNhan, g.SoBU FROM HangNhap_GiaoHang g WHERE g.INVOICE = INVOICE ORDER BY g.ID;
@@ -985,6 +988,25 @@ BEGIN
         SELECT b.MSCA, b.Crushed, b.Wet, b.FDCA, b.Torn, b.Broken, b.OVCD, b.Others, b.Withoutlabel, b.GhiChu, b.TrangThai
         FROM (SELECT 1 AS one) d LEFT JOIN HangNhap_BatThuong b ON b.Mawb = Mawb AND b.Hawb = Hawb;
     END IF;
+END$$
+
+DELIMITER ;
+
+DELIMITER $$
+
+-- The import board of one customer (FWD): 0 arrival notice, 1 delivery plan, 2 trucking,
+-- 3 in the warehouse, 4 customs cleared, 5 delivering, 6 complete, 7 the customer, 8 loading on truck.
+CREATE PROCEDURE Web_s_quanlyhangnhap_khachhang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 0 ORDER BY v.NgayGioNhanTB, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 1 ORDER BY v.NgayGioYeuCauTraHang, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 4 ORDER BY v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 5 ORDER BY v.NgayGioXeVe, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 6 ORDER BY v.NgayGioXuat, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 7 ORDER BY v.NgayGioGiao, v.Id;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 8 ORDER BY v.NgayGioGiaoXong DESC, v.Id;
+    SELECT DISTINCT n.FWDS AS fwd FROM HangNhap n WHERE n.FWDS = FWD;
+    SELECT v.* FROM vHangNhap v WHERE v.FWDS = FWD AND v.TrangThai = 3 ORDER BY v.Id;
 END$$
 
 DELIMITER ;

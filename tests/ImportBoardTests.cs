@@ -180,4 +180,23 @@ public class ImportBoardTests
         Assert.Equal("hd.pdf", file.GetProperty("filename").GetString());
         Assert.Equal("1234", file.GetProperty("filesize").GetString());
     }
+
+    [Fact]
+    public async Task CustomerSeesOnlyItsImportsAndMovesItsDeliveryTime()
+    {
+        string fwd = NewCode(), name = NewCode(), mine = NewCode(), other = NewCode(), inv = "INV" + mine;
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({Random.Shared.Next(100000, 999999)}, '{fwd}', '{fwd}')");
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) SELECT '{name}', MD5('pw'), '{name}', n.Id FROM TaiKhoan_Nhom n WHERE n.MaNhom = '{fwd}'");
+        Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, FWDS, TrangThai, Invoice) VALUES ('1', '{mine}', 2, 20, '{fwd}', 3, '{inv}'), ('2', '{other}', 2, 20, 'X{fwd}', 3, NULL)");
+        Site.Sql("CARGO", $"INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, NgayGioGiao, DiaChiGiaoHang) VALUES ('{inv}', 2, '2026/12/20 09:00', 'KCN A')");
+        var site = new Site();
+        await site.LogIn(name, "pw");
+        const string KH = "QuanLyHangNhapKhachHang.aspx/";
+        var board = D(await site.Call(KH + "listAllImport", "{}"));
+        Assert.Equal(mine, board.GetProperty("LoadingOnTruck").EnumerateArray().Single().GetProperty("HawbLoadingOnTruck").GetString());
+        Assert.Equal(fwd, board.GetProperty("danhSachFWDs")[0].GetProperty("fwd").GetString());
+
+        Assert.Equal("ok", D(await site.Call(KH + "CapNhatNgaygGioKeHoach", $"{{\"ajaxGet2\":{{\"get1\":\"{inv}\",\"get2\":\"2026/12/22 14:00\"}}}}")).GetString());
+        Assert.Equal("2026/12/22 14:00|KCN A", Site.Sql("CARGO", $"SELECT CONCAT(NgayGioGiao, '|', DiaChiGiaoHang) FROM HangNhap_GiaoHang WHERE INVOICE = '{inv}'").Single());
+    }
 }
