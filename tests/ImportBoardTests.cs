@@ -139,34 +139,12 @@ public class ImportBoardTests
         var site = await Admin();
         string hawb = NewCode(), name = "BC" + hawb;
         AddImport(hawb, 5, ", SoToKhai, NgayGioXeVe, SoKienThuc, SoCanThuc", $", 'TK{hawb}', NOW(), 3, 44");
-        string temp = Path.Combine(FtpDir, "Other", "BAOCAO", "TEMP");
-        Directory.CreateDirectory(temp);
-        File.WriteAllBytes(Path.Combine(temp, "BaoCaoHQ_TEMP.xlsx"), Workbook(2));
         string today = DateTime.Now.ToString("yyyy/MM/dd");
         await site.Call(Page + "HaiQuan_Report", $"{{\"ajaxGet5\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{name}\",\"get4\":\"{today}\",\"get5\":\"{today}\"}}}}");
         using var xlsx = new System.IO.Compression.ZipArchive(File.OpenRead(Path.Combine(FtpDir, "Other", "BAOCAO", name + ".xlsx")));
         string strings = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd();
         Assert.Contains("TK" + hawb, strings);
         Assert.Contains(hawb, strings);
-    }
-
-    /// <summary>An empty workbook with the given number of sheets.</summary>
-    static byte[] Workbook(int sheets)
-    {
-        var ms = new MemoryStream();
-        using (var zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create, true))
-        {
-            void Put(string path, string xml) { using var w = new StreamWriter(zip.CreateEntry(path).Open()); w.Write(xml); }
-            const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main", rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
-            var n = Enumerable.Range(1, sheets).ToList();
-            Put("[Content_Types].xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
-                + string.Concat(n.Select(i => $"<Override PartName=\"/xl/worksheets/sheet{i}.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>")) + "</Types>");
-            Put("_rels/.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
-            Put("xl/workbook.xml", $"<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"{main}\" xmlns:r=\"{rel}\"><sheets>" + string.Concat(n.Select(i => $"<sheet name=\"Sheet{i}\" sheetId=\"{i}\" r:id=\"rId{i}\"/>")) + "</sheets></workbook>");
-            Put("xl/_rels/workbook.xml.rels", "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">" + string.Concat(n.Select(i => $"<Relationship Id=\"rId{i}\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet{i}.xml\"/>")) + "</Relationships>");
-            foreach (int i in n) Put($"xl/worksheets/sheet{i}.xml", $"<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"{main}\"><sheetData/></worksheet>");
-        }
-        return ms.ToArray();
     }
 
     [Fact]
