@@ -223,4 +223,15 @@ public class ImportCargoTests
         Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
         Assert.Contains("value=\"SQ185\"", edit);
     }
+
+    [Fact]
+    public async Task CustomsReportsAreForAdministratorsAndCustomsOnly()
+    {
+        var customs = await User("HQ" + NewCode()[..4], "8");
+        await customs.Get("ReportHaiQuan.aspx");
+        Assert.Equal("/ReportHaiQuan.aspx", customs.Location);
+        var agent = await User(NewCode());
+        await agent.Get("ReportHaiQuan.aspx");
+        Assert.Equal("/default.aspx", agent.Location.ToLower());
+    }
 }
