@@ -60,7 +60,10 @@ public class ImportCargoTests
         await site.Get("NhapDaiLy.aspx");
         await site.Post(new() { [Field("TextBoxDT")] = $"('{mawb}', '{hawb}', 'DNN{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')", [Field("Button1")] = "Lưu" });
         Assert.Equal("SQ185", Site.Sql("CARGO", $"SELECT FLTNO FROM WebKHVC WHERE MAWB = '{mawb}' AND HAWB = '{hawb}'").Single());
-        var page = await site.Get("NhapDaiLy.aspx?MAWB=" + mawb);
+        await site.Get("NhapDaiLy.aspx");
+        var mawbs = Site.Sql("CARGO", "SELECT k.MAWB FROM WebKHVC k GROUP BY k.MAWB ORDER BY k.MAWB");
+        var page = await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$KHVC1$ASPxGridView1", ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + mawbs.IndexOf(mawb) });
+        Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
         Assert.Contains($"value=\"{mawb[..3]}-{mawb.Substring(3, 4)} {mawb.Substring(7, 4)}\"", page);
         Assert.Contains("value=\"12 / 25 / 2026\"", page);
         Assert.Contains($"[[&quot;{hawb}&quot;, &quot;DNN{hawb}&quot;] ]", page);
