@@ -158,9 +158,11 @@ public class ImportCargoTests
         string hawb = NewCode();
         AddImport(hawb);
         var page = await site.Get("DoThiNhapHang.aspx");
-        Assert.Contains(DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture), page);
+        // The site's culture writes the dates (en-US M/d/yyyy, or MM/dd/yyyy without one).
+        var today = new[] { "en-US", "" }.Select(c => DateTime.Today.ToString("d", System.Globalization.CultureInfo.GetCultureInfo(c))).ToArray();
+        Assert.Contains(today, page.Contains);
         var old = await site.Post(new() { [Field("ASPxDateEdit1")] = "01/01/2020", [Field("ASPxDateEdit2")] = "01/07/2020", [Field("ASPxButton1")] = "Xem" });
-        Assert.DoesNotContain(DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture), old.Substring(old.IndexOf("ASPxButton1")));
+        Assert.DoesNotContain(today, old.Substring(old.IndexOf("ASPxButton1")).Contains);
     }
 
     [Fact]
