@@ -1059,6 +1059,1413 @@ END$$
 
 DELIMITER ;
 
+-- Billing reports (class BaoCao, ThanhToan/BaoCao.aspx): each report's rows, read by its procedure
+-- for a period; the page builds the Excel file from a template in BAOCAO/TEMP on the file server and
+-- stores it in BAOCAO.
+
+-- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao).
+CREATE TABLE IF NOT EXISTS ChiTietVanTai (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Ngay DATETIME,
+    DichVu VARCHAR(50),
+    DonViVanTai VARCHAR(200),
+    KhachHang VARCHAR(200),
+    BienKiemSoat_KeHoach VARCHAR(50),
+    TaiTrong_KeHoach VARCHAR(50),
+    BienKiemSoat_ThucTe VARCHAR(50),
+    TaiTrong_ThucTe VARCHAR(50),
+    DiemDongHang VARCHAR(200),
+    DiemTraHang VARCHAR(200),
+    Ghichu VARCHAR(500),
+    Loai VARCHAR(50),
+    MAWB VARCHAR(50),
+    HAWB VARCHAR(50),
+    SoKien VARCHAR(50),
+    TrongLuong VARCHAR(50),
+    MaDiaDiemNhan VARCHAR(50),
+    NgayGioXeVe DATETIME,
+    DonViVanTai1 VARCHAR(200)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE Bang_ke_chi_tiet_van_tai_donvivanchuyen(IN iu VARCHAR(10))
+BEGIN
+    SELECT DISTINCT v.DonViVanTai AS DonViVanChuyen FROM ChiTietVanTai v ORDER BY v.DonViVanTai;
+END$$
+
+CREATE PROCEDURE Bang_ke_chi_tiet_van_tai_InsertTable(IN TuNgay DATE, IN DenNgay DATE, IN DichVu VARCHAR(50),
+    IN DonViVanChuyen VARCHAR(200))
+BEGIN
+    SELECT v.Ngay, v.DonViVanTai, v.KhachHang, v.BienKiemSoat_KeHoach, v.TaiTrong_KeHoach,
+           v.BienKiemSoat_ThucTe, v.TaiTrong_ThucTe, v.DiemDongHang, v.DiemTraHang, v.Ghichu, v.Loai,
+           v.MAWB, v.HAWB, v.SoKien, v.TrongLuong, v.MaDiaDiemNhan, v.NgayGioXeVe, v.DonViVanTai1
+    FROM ChiTietVanTai v
+    WHERE v.Ngay >= TuNgay AND v.Ngay < DATE_ADD(DenNgay, INTERVAL 1 DAY)
+      AND v.DichVu = DichVu AND v.DonViVanTai = DonViVanChuyen
+    ORDER BY v.Ngay, v.Id;
+END$$
+
+DELIMITER ;
+
+-- Logistics services of a customer (ReLogisticsBaoCao): one row per shipment; each customer's
+-- layout reads its own columns. Table 1 is the public holidays of the period.
+CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    SoVanDon VARCHAR(50), SoHoaDon VARCHAR(50), SoContainer VARCHAR(50), MethodOfTrans VARCHAR(50),
+    Type VARCHAR(50), Service VARCHAR(50), TrongLuong DECIMAL(18,2), SoToKhai VARCHAR(50),
+    LoaiHinhToKhai VARCHAR(50), GioThongQuan DATETIME, NgayThongQuan DATETIME,
+    GioLamGiamSatHaiQuan DATETIME, NgayLamGiamSatHaiQuan DATETIME, NgayGioDenNhaMay DATETIME,
+    NgayGioGiaoHang DATETIME, NgayGioDongHangXong DATETIME, GhiChu VARCHAR(500),
+    NgayGiaoHang_Text VARCHAR(100), BienKiemSoat VARCHAR(50), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    DonViVanChuyen VARCHAR(200), Tuyen VARCHAR(200), AWB VARCHAR(50), ContainerNo VARCHAR(50),
+    Pcs VARCHAR(50), Gw VARCHAR(50), KhoTraHang VARCHAR(200), MaTheoDoi VARCHAR(50),
+    ChuyenBayTT VARCHAR(50), NgayGioBay DATETIME, NgayGioXuat DATETIME, SoKienThuc INT,
+    SoCanThuc DECIMAL(18,2), Code VARCHAR(50), TachBill VARCHAR(50), NgayGioGiao DATETIME,
+    NgayGioGiaoXong DATETIME, MaKho VARCHAR(50), Invoice VARCHAR(50), CD VARCHAR(50),
+    LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
+);
+
+CREATE TABLE IF NOT EXISTS NgayLe (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    Ngay DATE,
+    DienGiai VARCHAR(200)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_LOGISTICS(IN khachhang VARCHAR(50), IN tungay DATE, IN denngay DATE)
+BEGIN
+    SELECT b.* FROM BangKeDichVuLogistics b
+    WHERE b.KhachHang = khachhang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+    ORDER BY b.Ngay, b.Id;
+    SELECT n.ID, CAST(n.Ngay AS DATETIME) AS Ngay, n.DienGiai FROM NgayLe n
+    WHERE n.Ngay >= tungay AND n.Ngay <= denngay ORDER BY n.Ngay;
+END$$
+
+DELIMITER ;
+
+-- Air services of a customer (ReAirBaoCao): one row per shipment, each customer's layout reading its
+-- own columns (Gio... are times of day, NgayGio... full date-times); table 1 is the courier rows of
+-- the period (AIRMOBILE sheets) or, for JALTALOR, the customs declarations. KN and KN.LG read the
+-- times of day as date-times.
+CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    MAWB VARCHAR(50), HAWB VARCHAR(50), HBL VARCHAR(50), SoMAWB VARCHAR(50), SoHAWB VARCHAR(50),
+    ChuyenBayTT VARCHAR(50), ChuyenBay VARCHAR(50),
+    NgayGioBayTT DATETIME, NgayGioYeuCauTraHang DATETIME, NgayGioXuat DATETIME, NgayGioThongQuan DATETIME,
+    NgayBayTT DATETIME, GioBayTT TIME NOT NULL DEFAULT '00:00:00', NgayXuat DATETIME,
+    GioXuat TIME NOT NULL DEFAULT '00:00:00', NgayYeuCauTraHang DATETIME, GioYeuCauTraHang VARCHAR(20),
+    NgayBayBK DATETIME, GioBayBK TIME NOT NULL DEFAULT '00:00:00', NgayLamSLI DATETIME,
+    GioLamSLI TIME NOT NULL DEFAULT '00:00:00', NgayNhap DATETIME, NgayToKhai DATETIME,
+    NgayXeDenVSip DATETIME, NgayGiao DATETIME, GioGiao TIME NOT NULL DEFAULT '00:00:00',
+    NgayGiaoXong DATETIME, GioGiaoXong VARCHAR(20), NgayDenNhaMay DATETIME, GioDenNhaMay VARCHAR(20),
+    TimeIn DATETIME, NgayXuat2 DATETIME, GioXuat2 DATETIME, NgayDenNoKia DATETIME, GioDenNoKia DATETIME,
+    NgayRoiNhaMay DATETIME, GioRoiNhaMay DATETIME,
+    SoKienThuc INT NOT NULL DEFAULT 0, SoCanThuc DECIMAL(18,2) NOT NULL DEFAULT 0,
+    StorageDayBefore INT NOT NULL DEFAULT 0, MaPhieuGiaoHang INT NOT NULL DEFAULT 0,
+    Pieces INT NOT NULL DEFAULT 0, SoKien INT NOT NULL DEFAULT 0, TotalWeight INT NOT NULL DEFAULT 0,
+    StorageDay_After INT NOT NULL DEFAULT 0, GCR INT NOT NULL DEFAULT 0, HEA INT NOT NULL DEFAULT 0,
+    PhiThuTuc INT NOT NULL DEFAULT 0, PhiXuLy INT NOT NULL DEFAULT 0,
+    Facility DECIMAL(18,2) NOT NULL DEFAULT 0, SplitHAWB DECIMAL(18,2) NOT NULL DEFAULT 0,
+    StorageCharge DECIMAL(18,2) NOT NULL DEFAULT 0, KichThuocTinhGW DECIMAL(18,2) NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(18,2) NOT NULL DEFAULT 0, BiPalet DECIMAL(18,2) NOT NULL DEFAULT 0,
+    CW DECIMAL(18,2) NOT NULL DEFAULT 0,
+    Code VARCHAR(50), TachBill VARCHAR(50), MaKho VARCHAR(50), Invoice VARCHAR(50), TruckCode VARCHAR(50),
+    SoToKhai VARCHAR(50), LoaiHinhToKhai VARCHAR(50), LuongToKhai VARCHAR(50), MaGiaoHang VARCHAR(50),
+    TaiTrong VARCHAR(50), MaDVHN VARCHAR(50), GhiChu VARCHAR(500), NCTS_Fee VARCHAR(50), CM VARCHAR(50),
+    ReMark VARCHAR(500), DVTraHangCode VARCHAR(50), NguoiNhanTrenMAWB VARCHAR(200), DonViVanTai VARCHAR(200),
+    BKSXeGiao VARCHAR(50), MaPV VARCHAR(50), Note VARCHAR(500), FWD VARCHAR(200),
+    LG_CustomSupervisionNoibai VARCHAR(50), LG_ProcessingServicesCharge VARCHAR(50),
+    LG_DispatchCargotoACSV VARCHAR(50), LG_IssueDOC VARCHAR(50), LG_Terminal VARCHAR(50),
+    LG_StorageCharge VARCHAR(50), GhiChuMaWB VARCHAR(500), FWDs VARCHAR(200), Pic VARCHAR(100),
+    DVHQ_NBA VARCHAR(100), masuly VARCHAR(50), SoDonDieuXe VARCHAR(50), PhiLuuKho VARCHAR(50),
+    CD VARCHAR(50), Factory VARCHAR(200), NhaMayLayHang VARCHAR(200), TuyenDuong VARCHAR(200)
+);
+
+CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong_Mobile (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50),
+    Ngay DATETIME,
+    _Type VARCHAR(50), _By VARCHAR(50), NgayXuatKho DATETIME, Shipper VARCHAR(200), InvoiceNo VARCHAR(50),
+    MAWB VARCHAR(50), HAWB VARCHAR(50), DeliveryTerm VARCHAR(50), POL VARCHAR(50), POD VARCHAR(50),
+    PKGS DECIMAL(18,2) NOT NULL DEFAULT 0, Air_G_KG DECIMAL(18,2) NOT NULL DEFAULT 0,
+    Air_C_KG DECIMAL(18,2) NOT NULL DEFAULT 0,
+    SoContainer VARCHAR(50), SoHoaDon VARCHAR(50), SoToKhai VARCHAR(50), LoaiHinhToKhai VARCHAR(50),
+    LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_KHONG(IN tungay DATE, IN denngay DATE, IN KhachHang VARCHAR(50))
+BEGIN
+    IF KhachHang IN ('KN', 'KN.LG') THEN
+        SELECT b.MAWB, b.HBL, b.ChuyenBay, b.NgayBayBK, TIMESTAMP(DATE(b.NgayBayBK), b.GioBayBK) AS GioBayBK,
+               b.SoKien, b.TrongLuong, b.TimeIn, TIMESTAMP(DATE(b.NgayLamSLI), b.GioLamSLI) AS GioLamSLI,
+               b.NgayLamSLI, TIMESTAMP(DATE(b.NgayXuat), b.GioXuat) AS GioXuat, b.NgayXuat, b.GioXuat2,
+               b.NgayXuat2, b.CD, b.MaPV, b.MaKho, b.FWD, b.GhiChuMaWB, b.Factory, b.NgayDenNoKia,
+               b.GioDenNoKia, b.NgayRoiNhaMay, b.GioRoiNhaMay, b.NhaMayLayHang, b.TuyenDuong
+        FROM BangKeDichVuHangKhong b
+        WHERE b.KhachHang = KhachHang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+        ORDER BY b.Ngay, b.Id;
+    ELSE
+        SELECT b.* FROM BangKeDichVuHangKhong b
+        WHERE b.KhachHang = KhachHang AND b.Ngay >= tungay AND b.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+        ORDER BY b.Ngay, b.Id;
+    END IF;
+    SELECT m.* FROM BangKeDichVuHangKhong_Mobile m
+    WHERE m.KhachHang = KhachHang AND m.Ngay >= tungay AND m.Ngay < DATE_ADD(denngay, INTERVAL 1 DAY)
+    ORDER BY m.Ngay, m.Id;
+END$$
+
+DELIMITER ;
+
+-- Export operations (OPS) and dangerous goods
+
+-- OPS: one row per HAWB line of a MAWB. Dates the user types are kept as text, as the page
+-- sends and reads them; NgayTao/NgaySua are written by the procedures as 'yyyy-mm-dd hh:mm:ss'.
+-- The MAWB-wide fields (shipper, consignee, checks) are kept on every line of the MAWB.
+CREATE TABLE OPS_HANDLING (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(50), FLTNO VARCHAR(50), FLTDATETIME VARCHAR(50), DEST_MAWB VARCHAR(50),
+    FWD VARCHAR(100), HAWB VARCHAR(50), DEST_HAWB VARCHAR(50), DO VARCHAR(200), PO VARCHAR(200),
+    SR VARCHAR(200), PLT VARCHAR(50), CTN VARCHAR(50), QTY VARCHAR(50), GW VARCHAR(50),
+    DIM VARCHAR(500), MODEL VARCHAR(200), REMARK_MAWB VARCHAR(1000), REMARK_DO VARCHAR(1000),
+    SLIDateTime VARCHAR(50), SLI VARCHAR(10), LABEL VARCHAR(10), DOC VARCHAR(10),
+    TRUCK_ID VARCHAR(50), TRUCKDATETIME VARCHAR(50), SITE VARCHAR(100), SOP VARCHAR(100),
+    ICT VARCHAR(100), PICKUP_DATETIME VARCHAR(50), HienThi VARCHAR(10) DEFAULT '1',
+    NguoiTao VARCHAR(50), NgayTao VARCHAR(30), NguoiSua VARCHAR(50), NgaySua VARCHAR(30),
+    PaletNo VARCHAR(100), PLANDATETIME VARCHAR(50), REMARK_MIX VARCHAR(1000),
+    SHIPPER VARCHAR(500), SHIPPER_Add VARCHAR(1000), CNEE VARCHAR(500), CNEE_Add VARCHAR(1000),
+    NOTIFY VARCHAR(500), NOTIFY_Add VARCHAR(1000), COMMODITY VARCHAR(500),
+    HANDLING_INFO VARCHAR(1000), PACKAGE VARCHAR(200), BATTERRY VARCHAR(200),
+    REMARK_SLI VARCHAR(1000), MaSoThue VARCHAR(100), ChungNhan VARCHAR(500), BOOK VARCHAR(200),
+    HSCODE VARCHAR(100), DuyetCNEE VARCHAR(10) DEFAULT '0',
+    NVCheckSLI VARCHAR(50), NgayGioCheckSLI VARCHAR(30), NVCheckDOC VARCHAR(50),
+    NgayGioCheckDOC VARCHAR(30), NVCheckLabel VARCHAR(50), NgayGioCheckLabel VARCHAR(30),
+    PHIEUCAN VARCHAR(10), NVCheckPhieucan VARCHAR(50), NgayGioPhieucan VARCHAR(30),
+    KEY (MAWB)
+);
+
+CREATE TABLE OPS_CONFIG_MATERIAL (
+    Id INT AUTO_INCREMENT PRIMARY KEY, Material VARCHAR(200), HSCode VARCHAR(100),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_DOC (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), CODE_3_SO VARCHAR(10), CODE_2_CHU VARCHAR(10),
+    ISSUE_MAWB VARCHAR(200), FORM_PIN VARCHAR(200), FORM_CSD_EU VARCHAR(200), FORM_US VARCHAR(200),
+    FORM_OTHER_1 VARCHAR(200), FORM_OTHER_2 VARCHAR(200), FORM_OTHER_3 VARCHAR(200), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_AIRLINE_INFO (
+    Id INT AUTO_INCREMENT PRIMARY KEY, Airline_Code VARCHAR(10), Airline_Name VARCHAR(200),
+    Airline_Add VARCHAR(1000), Airline_Acc_No VARCHAR(100), Airline_IATA_Code VARCHAR(100), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- Flight number to its transit point (DEST); REMARK is the warehouse that the flight is handled in.
+CREATE TABLE OPS_CONFIG_FLIGHTNO_DES (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FLTNO VARCHAR(50), DEST VARCHAR(50), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_COMMODITY (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), MODEL VARCHAR(200), COMMODITY VARCHAR(500), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_MODEL_PI (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), MODEL VARCHAR(200), PACKING_INSTRUCTION VARCHAR(200),
+    SECTION VARCHAR(100), REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_DEST (
+    Id INT AUTO_INCREMENT PRIMARY KEY, PORT VARCHAR(100), DESTMAWB VARCHAR(50), DESTHAWB VARCHAR(50), FWD VARCHAR(100),
+    REMARK VARCHAR(1000),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE OPS_CONFIG_SHIPPER_CNEE (
+    Id INT AUTO_INCREMENT PRIMARY KEY, FWD VARCHAR(100), DESTMAWB VARCHAR(50), DESTHAWB VARCHAR(50), DESTCODE VARCHAR(50),
+    SHIPPER VARCHAR(500), SHIPPER_Add VARCHAR(1000), SHIPPER_Tax_No VARCHAR(100),
+    CNEE VARCHAR(500), CNEE_Add VARCHAR(1000), CNEE_Tax_No VARCHAR(100),
+    NOTIFY VARCHAR(500), NOTIFY_Add VARCHAR(1000), COMMODITY VARCHAR(500),
+    HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- A line of OPS_HANDLING with what the configuration adds to it: the creator's name, the FWD's
+-- default shipper/consignee (the "Phu" columns), the flight's transit point and warehouse, the
+-- model's packing instruction, the FWD's documents and the airline of the flight; Stage is where
+-- the MAWB stands: 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and
+-- weighing slip checked too).
+CREATE VIEW OPS_HANDLING_VIEW AS
+SELECT h.*, u.TenHienThi AS FullName2,
+       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
+       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
+       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
+       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
+       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
+       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
+       p.PORT AS PORT, '' AS cutot, '' AS cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
+       h.SLIDateTime AS SLIDateTime1,
+       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
+            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
+            ELSE 1 END AS Stage
+FROM OPS_HANDLING h
+LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
+LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1');
+
+-- DGR: one row per line of a dangerous-goods MAWB.
+CREATE TABLE HandlingDGR (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    mawb VARCHAR(50), fltno VARCHAR(50), fltdate VARCHAR(50), flttime VARCHAR(50), dest VARCHAR(50),
+    fwd VARCHAR(100), `do` VARCHAR(200), model VARCHAR(200), overpack VARCHAR(50), pallet VARCHAR(50),
+    ctns VARCHAR(50), netweight_ctns VARCHAR(50), netweight_plts VARCHAR(50), remark VARCHAR(1000),
+    rqst_rcv VARCHAR(50), chk_done VARCHAR(50), truckout VARCHAR(50), truckid VARCHAR(50), nba_rcv VARCHAR(50),
+    accepted VARCHAR(50), doc VARCHAR(50), invoice VARCHAR(50), material_code VARCHAR(100),
+    cutnba VARCHAR(50), cutalsb VARCHAR(50), pcs VARCHAR(50), gw VARCHAR(50),
+    usercreated VARCHAR(50), datecreated DATETIME, usermodified VARCHAR(50), datemodified DATETIME,
+    remarkupdate VARCHAR(50),
+    KEY (mawb)
+);
+
+CREATE TABLE HandlingDGR_Activity (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), activity VARCHAR(1000), activitytime DATETIME,
+    activitycreator VARCHAR(50), activitytype VARCHAR(50), visible VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_Checklist_Template (
+    id INT AUTO_INCREMENT PRIMARY KEY, content VARCHAR(1000), showcheckbox VARCHAR(10) DEFAULT '1', thutu INT
+);
+
+CREATE TABLE HandlingDGR_Checklist (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), checklist_template_id INT, `checked` VARCHAR(10),
+    user_lastcheck VARCHAR(50), time_lastcheck DATETIME,
+    UNIQUE KEY (mawb, checklist_template_id)
+);
+
+CREATE TABLE HandlingDGR_Code_PIN (
+    id INT AUTO_INCREMENT PRIMARY KEY, material_code VARCHAR(100), model_name VARCHAR(200), watt_hour VARCHAR(50),
+    description_ VARCHAR(1000), capacity_mah VARCHAR(50), weight_gram VARCHAR(50), remark VARCHAR(1000),
+    usercreated VARCHAR(50), datecreated DATETIME, usermodified VARCHAR(50), datemodified DATETIME,
+    visible VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_EmailList (
+    id INT AUTO_INCREMENT PRIMARY KEY, email VARCHAR(200), type VARCHAR(20), group_ VARCHAR(50), active VARCHAR(10) DEFAULT '1'
+);
+
+CREATE TABLE HandlingDGR_SendEmail_Log (
+    id INT AUTO_INCREMENT PRIMARY KEY, mawb VARCHAR(50), senddatetime DATETIME, sender VARCHAR(50),
+    emaillist TEXT, log TEXT, check_done VARCHAR(10)
+);
+
+DELIMITER $$
+
+-- Configuration lists of the OPS page: 0 the list, 1 add, 2 change, 3 delete, 4 one row by Id.
+CREATE PROCEDURE Web_S_OPS_Config_MATERIAL(IN iu VARCHAR(10), IN Id VARCHAR(20), IN Material VARCHAR(200),
+    IN HSCode VARCHAR(100), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30),
+    IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.Id, c.Material, c.HSCode, c.NguoiTao, c.NguoiSua FROM OPS_CONFIG_MATERIAL c WHERE c.HienThi = '1' ORDER BY c.Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_doc(IN iu VARCHAR(10), IN id VARCHAR(20), IN FWD VARCHAR(100),
+    IN CODE_3_SO VARCHAR(10), IN CODE_2_CHU VARCHAR(10), IN ISSUE_MAWB VARCHAR(200), IN FORM_PIN VARCHAR(200),
+    IN FORM_CSD_EU VARCHAR(200), IN FORM_US VARCHAR(200), IN FORM_OTHER_1 VARCHAR(200), IN FORM_OTHER_2 VARCHAR(200),
+    IN FORM_OTHER_3 VARCHAR(200), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_DOC c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_DOC (FWD, CODE_3_SO, CODE_2_CHU, ISSUE_MAWB, FORM_PIN, FORM_CSD_EU, FORM_US,
+            FORM_OTHER_1, FORM_OTHER_2, FORM_OTHER_3, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, CODE_3_SO, CODE_2_CHU, ISSUE_MAWB, FORM_PIN, FORM_CSD_EU, FORM_US,
+            FORM_OTHER_1, FORM_OTHER_2, FORM_OTHER_3, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_DOC c SET c.FWD = FWD, c.CODE_3_SO = CODE_3_SO, c.CODE_2_CHU = CODE_2_CHU,
+            c.ISSUE_MAWB = ISSUE_MAWB, c.FORM_PIN = FORM_PIN, c.FORM_CSD_EU = FORM_CSD_EU, c.FORM_US = FORM_US,
+            c.FORM_OTHER_1 = FORM_OTHER_1, c.FORM_OTHER_2 = FORM_OTHER_2, c.FORM_OTHER_3 = FORM_OTHER_3,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_DOC c WHERE c.Id = id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_DOC c WHERE c.Id = id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_airline_info(IN iu VARCHAR(10), IN Id VARCHAR(20), IN Airline_Code VARCHAR(10),
+    IN Airline_Name VARCHAR(200), IN Airline_Add VARCHAR(1000), IN Airline_Acc_No VARCHAR(100),
+    IN Airline_IATA_Code VARCHAR(100), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_AIRLINE_INFO (Airline_Code, Airline_Name, Airline_Add, Airline_Acc_No, Airline_IATA_Code,
+            REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (Airline_Code, Airline_Name, Airline_Add, Airline_Acc_No, Airline_IATA_Code, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_AIRLINE_INFO c SET c.Airline_Code = Airline_Code, c.Airline_Name = Airline_Name,
+            c.Airline_Add = Airline_Add, c.Airline_Acc_No = Airline_Acc_No, c.Airline_IATA_Code = Airline_IATA_Code,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_AIRLINE_INFO c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_flightno_des(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FLTNO VARCHAR(50),
+    IN DEST VARCHAR(50), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50),
+    IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_FLIGHTNO_DES (FLTNO, DEST, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FLTNO, DEST, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_FLIGHTNO_DES c SET c.FLTNO = FLTNO, c.DEST = DEST, c.REMARK = REMARK,
+            c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_FLIGHTNO_DES c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_config_commodity(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FWD VARCHAR(100),
+    IN MODEL VARCHAR(200), IN COMMODITY VARCHAR(500), IN REMARK VARCHAR(1000), IN HienThi VARCHAR(10),
+    IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_COMMODITY c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_COMMODITY (FWD, MODEL, COMMODITY, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, MODEL, COMMODITY, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_COMMODITY c SET c.FWD = FWD, c.MODEL = MODEL, c.COMMODITY = COMMODITY, c.REMARK = REMARK,
+            c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_COMMODITY c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_COMMODITY c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_model_pi(IN iu VARCHAR(10), IN Id VARCHAR(20), IN FWD VARCHAR(100),
+    IN MODEL VARCHAR(200), IN PACKING_INSTRUCTION VARCHAR(200), IN SECTION VARCHAR(100), IN REMARK VARCHAR(1000),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_MODEL_PI c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_MODEL_PI (FWD, MODEL, PACKING_INSTRUCTION, SECTION, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, MODEL, PACKING_INSTRUCTION, SECTION, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_MODEL_PI c SET c.FWD = FWD, c.MODEL = MODEL, c.PACKING_INSTRUCTION = PACKING_INSTRUCTION,
+            c.SECTION = SECTION, c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_MODEL_PI c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_MODEL_PI c WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_ops_config_dest(IN iu VARCHAR(10), IN Id VARCHAR(20), IN PORT VARCHAR(100),
+    IN DESTMAWB VARCHAR(50), IN DESTHAWB VARCHAR(50), IN FWD VARCHAR(100), IN REMARK VARCHAR(1000),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_DEST c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_DEST (PORT, DESTMAWB, DESTHAWB, FWD, REMARK, HienThi, NguoiTao, NgayTao)
+        VALUES (PORT, DESTMAWB, DESTHAWB, FWD, REMARK, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_DEST c SET c.PORT = PORT, c.DESTMAWB = DESTMAWB, c.DESTHAWB = DESTHAWB, c.FWD = FWD,
+            c.REMARK = REMARK, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM OPS_CONFIG_DEST c WHERE c.Id = Id;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM OPS_CONFIG_DEST c WHERE c.Id = Id;
+    END IF;
+END$$
+
+-- Shipper/consignee per FWD and destination: 0 the list, 1 add, 2 change, 3 one row by id, 4 delete.
+CREATE PROCEDURE Web_S_OPS_Config_SHIPPER_CNEE(IN iu VARCHAR(10), IN id VARCHAR(20), IN FWD VARCHAR(100),
+    IN DESTMAWB VARCHAR(50), IN DESTHAWB VARCHAR(50), IN DESTCODE VARCHAR(50), IN SHIPPER VARCHAR(500),
+    IN SHIPPER_Add VARCHAR(1000), IN SHIPPER_Tax_No VARCHAR(100), IN CNEE VARCHAR(500), IN CNEE_Add VARCHAR(1000),
+    IN CNEE_Tax_No VARCHAR(100), IN NOTIFY VARCHAR(500), IN NOTIFY_Add VARCHAR(1000), IN COMMODITY VARCHAR(500),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30), IN NguoiSua VARCHAR(50),
+    IN NgaySua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO OPS_CONFIG_SHIPPER_CNEE (FWD, DESTMAWB, DESTHAWB, DESTCODE, SHIPPER, SHIPPER_Add, SHIPPER_Tax_No,
+            CNEE, CNEE_Add, CNEE_Tax_No, NOTIFY, NOTIFY_Add, COMMODITY, HienThi, NguoiTao, NgayTao)
+        VALUES (FWD, DESTMAWB, DESTHAWB, DESTCODE, SHIPPER, SHIPPER_Add, SHIPPER_Tax_No,
+            CNEE, CNEE_Add, CNEE_Tax_No, NOTIFY, NOTIFY_Add, COMMODITY, '1', NguoiTao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE OPS_CONFIG_SHIPPER_CNEE c SET c.FWD = FWD, c.DESTMAWB = DESTMAWB, c.DESTHAWB = DESTHAWB,
+            c.DESTCODE = DESTCODE, c.SHIPPER = SHIPPER, c.SHIPPER_Add = SHIPPER_Add, c.SHIPPER_Tax_No = SHIPPER_Tax_No,
+            c.CNEE = CNEE, c.CNEE_Add = CNEE_Add, c.CNEE_Tax_No = CNEE_Tax_No, c.NOTIFY = NOTIFY,
+            c.NOTIFY_Add = NOTIFY_Add, c.COMMODITY = COMMODITY, c.NguoiSua = NguoiSua, c.NgaySua = NOW()
+        WHERE c.Id = id;
+    ELSEIF iu = '3' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.Id = id;
+    ELSEIF iu = '4' THEN
+        DELETE c FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.Id = id;
+    END IF;
+END$$
+
+-- The OPS shipments. iu: 1 add a line, 8 change a line, 3 take a MAWB off the lists, 4 change a
+-- line's SR, 6 the actual cargo of a line, 13 a MAWB's remark; 0 the lists by stage (booking,
+-- pre-accept, completed; MAWB filter), 21 the same for one day (NgayTao); 5, 7 a MAWB's lines and
+-- data, 9 labels, 10 manifest, 11 a flight's warehouse, 12 a FWD's shippers/consignees, 14 the
+-- weighing slip, 15-20 lists for the page's choices, 22 the MAWB form, 23 a FWD's MAWBs, 24 all MAWBs.
+CREATE PROCEDURE Web_s_ops_handling(IN iu VARCHAR(10), IN Id VARCHAR(20), IN MAWB VARCHAR(50),
+    IN FLTNO VARCHAR(50), IN FLTDATETIME VARCHAR(50), IN DEST_MAWB VARCHAR(50), IN FWD VARCHAR(100),
+    IN HAWB VARCHAR(50), IN DEST_HAWB VARCHAR(50), IN DO VARCHAR(200), IN PO VARCHAR(200), IN SR VARCHAR(200),
+    IN PLT VARCHAR(50), IN CTN VARCHAR(50), IN QTY VARCHAR(50), IN GW VARCHAR(50), IN DIM VARCHAR(500),
+    IN MODEL VARCHAR(200), IN REMARK_MAWB VARCHAR(1000), IN REMARK_DO VARCHAR(1000), IN SLIDateTime VARCHAR(50),
+    IN SLI VARCHAR(10), IN LABEL VARCHAR(10), IN DOC VARCHAR(10), IN TRUCK_ID VARCHAR(50),
+    IN TRUCKDATETIME VARCHAR(50), IN SITE VARCHAR(100), IN SOP VARCHAR(100), IN ICT VARCHAR(100),
+    IN PICKUP_DATETIME VARCHAR(50), IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(30),
+    IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(30), IN PaletNo VARCHAR(100), IN PLANDATETIME VARCHAR(50),
+    IN REMARK_MIX VARCHAR(1000))
+BEGIN
+    DECLARE bay VARCHAR(30) DEFAULT DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i:%s');
+    IF iu = '1' THEN
+        INSERT INTO OPS_HANDLING (MAWB, FLTNO, FLTDATETIME, DEST_MAWB, FWD, HAWB, DEST_HAWB, DO, PO, SR, PLT, CTN, QTY,
+            GW, DIM, MODEL, REMARK_MAWB, REMARK_DO, SLIDateTime, SLI, LABEL, DOC, TRUCK_ID, TRUCKDATETIME, SITE, SOP,
+            ICT, PICKUP_DATETIME, HienThi, NguoiTao, NgayTao, PaletNo, PLANDATETIME, REMARK_MIX)
+        VALUES (MAWB, FLTNO, FLTDATETIME, DEST_MAWB, FWD, HAWB, DEST_HAWB, DO, PO, SR, PLT, CTN, QTY,
+            GW, DIM, MODEL, REMARK_MAWB, REMARK_DO, SLIDateTime, SLI, LABEL, DOC, TRUCK_ID, TRUCKDATETIME, SITE, SOP,
+            ICT, PICKUP_DATETIME, '1', NguoiTao, bay, PaletNo, PLANDATETIME, REMARK_MIX);
+    ELSEIF iu = '8' THEN
+        UPDATE OPS_HANDLING h SET h.MAWB = MAWB, h.FLTNO = FLTNO, h.FLTDATETIME = FLTDATETIME, h.DEST_MAWB = DEST_MAWB,
+            h.FWD = FWD, h.HAWB = HAWB, h.DEST_HAWB = DEST_HAWB, h.DO = DO, h.PO = PO, h.SR = SR, h.PLT = PLT,
+            h.CTN = CTN, h.QTY = QTY, h.GW = GW, h.DIM = DIM, h.MODEL = MODEL, h.REMARK_MAWB = REMARK_MAWB,
+            h.REMARK_DO = REMARK_DO, h.SLIDateTime = SLIDateTime, h.TRUCK_ID = TRUCK_ID,
+            h.TRUCKDATETIME = TRUCKDATETIME, h.SITE = SITE, h.SOP = SOP, h.ICT = ICT,
+            h.PICKUP_DATETIME = PICKUP_DATETIME, h.PLANDATETIME = PLANDATETIME, h.REMARK_MIX = REMARK_MIX,
+            h.NguoiSua = NguoiTao, h.NgaySua = bay
+        WHERE h.Id = Id;
+    ELSEIF iu = '3' THEN
+        UPDATE OPS_HANDLING h SET h.HienThi = '0', h.NguoiSua = NguoiSua, h.NgaySua = bay WHERE h.MAWB = MAWB;
+    ELSEIF iu = '4' THEN
+        UPDATE OPS_HANDLING h SET h.SR = SR, h.NguoiSua = NguoiSua, h.NgaySua = bay WHERE h.Id = Id;
+    ELSEIF iu = '6' THEN
+        UPDATE OPS_HANDLING h SET h.PLT = PLT, h.CTN = CTN, h.QTY = QTY, h.GW = GW, h.DIM = DIM, h.PaletNo = PaletNo,
+            h.NguoiSua = NguoiSua, h.NgaySua = bay
+        WHERE h.Id = Id;
+    ELSEIF iu = '13' THEN
+        UPDATE OPS_HANDLING h SET h.REMARK_MAWB = REMARK_MAWB, h.NgaySua = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('0', '21') THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 0 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 1 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.Stage = 2 AND v.HienThi = '1' AND (IFNULL(MAWB, '') = '' OR v.MAWB LIKE CONCAT('%', MAWB, '%'))
+          AND (iu = '0' OR DATE(v.NgayTao) = DATE(NgayTao)) ORDER BY v.MAWB, v.Id;
+    ELSEIF iu = '5' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND (IFNULL(FWD, '') = '' OR v.FWD = FWD) ORDER BY v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND (IFNULL(FWD, '') = '' OR v.FWD = FWD) ORDER BY v.Id LIMIT 1;
+    ELSEIF iu = '7' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '9' THEN
+        SELECT v.HANGBAY, v.MAWB, v.HAWB, v.SR, v.FLTNO, v.DEST_MAWB, v.FWD, v.DEST_HAWB, v.CTN AS KienHAWB,
+               v.REMARK_MAWB, v.REMARK_DO,
+               (SELECT SUM(x.CTN + 0) FROM OPS_HANDLING x
+                WHERE x.MAWB = v.MAWB AND x.HienThi = '1') + 0 AS TongKienMAWB
+        FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '10' THEN
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '11' THEN
+        SELECT f.REMARK AS Warehouse FROM OPS_CONFIG_FLIGHTNO_DES f WHERE f.FLTNO = FLTNO AND f.HienThi = '1' ORDER BY f.Id LIMIT 1;
+    ELSEIF iu = '12' THEN
+        SELECT c.* FROM OPS_CONFIG_SHIPPER_CNEE c WHERE c.FWD = FWD AND c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '14' THEN
+        SELECT v.SHIPPER, v.SHIPPER_Add, v.CNEE, v.CNEE_Add, v.MAWB, v.FLTNO, v.FLTDATETIME, v.DEST_MAWB, v.DEST_HAWB,
+               v.COMMODITY, v.FullName2, v.DEST, v.HANDLING_INFO, v.PACKAGE, v.BATTERRY, v.REMARK_SLI, v.MaSoThue,
+               v.ChungNhan, v.Warehouse, v.BOOK, v.HSCODE,
+               (SELECT SUM(x.PLT + 0) FROM OPS_HANDLING x
+                WHERE x.MAWB = v.MAWB AND x.HienThi = '1') + 0 AS PLT
+        FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
+    ELSEIF iu = '15' THEN
+        SELECT c.Id, c.FWD, c.MODEL, c.COMMODITY, c.REMARK FROM OPS_CONFIG_COMMODITY c WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '16' THEN
+        SELECT c.Id, c.FWD, c.MODEL, c.PACKING_INSTRUCTION, c.SECTION, c.REMARK FROM OPS_CONFIG_MODEL_PI c
+        WHERE c.HienThi = '1' ORDER BY c.Id;
+    ELSEIF iu = '17' THEN
+        SELECT IFNULL((SELECT MAX(h.DuyetCNEE) FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1'), '0') AS DuyetCNEE;
+    ELSEIF iu = '18' THEN
+        SELECT DISTINCT h.BATTERRY FROM OPS_HANDLING h WHERE IFNULL(h.BATTERRY, '') <> '' ORDER BY h.BATTERRY;
+    ELSEIF iu = '19' THEN
+        SELECT DISTINCT h.PACKAGE FROM OPS_HANDLING h WHERE IFNULL(h.PACKAGE, '') <> '' ORDER BY h.PACKAGE;
+    ELSEIF iu = '20' THEN
+        SELECT DISTINCT h.FWD FROM OPS_HANDLING h WHERE IFNULL(h.FWD, '') <> '' AND h.HienThi = '1' ORDER BY h.FWD;
+    ELSEIF iu = '22' THEN
+        SELECT v.MAWB, v.HANGBAY, v.FLTNO, v.DEST_MAWB, v.FWD, v.CNEE, v.CNEE_Add, v.SHIPPER, v.SHIPPER_Add, v.NOTIFY,
+               v.NOTIFY_Add, v.COMMODITY, v.Warehouse, v.HANDLING_INFO, v.BATTERRY, v.REMARK_SLI, v.PACKAGE, v.DEST,
+               v.BOOK, v.HSCODE, v.Airline_Name, v.Airline_Add, v.Airline_Code, v.Airline_Acc_No, v.Airline_IATA_Code,
+               v.FLTDATETIME, v.PORT AS CITY, '' AS Country,
+               t.GW, t.PLT, t.GW AS CW
+        FROM OPS_HANDLING_VIEW v
+        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT
+              FROM OPS_HANDLING x WHERE x.MAWB = MAWB AND x.HienThi = '1') t
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
+        SELECT h.DIM, h.PLT FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id;
+        SELECT COUNT(*) AS tongLine FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1';
+        SELECT COUNT(DISTINCT h.HAWB) AS tongHAWB FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1';
+        SELECT v.HAWB, v.PLT, v.QTY, v.CTN FROM OPS_HANDLING_VIEW v
+        WHERE v.MAWB = MAWB AND v.HienThi = '1' AND IFNULL(v.PACKING_INSTRUCTION, '') <> '' ORDER BY v.Id;
+        SELECT v.* FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id;
+    ELSEIF iu = '23' THEN
+        SELECT h.MAWB, MAX(h.LABEL) AS LABEL, MAX(h.NgayGioCheckLabel) AS NgayGioCheckLabel FROM OPS_HANDLING h
+        WHERE h.FWD = FWD AND h.HienThi = '1' GROUP BY h.MAWB ORDER BY h.MAWB;
+    ELSEIF iu = '24' THEN
+        SELECT DISTINCT h.MAWB FROM OPS_HANDLING h WHERE h.HienThi = '1' ORDER BY h.MAWB;
+    END IF;
+END$$
+
+-- The checks of a MAWB: 0/1 SLI, 2/3 documents, 4/5 label, 6/7 weighing slip (even sets, odd
+-- clears); 100 reads them.
+CREATE PROCEDURE Web_S_OPS_HANDLING_CHECK(IN iu VARCHAR(10), IN id VARCHAR(20), IN MAWB VARCHAR(50), IN NVCheck VARCHAR(50))
+BEGIN
+    DECLARE bay VARCHAR(30) DEFAULT DATE_FORMAT(NOW(), '%Y-%m-%d %H:%i:%s');
+    DECLARE v VARCHAR(10) DEFAULT IF(iu IN ('0', '2', '4', '6'), '1', '0');
+    IF iu IN ('0', '1') THEN
+        UPDATE OPS_HANDLING h SET h.SLI = v, h.NVCheckSLI = NVCheck, h.NgayGioCheckSLI = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('2', '3') THEN
+        UPDATE OPS_HANDLING h SET h.DOC = v, h.NVCheckDOC = NVCheck, h.NgayGioCheckDOC = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('4', '5') THEN
+        UPDATE OPS_HANDLING h SET h.LABEL = v, h.NVCheckLabel = NVCheck, h.NgayGioCheckLabel = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu IN ('6', '7') THEN
+        UPDATE OPS_HANDLING h SET h.PHIEUCAN = v, h.NVCheckPhieucan = NVCheck, h.NgayGioPhieucan = bay WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu = '100' THEN
+        SELECT h.SLI, h.NVCheckSLI, h.NgayGioCheckSLI, h.DOC, h.NVCheckDOC, h.NgayGioCheckDOC, h.LABEL,
+               h.NgayGioCheckLabel, h.NVCheckLabel, h.PHIEUCAN, h.NgayGioPhieucan, h.NVCheckPhieucan
+        FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id LIMIT 1;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_HANDLING_UPDATE_MST(IN iu VARCHAR(10), IN id VARCHAR(20), IN MAWB VARCHAR(50),
+    IN MaSoThue VARCHAR(100), IN ChungNhan VARCHAR(500))
+BEGIN
+    UPDATE OPS_HANDLING h SET h.MaSoThue = MaSoThue, h.ChungNhan = ChungNhan WHERE h.MAWB = MAWB AND h.HienThi = '1';
+END$$
+
+-- 0: a MAWB's shipper, consignee and SLI data; 1: the consignee is approved.
+CREATE PROCEDURE Web_s_ops_handling_update_cnee(IN iu VARCHAR(10), IN Id VARCHAR(20), IN SHIPPER VARCHAR(500),
+    IN SHIPPER_Add VARCHAR(1000), IN SHIPPER_Tax_No VARCHAR(100), IN CNEE VARCHAR(500), IN CNEE_Add VARCHAR(1000),
+    IN CNEE_Tax_No VARCHAR(100), IN NOTIFY VARCHAR(500), IN NOTIFY_Add VARCHAR(1000), IN COMMODITY VARCHAR(500),
+    IN MAWB VARCHAR(50), IN DuyetCNEE VARCHAR(10), IN HANDLING_INFO VARCHAR(1000), IN PACKAGE VARCHAR(200),
+    IN BATTERRY VARCHAR(200), IN REMARK_SLI VARCHAR(1000), IN MaSoThue VARCHAR(100), IN BOOK VARCHAR(200),
+    IN HSCODE VARCHAR(100), IN REMARK_MAWB VARCHAR(1000))
+BEGIN
+    IF iu = '0' THEN
+        UPDATE OPS_HANDLING h SET h.SHIPPER = SHIPPER, h.SHIPPER_Add = SHIPPER_Add, h.CNEE = CNEE, h.CNEE_Add = CNEE_Add,
+            h.NOTIFY = NOTIFY, h.NOTIFY_Add = NOTIFY_Add, h.COMMODITY = COMMODITY, h.HANDLING_INFO = HANDLING_INFO,
+            h.PACKAGE = PACKAGE, h.BATTERRY = BATTERRY, h.REMARK_SLI = REMARK_SLI, h.MaSoThue = MaSoThue,
+            h.BOOK = BOOK, h.HSCODE = HSCODE, h.REMARK_MAWB = REMARK_MAWB
+        WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    ELSEIF iu = '1' THEN
+        UPDATE OPS_HANDLING h SET h.DuyetCNEE = '1' WHERE h.MAWB = MAWB AND h.HienThi = '1';
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_EY(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_KE(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_EK(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_MH(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_AIRLINE_SQ(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT h.MAWB, SUM(h.CTN + 0) AS SoLuong,
+           SUM(h.GW + 0) AS totalGW, MIN(h.DEST_MAWB) AS DEST_MAWB,
+           MIN(h.COMMODITY) AS COMMODITY
+    FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' GROUP BY h.MAWB;
+END$$
+
+CREATE PROCEDURE Web_S_OPS_FORM_PIN_QR(IN iu VARCHAR(10), IN MAWB VARCHAR(50))
+BEGIN
+    SELECT v.MAWB, SUM(v.CTN + 0) AS SoLuong,
+           SUM(v.GW + 0) AS totalGW, MIN(v.DEST_MAWB) AS DEST_MAWB, MIN(v.PORT) AS PORT
+    FROM OPS_HANDLING_VIEW v WHERE v.MAWB = MAWB AND v.HienThi = '1' GROUP BY v.MAWB;
+END$$
+
+-- The consol manifest report's data: every HAWB line of the MAWBs on the lists.
+CREATE PROCEDURE Web_S_OPS_CONSOL_MANIFEST()
+BEGIN
+    SELECT h.MAWB, h.HAWB, h.FWD, h.SHIPPER, h.CNEE, h.DEST_HAWB, h.CTN, h.GW, h.COMMODITY
+    FROM OPS_HANDLING h WHERE h.HienThi = '1' ORDER BY h.MAWB, h.Id;
+END$$
+
+-- DGR lines: 1 add, 3 remove the lines of the MAWB that line id is in (remarkupdate says whether
+-- for a change or a delete); 0 all lines, 4 and 7 a MAWB's lines.
+CREATE PROCEDURE Web_S_HandlingDGR(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50), IN fltno VARCHAR(50),
+    IN fltdate VARCHAR(50), IN flttime VARCHAR(50), IN dest VARCHAR(50), IN fwd VARCHAR(100), IN `do` VARCHAR(200),
+    IN model VARCHAR(200), IN overpack VARCHAR(50), IN pallet VARCHAR(50), IN ctns VARCHAR(50),
+    IN netweight_ctns VARCHAR(50), IN netweight_plts VARCHAR(50), IN remark VARCHAR(1000), IN rqst_rcv VARCHAR(50),
+    IN chk_done VARCHAR(50), IN truckout VARCHAR(50), IN truckid VARCHAR(50), IN nba_rcv VARCHAR(50),
+    IN acceppted VARCHAR(50), IN doc VARCHAR(50), IN invoice VARCHAR(50), IN usercreated VARCHAR(50),
+    IN usermodified VARCHAR(50), IN material_code VARCHAR(100), IN remarkupdate VARCHAR(50))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO HandlingDGR (mawb, fltno, fltdate, flttime, dest, fwd, `do`, model, overpack, pallet, ctns,
+            netweight_ctns, netweight_plts, remark, rqst_rcv, chk_done, truckout, truckid, nba_rcv, accepted, doc,
+            invoice, material_code, usercreated, datecreated, usermodified, datemodified, remarkupdate)
+        VALUES (mawb, fltno, fltdate, flttime, dest, fwd, `do`, model, overpack, pallet, ctns,
+            netweight_ctns, netweight_plts, remark, rqst_rcv, chk_done, truckout, truckid, nba_rcv, acceppted, doc,
+            invoice, material_code, usercreated, NOW(), usermodified, NOW(), remarkupdate);
+    ELSEIF iu = '3' THEN
+        DELETE h FROM HandlingDGR h
+        WHERE h.mawb = (SELECT x.mawb FROM (SELECT y.mawb FROM HandlingDGR y WHERE y.id = id) x);
+    ELSEIF iu IN ('0', '4', '7') THEN
+        SELECT h.id, h.mawb, h.fltno, h.fltdate, h.flttime, h.dest, h.fwd, h.`do`, h.model, h.overpack, h.pallet, h.ctns,
+               h.netweight_ctns, h.remark, h.rqst_rcv, h.chk_done, h.truckout, h.truckid, h.nba_rcv, h.accepted, h.doc,
+               h.invoice, p.watt_hour, h.material_code, h.cutnba, h.cutalsb, h.pcs, h.gw
+        FROM HandlingDGR h
+        LEFT JOIN HandlingDGR_Code_PIN p ON p.id = (SELECT MIN(x.id) FROM HandlingDGR_Code_PIN x
+                                                   WHERE x.material_code = h.material_code AND x.visible = '1')
+        WHERE iu = '0' OR h.mawb = mawb
+        ORDER BY h.mawb, h.id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_s_handlingdgr_checkexist(IN mawb VARCHAR(50))
+BEGIN
+    SELECT COUNT(*) AS num FROM HandlingDGR h WHERE h.mawb = REPLACE(mawb, ' ', '');
+END$$
+
+-- 0 a MAWB's activities, 1 add one.
+CREATE PROCEDURE Web_S_HandlingDGR_Activity(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN activity VARCHAR(1000), IN activitytime VARCHAR(50), IN activitycreator VARCHAR(50),
+    IN activitytype VARCHAR(50), IN visible VARCHAR(10))
+BEGIN
+    IF iu = '0' THEN
+        SELECT a.id, a.mawb, a.activity, a.activitytime, u.TenHienThi AS activitycreator, a.activitytype
+        FROM HandlingDGR_Activity a LEFT JOIN TaiKhoan u ON u.Id = a.activitycreator
+        WHERE a.mawb = mawb AND a.visible = '1' ORDER BY a.activitytime, a.id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Activity (mawb, activity, activitytime, activitycreator, activitytype, visible)
+        VALUES (mawb, activity, NOW(), activitycreator, activitytype, '1');
+    END IF;
+END$$
+
+-- 0 the checklist of a MAWB (every template line, ticked or not), 1 tick or untick a line.
+CREATE PROCEDURE Web_S_HandlingDGR_Checklist(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN checklist_template_id VARCHAR(20), IN `checked` VARCHAR(10), IN user_lastcheck VARCHAR(50),
+    IN time_lastcheck VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT t.id, t.content, t.showcheckbox, IFNULL(c.`checked`, '0') AS `checked`
+        FROM HandlingDGR_Checklist_Template t
+        LEFT JOIN HandlingDGR_Checklist c ON c.checklist_template_id = t.id AND c.mawb = mawb
+        ORDER BY t.thutu, t.id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Checklist (mawb, checklist_template_id, `checked`, user_lastcheck, time_lastcheck)
+        VALUES (mawb, checklist_template_id, `checked`, user_lastcheck, NOW())
+        ON DUPLICATE KEY UPDATE `checked` = VALUES(`checked`), user_lastcheck = VALUES(user_lastcheck),
+            time_lastcheck = VALUES(time_lastcheck);
+    END IF;
+END$$
+
+-- Before the manifest goes out: 1 when every line of the checklist with a box is ticked; the
+-- warehouse; 1 when every line has a net weight per carton; 1 when every line has a model.
+CREATE PROCEDURE Web_S_HandlingDGR_CheckBeforeSendMNF(IN iu VARCHAR(10), IN mawb VARCHAR(50))
+BEGIN
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR_Checklist_Template t
+                     LEFT JOIN HandlingDGR_Checklist c ON c.checklist_template_id = t.id AND c.mawb = mawb
+                     WHERE t.showcheckbox = '1' AND IFNULL(c.`checked`, '0') <> '1'), '0', '1') AS checklist;
+    SELECT '1' AS checkwh;
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR h WHERE h.mawb = mawb AND IFNULL(h.netweight_ctns, '') = ''), '0', '1') AS checknetweightctns;
+    SELECT IF(EXISTS(SELECT 1 FROM HandlingDGR h WHERE h.mawb = mawb AND IFNULL(h.model, '') = ''), '0', '1') AS checkmodel;
+END$$
+
+-- Battery codes: 0 all, 4 one by id; 1 add, 2 change, 3 delete.
+CREATE PROCEDURE Web_S_HandlingDGR_Code_PIN(IN iu VARCHAR(10), IN id VARCHAR(20), IN material_code VARCHAR(100),
+    IN model_name VARCHAR(200), IN watt_hour VARCHAR(50), IN description VARCHAR(1000), IN capacity_mah VARCHAR(50),
+    IN weight_gram VARCHAR(50), IN remark VARCHAR(1000), IN usercreated VARCHAR(50), IN datecreated VARCHAR(50),
+    IN usermodified VARCHAR(50), IN datemodified VARCHAR(50), IN visible VARCHAR(10))
+BEGIN
+    IF iu = '0' THEN
+        SELECT p.* FROM HandlingDGR_Code_PIN p WHERE p.visible = '1' ORDER BY p.id;
+    ELSEIF iu = '4' THEN
+        SELECT p.* FROM HandlingDGR_Code_PIN p WHERE p.id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO HandlingDGR_Code_PIN (material_code, model_name, watt_hour, description_, capacity_mah, weight_gram,
+            remark, usercreated, datecreated, visible)
+        VALUES (material_code, model_name, watt_hour, description, capacity_mah, weight_gram, remark, usercreated, NOW(), '1');
+    ELSEIF iu = '2' THEN
+        UPDATE HandlingDGR_Code_PIN p SET p.material_code = material_code, p.model_name = model_name,
+            p.watt_hour = watt_hour, p.description_ = description, p.capacity_mah = capacity_mah,
+            p.weight_gram = weight_gram, p.remark = remark, p.usermodified = usermodified, p.datemodified = NOW()
+        WHERE p.id = id;
+    ELSEIF iu = '3' THEN
+        DELETE p FROM HandlingDGR_Code_PIN p WHERE p.id = id;
+    END IF;
+END$$
+
+-- 4 the active addresses, 5 one by id.
+CREATE PROCEDURE Web_S_HandlingDGR_EmailList(IN iu VARCHAR(10), IN id VARCHAR(20), IN email VARCHAR(200), IN type VARCHAR(20))
+BEGIN
+    IF iu = '4' THEN
+        SELECT e.* FROM HandlingDGR_EmailList e WHERE e.active = '1' ORDER BY e.type, e.id;
+    ELSEIF iu = '5' THEN
+        SELECT e.* FROM HandlingDGR_EmailList e WHERE e.id = id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_HandlingDGR_SendEmail_Log(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(50),
+    IN senddatetime VARCHAR(50), IN sender VARCHAR(50), IN emaillist TEXT, IN log TEXT, IN check_done VARCHAR(10))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO HandlingDGR_SendEmail_Log (mawb, senddatetime, sender, emaillist, log, check_done)
+        VALUES (mawb, NOW(), sender, emaillist, log, check_done);
+    END IF;
+END$$
+
+-- The DGR MAWBs flown between two days (m/d/yyyy as the flight dates are kept, or yyyy-mm-dd),
+-- one row each.
+CREATE PROCEDURE Web_s_handlingdgr_report(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    SELECT h.mawb AS MAWB, MIN(h.fltno) AS FLTNO, MIN(h.fltdate) AS FLTDATE, MIN(h.dest) AS DEST, MIN(h.fwd) AS FWD
+    FROM HandlingDGR h
+    WHERE STR_TO_DATE(SUBSTRING_INDEX(h.fltdate, ' ', 1), '%m/%d/%Y')
+          BETWEEN COALESCE(STR_TO_DATE(tungay, '%m/%d/%Y'), DATE(tungay)) AND COALESCE(STR_TO_DATE(denngay, '%m/%d/%Y'), DATE(denngay))
+    GROUP BY h.mawb ORDER BY MIN(STR_TO_DATE(SUBSTRING_INDEX(h.fltdate, ' ', 1), '%m/%d/%Y')), h.mawb;
+END$$
+
+-- DGR MAWBs entered per person: between two days; per month of a year; the people.
+CREATE PROCEDURE ATOOL_DG_THONG_KE_SAN_LUONG_THEO_NHANVIEN(IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN yearthongke VARCHAR(10))
+BEGIN
+    SELECT u.TenHienThi AS FullName, COUNT(DISTINCT h.mawb) AS Tong
+    FROM HandlingDGR h LEFT JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE DATE(h.datecreated) BETWEEN DATE(tungay) AND DATE(denngay)
+    GROUP BY u.TenHienThi ORDER BY u.TenHienThi;
+    SELECT MONTH(h.datecreated) AS Thang, COUNT(DISTINCT h.mawb) AS Tong, u.TenHienThi AS FullName
+    FROM HandlingDGR h LEFT JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE YEAR(h.datecreated) = yearthongke
+    GROUP BY MONTH(h.datecreated), u.TenHienThi ORDER BY Thang, FullName;
+    SELECT DISTINCT u.TenHienThi AS FullName
+    FROM HandlingDGR h JOIN TaiKhoan u ON u.Id = h.usercreated
+    WHERE YEAR(h.datecreated) = yearthongke ORDER BY FullName;
+END$$
+
+DELIMITER ;
+
+-- Warehouse
+-- Receipts and stock, FM and VSIP warehouses, Excel imports of bookings, locations, label
+-- printing, Apple plans and issues, return plans, weighing slips. What other modules' pages also
+-- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai) is created only IF NOT EXISTS:
+-- a fuller one of another module comes first. The DHL labels read the airline's name from Airlines
+-- (the Office block's table) by the MAWB's three-digit prefix.
+
+CREATE TABLE IF NOT EXISTS Draberex_Input (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
+    VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
+);
+
+CREATE TABLE IF NOT EXISTS Quararia_Input (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    SHIPPER VARCHAR(200), CNEE VARCHAR(200), PALLET VARCHAR(100), Ctn VARCHAR(50), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
+    VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
+);
+
+-- Export bookings, from the Excel imports of InputExcelBook and InputExcelBookVsip.
+CREATE TABLE QuanLyHangXuat_Booking (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(50), HAWB VARCHAR(50), FLT_No VARCHAR(20), FLT_Date VARCHAR(20), FLT_Time VARCHAR(20),
+    DestMAWB VARCHAR(20), DestHAWB VARCHAR(20), DestTRANSIT VARCHAR(20), EST_PCS VARCHAR(20), EST_GW VARCHAR(20),
+    EST_VOL VARCHAR(20), DO_DNN VARCHAR(100), PO VARCHAR(100), ModelNo VARCHAR(100), CIPL VARCHAR(100),
+    SHIPPER VARCHAR(200), CNEE VARCHAR(200), COMMODITY VARCHAR(200), ATA_DATETIME VARCHAR(50), FWD VARCHAR(50),
+    REMARK VARCHAR(500), OneHand VARCHAR(100), INVDNN VARCHAR(100), PartNumber VARCHAR(100), NhaMay VARCHAR(100),
+    BienSoXe VARCHAR(50), NgayKeHoach VARCHAR(20), STTHAWB INT, MaTheoDoi VARCHAR(50), ViTri VARCHAR(50),
+    InTemDRAVARIO BIT(1) NOT NULL DEFAULT 0, HienThi TINYINT NOT NULL DEFAULT 1,
+    NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+CREATE TABLE PhanPhoiApple_KeHoach (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    HAWB VARCHAR(50), CONSIGNEE_NAME VARCHAR(200), Type VARCHAR(50), DN VARCHAR(100), ETD VARCHAR(50), ETA VARCHAR(50),
+    PLT VARCHAR(20), GW VARCHAR(20), CTN VARCHAR(20), STATUS VARCHAR(100), DUE_FOR_CUSTOMS_CLEARANCE VARCHAR(50),
+    ACTUAL_CUSTOMS_CLEARANCE VARCHAR(50), ESTIMATE_WH_ARRIVAL_TIME VARCHAR(50), DEIVERY_TRUCK_PLATE VARCHAR(50),
+    DRIVER_NAME VARCHAR(100), DRIVER_PHONE VARCHAR(50), CARGO_ASSISTANT_NAME VARCHAR(100), CARGO_ASSISTANT_PHONE VARCHAR(50),
+    HIENTHI TINYINT NOT NULL DEFAULT 1, NGAYTAO DATETIME, NGUOITAO VARCHAR(50), NGAYSUA DATETIME, NGUOISUA VARCHAR(50)
+);
+
+-- Apple issues: one row a piece (SSCC) loaded on a truck.
+CREATE TABLE PhanPhoiApple_XuatKho (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    PLT_ID VARCHAR(50), KienSo VARCHAR(20), DN VARCHAR(100), SSCC VARCHAR(50), HAWB VARCHAR(50),
+    BKSXuat VARCHAR(50), NgayGioXuat VARCHAR(50), LaiXe VARCHAR(100), SoDienThoai VARCHAR(50), CMND VARCHAR(50),
+    NVXuat VARCHAR(50), TrangThaiCheck TINYINT NOT NULL DEFAULT 0
+);
+
+-- Locations of the VSIP warehouse's racks (warehouses 10 to 13).
+CREATE TABLE Warehouse_Vsip2 (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Warehouse VARCHAR(10), Rack VARCHAR(20), SoTang VARCHAR(10), Vitri VARCHAR(50), SoKien INT,
+    TenHang VARCHAR(200), MaHang VARCHAR(100)
+);
+
+-- Goods in the FM warehouses 10 to 13.
+CREATE TABLE FM_Storage (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Kho VARCHAR(10), TenHang VARCHAR(200), ChiTiet VARCHAR(500), MaHang VARCHAR(100), SoKien INT,
+    TrongLuong DECIMAL(18,2), ViTri VARCHAR(50)
+);
+
+CREATE TABLE QuanLyHangThuong_KhachHang (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    tenkh VARCHAR(200), dienthoai VARCHAR(50), diachi VARCHAR(500), ghichu VARCHAR(500), makh VARCHAR(50)
+);
+
+-- Warehouse receipts: one row a shipment (pallet) received; NgayXuat is set when it leaves.
+CREATE TABLE KhoHang (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    SoSHIPMENT VARCHAR(50), SoDNN VARCHAR(50), SoKien INT, TrongLuong DECIMAL(18,2), KichThuoc VARCHAR(50),
+    ViTri VARCHAR(50), NgayNhap DATE, GioNhap VARCHAR(10), FWD VARCHAR(50), GhiChuDNN VARCHAR(500),
+    model VARCHAR(100), BKS VARCHAR(50), NgayXuat DATE, GioXuat VARCHAR(10)
+);
+
+CREATE TABLE tbl_SoLieu_ProductCode (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    PaletID VARCHAR(50), ProductCode VARCHAR(100), Quantity INT, DateProduct VARCHAR(20), PO VARCHAR(100),
+    NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
+);
+
+-- General cargo: the item codes of each customer and the lots (pallets) in and out.
+CREATE TABLE HangThuong_Code (
+    codehang VARCHAR(100) PRIMARY KEY,
+    customer VARCHAR(50), duan VARCHAR(100), diengiai VARCHAR(500), khoiluongtinh VARCHAR(20), khoiluongcabi VARCHAR(20),
+    dai VARCHAR(20), rong VARCHAR(20), cao VARCHAR(20), quycach VARCHAR(100), hansudung VARCHAR(20),
+    canhbaohansudung VARCHAR(20), canhbaosoluongton VARCHAR(20), xuatxu VARCHAR(100), chitiethang VARCHAR(500)
+);
+
+CREATE TABLE HangThuong_Lot (
+    id INT AUTO_INCREMENT PRIMARY KEY,
+    lotno VARCHAR(50), palletid VARCHAR(50), codehang VARCHAR(100), customer VARCHAR(50), makh VARCHAR(50),
+    pcs INT, weight_ DECIMAL(18,2), cbm DECIMAL(18,3), unitcbm VARCHAR(10), dai VARCHAR(20), rong VARCHAR(20), cao VARCHAR(20),
+    datein DATE, timein VARCHAR(10), dateout DATE, timeout_ VARCHAR(10), truckin VARCHAR(50), truckout VARCHAR(50),
+    hansudung DATE, vitri VARCHAR(50)
+);
+
+CREATE TABLE KeHoachTraHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(50), HAWB VARCHAR(50), SoKienTB VARCHAR(20), GM VARCHAR(20), CM VARCHAR(20), ChuyenBayTB VARCHAR(20),
+    NgayBayTB VARCHAR(20), GioBayTB VARCHAR(20), TenHang VARCHAR(200), NgayNhanTB VARCHAR(20), GioNhanTB VARCHAR(20),
+    FWDS VARCHAR(50), TinhTrangTB VARCHAR(100), GhiChuTB VARCHAR(500), NgayYeuCauTraHang VARCHAR(20),
+    GioYeuCauTraHang VARCHAR(20), DVTraHang VARCHAR(100), MaKho VARCHAR(20)
+);
+
+CREATE TABLE QuanLyInTem_KhachHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    BarcodeMawb VARCHAR(100), MawbNumber VARCHAR(50), DesMawb VARCHAR(20), MawbQt VARCHAR(20), SSCC VARCHAR(100),
+    HawbNumber VARCHAR(50), DesHawb VARCHAR(20), HawbCount VARCHAR(20), HawbQt VARCHAR(20),
+    NguoiTaoSua VARCHAR(50), NgayTaoSua DATETIME
+);
+
+-- Weighing slips (QuanLyPhieuCan reads them through its SqlDataSources).
+CREATE TABLE PhieuCan (
+    SoMaWB VARCHAR(50) PRIMARY KEY,
+    NgayLamSLI DATE, SoKien INT, TrongLuong DECIMAL(18,2)
+);
+
+CREATE TABLE CTPhieuCan (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    SoMaWB VARCHAR(50), STT INT, SoKien INT, TrongLuong DECIMAL(18,2), KichThuoc VARCHAR(50)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+    IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
+    IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
+    IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
+BEGIN
+    IF iu = '0' THEN
+        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
+               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
+        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
+               NULL AS NGAYNHAP, NULL AS GIONHAP
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
+    ELSEIF iu = '1' THEN
+        INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
+            FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
+        VALUES (modelno, cipl, pallet, mawb, hawb, hawbdes, flightno, flightdate, flighttime, flightdes, 1, userinput, NOW(), remark);
+    ELSEIF iu = '2' THEN
+        UPDATE Draberex_Input d SET d.VISIBLE = 0 WHERE d.MAWB = mawb;
+    ELSEIF iu = '4' THEN
+        SELECT d.ID, d.MODELNO, d.CIPL, d.PALLET, d.MAWB, d.HAWB, d.FLIGHTNO, d.FLIGHTDATE, d.FLIGHTTIME, d.FLIGHTDES, d.REMARK
+        FROM Draberex_Input d WHERE d.MAWB = mawb AND d.VISIBLE = 1 ORDER BY d.ID;
+    END IF;
+END$$
+
+CREATE PROCEDURE IF NOT EXISTS Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
+    IN cnee VARCHAR(200), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
+    IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
+    IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500), IN ctn VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT q.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(q.FLIGHTNO) AS FLIGHTNO, MAX(q.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(q.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
+               MAX(q.FLIGHTDES) AS DEST, MAX(q.REMARK) AS REMARK
+        FROM Quararia_Input q WHERE q.VISIBLE = 1 GROUP BY q.MAWB ORDER BY q.MAWB;
+        SELECT q.ID, q.MAWB, q.CNEE, q.SHIPPER, q.HAWB, q.PALLET, q.Ctn, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
+               NULL AS NGAYNHAP, NULL AS GIONHAP
+        FROM Quararia_Input q WHERE q.VISIBLE = 1 ORDER BY q.MAWB, q.ID;
+    ELSEIF iu = '1' THEN
+        INSERT INTO Quararia_Input (SHIPPER, CNEE, PALLET, Ctn, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
+            FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
+        VALUES (shipper, cnee, pallet, ctn, mawb, hawb, hawbdes, flightno, flightdate, flighttime, flightdes, 1, userinput, NOW(), remark);
+    ELSEIF iu = '2' THEN
+        UPDATE Quararia_Input q SET q.VISIBLE = 0 WHERE q.MAWB = mawb;
+    ELSEIF iu = '4' THEN
+        SELECT q.ID, q.CNEE, q.SHIPPER, q.PALLET, q.Ctn, q.MAWB, q.HAWB, q.FLIGHTNO, q.FLIGHTDATE, q.FLIGHTTIME, q.FLIGHTDES, q.REMARK
+        FROM Quararia_Input q WHERE q.MAWB = mawb AND q.VISIBLE = 1 ORDER BY q.ID;
+    END IF;
+END$$
+
+-- iu 0 adds a booking, 1 hides a MAWB's bookings, 2 lists a MAWB's bookings, 3 changes a booking
+-- (by MAWB and HAWB), 4 deletes a MAWB's bookings, 5 finds a HAWB already booked.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_Booking_IUD(IN iu VARCHAR(10), IN MAWB VARCHAR(50), IN HAWB VARCHAR(50),
+    IN FLT_No VARCHAR(20), IN FLT_Date VARCHAR(20), IN FLT_Time VARCHAR(20), IN DestMAWB VARCHAR(20),
+    IN DestHAWB VARCHAR(20), IN DestTRANSIT VARCHAR(20), IN EST_PCS VARCHAR(20), IN EST_GW VARCHAR(20),
+    IN EST_VOL VARCHAR(20), IN DO_DNN VARCHAR(100), IN PO VARCHAR(100), IN ModelNo VARCHAR(100), IN CIPL VARCHAR(100),
+    IN SHIPPER VARCHAR(200), IN CNEE VARCHAR(200), IN COMMODITY VARCHAR(200), IN ATA_DATETIME VARCHAR(50),
+    IN FWD VARCHAR(50), IN REMARK VARCHAR(500), IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(50),
+    IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(50), IN HienThi VARCHAR(10), IN MaTheoDoi VARCHAR(50),
+    IN InTemDRAVARIO VARCHAR(10))
+BEGIN
+    IF iu = '0' THEN
+        INSERT INTO QuanLyHangXuat_Booking (MAWB, HAWB, FLT_No, FLT_Date, FLT_Time, DestMAWB, DestHAWB, DestTRANSIT,
+            EST_PCS, EST_GW, EST_VOL, DO_DNN, PO, ModelNo, CIPL, SHIPPER, CNEE, COMMODITY, ATA_DATETIME, FWD, REMARK,
+            InTemDRAVARIO, HienThi, NguoiTao, NgayTao)
+        VALUES (MAWB, HAWB, FLT_No, FLT_Date, FLT_Time, DestMAWB, DestHAWB, DestTRANSIT, EST_PCS, EST_GW, EST_VOL,
+            DO_DNN, PO, ModelNo, CIPL, SHIPPER, CNEE, COMMODITY, ATA_DATETIME, FWD, REMARK,
+            IFNULL(InTemDRAVARIO, '') IN ('1', 'true'), 1, NguoiTao, NOW());
+    ELSEIF iu = '1' THEN
+        UPDATE QuanLyHangXuat_Booking b SET b.HienThi = 0, b.NguoiSua = NguoiSua, b.NgaySua = NOW() WHERE b.MAWB = MAWB;
+    ELSEIF iu = '2' THEN
+        SELECT b.MAWB, b.HAWB, b.FLT_No, b.FLT_Date, b.FLT_Time, b.DestMAWB, b.DestHAWB, b.DestTRANSIT, b.EST_PCS,
+               b.EST_GW, b.EST_VOL, b.DO_DNN, b.PO, b.ModelNo, b.CIPL, b.SHIPPER, b.CNEE, b.COMMODITY, b.ATA_DATETIME,
+               b.FWD, b.REMARK, b.OneHand, b.INVDNN, b.PartNumber, b.NhaMay, b.BienSoXe, b.NgayKeHoach,
+               b.InTemDRAVARIO AS intemdhl
+        FROM QuanLyHangXuat_Booking b WHERE b.MAWB = MAWB AND b.HienThi = 1 ORDER BY b.STTHAWB, b.ID;
+    ELSEIF iu = '3' THEN
+        UPDATE QuanLyHangXuat_Booking b SET b.FLT_No = FLT_No, b.FLT_Date = FLT_Date, b.FLT_Time = FLT_Time,
+            b.DestMAWB = DestMAWB, b.DestHAWB = DestHAWB, b.DestTRANSIT = DestTRANSIT, b.EST_PCS = EST_PCS,
+            b.EST_GW = EST_GW, b.EST_VOL = EST_VOL, b.DO_DNN = DO_DNN, b.PO = PO, b.ModelNo = ModelNo, b.CIPL = CIPL,
+            b.SHIPPER = SHIPPER, b.CNEE = CNEE, b.COMMODITY = COMMODITY, b.ATA_DATETIME = ATA_DATETIME, b.FWD = FWD,
+            b.REMARK = REMARK, b.InTemDRAVARIO = IFNULL(InTemDRAVARIO, '') IN ('1', 'true'),
+            b.NguoiSua = NguoiSua, b.NgaySua = NOW()
+        WHERE b.MAWB = MAWB AND b.HAWB = HAWB AND b.HienThi = 1;
+    ELSEIF iu = '4' THEN
+        DELETE FROM QuanLyHangXuat_Booking WHERE QuanLyHangXuat_Booking.MAWB = MAWB;
+    ELSEIF iu = '5' THEN
+        SELECT b.HAWB, b.MAWB FROM QuanLyHangXuat_Booking b WHERE b.HAWB = HAWB AND b.HienThi = 1 LIMIT 1;
+    END IF;
+END$$
+
+-- VSIP bookings: iu 2 removes a MAWB/HAWB's booking before iu 1 adds it again; iu 4 deletes a MAWB's bookings.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_Booking_Vsip_IUD(IN iu VARCHAR(10), IN MAWB VARCHAR(50), IN HAWB VARCHAR(50),
+    IN OneHand VARCHAR(100), IN INVDNN VARCHAR(100), IN PartNumber VARCHAR(100), IN NhaMay VARCHAR(100),
+    IN BienSoXe VARCHAR(50), IN FLT_No VARCHAR(20), IN FLT_Date VARCHAR(20), IN FLT_Time VARCHAR(20),
+    IN EST_PCS VARCHAR(20), IN EST_GW VARCHAR(20), IN DestMAWB VARCHAR(20), IN FWD VARCHAR(50), IN REMARK VARCHAR(500),
+    IN PO VARCHAR(100), IN NguoiTao VARCHAR(50), IN NgayKeHoach VARCHAR(20), IN MaTheoDoi VARCHAR(50),
+    IN DestHAWB VARCHAR(20), IN STTHAWB VARCHAR(10), IN InTemDRAVARIO VARCHAR(10))
+BEGIN
+    IF iu = '1' THEN
+        INSERT INTO QuanLyHangXuat_Booking (MAWB, HAWB, OneHand, INVDNN, PartNumber, NhaMay, BienSoXe, FLT_No, FLT_Date,
+            FLT_Time, EST_PCS, EST_GW, DestMAWB, FWD, REMARK, PO, NguoiTao, NgayTao, NgayKeHoach, MaTheoDoi, DestHAWB,
+            STTHAWB, InTemDRAVARIO, HienThi)
+        VALUES (MAWB, HAWB, OneHand, INVDNN, PartNumber, NhaMay, BienSoXe, FLT_No, FLT_Date, FLT_Time, EST_PCS, EST_GW,
+            DestMAWB, FWD, REMARK, PO, NguoiTao, NOW(), NgayKeHoach, MaTheoDoi, DestHAWB, STTHAWB,
+            IFNULL(InTemDRAVARIO, '') IN ('1', 'true'), 1);
+    ELSEIF iu = '2' THEN
+        DELETE FROM QuanLyHangXuat_Booking WHERE QuanLyHangXuat_Booking.MAWB = MAWB AND QuanLyHangXuat_Booking.HAWB = HAWB;
+    ELSEIF iu = '4' THEN
+        DELETE FROM QuanLyHangXuat_Booking WHERE QuanLyHangXuat_Booking.MAWB = MAWB;
+    END IF;
+END$$
+
+-- A DHL pallet (its HAWB) is put at a new location; the answer is what its label prints.
+CREATE PROCEDURE Web_s_intemdhl_capnhatvitri(IN iu VARCHAR(10), IN pltId VARCHAR(50), IN vitri VARCHAR(50))
+BEGIN
+    UPDATE QuanLyHangXuat_Booking b SET b.ViTri = vitri WHERE b.HAWB = pltId AND b.HienThi = 1;
+    SELECT a.AirlinesName, b.MAWB, b.HAWB, b.DestHAWB, b.DestMAWB, b.DestTRANSIT, b.EST_PCS,
+           (SELECT SUM(t.EST_PCS) FROM QuanLyHangXuat_Booking t WHERE t.MAWB = b.MAWB AND t.HienThi = 1) AS EST_PCSTotal,
+           b.FWD, b.PO, a.IATADesignator, b.EST_PCS AS EST_PCS_HAWB, b.EST_PCS AS SoKien, b.EST_PCS AS Kien,
+           b.EST_PCS AS Kien1
+    FROM QuanLyHangXuat_Booking b LEFT JOIN Airlines a ON a.Prefix = LEFT(b.MAWB, 3)
+    WHERE b.HAWB = pltId AND b.HienThi = 1 LIMIT 1;
+END$$
+
+-- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far; no weight is kept on issue), 2 adds,
+-- 3 changes, 4 hides.
+CREATE PROCEDURE Web_s_phanphoiapple_kehoach(IN iu VARCHAR(10), IN Id VARCHAR(20), IN HAWB VARCHAR(50),
+    IN CONSIGNEE_NAME VARCHAR(200), IN Type VARCHAR(50), IN DN VARCHAR(100), IN ETD VARCHAR(50), IN ETA VARCHAR(50),
+    IN PLT VARCHAR(20), IN GW VARCHAR(20), IN CTN VARCHAR(20), IN STATUS VARCHAR(100),
+    IN DUE_FOR_CUSTOMS_CLEARANCE VARCHAR(50), IN ACTUAL_CUSTOMS_CLEARANCE VARCHAR(50),
+    IN ESTIMATE_WH_ARRIVAL_TIME VARCHAR(50), IN DEIVERY_TRUCK_PLATE VARCHAR(50), IN DRIVER_NAME VARCHAR(100),
+    IN DRIVER_PHONE VARCHAR(50), IN CARGO_ASSISTANT_NAME VARCHAR(100), IN CARGO_ASSISTANT_PHONE VARCHAR(50),
+    IN HIENTHI VARCHAR(10), IN NGAYTAO VARCHAR(50), IN NGUOITAO VARCHAR(50), IN NGAYSUA VARCHAR(50), IN NGUOISUA VARCHAR(50))
+BEGIN
+    IF iu = '0' OR iu = '1' THEN
+        SELECT k.Id, k.HAWB, k.CONSIGNEE_NAME, k.Type, k.DN, k.ETD, k.ETA, k.PLT, k.GW, k.CTN, k.STATUS,
+               k.DUE_FOR_CUSTOMS_CLEARANCE, k.ACTUAL_CUSTOMS_CLEARANCE, k.ESTIMATE_WH_ARRIVAL_TIME,
+               k.DEIVERY_TRUCK_PLATE, k.DRIVER_NAME, k.DRIVER_PHONE, k.CARGO_ASSISTANT_NAME, k.CARGO_ASSISTANT_PHONE,
+               (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB) AS CTNTT,
+               NULL AS GWTT
+        FROM PhanPhoiApple_KeHoach k
+        WHERE k.HIENTHI = 1 AND (iu = '0' OR k.HAWB = HAWB) ORDER BY k.Id;
+    ELSEIF iu = '2' THEN
+        INSERT INTO PhanPhoiApple_KeHoach (HAWB, CONSIGNEE_NAME, Type, DN, ETD, ETA, PLT, GW, CTN, STATUS,
+            DUE_FOR_CUSTOMS_CLEARANCE, ACTUAL_CUSTOMS_CLEARANCE, ESTIMATE_WH_ARRIVAL_TIME, DEIVERY_TRUCK_PLATE,
+            DRIVER_NAME, DRIVER_PHONE, CARGO_ASSISTANT_NAME, CARGO_ASSISTANT_PHONE, HIENTHI, NGAYTAO, NGUOITAO)
+        VALUES (HAWB, CONSIGNEE_NAME, Type, DN, ETD, ETA, PLT, GW, CTN, STATUS, DUE_FOR_CUSTOMS_CLEARANCE,
+            ACTUAL_CUSTOMS_CLEARANCE, ESTIMATE_WH_ARRIVAL_TIME, DEIVERY_TRUCK_PLATE, DRIVER_NAME, DRIVER_PHONE,
+            CARGO_ASSISTANT_NAME, CARGO_ASSISTANT_PHONE, 1, NOW(), NGUOITAO);
+    ELSEIF iu = '3' THEN
+        UPDATE PhanPhoiApple_KeHoach k SET k.HAWB = HAWB, k.CONSIGNEE_NAME = CONSIGNEE_NAME, k.Type = Type, k.DN = DN,
+            k.ETD = ETD, k.ETA = ETA, k.PLT = PLT, k.GW = GW, k.CTN = CTN, k.STATUS = STATUS,
+            k.DUE_FOR_CUSTOMS_CLEARANCE = DUE_FOR_CUSTOMS_CLEARANCE, k.ACTUAL_CUSTOMS_CLEARANCE = ACTUAL_CUSTOMS_CLEARANCE,
+            k.ESTIMATE_WH_ARRIVAL_TIME = ESTIMATE_WH_ARRIVAL_TIME, k.DEIVERY_TRUCK_PLATE = DEIVERY_TRUCK_PLATE,
+            k.DRIVER_NAME = DRIVER_NAME, k.DRIVER_PHONE = DRIVER_PHONE, k.CARGO_ASSISTANT_NAME = CARGO_ASSISTANT_NAME,
+            k.CARGO_ASSISTANT_PHONE = CARGO_ASSISTANT_PHONE, k.NGAYSUA = NOW(), k.NGUOISUA = NGUOISUA
+        WHERE k.Id = Id;
+    ELSEIF iu = '4' THEN
+        UPDATE PhanPhoiApple_KeHoach k SET k.HIENTHI = 0, k.NGAYSUA = NOW(), k.NGUOISUA = NGUOISUA WHERE k.Id = Id;
+    END IF;
+END$$
+
+-- Apple issues: iu 1 loads a piece on a truck; 3 lists the trucks; 0 the pallets of a truck (KeyWord
+-- = its plate); 6 a truck's issue slip; 7 the pieces of a pallet; 4 approves and 5 deletes a truck's load.
+CREATE PROCEDURE Web_s_phanphoiapple_xuatkho(IN iu VARCHAR(10), IN BKSXuat VARCHAR(50), IN NgayGioXuat VARCHAR(50),
+    IN LaiXe VARCHAR(100), IN NVXuat VARCHAR(50), IN TrangThaiCheck VARCHAR(10), IN PLT_ID VARCHAR(50),
+    IN KienSo VARCHAR(20), IN DN VARCHAR(100), IN SSCC VARCHAR(50), IN HAWB VARCHAR(50), IN SoDienThoai VARCHAR(50),
+    IN CMND VARCHAR(50), IN KeyWord VARCHAR(100))
+BEGIN
+    IF iu = '0' THEN
+        SELECT x.PLT_ID, COUNT(*) AS SoKien, COUNT(DISTINCT x.SSCC) AS CTN
+        FROM PhanPhoiApple_XuatKho x WHERE x.BKSXuat = KeyWord GROUP BY x.PLT_ID ORDER BY x.PLT_ID;
+    ELSEIF iu = '1' THEN
+        INSERT INTO PhanPhoiApple_XuatKho (PLT_ID, KienSo, DN, SSCC, HAWB, BKSXuat, NgayGioXuat, LaiXe, SoDienThoai,
+            CMND, NVXuat, TrangThaiCheck)
+        VALUES (PLT_ID, KienSo, DN, SSCC, HAWB, BKSXuat, NgayGioXuat, LaiXe, SoDienThoai, CMND, NVXuat, 0);
+    ELSEIF iu = '3' THEN
+        SELECT x.LaiXe, x.BKSXuat, MAX(x.SoDienThoai) AS SoDienThoai, x.NgayGioXuat, MAX(x.CMND) AS CMND,
+               MIN(x.TrangThaiCheck) AS TrangThaiCheck
+        FROM PhanPhoiApple_XuatKho x GROUP BY x.BKSXuat, x.NgayGioXuat, x.LaiXe ORDER BY x.NgayGioXuat DESC;
+    ELSEIF iu = '4' THEN
+        UPDATE PhanPhoiApple_XuatKho x SET x.TrangThaiCheck = 1 WHERE x.BKSXuat = BKSXuat AND x.NgayGioXuat = NgayGioXuat;
+    ELSEIF iu = '5' THEN
+        DELETE FROM PhanPhoiApple_XuatKho
+        WHERE PhanPhoiApple_XuatKho.BKSXuat = BKSXuat AND PhanPhoiApple_XuatKho.NgayGioXuat = NgayGioXuat;
+    ELSEIF iu = '6' THEN
+        SELECT x.HAWB, COUNT(*) AS SoKien, COUNT(DISTINCT x.SSCC) AS CTN, x.DN, x.PLT_ID, MAX(x.LaiXe) AS LaiXe,
+               x.NgayGioXuat, x.BKSXuat, MAX(x.CMND) AS CMND
+        FROM PhanPhoiApple_XuatKho x WHERE x.BKSXuat = BKSXuat AND x.NgayGioXuat = NgayGioXuat
+        GROUP BY x.HAWB, x.DN, x.PLT_ID, x.NgayGioXuat, x.BKSXuat ORDER BY x.HAWB, x.PLT_ID;
+    ELSEIF iu = '7' THEN
+        SELECT x.HAWB, x.DN, x.SSCC, COUNT(*) AS SLSSCC
+        FROM PhanPhoiApple_XuatKho x WHERE x.PLT_ID = PLT_ID GROUP BY x.HAWB, x.DN, x.SSCC ORDER BY x.SSCC;
+    END IF;
+END$$
+
+-- The VSIP warehouse: racks a warehouse, then the locations of warehouses 10, 11, 12 and 13.
+CREATE PROCEDURE Web_s_warehouse_vsip2(IN iu VARCHAR(10))
+BEGIN
+    SELECT w.Warehouse, COUNT(DISTINCT w.Rack) AS TotalRack, GROUP_CONCAT(DISTINCT w.Rack ORDER BY w.Rack) AS Rack
+    FROM Warehouse_Vsip2 w GROUP BY w.Warehouse ORDER BY w.Warehouse;
+    SELECT w.Vitri, w.SoTang, w.Rack, w.SoKien, w.Warehouse FROM Warehouse_Vsip2 w WHERE w.Warehouse = '10' ORDER BY w.Rack, w.SoTang, w.Vitri;
+    SELECT w.Vitri, w.SoTang, w.Rack, w.SoKien, w.Warehouse FROM Warehouse_Vsip2 w WHERE w.Warehouse = '11' ORDER BY w.Rack, w.SoTang, w.Vitri;
+    SELECT w.Vitri, w.SoTang, w.Rack, w.SoKien, w.Warehouse FROM Warehouse_Vsip2 w WHERE w.Warehouse = '12' ORDER BY w.Rack, w.SoTang, w.Vitri;
+    SELECT w.Vitri, w.SoTang, w.Rack, w.SoKien, w.Warehouse FROM Warehouse_Vsip2 w WHERE w.Warehouse = '13' ORDER BY w.Rack, w.SoTang, w.Vitri;
+END$$
+
+-- The FM warehouses: for each of 10, 11, 12 and 13 its goods, then how many rows they are.
+CREATE PROCEDURE Web_s_fm_storage(IN iu VARCHAR(10))
+BEGIN
+    SELECT f.TenHang, f.ChiTiet, f.MaHang, f.SoKien, f.TrongLuong, f.ViTri FROM FM_Storage f WHERE f.Kho = '10' ORDER BY f.ViTri, f.Id;
+    SELECT COUNT(*) AS rowsKho10 FROM FM_Storage f WHERE f.Kho = '10';
+    SELECT f.TenHang, f.ChiTiet, f.MaHang, f.SoKien, f.TrongLuong, f.ViTri FROM FM_Storage f WHERE f.Kho = '11' ORDER BY f.ViTri, f.Id;
+    SELECT COUNT(*) AS rowsKho11 FROM FM_Storage f WHERE f.Kho = '11';
+    SELECT f.TenHang, f.ChiTiet, f.MaHang, f.SoKien, f.TrongLuong, f.ViTri FROM FM_Storage f WHERE f.Kho = '12' ORDER BY f.ViTri, f.Id;
+    SELECT COUNT(*) AS rowsKho12 FROM FM_Storage f WHERE f.Kho = '12';
+    SELECT f.TenHang, f.ChiTiet, f.MaHang, f.SoKien, f.TrongLuong, f.ViTri FROM FM_Storage f WHERE f.Kho = '13' ORDER BY f.ViTri, f.Id;
+    SELECT COUNT(*) AS rowsKho13 FROM FM_Storage f WHERE f.Kho = '13';
+END$$
+
+-- Goods of one FM warehouse (all when kho is empty) whose name, code or location holds the keyword.
+CREATE PROCEDURE Web_S_FM_Storage_TimKiem(IN iu VARCHAR(10), IN kho VARCHAR(10), IN keyword VARCHAR(200))
+BEGIN
+    SELECT f.TenHang, f.ChiTiet, f.MaHang, f.SoKien, f.TrongLuong, f.ViTri
+    FROM FM_Storage f
+    WHERE (IFNULL(kho, '') = '' OR f.Kho = kho)
+      AND (IFNULL(keyword, '') = '' OR f.TenHang LIKE CONCAT('%', keyword, '%') OR f.MaHang LIKE CONCAT('%', keyword, '%')
+           OR f.ViTri LIKE CONCAT('%', keyword, '%') OR f.ChiTiet LIKE CONCAT('%', keyword, '%'))
+    ORDER BY f.Kho, f.ViTri, f.Id;
+END$$
+
+CREATE PROCEDURE Web_s_quanlyhangthuong_khachhang(IN iu VARCHAR(10), IN id VARCHAR(20), IN tenkh VARCHAR(200),
+    IN dienthoai VARCHAR(50), IN diachi VARCHAR(500), IN ghichu VARCHAR(500), IN makh VARCHAR(50))
+BEGIN
+    SELECT k.id, k.tenkh, k.dienthoai, k.diachi, k.ghichu, k.makh FROM QuanLyHangThuong_KhachHang k ORDER BY k.tenkh;
+END$$
+
+-- Warehouse receipts. iu 0 (and 3, a customer's own goods: makh is its group) lists the shipments of
+-- loai NHAP (received between the dates), XUAT (issued between them) or else TON (in stock), of
+-- the customer (all when empty); iu 1 gives the issued, received and in-stock shipments between the dates.
+CREATE PROCEDURE Web_s_quanlykhohang(IN iu VARCHAR(10), IN loai VARCHAR(20), IN tungay VARCHAR(20),
+    IN denngay VARCHAR(20), IN makh VARCHAR(50), IN customer VARCHAR(50))
+BEGIN
+    DECLARE d1 DATE DEFAULT IFNULL(STR_TO_DATE(NULLIF(tungay, ''), '%Y-%m-%d'), '1900-01-01');
+    DECLARE d2 DATE DEFAULT IFNULL(STR_TO_DATE(NULLIF(denngay, ''), '%Y-%m-%d'), '9999-12-31');
+    DROP TEMPORARY TABLE IF EXISTS tmp_khohang;
+    CREATE TEMPORARY TABLE tmp_khohang AS
+        SELECT h.ID, h.SoSHIPMENT, h.SoDNN, h.SoKien, h.TrongLuong, h.KichThuoc, h.ViTri,
+               DATE_FORMAT(h.NgayNhap, '%Y-%m-%d') AS NgayNhap, h.GioNhap, h.FWD, h.GhiChuDNN, h.model,
+               IFNULL((SELECT GROUP_CONCAT(p.ProductCode ORDER BY p.ID) FROM tbl_SoLieu_ProductCode p WHERE p.PaletID = h.SoSHIPMENT), '') AS ProductCode,
+               IFNULL((SELECT SUM(p.Quantity) FROM tbl_SoLieu_ProductCode p WHERE p.PaletID = h.SoSHIPMENT), 0) AS Quantity,
+               IFNULL((SELECT MIN(p.DateProduct) FROM tbl_SoLieu_ProductCode p WHERE p.PaletID = h.SoSHIPMENT), '') AS DateProduct,
+               h.BKS,
+               (SELECT COUNT(*) FROM tbl_SoLieu_ProductCode p WHERE p.PaletID = h.SoSHIPMENT) AS Qty,
+               h.NgayNhap AS dNhap, h.NgayXuat AS dXuat
+        FROM KhoHang h
+        WHERE (iu <> '3' OR h.FWD = makh) AND (iu = '1' OR IFNULL(customer, '') = '' OR h.FWD = customer);
+    IF iu = '1' THEN
+        SELECT * FROM tmp_khohang t WHERE t.dXuat BETWEEN d1 AND d2 ORDER BY t.ID;
+        SELECT * FROM tmp_khohang t WHERE t.dNhap BETWEEN d1 AND d2 ORDER BY t.ID;
+        SELECT * FROM tmp_khohang t WHERE t.dNhap <= d2 AND (t.dXuat IS NULL OR t.dXuat > d2) ORDER BY t.ID;
+    ELSEIF loai = 'NHAP' THEN
+        SELECT * FROM tmp_khohang t WHERE t.dNhap BETWEEN d1 AND d2 ORDER BY t.ID;
+    ELSEIF loai = 'XUAT' THEN
+        SELECT * FROM tmp_khohang t WHERE t.dXuat BETWEEN d1 AND d2 ORDER BY t.ID;
+    ELSE
+        SELECT * FROM tmp_khohang t WHERE t.dXuat IS NULL ORDER BY t.ID;
+    END IF;
+    DROP TEMPORARY TABLE IF EXISTS tmp_khohang;
+END$$
+
+-- Product codes of a pallet: iu 0 adds one, iu 1 sets the quantity of a pallet's PO.
+CREATE PROCEDURE Web_S_tbl_SoLieu_ProductCode(IN iu VARCHAR(10), IN ID VARCHAR(20), IN PaletID VARCHAR(50),
+    IN ProductCode VARCHAR(100), IN Quantity VARCHAR(20), IN DateProduct VARCHAR(20), IN PO VARCHAR(100),
+    IN NguoiTao VARCHAR(50), IN NgayTao VARCHAR(50), IN NguoiSua VARCHAR(50), IN NgaySua VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        INSERT INTO tbl_SoLieu_ProductCode (PaletID, ProductCode, Quantity, DateProduct, PO, NguoiTao, NgayTao)
+        VALUES (PaletID, ProductCode, CAST(Quantity AS SIGNED), DateProduct, PO, NguoiTao, NOW());
+    ELSEIF iu = '1' THEN
+        UPDATE tbl_SoLieu_ProductCode p SET p.Quantity = CAST(Quantity AS SIGNED), p.NgaySua = NOW()
+        WHERE p.PaletID = PaletID AND p.PO = PO;
+    END IF;
+END$$
+
+-- General cargo of a customer (all when empty). loai TONKHO: per item code the stock before tungay,
+-- received and issued between the dates, the closing stock, then the expiry dates; else the lots
+-- received between the dates.
+CREATE PROCEDURE Web_s_quanlyhangthuong(IN iu VARCHAR(10), IN loai VARCHAR(20), IN tungay VARCHAR(20),
+    IN denngay VARCHAR(20), IN makh VARCHAR(50), IN customer VARCHAR(50))
+BEGIN
+    DECLARE d1 DATE DEFAULT IFNULL(STR_TO_DATE(NULLIF(tungay, ''), '%Y-%m-%d'), '1900-01-01');
+    DECLARE d2 DATE DEFAULT IFNULL(STR_TO_DATE(NULLIF(denngay, ''), '%Y-%m-%d'), '9999-12-31');
+    IF loai = 'TONKHO' THEN
+        SELECT c.duan, c.diengiai AS tenhang, c.codehang AS mahang,
+               IFNULL(SUM(CASE WHEN l.datein < d1 AND (l.dateout IS NULL OR l.dateout >= d1) THEN l.pcs END), 0) AS ton,
+               IFNULL(SUM(CASE WHEN l.datein BETWEEN d1 AND d2 THEN l.pcs END), 0) AS nhap,
+               IFNULL(SUM(CASE WHEN l.dateout BETWEEN d1 AND d2 THEN l.pcs END), 0) AS xuat,
+               IFNULL(SUM(CASE WHEN l.datein <= d2 AND (l.dateout IS NULL OR l.dateout > d2) THEN l.pcs END), 0) AS ton_cuoi,
+               DATE_FORMAT(MIN(CASE WHEN l.dateout IS NULL THEN l.hansudung END), '%Y-%m-%d') AS hsd,
+               c.codehang, c.diengiai, c.khoiluongtinh, c.khoiluongcabi, c.dai, c.rong, c.cao, c.quycach, c.hansudung,
+               c.canhbaohansudung, c.canhbaosoluongton, c.xuatxu
+        FROM HangThuong_Code c LEFT JOIN HangThuong_Lot l ON l.codehang = c.codehang
+        WHERE IFNULL(customer, '') = '' OR c.customer = customer
+        GROUP BY c.codehang ORDER BY c.codehang;
+        SELECT DISTINCT DATE_FORMAT(l.hansudung, '%Y-%m-%d') AS hsd
+        FROM HangThuong_Lot l JOIN HangThuong_Code c ON c.codehang = l.codehang
+        WHERE l.dateout IS NULL AND l.hansudung IS NOT NULL AND (IFNULL(customer, '') = '' OR c.customer = customer)
+        ORDER BY hsd;
+    ELSE
+        SELECT l.lotno, l.palletid, l.pcs, l.weight_, l.cbm, l.unitcbm, l.dai, l.rong, l.cao,
+               DATE_FORMAT(l.datein, '%Y-%m-%d') AS datein, l.timein, DATE_FORMAT(l.dateout, '%Y-%m-%d') AS dateout,
+               l.timeout_, l.truckin, l.truckout, l.makh, DATE_FORMAT(l.hansudung, '%Y-%m-%d') AS hansudung, l.vitri,
+               l.codehang, c.diengiai, c.khoiluongtinh, c.khoiluongcabi, c.dai AS dai_code, c.rong AS rong_code,
+               c.cao AS cao_code, c.quycach, c.hansudung AS hansudung_code, c.canhbaohansudung, c.canhbaosoluongton,
+               c.xuatxu, c.chitiethang, c.duan AS DuAn
+        FROM HangThuong_Lot l LEFT JOIN HangThuong_Code c ON c.codehang = l.codehang
+        WHERE (IFNULL(customer, '') = '' OR l.customer = customer) AND l.datein BETWEEN d1 AND d2
+        ORDER BY l.datein, l.lotno, l.palletid;
+    END IF;
+END$$
+
+-- The ASGPP lots, listed as Web_s_quanlyhangthuong lists lots.
+CREATE PROCEDURE Web_s_quanlyhangthuong_asgpp(IN iu VARCHAR(10), IN loai VARCHAR(20), IN tungay VARCHAR(20),
+    IN denngay VARCHAR(20), IN makh VARCHAR(50), IN customer VARCHAR(50))
+BEGIN
+    CALL Web_s_quanlyhangthuong(iu, '', tungay, denngay, makh, 'ASGPP');
+END$$
+
+-- The consignees (makh) of a customer's lots.
+CREATE PROCEDURE Web_s_quanlyhangthuong_customers(IN iu VARCHAR(10), IN customer VARCHAR(50))
+BEGIN
+    SELECT DISTINCT l.makh AS Customer FROM HangThuong_Lot l WHERE l.customer = customer AND l.makh IS NOT NULL ORDER BY l.makh;
+END$$
+
+-- Return plans of a day (NgayYeuCauTraHang = ngaytd); without a day, the forwarders that have plans.
+CREATE PROCEDURE Webkehoachtrahang(IN ngaytd VARCHAR(20))
+BEGIN
+    IF IFNULL(ngaytd, '') = '' THEN
+        SELECT DISTINCT k.FWDS AS fwd FROM KeHoachTraHang k ORDER BY k.FWDS;
+    ELSE
+        SELECT k.MAWB, k.HAWB, k.SoKienTB, k.GM, k.CM, k.ChuyenBayTB, k.NgayBayTB, k.GioBayTB, k.TenHang, k.NgayNhanTB,
+               k.GioNhanTB, k.FWDS, k.TinhTrangTB, k.GhiChuTB, k.NgayYeuCauTraHang, k.GioYeuCauTraHang, k.DVTraHang, k.MaKho
+        FROM KeHoachTraHang k WHERE k.NgayYeuCauTraHang = ngaytd ORDER BY k.GioYeuCauTraHang, k.Id;
+    END IF;
+END$$
+
+-- Labels of customers' shipments: iu 0 the MAWBs, 5 a MAWB's labels, 3 a MAWB/HAWB's labels,
+-- 1 adds, 2 changes, 4 deletes a MAWB/HAWB's labels.
+CREATE PROCEDURE Web_s_quanlyintem_khachhang(IN iu VARCHAR(10), IN Id VARCHAR(20), IN BarcodeMawb VARCHAR(100),
+    IN MawbNumber VARCHAR(50), IN DesMawb VARCHAR(20), IN MawbQt VARCHAR(20), IN SSCC VARCHAR(100),
+    IN HawbNumber VARCHAR(50), IN DesHawb VARCHAR(20), IN HawbCount VARCHAR(20), IN HawbQt VARCHAR(20),
+    IN NguoiTaoSua VARCHAR(50), IN NgayTaoSua VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT t.MawbNumber, MAX(t.DesMawb) AS DesMawb, MAX(t.MawbQt) AS MawbQt
+        FROM QuanLyInTem_KhachHang t GROUP BY t.MawbNumber ORDER BY MAX(t.NgayTaoSua) DESC;
+    ELSEIF iu = '1' THEN
+        INSERT INTO QuanLyInTem_KhachHang (BarcodeMawb, MawbNumber, DesMawb, MawbQt, SSCC, HawbNumber, DesHawb,
+            HawbCount, HawbQt, NguoiTaoSua, NgayTaoSua)
+        VALUES (BarcodeMawb, MawbNumber, DesMawb, MawbQt, SSCC, HawbNumber, DesHawb, HawbCount, HawbQt, NguoiTaoSua, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE QuanLyInTem_KhachHang t SET t.BarcodeMawb = BarcodeMawb, t.MawbNumber = MawbNumber, t.DesMawb = DesMawb,
+            t.MawbQt = MawbQt, t.SSCC = SSCC, t.HawbNumber = HawbNumber, t.DesHawb = DesHawb, t.HawbCount = HawbCount,
+            t.HawbQt = HawbQt, t.NguoiTaoSua = NguoiTaoSua, t.NgayTaoSua = NOW()
+        WHERE t.Id = Id;
+    ELSEIF iu = '3' OR iu = '5' THEN
+        SELECT t.Id, t.BarcodeMawb, t.MawbNumber, t.DesMawb, t.MawbQt, t.HawbNumber, t.DesHawb, t.HawbCount, t.HawbQt, t.SSCC
+        FROM QuanLyInTem_KhachHang t
+        WHERE t.MawbNumber = MawbNumber AND (iu = '5' OR t.HawbNumber = HawbNumber) ORDER BY t.HawbNumber, t.Id;
+    ELSEIF iu = '4' THEN
+        DELETE FROM QuanLyInTem_KhachHang
+        WHERE QuanLyInTem_KhachHang.MawbNumber = MawbNumber AND QuanLyInTem_KhachHang.HawbNumber = HawbNumber;
+    END IF;
+END$$
+
+-- Locations (ViTri.aspx): pieces in stock by location.
+CREATE PROCEDURE WebViTri()
+BEGIN
+    SELECT SUM(h.SoKien) AS SoKien, COUNT(*) AS SoShipment, h.ViTri
+    FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') <> '' GROUP BY h.ViTri ORDER BY h.ViTri;
+END$$
+
+-- The shipments in stock by location (ViTri.aspx?View=1 shows the locations holding more than one).
+CREATE PROCEDURE WebDemViTri()
+BEGIN
+    SELECT h.ViTri, h.SoSHIPMENT, h.SoDNN
+    FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') <> '' ORDER BY h.ViTri, h.ID;
+END$$
+
+-- Pieces in stock without a location: how many (Vitri), then which.
+CREATE PROCEDURE IF NOT EXISTS WebDemViTriSai()
+BEGIN
+    SELECT IFNULL(SUM(h.SoKien), 0) AS Vitri FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '';
+    SELECT h.SoDNN AS DNN, h.FWD, h.ViTri, h.SoKien AS KienSo
+    FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '' ORDER BY h.ID;
+END$$
+
+-- Totals of the stock for ViTri.aspx, in the order its labels read them: pieces, kilograms,
+-- shipments, DNNs, pieces without dimensions, shipments received today and their kilograms,
+-- shipments and kilograms with a MAWB (SoDNN), received yesterday (pieces, kilograms), then pieces
+-- and kilograms of the forwarders DHL, AGI, SCK, EI, DAM, then pieces and kilograms issued today and yesterday.
+CREATE PROCEDURE WebTongCanKienTTHX()
+BEGIN
+    SELECT IFNULL(SUM(h.SoKien), 0), IFNULL(SUM(h.TrongLuong), 0), COUNT(*), COUNT(DISTINCT h.SoDNN),
+           IFNULL(SUM(CASE WHEN IFNULL(h.KichThuoc, '') = '' THEN h.SoKien END), 0),
+           SUM(h.NgayNhap = CURDATE()), IFNULL(SUM(CASE WHEN h.NgayNhap = CURDATE() THEN h.TrongLuong END), 0),
+           SUM(IFNULL(h.SoDNN, '') <> ''), IFNULL(SUM(CASE WHEN IFNULL(h.SoDNN, '') <> '' THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.NgayNhap = CURDATE() - INTERVAL 1 DAY THEN h.SoKien END), 0),
+           IFNULL(SUM(CASE WHEN h.NgayNhap = CURDATE() - INTERVAL 1 DAY THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.FWD LIKE 'DHL%' THEN h.SoKien END), 0), IFNULL(SUM(CASE WHEN h.FWD LIKE 'DHL%' THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.FWD LIKE 'AGI%' THEN h.SoKien END), 0), IFNULL(SUM(CASE WHEN h.FWD LIKE 'AGI%' THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.FWD LIKE 'SCK%' THEN h.SoKien END), 0), IFNULL(SUM(CASE WHEN h.FWD LIKE 'SCK%' THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.FWD LIKE 'EI%' THEN h.SoKien END), 0), IFNULL(SUM(CASE WHEN h.FWD LIKE 'EI%' THEN h.TrongLuong END), 0),
+           IFNULL(SUM(CASE WHEN h.FWD LIKE 'DAM%' THEN h.SoKien END), 0), IFNULL(SUM(CASE WHEN h.FWD LIKE 'DAM%' THEN h.TrongLuong END), 0),
+           (SELECT IFNULL(SUM(x.SoKien), 0) FROM KhoHang x WHERE x.NgayXuat = CURDATE()),
+           (SELECT IFNULL(SUM(x.TrongLuong), 0) FROM KhoHang x WHERE x.NgayXuat = CURDATE()),
+           (SELECT IFNULL(SUM(x.SoKien), 0) FROM KhoHang x WHERE x.NgayXuat = CURDATE() - INTERVAL 1 DAY),
+           (SELECT IFNULL(SUM(x.TrongLuong), 0) FROM KhoHang x WHERE x.NgayXuat = CURDATE() - INTERVAL 1 DAY)
+    FROM KhoHang h WHERE h.NgayXuat IS NULL;
+END$$
+
+DELIMITER ;
+
 -- Import cargo and customs
 -- CanDim: the pieces received into the warehouse, one row per piece (KienSo), under their DNN
 -- (the same table as the Export cargo block's; created by whichever block comes first).
