@@ -2903,9 +2903,598 @@ END$$
 
 DELIMITER ;
 
--- Import cargo and customs
--- CanDim: the pieces received into the warehouse, one row per piece (KienSo), under their DNN
--- (the same table as the Export cargo block's; created by whichever block comes first).
+-- Billing, payments and invoices
+-- ThanhToan (its first two columns are in the files block above): one billing record of a customer
+-- or partner (makh = ThanhToan_KHDT.id) for a month: its output, value, statement, invoice,
+-- delivery and payment steps. ThanhToan/ThanhToan.aspx lists, adds, changes and deletes them;
+-- ERP.aspx exports one to the ERP as XML.
+ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS makh INT,
+    ADD COLUMN IF NOT EXISTS loaihinh VARCHAR(20), ADD COLUMN IF NOT EXISTS thang INT, ADD COLUMN IF NOT EXISTS nam INT,
+    ADD COLUMN IF NOT EXISTS ky VARCHAR(20), ADD COLUMN IF NOT EXISTS ngay_bd_ky DATETIME, ADD COLUMN IF NOT EXISTS ngay_kt_ky DATETIME,
+    ADD COLUMN IF NOT EXISTS sanluong DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatri DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatrisauthue DECIMAL(18,2),
+    ADD COLUMN IF NOT EXISTS ngaygio_gui_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_gui_bangke VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngaygio_xacnhan_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_xacnhan_bangke VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_chuyen_sl_ketoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyen_sl_ketoan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS sohoadon VARCHAR(50), ADD COLUMN IF NOT EXISTS ngay_phathanh DATETIME, ADD COLUMN IF NOT EXISTS nguoi_phathanh VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_chuyenphat DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyenphat VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ngay_thanhtoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_thanhtoan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS ghichu VARCHAR(1000), ADD COLUMN IF NOT EXISTS loai_thanhtoan VARCHAR(10),
+    ADD COLUMN IF NOT EXISTS hienthi INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS hoanthanh INT NOT NULL DEFAULT 0,
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_ngaygio DATETIME, ADD COLUMN IF NOT EXISTS danhanhdgoc_sohd VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_loaithanhtoan VARCHAR(50), ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoinhan VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoichitra VARCHAR(100), ADD COLUMN IF NOT EXISTS dachuyenhdketoan_ngaygio DATETIME,
+    ADD COLUMN IF NOT EXISTS dachuyenhdketoan_nguoichuyen VARCHAR(100), ADD COLUMN IF NOT EXISTS soso VARCHAR(50),
+    ADD COLUMN IF NOT EXISTS ChiHo VARCHAR(50), ADD COLUMN IF NOT EXISTS nguoitao VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaytao DATETIME,
+    ADD COLUMN IF NOT EXISTS nguoisua VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaysua DATETIME;
+
+-- Customers (Loai 'KH') and partners (Loai 'DT') of the billing records.
+CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    Ten VARCHAR(100) NOT NULL,
+    Loai VARCHAR(10),
+    TenDayDu VARCHAR(300),
+    SDT VARCHAR(50),
+    DiaChi VARCHAR(500)
+);
+
+-- Advance payments (chi hộ) made for a customer to a supplier (NCU = ThanhToan_ChiHo_NCC.NCC), with
+-- the supplier's invoice, the customer's invoice and the approval; files under ChiHo/<Id>/.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NCU VARCHAR(50), LoaiHinh VARCHAR(20), NgayCK DATETIME, KhachHang VARCHAR(100), AWBBILL VARCHAR(50),
+    KiHieuHD VARCHAR(50), SoHD VARCHAR(50), NgayHD DATETIME, TenNguoiBan VARCHAR(300),
+    PhiChungTuNhap DECIMAL(18,2), SoTruocThue DECIMAL(18,2), ThanhTien DECIMAL(18,2), HoaDonKhach VARCHAR(50),
+    Check_ChiHo VARCHAR(10), GhiChu VARCHAR(1000), TrangThaiDNTT VARCHAR(50), IdNhap VARCHAR(50),
+    TrangThaiDoiChieuKhach VARCHAR(50), DuyetThanhToan INT NOT NULL DEFAULT 0, SoDeNghiThanhToan VARCHAR(50),
+    FileDinhKem VARCHAR(10), ThanhToanNCC VARCHAR(50), HienThi INT NOT NULL DEFAULT 1,
+    NguoiTaoSua VARCHAR(20), NgayTaoSua DATETIME
+);
+
+-- The customers of advance payments and their kind of business.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(100) NOT NULL,
+    LoaiHinh VARCHAR(20),
+    HienThi INT NOT NULL DEFAULT 1
+);
+
+-- Suppliers paid in advance: bank account, payee, invoice symbols; Bin is the bank's BIN.
+CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NCC VARCHAR(50) NOT NULL, TenCty VARCHAR(300), SoTK VARCHAR(50), NganHang VARCHAR(200),
+    NguoiHuongThu VARCHAR(200), KiHieuHoaDon1 VARCHAR(50), KiHieuHoaDon2 VARCHAR(50), Bin VARCHAR(20) NOT NULL DEFAULT '',
+    HienThi INT NOT NULL DEFAULT 1, NguoiTaoSua VARCHAR(20), NgayTaoSua DATETIME
+);
+
+-- Export HAWBs of a MAWB with flight, SLI (the shipper's letter) time, weight and factory: the
+-- customers' monthly statements (BaoCaoOther.aspx) and the ERP export read them.
+CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    SoMaWB VARCHAR(20), SoHAWB VARCHAR(50), ChuyenBay VARCHAR(20), NgayBayBK DATE, GioBayBK TIME,
+    SoKien INT NOT NULL DEFAULT 0, TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0, NgayLamSLI DATE, GioLamSLI TIME,
+    SoDNN VARCHAR(50), MaPV VARCHAR(50), Warehouse_EXP VARCHAR(20), FWD VARCHAR(50), Factory VARCHAR(100), GhiChu VARCHAR(500)
+);
+
+-- Container trucking of a customer's shipments (the RALRIDEX statement).
+CREATE TABLE IF NOT EXISTS VanChuyen_Container (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    KhachHang VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoToKhai VARCHAR(50), SoKien INT, DichVu VARCHAR(100),
+    GhiChu VARCHAR(500), NgayGioContDenNhaMay DATETIME, BienKiemSoat VARCHAR(20), NhaCungCapVanTai VARCHAR(200), Tuyen VARCHAR(200)
+);
+
+-- Pallets of a delivery note (invoice) with their weight, size (L x W x H cm) and weighing time.
+CREATE TABLE IF NOT EXISTS DNN_Pallet (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    invoice_no VARCHAR(50) NOT NULL, model VARCHAR(100), pallet_id VARCHAR(50), gw INT NOT NULL DEFAULT 0,
+    dim VARCHAR(50), NgayTao DATETIME, fwd VARCHAR(50), NgayGioCanXong DATETIME
+);
+
+-- HAWBs of a PO with their load and delivery code.
+CREATE TABLE IF NOT EXISTS PO_HAWB (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    PO VARCHAR(50) NOT NULL, HAWB VARCHAR(50), TaiTrong VARCHAR(50), MaGiaoHang VARCHAR(50)
+);
+
+-- The export MAWBs and their stage (the same table as the export cargo block that comes with the
+-- export pages; whichever block runs first makes it).
+CREATE TABLE IF NOT EXISTS HangXuat (
+    mawb VARCHAR(20) PRIMARY KEY,
+    pcs INT NOT NULL DEFAULT 0,
+    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
+    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
+    skid INT NOT NULL DEFAULT 0,
+    carton INT NOT NULL DEFAULT 0,
+    flightNo VARCHAR(20),
+    flightDateTime DATETIME,
+    cutot DATETIME,
+    cute DATETIME,
+    fwd VARCHAR(50),
+    KhachHang VARCHAR(100),
+    warehouse VARCHAR(20),
+    dest VARCHAR(10),
+    sliDateTime DATETIME,
+    numberPlate VARCHAR(20),
+    exportDateTime DATETIME,
+    remark VARCHAR(500),
+    TenHang VARCHAR(200),
+    MaPV VARCHAR(50),
+    NPAN VARCHAR(50),
+    MaTheoDoi VARCHAR(50),
+    DuyetGiaoHangNBA VARCHAR(10),
+    DuyetCoDOC VARCHAR(10),
+    DuyetGiaoDoc VARCHAR(10),
+    GetInJalvevia DATETIME,
+    GetOutJalvevia DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
+    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
+    NguoiCapNhat VARCHAR(20),
+    NgayCapNhat DATETIME,
+    inLabelCheck INT NOT NULL DEFAULT 0,
+    danTemCheck INT NOT NULL DEFAULT 0,
+    scanPOCheck INT NOT NULL DEFAULT 0,
+    toKhaiCheck INT NOT NULL DEFAULT 0,
+    issueDocCheck INT NOT NULL DEFAULT 0,
+    NVCapNhatLabel VARCHAR(20),
+    NVCapNhatTem VARCHAR(20),
+    NVScanPO VARCHAR(20),
+    NVToKhai VARCHAR(20),
+    NVIssuaDoc VARCHAR(20),
+    NgayGioInLabel DATETIME,
+    NgayGioDanTem DATETIME,
+    NgayGioScanPO DATETIME,
+    NgayGioToKhai DATETIME,
+    NgayGioIssueDoc DATETIME
+);
+
+DELIMITER $$
+
+-- iu 0: the records of a month and year (each empty value: any) and kind of payment (empty: any);
+-- 4: one record; 1 insert, 2 update, 3 delete, 5 marks it done.
+CREATE PROCEDURE Web_S_ThanhToan(IN iu VARCHAR(10), IN id VARCHAR(20), IN makh VARCHAR(20), IN loaihinh VARCHAR(20),
+    IN thang VARCHAR(10), IN nam VARCHAR(10), IN ky VARCHAR(20), IN ngay_bd_ky VARCHAR(30), IN ngay_kt_ky VARCHAR(30),
+    IN sanluong VARCHAR(30), IN giatri VARCHAR(30), IN giatrisauthue VARCHAR(30), IN ngaygio_gui_bangke VARCHAR(30),
+    IN nguoi_gui_bangke VARCHAR(100), IN ngaygio_xacnhan_bangke VARCHAR(30), IN nguoi_xacnhan_bangke VARCHAR(100),
+    IN ngay_chuyen_sl_ketoan VARCHAR(30), IN nguoi_chuyen_sl_ketoan VARCHAR(100), IN ngay_phathanh VARCHAR(30),
+    IN nguoi_phathanh VARCHAR(100), IN ngay_chuyenphat VARCHAR(30), IN nguoi_chuyenphat VARCHAR(100),
+    IN ngay_thanhtoan VARCHAR(30), IN nguoi_thanhtoan VARCHAR(100), IN ghichu VARCHAR(1000), IN loai_thanhtoan VARCHAR(10),
+    IN hienthi VARCHAR(10), IN ngaytao VARCHAR(30), IN nguoitao VARCHAR(20), IN sohoadon VARCHAR(50),
+    IN DaNhanHDGoc_NgayGio VARCHAR(30), IN DaNhanHDGoc_SoHD VARCHAR(50), IN DaNhanHDGoc_LoaiThanhToan VARCHAR(50),
+    IN DaNhanHDGoc_NguoiNhan VARCHAR(100), IN DaNhanHDGoc_NguoiChiTra VARCHAR(100), IN DaChuyenHDKeToan_NgayGio VARCHAR(30),
+    IN DaChuyenHDKeToan_NguoiChuyen VARCHAR(100), IN SoSO VARCHAR(50), IN ChiHo VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT t.* FROM ThanhToan t
+        WHERE (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(nam, '') = '' OR t.nam = nam)
+            AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan)
+        ORDER BY t.nam, t.thang, t.id;
+    ELSEIF iu = '4' THEN
+        SELECT t.* FROM ThanhToan t WHERE t.id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan (makh, loaihinh, thang, nam, ky, ngay_bd_ky, ngay_kt_ky, sanluong, giatri, giatrisauthue,
+            ngaygio_gui_bangke, nguoi_gui_bangke, ngaygio_xacnhan_bangke, nguoi_xacnhan_bangke, ngay_chuyen_sl_ketoan,
+            nguoi_chuyen_sl_ketoan, sohoadon, ngay_phathanh, nguoi_phathanh, ngay_chuyenphat, nguoi_chuyenphat, ngay_thanhtoan,
+            nguoi_thanhtoan, ghichu, loai_thanhtoan, danhanhdgoc_ngaygio, danhanhdgoc_sohd, danhanhdgoc_loaithanhtoan,
+            danhanhdgoc_nguoinhan, danhanhdgoc_nguoichitra, dachuyenhdketoan_ngaygio, dachuyenhdketoan_nguoichuyen, soso,
+            ChiHo, nguoitao, ngaytao)
+        VALUES (NULLIF(makh, ''), loaihinh, NULLIF(thang, ''), NULLIF(nam, ''), ky, NULLIF(ngay_bd_ky, ''), NULLIF(ngay_kt_ky, ''),
+            NULLIF(sanluong, ''), NULLIF(giatri, ''), NULLIF(giatrisauthue, ''), NULLIF(ngaygio_gui_bangke, ''), nguoi_gui_bangke,
+            NULLIF(ngaygio_xacnhan_bangke, ''), nguoi_xacnhan_bangke, NULLIF(ngay_chuyen_sl_ketoan, ''), nguoi_chuyen_sl_ketoan,
+            sohoadon, NULLIF(ngay_phathanh, ''), nguoi_phathanh, NULLIF(ngay_chuyenphat, ''), nguoi_chuyenphat,
+            NULLIF(ngay_thanhtoan, ''), nguoi_thanhtoan, ghichu, loai_thanhtoan, NULLIF(DaNhanHDGoc_NgayGio, ''), DaNhanHDGoc_SoHD,
+            DaNhanHDGoc_LoaiThanhToan, DaNhanHDGoc_NguoiNhan, DaNhanHDGoc_NguoiChiTra, NULLIF(DaChuyenHDKeToan_NgayGio, ''),
+            DaChuyenHDKeToan_NguoiChuyen, SoSO, ChiHo, nguoitao, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan t SET t.makh = NULLIF(makh, ''), t.loaihinh = loaihinh, t.thang = NULLIF(thang, ''),
+            t.nam = NULLIF(nam, ''), t.ky = ky, t.ngay_bd_ky = NULLIF(ngay_bd_ky, ''), t.ngay_kt_ky = NULLIF(ngay_kt_ky, ''),
+            t.sanluong = NULLIF(sanluong, ''), t.giatri = NULLIF(giatri, ''), t.giatrisauthue = NULLIF(giatrisauthue, ''),
+            t.ngaygio_gui_bangke = NULLIF(ngaygio_gui_bangke, ''), t.nguoi_gui_bangke = nguoi_gui_bangke,
+            t.ngaygio_xacnhan_bangke = NULLIF(ngaygio_xacnhan_bangke, ''), t.nguoi_xacnhan_bangke = nguoi_xacnhan_bangke,
+            t.ngay_chuyen_sl_ketoan = NULLIF(ngay_chuyen_sl_ketoan, ''), t.nguoi_chuyen_sl_ketoan = nguoi_chuyen_sl_ketoan,
+            t.sohoadon = sohoadon, t.ngay_phathanh = NULLIF(ngay_phathanh, ''), t.nguoi_phathanh = nguoi_phathanh,
+            t.ngay_chuyenphat = NULLIF(ngay_chuyenphat, ''), t.nguoi_chuyenphat = nguoi_chuyenphat,
+            t.ngay_thanhtoan = NULLIF(ngay_thanhtoan, ''), t.nguoi_thanhtoan = nguoi_thanhtoan, t.ghichu = ghichu,
+            t.loai_thanhtoan = loai_thanhtoan, t.danhanhdgoc_ngaygio = NULLIF(DaNhanHDGoc_NgayGio, ''),
+            t.danhanhdgoc_sohd = DaNhanHDGoc_SoHD, t.danhanhdgoc_loaithanhtoan = DaNhanHDGoc_LoaiThanhToan,
+            t.danhanhdgoc_nguoinhan = DaNhanHDGoc_NguoiNhan, t.danhanhdgoc_nguoichitra = DaNhanHDGoc_NguoiChiTra,
+            t.dachuyenhdketoan_ngaygio = NULLIF(DaChuyenHDKeToan_NgayGio, ''),
+            t.dachuyenhdketoan_nguoichuyen = DaChuyenHDKeToan_NguoiChuyen, t.soso = SoSO, t.ChiHo = ChiHo,
+            t.nguoisua = nguoitao, t.ngaysua = NOW()
+        WHERE t.id = id;
+    ELSEIF iu = '3' THEN
+        DELETE t FROM ThanhToan t WHERE t.id = id;
+    ELSEIF iu = '5' THEN
+        UPDATE ThanhToan t SET t.hoanthanh = 1, t.nguoisua = nguoitao, t.ngaysua = NOW() WHERE t.id = id;
+    END IF;
+END$$
+
+-- Unpaid values: by customer and month of the year, then by customer for the years before.
+CREATE PROCEDURE Web_s_thanhtoan_congno(IN iu VARCHAR(10), IN nam VARCHAR(10))
+BEGIN
+    SELECT k.Ten AS khachhang, t.thang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam AND t.ngay_thanhtoan IS NULL GROUP BY k.Ten, t.thang ORDER BY k.Ten, t.thang;
+    SELECT k.Ten AS khachhang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam < nam AND t.ngay_thanhtoan IS NULL GROUP BY k.Ten ORDER BY k.Ten;
+END$$
+
+-- Values by customer and month of the year, then by customer for the year before; each empty
+-- filter (month, customer name, kind of payment, kind of business) takes all.
+CREATE PROCEDURE Web_s_thanhtoan_thongke(IN iu VARCHAR(10), IN nam VARCHAR(10), IN thang VARCHAR(10),
+    IN khachhang VARCHAR(100), IN loai_thanhtoan VARCHAR(10), IN loaihinh VARCHAR(20))
+BEGIN
+    SELECT k.Ten AS khachhang, t.thang, t.nam, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam AND (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(khachhang, '') = '' OR k.Ten = khachhang)
+        AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan) AND (IFNULL(loaihinh, '') = '' OR t.loaihinh = loaihinh)
+    GROUP BY k.Ten, t.thang, t.nam ORDER BY k.Ten, t.thang;
+    SELECT k.Ten AS khachhang, SUM(t.giatri) AS giatri
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh
+    WHERE t.nam = nam - 1 AND (IFNULL(thang, '') = '' OR t.thang = thang) AND (IFNULL(khachhang, '') = '' OR k.Ten = khachhang)
+        AND (IFNULL(loai_thanhtoan, '') = '' OR t.loai_thanhtoan = loai_thanhtoan) AND (IFNULL(loaihinh, '') = '' OR t.loaihinh = loaihinh)
+    GROUP BY k.Ten ORDER BY k.Ten;
+END$$
+
+-- iu 0: the customers or partners of a kind (loai); 4: all; 5: one; 1 insert, 2 update, 3 delete.
+CREATE PROCEDURE Web_S_ThanhToan_KHDT(IN iu VARCHAR(10), IN id VARCHAR(20), IN ten VARCHAR(100), IN loai VARCHAR(10),
+    IN tendaydu VARCHAR(300), IN sdt VARCHAR(50), IN diachi VARCHAR(500))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.Id AS id, k.Ten AS ten, k.Loai AS loai FROM ThanhToan_KHDT k WHERE k.Loai = loai ORDER BY k.Ten;
+    ELSEIF iu = '4' THEN
+        SELECT k.Id, k.Ten, k.Loai, k.TenDayDu, k.SDT, k.DiaChi FROM ThanhToan_KHDT k ORDER BY k.Loai, k.Ten;
+    ELSEIF iu = '5' THEN
+        SELECT k.Id, k.Ten, k.Loai, k.TenDayDu, k.SDT, k.DiaChi FROM ThanhToan_KHDT k WHERE k.Id = id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_KHDT (Ten, Loai, TenDayDu, SDT, DiaChi) VALUES (ten, loai, tendaydu, sdt, diachi);
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_KHDT k SET k.Ten = ten, k.Loai = loai, k.TenDayDu = tendaydu, k.SDT = sdt, k.DiaChi = diachi WHERE k.Id = id;
+    ELSEIF iu = '3' THEN
+        DELETE k FROM ThanhToan_KHDT k WHERE k.Id = id;
+    END IF;
+END$$
+
+-- iu 0: all advance payments; 4: one; 1 insert and 2 update (both return the Id); 3 delete;
+-- 5: the bills / AWBs already paid for a customer (KhachHang) and kind (LoaiHinh); 6 approves one for
+-- payment; 7 sets its attachment mark (FileDinhKem).
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo(IN iu VARCHAR(10), IN Id VARCHAR(20), IN NCU VARCHAR(50), IN LoaiHinh VARCHAR(20),
+    IN NgayCk VARCHAR(30), IN KhachHang VARCHAR(100), IN AWBBILL VARCHAR(50), IN KiHieuHD VARCHAR(50), IN SoHD VARCHAR(50),
+    IN NgayHD VARCHAR(30), IN TenNguoiBan VARCHAR(300), IN PhiChungTuNhap VARCHAR(30), IN SoTruocThue VARCHAR(30),
+    IN ThanhTien VARCHAR(30), IN HoaDonKhach VARCHAR(50), IN Check_ChiHo VARCHAR(10), IN GhiChu VARCHAR(1000),
+    IN TrangThaiDNTT VARCHAR(50), IN IDNhap VARCHAR(50), IN NguoiTaoSua VARCHAR(20), IN NgayTaoSua VARCHAR(30),
+    IN TrangThaiDoiChieuKhach VARCHAR(50), IN DuyetThanhToan VARCHAR(10), IN SoDeNghiThanhToan VARCHAR(50),
+    IN FileDinhKem VARCHAR(10), IN ThanhToanNCC VARCHAR(50))
+BEGIN
+    IF iu = '0' THEN
+        SELECT c.* FROM ThanhToan_ChiHo c WHERE c.HienThi = 1 ORDER BY c.Id DESC;
+    ELSEIF iu = '4' THEN
+        SELECT c.* FROM ThanhToan_ChiHo c WHERE c.Id = Id;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_ChiHo (NCU, LoaiHinh, NgayCK, KhachHang, AWBBILL, KiHieuHD, SoHD, NgayHD, TenNguoiBan,
+            PhiChungTuNhap, SoTruocThue, ThanhTien, HoaDonKhach, Check_ChiHo, GhiChu, TrangThaiDNTT, IdNhap,
+            SoDeNghiThanhToan, ThanhToanNCC, NguoiTaoSua, NgayTaoSua)
+        VALUES (NCU, LoaiHinh, NULLIF(NgayCk, ''), KhachHang, AWBBILL, KiHieuHD, SoHD, NULLIF(NgayHD, ''), TenNguoiBan,
+            NULLIF(PhiChungTuNhap, ''), NULLIF(SoTruocThue, ''), NULLIF(ThanhTien, ''), HoaDonKhach, Check_ChiHo, GhiChu,
+            TrangThaiDNTT, IDNhap, SoDeNghiThanhToan, ThanhToanNCC, NguoiTaoSua, NOW());
+        SELECT LAST_INSERT_ID() AS Id;
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_ChiHo c SET c.NCU = NCU, c.LoaiHinh = LoaiHinh, c.NgayCK = NULLIF(NgayCk, ''), c.KhachHang = KhachHang,
+            c.AWBBILL = AWBBILL, c.KiHieuHD = KiHieuHD, c.SoHD = SoHD, c.NgayHD = NULLIF(NgayHD, ''), c.TenNguoiBan = TenNguoiBan,
+            c.PhiChungTuNhap = NULLIF(PhiChungTuNhap, ''), c.SoTruocThue = NULLIF(SoTruocThue, ''), c.ThanhTien = NULLIF(ThanhTien, ''),
+            c.HoaDonKhach = HoaDonKhach, c.Check_ChiHo = Check_ChiHo, c.GhiChu = GhiChu, c.TrangThaiDNTT = TrangThaiDNTT,
+            c.IdNhap = IDNhap, c.SoDeNghiThanhToan = SoDeNghiThanhToan, c.ThanhToanNCC = ThanhToanNCC,
+            c.NguoiTaoSua = NguoiTaoSua, c.NgayTaoSua = NOW()
+        WHERE c.Id = Id;
+        SELECT Id AS Id;
+    ELSEIF iu = '3' THEN
+        DELETE c FROM ThanhToan_ChiHo c WHERE c.Id = Id;
+    ELSEIF iu = '5' THEN
+        SELECT DISTINCT c.AWBBILL AS bill_awb FROM ThanhToan_ChiHo c
+        WHERE c.LoaiHinh = LoaiHinh AND c.KhachHang = KhachHang ORDER BY c.AWBBILL;
+    ELSEIF iu = '6' THEN
+        UPDATE ThanhToan_ChiHo c SET c.DuyetThanhToan = 1 WHERE c.Id = Id;
+    ELSEIF iu = '7' THEN
+        UPDATE ThanhToan_ChiHo c SET c.FileDinhKem = FileDinhKem WHERE c.Id = Id;
+    END IF;
+END$$
+
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_KhachHang(IN iu VARCHAR(10), IN Id VARCHAR(20), IN KhachHang VARCHAR(100),
+    IN HienThi VARCHAR(10), IN NguoiTao VARCHAR(20), IN NgayTaoSua VARCHAR(30), IN NguoiSuaSua VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.KhachHang, k.LoaiHinh FROM ThanhToan_ChiHo_KhachHang k WHERE k.HienThi = 1 ORDER BY k.KhachHang;
+    END IF;
+END$$
+
+-- The advance payments whose bill / AWB is in a comma-separated list (param1).
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_TimKiem(IN iu VARCHAR(10), IN param1 TEXT, IN param2 VARCHAR(100),
+    IN param3 VARCHAR(100), IN param4 VARCHAR(100))
+BEGIN
+    SELECT c.Id, c.AWBBILL FROM ThanhToan_ChiHo c WHERE FIND_IN_SET(c.AWBBILL, param1) > 0 ORDER BY c.Id;
+END$$
+
+-- iu 0: all suppliers; 4: one by Id; 5: one by code (NCC); 6: whether a code exists (checkNCC);
+-- 7: the supplier's bank account of the advance payment with a customer invoice (KiHieuHoaDon1), with
+-- the payment's text; 1 insert, 2 update, 3 delete.
+CREATE PROCEDURE Web_S_ThanhToan_ChiHo_NCC(IN iu VARCHAR(10), IN Id VARCHAR(20), IN NCC VARCHAR(50), IN TenCty VARCHAR(300),
+    IN SoTK VARCHAR(50), IN NganHang VARCHAR(200), IN NguoiHuongThu VARCHAR(200), IN KiHieuHoaDon1 VARCHAR(50),
+    IN KiHieuHoaDon2 VARCHAR(50), IN NguoiTaoSua VARCHAR(20), IN NgayTaoSua VARCHAR(30))
+BEGIN
+    IF iu = '0' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.HienThi = 1 ORDER BY n.NCC;
+    ELSEIF iu = '4' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.Id = Id;
+    ELSEIF iu = '5' THEN
+        SELECT n.* FROM ThanhToan_ChiHo_NCC n WHERE n.NCC = NCC AND n.HienThi = 1;
+    ELSEIF iu = '6' THEN
+        SELECT COUNT(*) AS checkNCC FROM ThanhToan_ChiHo_NCC n WHERE n.NCC = NCC AND n.HienThi = 1;
+    ELSEIF iu = '7' THEN
+        SELECT n.SoTK, n.NganHang, n.NguoiHuongThu, n.Bin AS bin,
+            CONCAT('Thanh toan hoa don ', c.HoaDonKhach, ' ', IFNULL(c.AWBBILL, '')) AS content
+        FROM ThanhToan_ChiHo c JOIN ThanhToan_ChiHo_NCC n ON n.NCC = c.NCU AND n.HienThi = 1
+        WHERE c.HoaDonKhach = KiHieuHoaDon1 ORDER BY c.Id LIMIT 1;
+    ELSEIF iu = '1' THEN
+        INSERT INTO ThanhToan_ChiHo_NCC (NCC, TenCty, SoTK, NganHang, NguoiHuongThu, KiHieuHoaDon1, KiHieuHoaDon2, NguoiTaoSua, NgayTaoSua)
+        VALUES (NCC, TenCty, SoTK, NganHang, NguoiHuongThu, KiHieuHoaDon1, KiHieuHoaDon2, NguoiTaoSua, NOW());
+    ELSEIF iu = '2' THEN
+        UPDATE ThanhToan_ChiHo_NCC n SET n.NCC = NCC, n.TenCty = TenCty, n.SoTK = SoTK, n.NganHang = NganHang,
+            n.NguoiHuongThu = NguoiHuongThu, n.KiHieuHoaDon1 = KiHieuHoaDon1, n.KiHieuHoaDon2 = KiHieuHoaDon2,
+            n.NguoiTaoSua = NguoiTaoSua, n.NgayTaoSua = NOW()
+        WHERE n.Id = Id;
+    ELSEIF iu = '3' THEN
+        DELETE n FROM ThanhToan_ChiHo_NCC n WHERE n.Id = Id;
+    END IF;
+END$$
+
+-- The HAWBs of the POs in a list (one PO a line, as <**>, or comma-separated).
+CREATE PROCEDURE Web_s_truyvanpo(IN iu VARCHAR(10), IN listpo TEXT)
+BEGIN
+    SELECT p.HAWB, p.TaiTrong, p.MaGiaoHang FROM PO_HAWB p
+    WHERE FIND_IN_SET(p.PO, REPLACE(REPLACE(REPLACE(listpo, '<**>', ','), '\r', ''), '\n', ',')) > 0 ORDER BY p.PO, p.Id;
+END$$
+
+-- iu 2: the pallets of the delivery notes (invoices) in a list (one a line, sent as <**>).
+CREATE PROCEDURE WebTruyVanDNN(IN listdnn TEXT, IN iu VARCHAR(10))
+BEGIN
+    IF iu = '2' THEN
+        SELECT d.invoice_no, d.model, d.pallet_id, d.gw, d.dim, DATE_FORMAT(d.NgayTao, '%d/%m/%Y') AS datecreate,
+            DATE_FORMAT(d.NgayTao, '%H:%i') AS timecreate, d.fwd, DATE_FORMAT(d.NgayGioCanXong, '%d/%m/%Y') AS NgayCanXong,
+            DATE_FORMAT(d.NgayGioCanXong, '%H:%i') AS GioCanXong
+        FROM DNN_Pallet d WHERE FIND_IN_SET(d.invoice_no, REPLACE(listdnn, '<**>', ',')) > 0 ORDER BY d.invoice_no, d.Id;
+    END IF;
+END$$
+
+-- The export MAWBs by stage (HangXuat.TrangThai 0 to 6), dates and times apart.
+CREATE PROCEDURE WEB_S_EXPORT(IN iu VARCHAR(10))
+BEGIN
+    DECLARE s INT DEFAULT 0;
+    WHILE s <= 6 DO
+        SELECT h.mawb, h.pcs, h.gw, h.flightNo, DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS flightDate,
+            DATE_FORMAT(h.flightDateTime, '%H:%i') AS flightTime, h.cutot, h.cute, h.fwd, h.warehouse, h.dest,
+            DATE_FORMAT(h.sliDateTime, '%d/%m/%Y') AS sliDate, DATE_FORMAT(h.sliDateTime, '%H:%i') AS sliTime, h.numberPlate,
+            DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS exportDate, DATE_FORMAT(h.exportDateTime, '%H:%i') AS exportTime, h.remark
+        FROM HangXuat h WHERE h.TrangThai = s ORDER BY h.flightDateTime, h.mawb;
+        SET s = s + 1;
+    END WHILE;
+END$$
+
+-- The export MAWBs of a forwarder (FWD; empty: DRAVARIO) by stage (HangXuat.TrangThai 0 to 6).
+CREATE PROCEDURE Web_s_billdingvsupdate(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    DECLARE s INT DEFAULT 0;
+    WHILE s <= 6 DO
+        SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.cutot, h.cute, h.fwd, h.warehouse, h.dest, h.sliDateTime,
+            h.numberPlate, h.exportDateTime, h.remark, h.DuyetCoDOC, h.DuyetGiaoDoc
+        FROM HangXuat h WHERE h.TrangThai = s AND h.fwd = IF(IFNULL(FWD, '') = '', 'DRAVARIO', FWD)
+        ORDER BY h.flightDateTime, h.mawb;
+        SET s = s + 1;
+    END WHILE;
+END$$
+
+-- iu 1: the DRAVARIO statement (HAWBs with their SLI made between tungay and denngay): customs fees
+-- by MAWB, trucking, handling fees; iu 2: the RALRIDEX containers that reached the factory then.
+CREATE PROCEDURE Web_s_baocaoother(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    IF iu = '1' THEN
+        DROP TEMPORARY TABLE IF EXISTS tmp_baocaoother;
+        CREATE TEMPORARY TABLE tmp_baocaoother AS
+            SELECT h.*, SUM(h.TrongLuong) OVER (PARTITION BY h.SoMaWB) AS TrongLuongMAWB,
+                COUNT(*) OVER (PARTITION BY h.SoMaWB) AS TotalHAWB, SUM(h.SoKien) OVER (PARTITION BY h.SoMaWB) AS SoKienTrenMAWB
+            FROM HangXuat_HAWB h WHERE h.FWD = 'DRAVARIO' AND h.NgayLamSLI BETWEEN tungay AND denngay;
+        SELECT h.SoMaWB, h.SoHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, TIME_FORMAT(h.GioBayBK, '%H:%i') AS GioBayBK,
+            h.SoKien AS SoKienTHeoHAWB, h.TrongLuong, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, h.MaPV, h.Warehouse_EXP, h.FWD,
+            h.Factory, h.GhiChu, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        SELECT h.SoMaWB, h.SoHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, TIME_FORMAT(h.GioBayBK, '%H:%i') AS GioBayBK,
+            h.TrongLuong, h.TrongLuongMAWB, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI,
+            h.MaPV, h.Warehouse_EXP, h.FWD, h.Factory, h.GhiChu, h.TotalHAWB
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        SELECT h.SoMaWB, h.SoHAWB, h.TotalHAWB, h.ChuyenBay, DATE_FORMAT(h.NgayBayBK, '%d/%m/%Y') AS NgayBayBK, h.SoDNN, h.TrongLuong,
+            h.SoKienTrenMAWB, TIME_FORMAT(h.GioLamSLI, '%H:%i') AS GioLamSLI, DATE_FORMAT(h.NgayLamSLI, '%d/%m/%Y') AS NgayLamSLI,
+            '' AS trong1, '' AS trong2, h.MaPV, h.Warehouse_EXP, h.FWD, h.GhiChu
+        FROM tmp_baocaoother h ORDER BY h.NgayLamSLI, h.SoMaWB, h.SoHAWB;
+        DROP TEMPORARY TABLE tmp_baocaoother;
+    ELSEIF iu = '2' THEN
+        SELECT v.MAWB, v.HAWB, v.SoToKhai, v.SoKien, v.DichVu, v.GhiChu, v.NgayGioContDenNhaMay, v.BienKiemSoat,
+            v.NhaCungCapVanTai, v.Tuyen
+        FROM VanChuyen_Container v
+        WHERE v.KhachHang = 'RALRIDEX' AND v.NgayGioContDenNhaMay >= tungay AND v.NgayGioContDenNhaMay < DATE(denngay) + INTERVAL 1 DAY
+        ORDER BY v.NgayGioContDenNhaMay;
+    END IF;
+END$$
+
+-- A billing record (its invoice: date, number, kind, value and tax) and the HAWBs of its agent
+-- (daily) with their SLI made in the period, for the ERP.
+CREATE PROCEDURE Web_ERP(IN idthanhtoan VARCHAR(20), IN ngaybdky VARCHAR(30), IN ngayktky VARCHAR(30), IN daily VARCHAR(50))
+BEGIN
+    SELECT DATE_FORMAT(t.ngay_phathanh, '%Y%m%d') AS ngay_phathanh, t.sohoadon, t.loaihinh, t.giatri,
+        t.giatrisauthue - t.giatri AS tax
+    FROM ThanhToan t WHERE t.id = idthanhtoan;
+    SELECT DATE_FORMAT(h.NgayLamSLI, '%Y%m%d') AS ngaylamsli, h.SoHAWB, h.SoMaWB, h.TrongLuong AS trongluong
+    FROM HangXuat_HAWB h WHERE h.FWD = daily AND h.NgayLamSLI BETWEEN ngaybdky AND ngayktky ORDER BY h.SoMaWB, h.SoHAWB;
+END$$
+
+-- The summary of a year: billed values by month (export, import), by customer, by customer and month
+-- (export, import); export weights by month and warehouse; the number of records and the value by
+-- month; export weights by destination, for the year and by month.
+CREATE PROCEDURE Web_BaoCao_TongHop(IN nam VARCHAR(10))
+BEGIN
+    SELECT t.thang, SUM(IF(t.loaihinh = 'EXP', t.giatri, 0)) AS xuat, SUM(IF(t.loaihinh = 'IMP', t.giatri, 0)) AS nhap
+    FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT k.Ten AS cb, SUM(IF(t.loaihinh = 'EXP', t.giatri, 0)) AS xuat, SUM(IF(t.loaihinh = 'IMP', t.giatri, 0)) AS nhap
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam GROUP BY k.Ten ORDER BY k.Ten;
+    SELECT t.thang, SUM(IF(k.Ten = 'AGI', t.giatri, 0)) AS agi, SUM(IF(k.Ten = 'DAM', t.giatri, 0)) AS dam,
+        SUM(IF(k.Ten = 'DRAVARIO', t.giatri, 0)) AS dravario, SUM(IF(k.Ten = 'EI', t.giatri, 0)) AS ei,
+        SUM(IF(k.Ten = 'SCK', t.giatri, 0)) AS sck, SUM(IF(k.Ten = 'PT', t.giatri, 0)) AS pt
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam AND t.loaihinh = 'EXP' GROUP BY t.thang ORDER BY t.thang;
+    SELECT t.thang, SUM(IF(k.Ten = 'AGI', t.giatri, 0)) AS agi, SUM(IF(k.Ten = 'DAM', t.giatri, 0)) AS dam,
+        SUM(IF(k.Ten = 'DRAVARIO', t.giatri, 0)) AS dravario, SUM(IF(k.Ten = 'EI', t.giatri, 0)) AS ei
+    FROM ThanhToan t JOIN ThanhToan_KHDT k ON k.Id = t.makh WHERE t.nam = nam AND t.loaihinh = 'IMP' GROUP BY t.thang ORDER BY t.thang;
+    SELECT MONTH(h.flightDateTime) AS thang, SUM(IF(h.warehouse = 'ASC', h.gw, 0)) AS asc_, SUM(IF(h.warehouse = 'ALSC', h.gw, 0)) AS alsc,
+        SUM(IF(h.warehouse = 'MFS', h.gw, 0)) AS mfs, SUM(IF(h.warehouse = 'NCTS', h.gw, 0)) AS ncts,
+        CONCAT('T', MONTH(h.flightDateTime)) AS tenthang
+    FROM HangXuat h WHERE YEAR(h.flightDateTime) = nam GROUP BY MONTH(h.flightDateTime) ORDER BY 1;
+    SELECT t.thang, COUNT(*) AS soluong FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT t.thang, SUM(t.giatri) AS amount FROM ThanhToan t WHERE t.nam = nam GROUP BY t.thang ORDER BY t.thang;
+    SELECT h.dest, SUM(h.gw) AS trongluong FROM HangXuat h WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest ORDER BY 2 DESC;
+    SELECT h.dest, SUM(h.gw) AS trongluong, MONTH(h.flightDateTime) AS thang FROM HangXuat h
+    WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest, MONTH(h.flightDateTime) ORDER BY 3, 2 DESC;
+END$$
+
+DELIMITER ;
+
+-- TracuuCongno_B.aspx reads and closes the Draberex (Pantos) MAWBs: the same table and procedure as the
+-- warehouse block has, made only IF NOT EXISTS (whichever block runs first makes them).
+CREATE TABLE IF NOT EXISTS Draberex_Input (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
+    HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
+    VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+    IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
+    IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
+    IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
+BEGIN
+    IF iu = '0' THEN
+        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
+               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
+        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
+               NULL AS NGAYNHAP, NULL AS GIONHAP
+        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
+    ELSEIF iu = '1' THEN
+        INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
+            FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
+        VALUES (modelno, cipl, pallet, mawb, hawb, hawbdes, flightno, flightdate, flighttime, flightdes, 1, userinput, NOW(), remark);
+    ELSEIF iu = '2' THEN
+        UPDATE Draberex_Input d SET d.VISIBLE = 0 WHERE d.MAWB = mawb;
+    ELSEIF iu = '4' THEN
+        SELECT d.ID, d.MODELNO, d.CIPL, d.PALLET, d.MAWB, d.HAWB, d.FLIGHTNO, d.FLIGHTDATE, d.FLIGHTTIME, d.FLIGHTDES, d.REMARK
+        FROM Draberex_Input d WHERE d.MAWB = mawb AND d.VISIBLE = 1 ORDER BY d.ID;
+    END IF;
+END$$
+
+DELIMITER ;
+
+-- Export cargo
+-- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
+-- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
+CREATE TABLE IF NOT EXISTS HangXuat (
+    mawb VARCHAR(20) PRIMARY KEY,
+    pcs INT NOT NULL DEFAULT 0,
+    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
+    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
+    skid INT NOT NULL DEFAULT 0,
+    carton INT NOT NULL DEFAULT 0,
+    flightNo VARCHAR(20),
+    flightDateTime DATETIME,
+    cutot DATETIME,
+    cute DATETIME,
+    fwd VARCHAR(50),
+    KhachHang VARCHAR(100),
+    warehouse VARCHAR(20),
+    dest VARCHAR(10),
+    sliDateTime DATETIME,
+    numberPlate VARCHAR(20),
+    exportDateTime DATETIME,
+    remark VARCHAR(500),
+    TenHang VARCHAR(200),
+    MaPV VARCHAR(50),
+    NPAN VARCHAR(50),
+    MaTheoDoi VARCHAR(50),
+    DuyetGiaoHangNBA VARCHAR(10),
+    DuyetCoDOC VARCHAR(10),
+    DuyetGiaoDoc VARCHAR(10),
+    GetInJalvevia DATETIME,
+    GetOutJalvevia DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
+    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
+    NguoiCapNhat VARCHAR(20),
+    NgayCapNhat DATETIME,
+    inLabelCheck INT NOT NULL DEFAULT 0,
+    danTemCheck INT NOT NULL DEFAULT 0,
+    scanPOCheck INT NOT NULL DEFAULT 0,
+    toKhaiCheck INT NOT NULL DEFAULT 0,
+    issueDocCheck INT NOT NULL DEFAULT 0,
+    NVCapNhatLabel VARCHAR(20),
+    NVCapNhatTem VARCHAR(20),
+    NVScanPO VARCHAR(20),
+    NVToKhai VARCHAR(20),
+    NVIssuaDoc VARCHAR(20),
+    NgayGioInLabel DATETIME,
+    NgayGioDanTem DATETIME,
+    NgayGioScanPO DATETIME,
+    NgayGioToKhai DATETIME,
+    NgayGioIssueDoc DATETIME
+);
+
+-- HangXuat_KeHoach: the booking plan, one row per HAWB.
+CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20),
+    HAWB VARCHAR(50) NOT NULL,
+    SoKien INT NOT NULL DEFAULT 0,
+    TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0,
+    FLT_No VARCHAR(20),
+    FLT_Date VARCHAR(20),
+    FLT_Time VARCHAR(20),
+    DestMAWB VARCHAR(10),
+    DestHAWB VARCHAR(10),
+    DestTRANSIT VARCHAR(10),
+    EST_PCS INT NOT NULL DEFAULT 0,
+    EST_GW DECIMAL(12,2) NOT NULL DEFAULT 0,
+    EST_VOL DECIMAL(12,3) NOT NULL DEFAULT 0,
+    DO_DNN VARCHAR(50),
+    SHIPPER VARCHAR(200),
+    COMMODITY VARCHAR(200),
+    ATA_DATETIME DATETIME,
+    FWD VARCHAR(50),
+    REMARK VARCHAR(500),
+    CNEE VARCHAR(200),
+    PO VARCHAR(100),
+    ModelNo VARCHAR(100),
+    CIPL VARCHAR(100),
+    MaTheoDoi VARCHAR(50),
+    warehouse VARCHAR(20),
+    OneHand VARCHAR(10),
+    INVDNN VARCHAR(50),
+    PartNumber VARCHAR(100),
+    NhaMay VARCHAR(100),
+    BienSoXe VARCHAR(20),
+    NgayKeHoach DATE,
+    cutot DATETIME,
+    cute DATETIME,
+    intemdhl VARCHAR(10)
+);
+
+-- CanDim: the pieces received into the export warehouse, weighed and measured (KichThuoc LxWxH cm).
 CREATE TABLE IF NOT EXISTS CanDim (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     SoMaWB VARCHAR(20),
@@ -2926,6 +3515,464 @@ CREATE TABLE IF NOT EXISTS CanDim (
     InTemDRAVARIO VARCHAR(10),
     MaKho VARCHAR(20)
 );
+
+CREATE TABLE IF NOT EXISTS Airline_AWB (
+    ID INT AUTO_INCREMENT PRIMARY KEY,
+    DauAWB VARCHAR(3) NOT NULL,
+    AirlinesName VARCHAR(200),
+    IATADesignator VARCHAR(5),
+    ICAODesignator VARCHAR(5),
+    _CountryTerritory VARCHAR(100),
+    HienThi INT NOT NULL DEFAULT 1
+);
+
+-- Images of weighing slips and invoices taken for an export MAWB (Loai: the kind of image).
+CREATE TABLE IF NOT EXISTS HangXuat_IMG (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20) NOT NULL,
+    Loai VARCHAR(50)
+);
+
+-- Handover of goods and documents per MAWB (Control/PopupTTHX.ascx).
+CREATE TABLE IF NOT EXISTS WebStatusTTHX (
+    MAWB VARCHAR(20) PRIMARY KEY,
+    DaGiaoHang TINYINT(1) NOT NULL DEFAULT 0,
+    DaGiaoDOC TINYINT(1) NOT NULL DEFAULT 0,
+    NgayGiaoHang VARCHAR(20),
+    GioGiaoHang VARCHAR(20),
+    NgayGiaoDOC VARCHAR(20),
+    GioGiaoDOC VARCHAR(20)
+);
+
+-- Stock counts of the warehouse (the latest is shown).
+CREATE TABLE IF NOT EXISTS KiemTon (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    GioKiem DATETIME NOT NULL,
+    GhiChu VARCHAR(100)
+);
+
+-- Notices and reported mistakes shown on the export status board (Loai: 'noti' or 'loi').
+CREATE TABLE IF NOT EXISTS HangXuat_ThongBao (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    NoiDung VARCHAR(1000) NOT NULL,
+    Loai VARCHAR(10) NOT NULL DEFAULT 'noti',
+    NgayTao DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+);
+
+DELIMITER $$
+
+CREATE PROCEDURE WEB_S_QuanLyHangXuat(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.cutot, h.cute, h.fwd, h.warehouse
+    FROM HangXuat h WHERE h.TrangThai = 0 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.MaTheoDoi, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 1 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA, h.TrangThai
+    FROM HangXuat h WHERE h.TrangThai = 2 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 3 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 4 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 5 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT h.mawb, h.pcs, h.gw, h.flightNo, h.flightDateTime, h.dest, h.sliDateTime, h.numberPlate, h.exportDateTime,
+           h.fwd, h.remark, h.cutot, h.cute, h.warehouse, h.DuyetCoDOC, h.DuyetGiaoDoc, h.inLabelCheck, h.danTemCheck,
+           h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.GetInJalvevia, h.GetOutJalvevia, h.DuyetGiaoHangNBA
+    FROM HangXuat h WHERE h.TrangThai = 6 AND (FWD = 'ALL' OR h.fwd = FWD) ORDER BY h.flightDateTime;
+    SELECT k.MAWB, k.SoKien, k.FLT_No, k.FLT_Date, k.FLT_Time, k.DestMAWB, k.DestHAWB, k.DestTRANSIT, k.EST_PCS, k.EST_GW,
+           k.EST_VOL, k.DO_DNN, k.SHIPPER, k.COMMODITY, k.ATA_DATETIME, k.FWD, k.REMARK, k.CNEE, k.PO, k.HAWB, k.ModelNo,
+           k.CIPL, k.TrongLuong, k.MaTheoDoi, k.warehouse, IFNULL(h.inLabelCheck, 0) AS inLabelCheck,
+           IFNULL(h.danTemCheck, 0) AS danTemCheck, IFNULL(h.scanPOCheck, 0) AS scanPOCheck,
+           IFNULL(h.toKhaiCheck, 0) AS toKhaiCheck, IFNULL(h.issueDocCheck, 0) AS issueDocCheck, k.OneHand, k.INVDNN,
+           k.PartNumber, k.NhaMay, k.BienSoXe, k.NgayKeHoach, k.cutot, k.cute, k.intemdhl
+    FROM HangXuat_KeHoach k LEFT JOIN HangXuat h ON h.mawb = k.MAWB
+    WHERE (FWD = 'ALL' OR k.FWD = FWD) ORDER BY k.NgayKeHoach, k.MAWB, k.HAWB;
+END$$
+
+-- The customer's view: the same lists for the customer's own forwarder code.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_KhachHang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    CALL WEB_S_QuanLyHangXuat(iu, FWD);
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyHangXuat_FWD(IN iu VARCHAR(10))
+BEGIN
+    SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE h.fwd IS NOT NULL AND h.fwd <> '' ORDER BY h.fwd;
+END$$
+
+CREATE PROCEDURE Web_S_QuanLyHangXuat_FWD_KhachHang(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE h.fwd = FWD;
+END$$
+
+CREATE PROCEDURE WebStatus(IN iu VARCHAR(10), IN id VARCHAR(20), IN mawb VARCHAR(20), IN active VARCHAR(10),
+    IN status VARCHAR(10), IN userid VARCHAR(20))
+BEGIN
+    IF iu = '1' THEN
+        UPDATE HangXuat h SET h.TrangThai = CAST(status AS SIGNED), h.NguoiCapNhat = userid, h.NgayCapNhat = NOW()
+        WHERE h.mawb = mawb;
+    END IF;
+END$$
+
+-- iu 0 reads the checks of a MAWB; 1/2 set/clear the label check, 3/4 the sticker, 5/6 the PO scan,
+-- 7/8 the customs declaration, 9/10 the issued documents, each with who did it and when.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_CheckMAWB(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20),
+    IN inLabelCheck VARCHAR(10), IN danTemCheck VARCHAR(10), IN scanPOCheck VARCHAR(10), IN toKhaiCheck VARCHAR(10),
+    IN issueDocCheck VARCHAR(10), IN NVCapNhatLabel VARCHAR(20), IN NVCapNhatTem VARCHAR(20), IN NVScanPO VARCHAR(20),
+    IN NVToKhai VARCHAR(20), IN NVIssuaDoc VARCHAR(20), IN NgayGioInLabel VARCHAR(30), IN NgayGioDanTem VARCHAR(30),
+    IN NgayGioScanPO VARCHAR(30), IN NgayGioToKhai VARCHAR(30), IN NgayGioIssueDoc VARCHAR(30))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT h.inLabelCheck, h.danTemCheck, h.scanPOCheck, h.toKhaiCheck, h.issueDocCheck, h.NVCapNhatLabel,
+               h.NVCapNhatTem, h.NVScanPO, h.NVToKhai, h.NVIssuaDoc, h.NgayGioInLabel, h.NgayGioDanTem, h.NgayGioScanPO,
+               h.NgayGioToKhai, h.NgayGioIssueDoc, t1.TenHienThi AS FullName1, t2.TenHienThi AS FullName2,
+               t3.TenHienThi AS FullName3, t4.TenHienThi AS FullName4, t5.TenHienThi AS FullName5
+        FROM HangXuat h
+        LEFT JOIN TaiKhoan t1 ON t1.Id = h.NVCapNhatLabel LEFT JOIN TaiKhoan t2 ON t2.Id = h.NVCapNhatTem
+        LEFT JOIN TaiKhoan t3 ON t3.Id = h.NVScanPO LEFT JOIN TaiKhoan t4 ON t4.Id = h.NVToKhai
+        LEFT JOIN TaiKhoan t5 ON t5.Id = h.NVIssuaDoc
+        WHERE h.mawb = SoMaWB;
+    WHEN '1' THEN UPDATE HangXuat h SET h.inLabelCheck = 1, h.NVCapNhatLabel = NVCapNhatLabel, h.NgayGioInLabel = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '2' THEN UPDATE HangXuat h SET h.inLabelCheck = 0, h.NVCapNhatLabel = NVCapNhatLabel, h.NgayGioInLabel = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '3' THEN UPDATE HangXuat h SET h.danTemCheck = 1, h.NVCapNhatTem = NVCapNhatTem, h.NgayGioDanTem = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '4' THEN UPDATE HangXuat h SET h.danTemCheck = 0, h.NVCapNhatTem = NVCapNhatTem, h.NgayGioDanTem = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '5' THEN UPDATE HangXuat h SET h.scanPOCheck = 1, h.NVScanPO = NVScanPO, h.NgayGioScanPO = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '6' THEN UPDATE HangXuat h SET h.scanPOCheck = 0, h.NVScanPO = NVScanPO, h.NgayGioScanPO = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '7' THEN UPDATE HangXuat h SET h.toKhaiCheck = 1, h.NVToKhai = NVToKhai, h.NgayGioToKhai = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '8' THEN UPDATE HangXuat h SET h.toKhaiCheck = 0, h.NVToKhai = NVToKhai, h.NgayGioToKhai = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '9' THEN UPDATE HangXuat h SET h.issueDocCheck = 1, h.NVIssuaDoc = NVIssuaDoc, h.NgayGioIssueDoc = NOW() WHERE h.mawb = SoMaWB;
+    WHEN '10' THEN UPDATE HangXuat h SET h.issueDocCheck = 0, h.NVIssuaDoc = NVIssuaDoc, h.NgayGioIssueDoc = NOW() WHERE h.mawb = SoMaWB;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0: the HAWBs booked on a MAWB; iu 1: one label line per HAWB with the airline of the MAWB's prefix.
+CREATE PROCEDURE Web_s_quanlyhangxuat_booking(IN iu VARCHAR(10), IN MAWB VARCHAR(20))
+BEGIN
+    IF iu = '0' THEN
+        SELECT k.HAWB, k.DestHAWB, k.DO_DNN, k.ModelNo, k.EST_GW, k.EST_PCS, k.EST_VOL, k.CNEE, k.SHIPPER, k.COMMODITY,
+               k.SoKien, k.TrongLuong, k.PO, k.DestTRANSIT, k.CIPL
+        FROM HangXuat_KeHoach k WHERE k.MAWB = MAWB ORDER BY k.HAWB;
+    ELSE
+        SELECT a.AirlinesName, k.MAWB, k.HAWB, MAX(k.DestHAWB) AS DestHAWB, MAX(k.DestMAWB) AS DestMAWB,
+               MAX(k.DestTRANSIT) AS DestTRANSIT, SUM(k.EST_PCS) AS EST_PCS,
+               (SELECT SUM(t.EST_PCS) FROM HangXuat_KeHoach t WHERE t.MAWB = k.MAWB) AS EST_PCSTotal,
+               MAX(k.FWD) AS FWD, MAX(k.PO) AS PO, a.IATADesignator, SUM(k.EST_PCS) AS EST_PCS_HAWB
+        FROM HangXuat_KeHoach k LEFT JOIN Airline_AWB a ON a.DauAWB = LEFT(k.MAWB, 3)
+        WHERE k.MAWB = MAWB GROUP BY k.MAWB, k.HAWB, a.AirlinesName, a.IATADesignator ORDER BY k.HAWB;
+    END IF;
+END$$
+
+-- iu 1: is the HAWB in the plan (Checked = how many rows); iu 0: books it on the MAWB and flight; iu 2: adds it.
+CREATE PROCEDURE Web_S_QuanLyHangXuat_UpdateHAWB_Booking(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50),
+    IN FLT_No VARCHAR(20), IN FLT_Date VARCHAR(20), IN FLT_Time VARCHAR(20), IN Intem VARCHAR(10))
+BEGIN
+    CASE iu
+    WHEN '1' THEN SELECT COUNT(*) AS Checked FROM HangXuat_KeHoach k WHERE k.HAWB = SoHAWB;
+    WHEN '0' THEN
+        UPDATE HangXuat_KeHoach k SET k.MAWB = SoMaWB, k.FLT_No = FLT_No, k.FLT_Date = FLT_Date, k.FLT_Time = FLT_Time,
+               k.intemdhl = Intem
+        WHERE k.HAWB = SoHAWB;
+    WHEN '2' THEN
+        INSERT INTO HangXuat_KeHoach (MAWB, HAWB, FLT_No, FLT_Date, FLT_Time, intemdhl, NgayKeHoach)
+        VALUES (SoMaWB, SoHAWB, FLT_No, FLT_Date, FLT_Time, Intem, CURDATE());
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- iu 0: all pieces in the warehouse; iu 1: those of one forwarder.
+CREATE PROCEDURE Web_s_kehoach_list(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT c.SoMaWB AS SoMawb, c.SoHAWB AS SoHawb, c.SoShipment, c.KichThuoc, c.SoKien, c.TrongLuong, c.ViTri, c.FWD,
+           c.GhiChuDNN, c.SoDNN, c.NgayNhap, c.GioNhap, c.NgayCanThucTe AS NgayGioCanXong, c.barcode_id, c.InTemDRAVARIO,
+           c.KienSo AS Kien
+    FROM CanDim c WHERE iu = '0' OR c.FWD = FWD ORDER BY c.NgayNhap, c.GioNhap, c.Id;
+END$$
+
+-- Dimensions: iu 0 by MAWB, 1 by HAWB (with its MAWB), 2 by MAWB and HAWB, 10 a HAWB's pieces with
+-- their count, 11 every piece of a MAWB.
+CREATE PROCEDURE Web_s_candim(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50))
+BEGIN
+    DECLARE vMawb VARCHAR(20);
+    CASE iu
+    WHEN '0' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB;
+    WHEN '1' THEN
+        SELECT MAX(c.SoMaWB) INTO vMawb FROM CanDim c WHERE c.SoHAWB = SoHAWB;
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = vMawb ORDER BY c.SoHAWB;
+        SELECT vMawb AS SoMaWBtrave;
+    WHEN '2' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT DISTINCT c.SoHAWB FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB;
+    WHEN '10' THEN
+        SELECT c.TrongLuong, c.SoKien, c.KichThuoc FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB ORDER BY c.Id;
+        SELECT IFNULL(SUM(c.SoKien), 0) AS Kien FROM CanDim c WHERE c.SoMaWB = SoMaWB AND c.SoHAWB = SoHAWB;
+    WHEN '11' THEN
+        SELECT c.SoHAWB, CONCAT(c.NgayNhap, ' ', c.GioNhap) AS NgayGioNhap, c.NgayCanThucTe, c.SoDNN, c.KienSo,
+               c.SoShipment, c.KichThuoc, c.SoKien, c.TrongLuong, c.ViTri, c.FWD, c.GhiChuDNN
+        FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB, c.Id;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+CREATE PROCEDURE Xem_s_candim_excel(IN iu VARCHAR(10), IN SoMaWB VARCHAR(20), IN SoHAWB VARCHAR(50))
+BEGIN
+    SELECT IFNULL(NULLIF(c.SoHAWB, ''), c.SoMaWB) AS SoMAWBHAWB, CAST(c.TrongLuong AS SIGNED) AS TrongLuong, c.SoKien,
+           c.KichThuoc
+    FROM CanDim c WHERE c.SoMaWB = SoMaWB ORDER BY c.SoHAWB, c.Id;
+END$$
+
+-- iu 0 lists the airlines, 1 adds one, 2 deletes one by ID.
+CREATE PROCEDURE Web_S_Airline_AWB(IN iu VARCHAR(10), IN ID VARCHAR(20), IN DauAWB VARCHAR(3), IN AirlinesName VARCHAR(200),
+    IN IATADesignator VARCHAR(5), IN ICAODesignator VARCHAR(5), IN _CountryTerritory VARCHAR(100), IN HienThi VARCHAR(10))
+BEGIN
+    CASE iu
+    WHEN '0' THEN
+        SELECT a.ID, a.DauAWB, a.AirlinesName, a.IATADesignator, a.ICAODesignator, a._CountryTerritory, a.HienThi
+        FROM Airline_AWB a ORDER BY a.DauAWB;
+    WHEN '1' THEN
+        INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator, ICAODesignator, _CountryTerritory)
+        VALUES (DauAWB, AirlinesName, IATADesignator, ICAODesignator, _CountryTerritory);
+    WHEN '2' THEN DELETE FROM Airline_AWB WHERE Airline_AWB.ID = ID;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- The MAWBs that left the warehouse between two dates, for one forwarder or ALL.
+CREATE PROCEDURE Web_S_BaoCaoHangXuat(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    SELECT h.mawb AS SoMaWB, h.pcs AS SoKien, h.gw AS TrongLuong, DATE(h.flightDateTime) AS NgayBayBK, h.TenHang,
+           h.numberPlate AS BKSXeXuat, DATE(h.exportDateTime) AS NgayXuat, TIME(h.exportDateTime) AS GioXuat, h.MaPV,
+           h.fwd AS FWD, h.flightNo AS ChuyenBay, h.warehouse AS Warehouse
+    FROM HangXuat h
+    WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay) AND (FWD = 'ALL' OR FWD = '' OR h.fwd = FWD)
+    ORDER BY h.exportDateTime;
+END$$
+
+CREATE PROCEDURE Web_S_BaoCaoHangXuatASG(IN iu VARCHAR(10), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    CALL Web_S_BaoCaoHangXuat(iu, tungay, denngay, FWD);
+END$$
+
+-- iu 0: what left on the day NgayXuat by warehouse and customer; iu 1: by month of that year (this
+-- year when NgayXuat is empty), the customers with their forwarders, and that day's figures.
+CREATE PROCEDURE WEB_S_QuanLyHangXuat_ThongKeSanLuong(IN iu VARCHAR(10), IN NgayXuat VARCHAR(30))
+BEGIN
+    DECLARE vNgay DATE DEFAULT IFNULL(DATE(NULLIF(NgayXuat, '')), CURDATE());
+    IF iu = '1' THEN
+        SELECT MONTH(h.exportDateTime) AS thang, SUM(h.pcs) AS SoKien, SUM(h.gw) AS TrongLuong, h.warehouse AS MaKho,
+               h.KhachHang, h.fwd AS FWD
+        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(vNgay)
+        GROUP BY MONTH(h.exportDateTime), h.warehouse, h.KhachHang, h.fwd ORDER BY thang;
+        SELECT DISTINCT h.KhachHang, h.fwd AS FWD FROM HangXuat h WHERE h.KhachHang IS NOT NULL ORDER BY h.KhachHang;
+    END IF;
+    SELECT SUM(h.pcs) AS Pcs, SUM(h.gw) AS Gw, h.warehouse AS MaKho, h.KhachHang, h.fwd AS FWD
+    FROM HangXuat h WHERE DATE(h.exportDateTime) = vNgay GROUP BY h.warehouse, h.KhachHang, h.fwd;
+END$$
+
+-- Yesterday's exports and receipts per warehouse (BN, HP), then this year's exports by month.
+CREATE PROCEDURE Web_trangthaihangxuat_thongkesl()
+BEGIN
+    SELECT
+        (SELECT IFNULL(SUM(h.pcs), 0) FROM HangXuat h WHERE h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS bn_expyesterday_pcs,
+        (SELECT IFNULL(SUM(h.gw), 0) FROM HangXuat h WHERE h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS bn_expyesterday_kgs,
+        (SELECT IFNULL(SUM(h.pcs), 0) FROM HangXuat h WHERE h.warehouse = 'HP' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS hp_expyesterday_pcs,
+        (SELECT IFNULL(SUM(h.gw), 0) FROM HangXuat h WHERE h.warehouse = 'HP' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY) AS hp_expyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_kgs;
+    SELECT MONTH(h.exportDateTime) AS thang, SUM(h.pcs) AS sokien, SUM(h.gw) AS trongluong, h.warehouse AS kho
+    FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(CURDATE())
+    GROUP BY MONTH(h.exportDateTime), h.warehouse ORDER BY thang, kho;
+END$$
+
+-- The export board: what stands in the BN warehouse (not yet left) and per forwarder, what left and
+-- came in yesterday and today; then the same for HP.
+CREATE PROCEDURE Web_S_TrangThaiHangXuatExport()
+BEGIN
+    SELECT
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.pcs END), 0) AS bn_total_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.gw END), 0) AS bn_total_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.skid END), 0) AS bn_include_skid,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.carton END), 0) AS bn_include_carton,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN 1 END), 0) AS bn_mawb_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.gw END), 0) AS bn_mawb_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND h.TrangThai < 6 THEN h.vol END), 0) AS bn_volume_cbm,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.pcs END), 0) AS bn_expyesterday_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.gw END), 0) AS bn_expyesterday_kgs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() THEN h.pcs END), 0) AS bn_exptoday_pcs,
+        IFNULL(SUM(CASE WHEN h.warehouse = 'BN' AND DATE(h.exportDateTime) = CURDATE() THEN h.gw END), 0) AS bn_exptoday_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'DRAVARIO' AND h.TrangThai < 6 THEN h.pcs END), 0) AS dravario_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'DRAVARIO' AND h.TrangThai < 6 THEN h.gw END), 0) AS dravario_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'AGI' AND h.TrangThai < 6 THEN h.pcs END), 0) AS agi_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'AGI' AND h.TrangThai < 6 THEN h.gw END), 0) AS agi_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'SCK' AND h.TrangThai < 6 THEN h.pcs END), 0) AS sck_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'SCK' AND h.TrangThai < 6 THEN h.gw END), 0) AS sck_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EI' AND h.TrangThai < 6 THEN h.pcs END), 0) AS ei_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EI' AND h.TrangThai < 6 THEN h.gw END), 0) AS ei_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'GOOGLE' AND h.TrangThai < 6 THEN h.pcs END), 0) AS google_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'GOOGLE' AND h.TrangThai < 6 THEN h.gw END), 0) AS google_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'PT' AND h.TrangThai < 6 THEN h.pcs END), 0) AS pt_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'PT' AND h.TrangThai < 6 THEN h.gw END), 0) AS pt_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EFL' AND h.TrangThai < 6 THEN h.pcs END), 0) AS efl_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'EFL' AND h.TrangThai < 6 THEN h.gw END), 0) AS efl_kgs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'APX' AND h.TrangThai < 6 THEN h.pcs END), 0) AS apx_pcs,
+        IFNULL(SUM(CASE WHEN h.fwd = 'APX' AND h.TrangThai < 6 THEN h.gw END), 0) AS apx_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS bn_inyesterday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE()) AS bn_intoday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'BN' AND c.NgayNhap = CURDATE()) AS bn_intoday_kgs
+    FROM HangXuat h;
+    SELECT
+        IFNULL(SUM(CASE WHEN h.TrangThai < 6 THEN h.pcs END), 0) AS hp_total_pcs,
+        IFNULL(SUM(CASE WHEN h.TrangThai < 6 THEN h.gw END), 0) AS hp_total_kgs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.pcs END), 0) AS hp_expyesterday_pcs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() - INTERVAL 1 DAY THEN h.gw END), 0) AS hp_expyesterday_kgs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() THEN h.pcs END), 0) AS hp_exptoday_pcs,
+        IFNULL(SUM(CASE WHEN DATE(h.exportDateTime) = CURDATE() THEN h.gw END), 0) AS hp_exptoday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE()) AS hp_intoday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE()) AS hp_intoday_kgs,
+        (SELECT IFNULL(SUM(c.SoKien), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_pcs,
+        (SELECT IFNULL(SUM(c.TrongLuong), 0) FROM CanDim c WHERE c.MaKho = 'HP' AND c.NgayNhap = CURDATE() - INTERVAL 1 DAY) AS hp_inyesterday_kgs
+    FROM HangXuat h WHERE h.warehouse = 'HP';
+END$$
+
+-- The pieces of each MAWB in the warehouse for the booking file.
+CREATE PROCEDURE WebCTTruyVanHangXuat_TaiFile(IN iu VARCHAR(10), IN MAWB VARCHAR(20))
+BEGIN
+    SELECT c.SoMaWB AS MAWB, c.SoHAWB AS HAWB, h.flightNo AS ChuyenBay,
+           DATE_FORMAT(h.flightDateTime, '%c/%e/%Y %r') AS NgayBay, TIME(h.flightDateTime) AS GioBay, h.dest AS DiemDen,
+           c.SoKien, c.TrongLuong, c.KichThuoc, c.SoKien AS DIMPCS, c.KienSo AS DIMPCS2
+    FROM CanDim c LEFT JOIN HangXuat h ON h.mawb = c.SoMaWB
+    WHERE c.SoMaWB = MAWB ORDER BY c.SoHAWB, c.Id;
+END$$
+
+-- The MAWBs with weighing-slip or invoice images (iu 0: all, else those of one forwarder).
+CREATE PROCEDURE APP_S_QuanLyHangXuat_IMG(IN iu VARCHAR(10), IN FWD VARCHAR(50))
+BEGIN
+    SELECT i.MAWB, h.flightNo, i.Loai, h.pcs, h.gw
+    FROM HangXuat_IMG i JOIN HangXuat h ON h.mawb = i.MAWB
+    WHERE iu = '0' OR h.fwd = FWD ORDER BY i.Id DESC;
+END$$
+
+CREATE PROCEDURE Web_GetKiemTon()
+BEGIN
+    SELECT k.GioKiem, k.GhiChu FROM KiemTon k ORDER BY k.GioKiem DESC LIMIT 1;
+END$$
+
+-- DNN whose pieces in the warehouse don't add up to the piece count declared on their HAWB plan.
+CREATE PROCEDURE WebDNNDS()
+BEGIN
+    SELECT c.SoDNN, k.EST_PCS AS SoKienKhaiBao, SUM(c.SoKien) AS SoKienThucTe
+    FROM CanDim c JOIN HangXuat_KeHoach k ON k.DO_DNN = c.SoDNN
+    GROUP BY c.SoDNN, k.EST_PCS HAVING SUM(c.SoKien) <> k.EST_PCS ORDER BY c.SoDNN;
+END$$
+
+-- DNN whose pieces stand at more than one location.
+CREATE PROCEDURE WebDNNKhacViTri()
+BEGIN
+    SELECT c.SoDNN, GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') AS ViTri
+    FROM CanDim c WHERE IFNULL(c.SoDNN, '') <> '' AND IFNULL(c.ViTri, '') <> ''
+    GROUP BY c.SoDNN HAVING COUNT(DISTINCT c.ViTri) > 1 ORDER BY c.SoDNN;
+END$$
+
+-- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
+-- 6 weight by forwarder and destination per month of the year, 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
+-- cut-offs, 18 the forwarders.
+CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+BEGIN
+    CASE baocao
+    WHEN '1' THEN
+        SELECT h.mawb, h.dest, h.gw, h.numberPlate, DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat,
+               TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat, h.remark, h.NPAN, h.fwd
+        FROM HangXuat h
+        WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+          AND (IFNULL(FWD, '') IN ('', 'ALL') OR h.fwd = FWD)
+        ORDER BY h.exportDateTime;
+    WHEN '2' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '6' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS TrongLuong, MONTH(h.exportDateTime) AS Thang
+        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(tungay)
+        GROUP BY h.fwd, h.dest, MONTH(h.exportDateTime) ORDER BY h.fwd, h.dest, Thang;
+    WHEN '10' THEN
+        SELECT IFNULL(h.warehouse, '') AS MaKho, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY IFNULL(h.warehouse, '') ORDER BY MaKho;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '11' THEN
+        SELECT h.dest, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.dest ORDER BY h.dest;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '15' THEN
+        SELECT h.mawb, h.pcs AS sokien, h.gw AS trongluong, h.flightNo AS chuyenbay,
+               DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS ngaybay, TIME_FORMAT(h.flightDateTime, '%H:%i') AS giobay,
+               h.dest AS diemden, IFNULL(DATE_FORMAT(h.sliDateTime, '%d/%m/%Y'), '') AS ngaylamsli,
+               IFNULL(TIME_FORMAT(h.sliDateTime, '%H:%i'), '') AS giolamsli, h.numberPlate AS bksxexuat,
+               DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS ngayxuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS gioxuat,
+               h.fwd, IFNULL(DATE_FORMAT(h.cutot, '%d/%m/%Y %H:%i'), '') AS cutot,
+               IFNULL(DATE_FORMAT(h.cute, '%d/%m/%Y %H:%i'), '') AS cute
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY h.exportDateTime;
+    WHEN '18' THEN
+        SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
+    ELSE BEGIN END;
+    END CASE;
+END$$
+
+-- The export status board (the same figures as the export board of QuanLyHangXuat).
+CREATE PROCEDURE Web_TrangThaiHangXuat()
+BEGIN
+    CALL Web_S_TrangThaiHangXuatExport();
+END$$
+
+CREATE PROCEDURE Web_TrangThaiHangXuat_ThongBao()
+BEGIN
+    SELECT t.Id, t.NoiDung FROM HangXuat_ThongBao t WHERE t.Loai = 'noti' ORDER BY t.NgayTao DESC, t.Id DESC;
+    SELECT t.Id, t.NoiDung FROM HangXuat_ThongBao t WHERE t.Loai = 'loi' ORDER BY t.NgayTao DESC, t.Id DESC;
+END$$
+
+-- One export MAWB in detail, its columns in the order of the page's boxes.
+CREATE PROCEDURE WebCTTruyVanHangXuat(IN tvsomawb VARCHAR(20))
+BEGIN
+    SELECT h.mawb, h.dest, h.fwd, DATE_FORMAT(h.sliDateTime, '%d/%m/%Y') AS NgayNhan, h.pcs,
+           h.TenHang, TIME_FORMAT(h.sliDateTime, '%H:%i') AS GioLamSLI,
+           (SELECT TIME_FORMAT(MAX(c.NgayCanThucTe), '%H:%i') FROM CanDim c WHERE c.SoMaWB = h.mawb) AS GioKTHang,
+           h.gw, h.flightNo, h.MaPV AS MaXuLy,
+           (SELECT GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') FROM CanDim c WHERE c.SoMaWB = h.mawb) AS ViTri,
+           t1.TenHienThi AS NhanVienKT, h.SanSang,
+           DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS NgayBay,
+           (SELECT GROUP_CONCAT(DISTINCT k.DO_DNN SEPARATOR ', ') FROM HangXuat_KeHoach k WHERE k.MAWB = h.mawb) AS ToKhaiHQ,
+           h.KhachHang AS MaDV, h.remark AS GhiChu, TIME_FORMAT(h.flightDateTime, '%H:%i') AS GioBay, h.MaTheoDoi AS SoBBBG,
+           DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat, h.NPAN AS SoNiemPhongHQ, t2.TenHienThi AS NVXuat,
+           h.DaXuat, h.numberPlate AS BKSXeXuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat,
+           h.MaPV AS SoNiemPhongAN, h.DuyetGiaoHangNBA AS GhiChuXuat
+    FROM HangXuat h LEFT JOIN TaiKhoan t1 ON t1.Id = h.NVCapNhatLabel LEFT JOIN TaiKhoan t2 ON t2.Id = h.NguoiCapNhat
+    WHERE h.mawb = tvsomawb;
+END$$
+
+DELIMITER ;
+
+-- Import cargo and customs
+-- CanDim (the Export cargo block's table): the columns the import pages read besides.
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS Model VARCHAR(100);
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS PO VARCHAR(100);
 ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS BKSXeNhap VARCHAR(20);
@@ -3060,10 +4107,10 @@ BEGIN
     FROM WebKHVC k WHERE k.MAWB = mawb ORDER BY k.ID;
 END$$
 
--- Reports (tungay, denngay: yyyy/MM/dd). Export: 1 supervision list, 2 weight by forwarder and
--- destination per day, 18 the forwarders. Customs, of the import warehouse: 12 out, 13 in,
--- 14 in stock at denngay; 19 declarations received in the range and what they hold in
--- the warehouse; 20 what stays in the warehouse.
+-- Reports (tungay, denngay: yyyy/MM/dd): the Export cargo block's WebBaoCao with the import codes
+-- added (one procedure serves both; this block replaces it with the whole). Customs, of the import
+-- warehouse: 12 out, 13 in, 14 in stock at denngay; 19 declarations received in the range and what
+-- they hold in the warehouse; 20 what stays in the warehouse.
 CREATE OR REPLACE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
 BEGIN
     CASE baocao
@@ -3078,6 +4125,32 @@ BEGIN
         SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
         FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
         GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
+    WHEN '6' THEN
+        SELECT h.fwd, h.dest, SUM(h.gw) AS TrongLuong, MONTH(h.exportDateTime) AS Thang
+        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(tungay)
+        GROUP BY h.fwd, h.dest, MONTH(h.exportDateTime) ORDER BY h.fwd, h.dest, Thang;
+    WHEN '10' THEN
+        SELECT IFNULL(h.warehouse, '') AS MaKho, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY IFNULL(h.warehouse, '') ORDER BY MaKho;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '11' THEN
+        SELECT h.dest, SUM(h.gw) AS TrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY h.dest ORDER BY h.dest;
+        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
+    WHEN '15' THEN
+        SELECT h.mawb, h.pcs AS sokien, h.gw AS trongluong, h.flightNo AS chuyenbay,
+               DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS ngaybay, TIME_FORMAT(h.flightDateTime, '%H:%i') AS giobay,
+               h.dest AS diemden, IFNULL(DATE_FORMAT(h.sliDateTime, '%d/%m/%Y'), '') AS ngaylamsli,
+               IFNULL(TIME_FORMAT(h.sliDateTime, '%H:%i'), '') AS giolamsli, h.numberPlate AS bksxexuat,
+               DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS ngayxuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS gioxuat,
+               h.fwd, IFNULL(DATE_FORMAT(h.cutot, '%d/%m/%Y %H:%i'), '') AS cutot,
+               IFNULL(DATE_FORMAT(h.cute, '%d/%m/%Y %H:%i'), '') AS cute
+        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY h.exportDateTime;
     WHEN '18' THEN
         SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
     WHEN '12' THEN
@@ -3109,21 +4182,29 @@ BEGIN
     END CASE;
 END$$
 
--- DNN look-up (listdnn: DNN separated by commas): iu 1 one row per piece, else one row per DNN.
-CREATE PROCEDURE Webtruyvandnn(IN iu VARCHAR(10), IN listdnn VARCHAR(4000))
+-- DNN look-up (listdnn: DNN separated by commas or <**>): iu 1 one row per piece, 2 the pallets of
+-- delivery notes (the Billing block's WebTruyVanDNN, which this one replaces), else one row per DNN.
+CREATE OR REPLACE PROCEDURE Webtruyvandnn(IN iu VARCHAR(10), IN listdnn TEXT)
 BEGIN
-    SELECT MIN(c.SoMaWB) AS SoMAWB, c.SoDNN, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS NgayNhap, TIME_FORMAT(MIN(c.GioNhap), '%H:%i') AS GioNhap,
-           DATE_FORMAT(MAX(c.NgayXuat), '%d/%m/%Y') AS NgayXuat, TIME_FORMAT(MAX(c.GioXuat), '%H:%i') AS GioXuat,
-           SUM(c.SoKien) AS SoKien, SUM(c.TrongLuong) AS TrongLuong,
-           DATE_FORMAT(MAX(c.NgayLamSLI), '%d/%m/%Y') AS NgayLamSLI, TIME_FORMAT(MAX(c.GioLamSLI), '%H:%i') AS GioLamSLI,
-           DATE_FORMAT(MAX(c.NgayCanXong), '%d/%m/%Y') AS NgayCanXong, TIME_FORMAT(MAX(c.GioCanXong), '%H:%i') AS GioCanXong,
-           MIN(c.FWD) AS FWD, MIN(c.PO) AS PO, GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') AS ViTri,
-           GROUP_CONCAT(c.KichThuoc ORDER BY c.KienSo SEPARATOR ', ') AS KichThuoc,
-           GROUP_CONCAT(c.KienSo ORDER BY c.KienSo SEPARATOR ', ') AS Kien, MIN(c.GhiChuDNN) AS GhiChuDNN
-    FROM CanDim c
-    WHERE FIND_IN_SET(c.SoDNN, REPLACE(REPLACE(listdnn, ' ', ''), '\n', ',')) > 0
-    GROUP BY c.SoDNN, IF(iu = '1', c.Id, 0)
-    ORDER BY c.SoDNN, MIN(c.KienSo);
+    IF iu = '2' THEN
+        SELECT d.invoice_no, d.model, d.pallet_id, d.gw, d.dim, DATE_FORMAT(d.NgayTao, '%d/%m/%Y') AS datecreate,
+            DATE_FORMAT(d.NgayTao, '%H:%i') AS timecreate, d.fwd, DATE_FORMAT(d.NgayGioCanXong, '%d/%m/%Y') AS NgayCanXong,
+            DATE_FORMAT(d.NgayGioCanXong, '%H:%i') AS GioCanXong
+        FROM DNN_Pallet d WHERE FIND_IN_SET(d.invoice_no, REPLACE(listdnn, '<**>', ',')) > 0 ORDER BY d.invoice_no, d.Id;
+    ELSE
+        SELECT MIN(c.SoMaWB) AS SoMAWB, c.SoDNN, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS NgayNhap, TIME_FORMAT(MIN(c.GioNhap), '%H:%i') AS GioNhap,
+               DATE_FORMAT(MAX(c.NgayXuat), '%d/%m/%Y') AS NgayXuat, TIME_FORMAT(MAX(c.GioXuat), '%H:%i') AS GioXuat,
+               SUM(c.SoKien) AS SoKien, SUM(c.TrongLuong) AS TrongLuong,
+               DATE_FORMAT(MAX(c.NgayLamSLI), '%d/%m/%Y') AS NgayLamSLI, TIME_FORMAT(MAX(c.GioLamSLI), '%H:%i') AS GioLamSLI,
+               DATE_FORMAT(MAX(c.NgayCanXong), '%d/%m/%Y') AS NgayCanXong, TIME_FORMAT(MAX(c.GioCanXong), '%H:%i') AS GioCanXong,
+               MIN(c.FWD) AS FWD, MIN(c.PO) AS PO, GROUP_CONCAT(DISTINCT c.ViTri ORDER BY c.ViTri SEPARATOR ', ') AS ViTri,
+               GROUP_CONCAT(c.KichThuoc ORDER BY c.KienSo SEPARATOR ', ') AS KichThuoc,
+               GROUP_CONCAT(c.KienSo ORDER BY c.KienSo SEPARATOR ', ') AS Kien, MIN(c.GhiChuDNN) AS GhiChuDNN
+        FROM CanDim c
+        WHERE FIND_IN_SET(c.SoDNN, REPLACE(REPLACE(REPLACE(listdnn, '<**>', ','), ' ', ''), '\n', ',')) > 0
+        GROUP BY c.SoDNN, IF(iu = '1', c.Id, 0)
+        ORDER BY c.SoDNN, MIN(c.KienSo);
+    END IF;
 END$$
 
 CREATE PROCEDURE Web_S_TraCuuHAWB(IN iu VARCHAR(10), IN HAWB VARCHAR(50))
@@ -3215,58 +4296,6 @@ END$$
 
 DELIMITER ;
 
--- (the Export cargo block's table, which the agents' pages read; created by whichever block comes first)
--- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
--- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
-CREATE TABLE IF NOT EXISTS HangXuat (
-    mawb VARCHAR(20) PRIMARY KEY,
-    pcs INT NOT NULL DEFAULT 0,
-    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
-    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
-    skid INT NOT NULL DEFAULT 0,
-    carton INT NOT NULL DEFAULT 0,
-    flightNo VARCHAR(20),
-    flightDateTime DATETIME,
-    cutot DATETIME,
-    cute DATETIME,
-    fwd VARCHAR(50),
-    KhachHang VARCHAR(100),
-    warehouse VARCHAR(20),
-    dest VARCHAR(10),
-    sliDateTime DATETIME,
-    numberPlate VARCHAR(20),
-    exportDateTime DATETIME,
-    remark VARCHAR(500),
-    TenHang VARCHAR(200),
-    MaPV VARCHAR(50),
-    NPAN VARCHAR(50),
-    MaTheoDoi VARCHAR(50),
-    DuyetGiaoHangNBA VARCHAR(10),
-    DuyetCoDOC VARCHAR(10),
-    DuyetGiaoDoc VARCHAR(10),
-    GetInJalvevia DATETIME,
-    GetOutJalvevia DATETIME,
-    TrangThai INT NOT NULL DEFAULT 0,
-    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
-    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
-    NguoiCapNhat VARCHAR(20),
-    NgayCapNhat DATETIME,
-    inLabelCheck INT NOT NULL DEFAULT 0,
-    danTemCheck INT NOT NULL DEFAULT 0,
-    scanPOCheck INT NOT NULL DEFAULT 0,
-    toKhaiCheck INT NOT NULL DEFAULT 0,
-    issueDocCheck INT NOT NULL DEFAULT 0,
-    NVCapNhatLabel VARCHAR(20),
-    NVCapNhatTem VARCHAR(20),
-    NVScanPO VARCHAR(20),
-    NVToKhai VARCHAR(20),
-    NVIssuaDoc VARCHAR(20),
-    NgayGioInLabel DATETIME,
-    NgayGioDanTem DATETIME,
-    NgayGioScanPO DATETIME,
-    NgayGioToKhai DATETIME,
-    NgayGioIssueDoc DATETIME
-);
 
 DELIMITER $$
 

@@ -21,12 +21,12 @@ wait_port() { # port [seconds]
 
 start_mariadb() {
     local my="$RUN/mariadb"
-    mkdir -p "$my"
+    mkdir -p "$my/tmp"
     if [ ! -d "$my/data/mysql" ]; then
         mariadb-install-db --no-defaults --user=root --datadir="$my/data" --auth-root-authentication-method=normal --skip-test-db > "$my/install.log" 2>&1 || { cat "$my/install.log"; return 1; }
     fi
     mariadbd --no-defaults --user=root --datadir="$my/data" --socket="$my/sock" --port="$DB_PORT" \
-        --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-log-bin --pid-file="$my/pid" \
+        --bind-address=127.0.0.1 --lower-case-table-names=1 --skip-log-bin --pid-file="$my/pid" --tmpdir="$my/tmp" \
         --log-error="$my/error.log" --character-set-server=utf8mb4 --collation-server=utf8mb4_unicode_ci --sql-mode=NO_BACKSLASH_ESCAPES,NO_ENGINE_SUBSTITUTION &
     wait_port "$DB_PORT" || { cat "$my/error.log"; return 1; }
     mariadb --no-defaults --socket="$my/sock" -uroot -e "CREATE USER IF NOT EXISTS 'ixrolix'@'127.0.0.1' IDENTIFIED BY 'ixrolix'; GRANT ALL ON *.* TO 'ixrolix'@'127.0.0.1';"
@@ -60,7 +60,15 @@ start_ftp() {
     pass=$(sed -n 's/.*key="FTPPassword" value="\([^"]*\)".*/\1/p' "$cfg")
     mkdir -p "$RUN"/ftp/{ThanhToan,ChiHo,DGR,Distribution/DeliveryOrders,DeliveryOrders,OPS,OPS/BAOCAO,LogisticsUpload,TrienKhaiVanBan,DOC,OTHER,Other,ChamCong/BaoCao,EI,ERP,SuatAn/BaoCao,CongVanHQ,HoaDonNhap,HoaDon,CanDim}
     cp -r "$ROOT/ftp/." "$RUN/ftp/"
-    /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
+    # SIZE is answered in ASCII mode too, as the program's FTP server does (pyftpdlib refuses it).
+    /usr/bin/python3 -c 'import runpy, pyftpdlib.handlers as h
+size = h.FTPHandler.ftp_SIZE
+def ftp_SIZE(self, path):
+    self._current_type, t = "i", self._current_type
+    try: return size(self, path)
+    finally: self._current_type = t
+h.FTPHandler.ftp_SIZE = ftp_SIZE
+runpy.run_module("pyftpdlib", run_name="__main__")' -i 127.0.0.1 -p "$FTP_PORT" -w -d "$RUN/ftp" -u "$user" -P "$pass" > "$RUN/ftp.log" 2>&1 &
     echo $! > "$RUN/ftp.pid"
     wait_port "$FTP_PORT"
 }

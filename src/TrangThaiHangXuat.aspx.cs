@@ -209,7 +209,7 @@ namespace IXROLIX
         }
 
 
-        public void GenScriptPageLoad(Control c, string js)
+        public void GenScriptPageLoad(System.Web.UI.Control c, string js)
         {
             string script = "$(document).ready(function(){ ";
             script += js + " });";
@@ -217,7 +217,7 @@ namespace IXROLIX
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), script, true);
         }
 
-        public void GenScript(Control c, string js)
+        public void GenScript(System.Web.UI.Control c, string js)
         {
             ScriptManager.RegisterStartupScript(c, c.GetType(), Guid.NewGuid().ToString(), js, true);
         }
@@ -242,6 +242,7 @@ namespace IXROLIX
 
         protected void gridKHVC_CustomButtonCallback(object sender, ASPxGridViewCustomButtonCallbackEventArgs e)
         {
+            getmawb = ((ASPxGridView)sender).GetRowValues(e.VisibleIndex, "MAWB");
             if (e.ButtonID == "BtnEdit")
                 ASPxWebControl.RedirectOnCallback("~/NhapDaiLy.aspx?MAWB=" + getmawb);
             if (e.ButtonID == "BtnPrint") ASPxWebControl.RedirectOnCallback("~/ConsolManifest.aspx?MAWB=" + getmawb);

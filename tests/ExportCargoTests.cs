@@ -1,0 +1,447 @@
+using System.Net.Sockets;
+using System.Text.Json;
+
+namespace IXROLIX.Tests;
+
+/// <summary>Export cargo: the export boards, look-ups, dimensions, images and reports.</summary>
+public class ExportCargoTests
+{
+    static readonly Random Rnd = new();
+    static string NewMawb() => "999" + Rnd.Next(10000000, 99999999);
+    static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
+
+    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
+
+    static void AddMawb(string mawb, string fwd, int trangThai = 0, string warehouse = "BN", int pcs = 10, string gw = "120.5")
+        => Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, KhachHang, warehouse, dest, exportDateTime, numberPlate, TrangThai) VALUES ('{mawb}', {pcs}, {gw}, 'CX767', NOW(), '{fwd}', 'KH{fwd}', '{warehouse}', 'HKG', NOW(), '29C12345', {trangThai})");
+
+    static void AddPiece(string mawb, string hawb, string dnn, string dim, int pcs, int kg, string vitri)
+        => Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoHAWB, SoDNN, KichThuoc, SoKien, TrongLuong, ViTri, FWD, NgayNhap, GioNhap, MaKho) VALUES ('{mawb}', '{hawb}', '{dnn}', '{dim}', {pcs}, {kg}, '{vitri}', 'AGI', CURDATE(), '08:00', 'BN')");
+
+    static async Task<Site> Admin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    static IEnumerable<string> Field(JsonElement list, string field) => list.EnumerateArray().Select(x => x.GetProperty(field).GetString());
+
+    [Fact]
+    public async Task ExportBoardListsMawbsByStatusAndMovesThem()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI");
+        await site.Get("QuanLyHangXuat.aspx");
+        var all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
+        Assert.Contains(mawb, Field(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.DoesNotContain(mawb, Field(all.GetProperty("Accepted"), "mawbAccepted"));
+
+        await site.Call("QuanLyHangXuat.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mawb}\",\"status\":\"2\"}}}}");
+        all = D(await site.Call("QuanLyHangXuat.aspx/listAllExport", "{}"));
+        Assert.DoesNotContain(mawb, Field(all.GetProperty("Booking"), "mawbBooking"));
+        Assert.Contains(mawb, Field(all.GetProperty("Accepted"), "mawbAccepted"));
+        Assert.Equal("1", Site.Sql("CARGO", $"SELECT NguoiCapNhat FROM HangXuat WHERE mawb = '{mawb}'")[0]);
+    }
+
+    [Fact]
+    public async Task DocumentChecksAreSetAndClearedWithWhoDidThem()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI", 2);
+        await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"check\"}}}}");
+        var check = D(await site.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("1", check.GetProperty("toKhaiCheck").GetString());
+        Assert.Equal("0", check.GetProperty("inLabelCheck").GetString());
+        Assert.Equal("Quản trị hệ thống", check.GetProperty("FullName4").GetString());
+
+        await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"uncheck\"}}}}");
+        check = D(await site.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("0", check.GetProperty("toKhaiCheck").GetString());
+    }
+
+    [Fact]
+    public async Task AirlinePrefixesAreAddedListedAndDeleted()
+    {
+        var site = await Admin();
+        string name = NewCode();
+        await site.Call("QuanLyHangXuat.aspx/InputChuyenBay", $"{{\"airlineAWWB\":{{\"items\":[{{\"DauAWB\":\"998\",\"AirlinesName\":\"{name}\",\"IATADesignator\":\"ZZ\",\"ICAODesignator\":\"ZZZ\",\"_CountryTerritory\":\"VN\"}}]}}}}");
+        var row = D(await site.Call("QuanLyHangXuat.aspx/reAirlineAwb", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray().Single(x => x.GetProperty("AirlinesName").GetString() == name);
+        Assert.Equal("998", row.GetProperty("DauAWB").GetString());
+
+        await site.Call("QuanLyHangXuat.aspx/deleteChuyenBay", $"{{\"ajaxGet\":{{\"get\":\"{row.GetProperty("ID").GetString()}\"}}}}");
+        Assert.Empty(Site.Sql("CARGO", $"SELECT ID FROM Airline_AWB WHERE AirlinesName = '{name}'"));
+    }
+
+    [Fact]
+    public async Task HawbsAreBookedOnAMawbAndShownOnItsLabels()
+    {
+        var site = await Admin();
+        string prefix = Enumerable.Range(100, 800).Select(x => x.ToString()).Except(Site.Sql("CARGO", "SELECT DauAWB FROM Airline_AWB")).First();
+        string mawb = prefix + Rnd.Next(10000000, 99999999), hawb = NewCode(), airline = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator) VALUES ('{prefix}', '{airline}', 'Z7')");
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (HAWB, EST_PCS, DestHAWB, FWD) VALUES ('{hawb}', 3, 'LAX', 'AGI')");
+        await site.Call("QuanLyHangXuat.aspx/updateHAWBBooking", $"{{\"DataInput\":[{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"1\"}},{{\"SoMAWB\":\"{mawb}\",\"SoHAWB\":\"{hawb}N\",\"ChuyenBay\":\"CX767\",\"NgayBay\":\"2026-12-20\",\"GioBay\":\"10:00\",\"Intem\":\"0\"}}]}}");
+
+        var hawbs = D(await site.Call("QuanLyHangXuat.aspx/ReMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
+        Assert.Equal(new[] { hawb, hawb + "N" }, Field(hawbs, "HAWB").OrderBy(x => x));
+        Assert.Equal("1", Site.Sql("CARGO", $"SELECT COUNT(*) FROM HangXuat_KeHoach WHERE HAWB = '{hawb}'")[0]);
+
+        var label = D(await site.Call("QuanLyHangXuat.aspx/ReLabelMAWBViews", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("HAWB").GetString() == hawb);
+        Assert.Equal(airline, label.GetProperty("AirlinesName").GetString());
+        Assert.Equal("3", label.GetProperty("EST_PCSTotal").GetString());
+    }
+
+    [Fact]
+    public async Task DhlLabelsGoToThePrinterOnePerPiece()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, DestHAWB, DestMAWB, FWD) VALUES ('{mawb}', '{hawb}', 2, 'LAX', 'LAX', 'AGI')");
+        var printer = new TcpListener(System.Net.IPAddress.Loopback, 9100);
+        printer.Start();
+        var received = Task.Run(async () =>
+        {
+            var text = "";
+            for (int i = 0; i < 2; i++)
+            {
+                using var client = await printer.AcceptTcpClientAsync();
+                text += await new StreamReader(client.GetStream()).ReadToEndAsync();
+            }
+            return text;
+        });
+        var answer = await site.Call("QuanLyHangXuat.aspx/ReLabelMAWBDHL", $"{{\"ajaxGet4\":{{\"get1\":\"{mawb}\",\"get2\":\"127.0.0.1\",\"get3\":\"\",\"get4\":\"1\"}}}}");
+        var text = await received;
+        printer.Stop();
+        Assert.Equal("ok", D(answer).GetString());
+        Assert.Contains("^FD" + mawb[..3] + "-" + mawb[3..] + "^FS", text);
+        Assert.Contains("^FDH" + hawb + "+Y0002+^FS", text);
+    }
+
+    [Fact]
+    public async Task DimensionsAreLookedUpByMawbAndHawb()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), h1 = NewCode(), h2 = NewCode();
+        AddPiece(mawb, h1, "", "100x50x40", 2, 30, "A1");
+        AddPiece(mawb, h2, "", "60x40x30", 1, 12, "A2");
+
+        var byMawb = D(await site.Call("XemCanDim.aspx/reDim", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"\"}}}}"));
+        Assert.Equal(2, byMawb.GetProperty("dims").GetArrayLength());
+        Assert.Equal(new[] { h1, h2 }.OrderBy(x => x), Field(byMawb.GetProperty("listHawb"), "Hawb").OrderBy(x => x));
+
+        var byHawb = D(await site.Call("XemCanDim.aspx/reDimtheohawb", $"{{\"ajaxGet2\":{{\"get1\":\"\",\"get2\":\"{h2}\"}}}}"));
+        Assert.Equal(mawb, byHawb.GetProperty("mawb").GetString());
+        Assert.Equal("60x40x30", byHawb.GetProperty("dims")[0].GetProperty("KichThuoc").GetString());
+
+        var both = D(await site.Call("XemCanDim.aspx/reDimHAWB", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"{h1}\"}}}}"));
+        Assert.Equal("2", both.GetProperty("kienSo").GetString());
+        var pieces = D(await site.Call("QuanLyHangXuat.aspx/reListMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"));
+        Assert.Equal(new[] { "A1", "A2" }, Field(pieces, "ViTri").OrderBy(x => x));
+    }
+
+    [Fact]
+    public async Task CustomerSeesOnlyItsOwnForwardersMawbs()
+    {
+        string fwd = NewCode(), mine = NewMawb(), other = NewMawb();
+        int group = Rnd.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, '{fwd}', '{fwd}')");
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{fwd}', MD5('pw'), '{fwd}', {group})");
+        AddMawb(mine, fwd, 6);
+        AddMawb(other, "AGI", 6);
+        var site = new Site();
+        await site.LogIn(fwd, "pw");
+
+        var all = D(await site.Call("QuanLyHangXuatKhachHang.aspx/listAllExport", "{}"));
+        var complete = Field(all.GetProperty("Complete"), "mawbComplete").ToList();
+        Assert.Contains(mine, complete);
+        Assert.DoesNotContain(other, complete);
+        Assert.Equal(new[] { fwd }, Field(D(await site.Call("QuanLyHangXuatKhachHang.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+
+        await site.Call("QuanLyHangXuatKhachHang.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mine}\",\"status\":\"5\"}}}}");
+        Assert.Equal(Site.Sql("CARGO", $"SELECT CONCAT('5|', Id) FROM TaiKhoan WHERE TaiKhoan = '{fwd}'").Single(), Site.Sql("CARGO", $"SELECT CONCAT(TrangThai, '|', NguoiCapNhat) FROM HangXuat WHERE mawb = '{mine}'").Single());
+    }
+
+    [Fact]
+    public async Task ExportReportListsWhatLeftForOneForwarder()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6);
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var rows = D(await site.Call("QuanLyHangXuat.aspx/getBaoCaoHangXuat", $"{{\"ajaxGet3\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{fwd}\"}}}}"));
+        Assert.Equal(new[] { mawb }, Field(rows, "SoMaWB"));
+        Assert.Equal("29C12345", rows[0].GetProperty("BKSXeXuat").GetString());
+        Assert.Contains(fwd, Field(D(await site.Call("QuanLyHangXuat.aspx/getHangXuatFWD", "{\"ajaxGet\":{\"get\":\"\"}}")), "FWD"));
+    }
+
+    [Fact]
+    public async Task ExportStatisticsCountTodaysExports()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6, "BN", 7, "70");
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var day = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuatNgay", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}")).EnumerateArray().Single(x => x.GetProperty("FWD").GetString() == fwd);
+        Assert.Equal("7", day.GetProperty("Pcs").GetString());
+        var all = D(await site.Call("QuanLyHangXuat.aspx/LoadThongKeHangXuat", $"{{\"ajaxGet\":{{\"get\":\"{today}\"}}}}"));
+        Assert.Contains(fwd, Field(all.GetProperty("exp_FWDs"), "FWDS"));
+        Assert.Contains(all.GetProperty("expyear").EnumerateArray(), x => x.GetProperty("FWD").GetString() == fwd && x.GetProperty("month").GetString() == DateTime.Today.Month.ToString());
+
+        var board = D(await site.Call("QuanLyHangXuat.aspx/getExportStatus", "{\"ajaxGet\":{\"get\":\"\"}}"))[0];
+        Assert.True(int.Parse(board.GetProperty("bn_ExpToday_pcs").GetString()) >= 7);
+        var sanLuong = D(await site.Call("QuanLyHangXuat.aspx/getSanLuong", "{}"));
+        Assert.Contains(sanLuong.GetProperty("slt").EnumerateArray(), x => x.GetProperty("Kho").GetString() == "BN");
+    }
+
+    [Fact]
+    public async Task WarehouseChecksCountPiecesWithoutOrWithSeveralLocations()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), dnn = NewCode();
+        int before = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString());
+        int khacBefore = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString());
+        Site.Sql("CARGO", $"INSERT INTO KhoHang (SoDNN, SoKien, ViTri, NgayNhap) VALUES ('{dnn}', 1, '', CURDATE())");
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B1");
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "B2");
+        Assert.True(int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString()) >= before + 1);
+        Assert.True(int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString()) >= khacBefore + 1);
+        Site.Sql("CARGO", "INSERT INTO KiemTon (GioKiem, GhiChu) VALUES (NOW() + INTERVAL 1 DAY, 'Đã kiểm xong')");
+        Assert.Equal("Đã kiểm xong", D(await site.Call("QuanLyHangXuat.aspx/getKiemTon", "{}")).GetProperty("GhiChu").GetString());
+    }
+
+    [Fact]
+    public async Task WarehousePlanListsPiecesOfOneForwarder()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), dnn = NewCode();
+        AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "C1");
+        Site.Sql("CARGO", $"UPDATE CanDim SET FWD = '{dnn}' WHERE SoDNN = '{dnn}'");
+        var rows = D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", $"{{\"ajaxGet\":{{\"get\":\"{dnn}\"}}}}"));
+        Assert.Equal(new[] { dnn }, Field(rows, "SoDNN"));
+        Assert.Contains(dnn, Field(D(await site.Call("QuanLyHangXuat.aspx/reListKeHoach", "{\"ajaxGet\":{\"get\":\"ALL\"}}")), "SoDNN"));
+    }
+
+    [Fact]
+    public async Task InvoiceImagesListTheirMawbs()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        AddMawb(mawb, "AGI", 6);
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_IMG (MAWB, Loai) VALUES ('{mawb}', 'HOADON')");
+        var row = D(await site.Call("XemAnhHoaDonXuat.aspx/reData", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray().Single(x => x.GetProperty("MAWB").GetString() == mawb);
+        Assert.Equal("HOADON", row.GetProperty("Type").GetString());
+        Assert.Equal("CX767", row.GetProperty("FlightNo").GetString());
+    }
+
+    [Fact]
+    public async Task SupervisionReportShowsTheRangeChosenOnThePage()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6);
+        await site.Get("XuatBaoCao.aspx");
+        string today = DateTime.Today.ToString("dd/MM/yyyy");
+        var page = await site.Post(new() { ["ctl00$MainContent$ddlTenBC"] = "1", ["ctl00$MainContent$txtTuNgay"] = today, ["ctl00$MainContent$txtDenNgay"] = today, ["ctl00$MainContent$btnShow"] = "Xem" });
+        Assert.StartsWith("/XuatBaoCao.aspx?BaoCao=1&Tu=", site.Location);
+        Assert.Contains("THỐNG KÊ GIÁM SÁT", page);
+        Assert.Contains(mawb, page);
+        Assert.Contains(fwd, Field(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
+
+        string other = NewMawb();
+        AddMawb(other, "AGI", 6);
+        await site.Get("XuatBaoCao.aspx");
+        page = await site.Post(new() { ["ctl00$MainContent$ddlTenBC"] = "1", ["ctl00$MainContent$ddlFWD1"] = fwd, ["ctl00$MainContent$txtTuNgay"] = today, ["ctl00$MainContent$txtDenNgay"] = today, ["ctl00$MainContent$btnShow"] = "Xem" });
+        Assert.EndsWith("&FWD=" + fwd, site.Location);
+        Assert.Contains(mawb, page);
+        Assert.DoesNotContain(other, page);
+    }
+
+    /// <summary>The posted name of the control whose id ends with id on the last page.</summary>
+    static string Name(Site site, string id) => System.Text.RegularExpressions.Regex.Match(site.Page, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+
+    [Fact]
+    public async Task StatusBoardShowsMawbsByStatusAndOpensTheVolumeReport()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 5);
+        int Working(string page) => int.Parse(System.Text.RegularExpressions.Regex.Match(page, "VSIP:&nbsp; </span><span[^>]*>(\\d+)</span>").Groups[1].Value);
+        int before = Working(await site.Get("TrangThaiHangXuat.aspx"));
+        Site.Sql("ChamCong", $"INSERT INTO TrangThaiNhanVien (NVID, Ngay, GioVao, TrangThai, DiaDiem) VALUES ({Rnd.Next(1000000, 9999999)}, CURDATE(), '08:00', 'Working', 'VSIP')");
+        var page = await site.Get("TrangThaiHangXuat.aspx");
+        Assert.True(Working(page) >= before + 1);
+        Assert.Contains(mawb, page);
+        var board = D(await site.Call("TrangThaiHangXuat.aspx/getExportStatus", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}"))[0];
+        Assert.True(int.Parse(board.GetProperty("bn_Total_pcs").GetString()) >= 10);
+
+        string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        page = await site.Post(new() { [Name(site, "ASPxDateNgayDau")] = today, [Name(site, "ASPxDateNgayCuoi")] = today, [Name(site, "ASPxButton1")] = "Xem" });
+        Assert.StartsWith("/BaoCaoXuatKho.aspx?ngaydau=", site.Location);
+        Assert.Contains(mawb, page);
+    }
+
+    [Fact]
+    public async Task TransportPlanButtonsOpenTheMawbsEntryAndManifest()
+    {
+        var site = await Admin();
+        string mawb = "000" + Rnd.Next(10000000, 99999999), hawb = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{hawb}', 1, 'AGI')");
+        string row = Site.Sql("CARGO", $"SELECT COUNT(*) FROM (SELECT DISTINCT MAWB, FWD FROM HangXuat_KeHoach WHERE MAWB < '{mawb}') x").Single();
+        const string grid = "ctl00$MainContent$ASPxGridViewKHVC";
+        var page = await site.Get("TrangThaiHangXuat.aspx");
+        Assert.Matches($"<td>{mawb}</td><td>AGI</td>\\s*</tr><tr>\\s*<td colspan=\"3\">[\\s\\S]*?<td>1</td><td>{hawb}</td>", page);
+        await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + row });
+        Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnPrint|" + row });
+        Assert.Equal("/ConsolManifest.aspx?MAWB=" + mawb, site.Location);
+    }
+
+    [Fact]
+    public async Task StatusBoardNoticesAndMistakesAreListed()
+    {
+        var site = await Admin();
+        string note = NewCode(), loi = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_ThongBao (NoiDung, Loai) VALUES ('{note}', 'noti'), ('{loi}', 'loi')");
+        var list = D(await site.Call("TrangThaiHangXuat.aspx/getNoti", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}")).EnumerateArray().ToList();
+        Assert.Equal("noti", list.Single(x => x.GetProperty("noti_content").GetString() == note).GetProperty("noti_type").GetString());
+        Assert.Equal("mistake", list.Single(x => x.GetProperty("noti_content").GetString() == loi).GetProperty("noti_type").GetString());
+    }
+
+    [Fact]
+    public async Task HandoverOfGoodsAndDocumentsIsSavedThenChanged()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "ckbDaGiaoDOC")] = "on", [Name(site, "txtNgayGiaoDOC")] = "14/12/2026", [Name(site, "txtGioGiaoDOC")] = "11:00", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|1|09:30|11:00", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang, '|', GioGiaoDOC) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+
+        await site.Get("TrangThaiHangXuat.aspx");
+        await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "10:15", [Name(site, "btncapnhat")] = "Cập nhật" });
+        Assert.Equal("1|0|10:15", Site.Sql("CARGO", $"SELECT CONCAT(DaGiaoHang, '|', DaGiaoDOC, '|', GioGiaoHang) FROM WebStatusTTHX WHERE MAWB = '{mawb}'").Single());
+    }
+
+    [Fact]
+    public async Task MawbLookUpFillsItsDetailsAndPieces()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        AddMawb(mawb, "AGI", 3);
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "D4");
+        await site.Get("TruyVanHangXuat.aspx");
+        var page = System.Net.WebUtility.HtmlDecode(await site.Post(new() { [Name(site, "ASPxtxtSoMaWB")] = mawb, [Name(site, "btnLoc")] = "Lọc" }));
+        Assert.Contains($"value=\"{mawb}\"", page);
+        Assert.Contains("value=\"29C12345\"", page);
+        Assert.Contains("Sẵn sàng", page);
+        Assert.Contains("Đã xuất", page);
+        Assert.Contains(hawb, page);
+        Assert.Contains("D4", page);
+    }
+
+    [Fact]
+    public async Task ExportChartShowsTheChosenDays()
+    {
+        var site = await Admin();
+        AddMawb(NewMawb(), "AGI", 6, "BN", 3, "33");
+        var page = await site.Get("DoThiXuatHang.aspx");
+        string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        Assert.Contains("Số kiện", page);
+        string total = Site.Sql("CARGO", "SELECT SUM(pcs) FROM HangXuat WHERE DATE(exportDateTime) = CURDATE()").Single();
+        Assert.Contains(">" + total + "<", page);
+        string old = DateTime.Today.AddDays(-30).ToString("d", System.Globalization.CultureInfo.InvariantCulture);
+        page = await site.Post(new() { [Name(site, "ASPxDateEdit1")] = old, [Name(site, "ASPxDateEdit2")] = old, [Name(site, "ASPxButton1")] = "Xem" });
+        Assert.DoesNotContain(">" + total + "<", page);
+    }
+
+    [Fact]
+    public async Task AsgExportReportListsWarehouses()
+    {
+        var site = await Admin();
+        string fwd = NewCode(), mawb = NewMawb();
+        AddMawb(mawb, fwd, 6, "HP");
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        var row = D(await site.Call("TrangThaiHangXuatASG.aspx/getBaoCaoHangXuat", $"{{\"ajaxGet3\":{{\"get1\":\"{today}\",\"get2\":\"{today}\",\"get3\":\"{fwd}\"}}}}"))[0];
+        Assert.Equal(mawb, row.GetProperty("SoMaWB").GetString());
+        Assert.Equal("HP", row.GetProperty("Warehouse").GetString());
+    }
+
+    static string FtpDir => Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR");
+
+    static string SheetText(string file)
+    {
+        using var zip = System.IO.Compression.ZipFile.OpenRead(file);
+        return string.Concat(zip.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
+    }
+
+    [Fact]
+    public async Task BookingFilesAreWrittenToTheFileServerFromTheTemplate()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode();
+        AddMawb(mawb, "AGI", 2);
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E1");
+        await site.Get("QuanLyHangXuat.aspx");
+        Assert.Equal("ok", D(await site.Call("QuanLyHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
+        var text = SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", mawb + ".xlsx"));
+        Assert.Contains(hawb, text);
+        Assert.Contains(">Total<", text);
+
+        await site.Get("TruyVanHangXuat.aspx");
+        Assert.Equal("ok", D(await site.Call("TruyVanHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
+        Assert.Contains(hawb, SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", "EI.xlsx")));
+    }
+
+    [Fact]
+    public async Task DimensionSheetGetsTheChargeableWeight()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), hawb = NewCode(), file = NewCode();
+        AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E2");
+        await site.Get("XemCanDim.aspx");
+        Assert.Equal("ok", D(await site.Call("XemCanDim.aspx/reDimExcel", $"{{\"ajaxGet2\":{{\"get1\":\"{mawb}\",\"get2\":\"{file}\"}}}}")).GetString());
+        var text = SheetText(Path.Combine(FtpDir, "CanDim", "BAOCAO", file + ".xlsx"));
+        Assert.Contains("<c r=\"D2\" s=\"1\"><v>80</v>", text);
+        Assert.Contains("<v>0.48</v>", text);
+    }
+
+    [Fact]
+    public async Task InvoiceImagesOfAMawbAreListedFromTheFileServer()
+    {
+        var site = await Admin();
+        string mawb = NewMawb();
+        Directory.CreateDirectory(Path.Combine(FtpDir, "HoaDon", mawb));
+        File.WriteAllText(Path.Combine(FtpDir, "HoaDon", mawb, "hoadon1.jpg"), "12345");
+        await site.Get("XemAnhHoaDonXuat.aspx");
+        var file = D(await site.Call("XemAnhHoaDonXuat.aspx/reFileDinhKemHangXuat", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
+        Assert.Equal("hoadon1.jpg", file.GetProperty("filename").GetString());
+        Assert.Equal("5", file.GetProperty("filesize").GetString());
+    }
+
+    [Fact]
+    public async Task ReportsSumByWarehouseAndMeasureTimesAgainstCutOffs()
+    {
+        var site = await Admin();
+        string mawb = NewMawb(), kho = NewCode(), fwd = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, fwd, warehouse, dest, sliDateTime, cute, exportDateTime, cutot, TrangThai) VALUES ('{mawb}', 4, 44.5, '{fwd}', '{kho}', 'NRT', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 930 MINUTE, 6)");
+        string day = DateTime.Today.ToString("yyyy/MM/dd");
+        var page = await site.Get($"XuatBaoCao.aspx?BaoCao=15&Tu={day}&Den={day}&FWD=ALL");
+        var row = System.Text.RegularExpressions.Regex.Match(page, "<tr><td>\\d+</td><td>" + mawb + "</td>.*?</tr>").Value;
+        Assert.Contains("<td>5h30p</td>", row);
+        Assert.Contains("<td>1h0p</td>", row);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=2&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{fwd}</td><td>NRT</td><td>44.50</td><td>{DateTime.Today:dd/MM/yyyy}</td>", page);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=6&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($">{fwd}</td><td>NRT</td>", page);
+        Assert.Contains($"{fwd} Total", page);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=10&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{kho}</td><td>44.50</td>", page);
+        Assert.Contains("GRAND TOTAL", page);
+    }
+}
