@@ -3891,7 +3891,7 @@ END$$
 
 -- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
 -- 6 weight by forwarder and destination per month of the year, 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
--- cut-offs, 18 the forwarders.
+-- cut-offs, 18 the forwarders; the others are WebBaoCao_More's (block 'Export cargo: more reports').
 CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
 BEGIN
     CASE baocao
@@ -3934,7 +3934,7 @@ BEGIN
         ORDER BY h.exportDateTime;
     WHEN '18' THEN
         SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
-    ELSE BEGIN END;
+    ELSE CALL WebBaoCao_More(baocao, tungay, denngay);
     END CASE;
 END$$
 
@@ -3967,6 +3967,172 @@ BEGIN
            h.MaPV AS SoNiemPhongAN, h.DuyetGiaoHangNBA AS GhiChuXuat
     FROM HangXuat h LEFT JOIN TaiKhoan t1 ON t1.Id = h.NVCapNhatLabel LEFT JOIN TaiKhoan t2 ON t2.Id = h.NguoiCapNhat
     WHERE h.mawb = tvsomawb;
+END$$
+
+DELIMITER ;
+
+-- Export cargo: more reports
+-- HangNhap: one import HAWB (the import block's table, made by whichever block runs first):
+-- flown (Bay), noticed (NhanTB), brought in by truck (XeVe), cleared out (Xuat), delivering
+-- (Giao), delivered (GiaoXong), the delivery asked for (YeuCauTraHang).
+CREATE TABLE IF NOT EXISTS HangNhap (
+    Id INT AUTO_INCREMENT PRIMARY KEY,
+    MAWB VARCHAR(20) NOT NULL,
+    HAWB VARCHAR(50),
+    SoKienTB INT NOT NULL DEFAULT 0,
+    GM DECIMAL(12,2) NOT NULL DEFAULT 0,
+    CM DECIMAL(12,3) NOT NULL DEFAULT 0,
+    TenHang VARCHAR(200),
+    ChuyenBayTB VARCHAR(20),
+    NgayGioBayTB DATETIME,
+    NgayGioNhanTB DATETIME,
+    FWDS VARCHAR(50),
+    SoToKhai VARCHAR(50),
+    sotkxuatkho VARCHAR(50),
+    SoKienThuc INT,
+    SoCanThuc DECIMAL(12,2),
+    ChuyenBayTT VARCHAR(20),
+    NgayGioBayTT DATETIME,
+    BKSXeVe VARCHAR(20),
+    NgayGioXeVe DATETIME,
+    NgayXuat DATETIME,
+    NgayKiemTon DATETIME,
+    TrangThai INT NOT NULL DEFAULT 0,
+    CW DECIMAL(12,2),
+    TinhTrangTB VARCHAR(100),
+    GhiChuTB VARCHAR(500),
+    NgayGioYeuCauTraHang DATETIME,
+    LACK VARCHAR(50),
+    MaKho VARCHAR(20),
+    DVHQ_NBA VARCHAR(50),
+    Invoice VARCHAR(100),
+    CNEEMAWB VARCHAR(200),
+    `DO` VARCHAR(50),
+    NgayGioGiao DATETIME,
+    DVTraHang VARCHAR(100),
+    SoKienDSVCMD INT,
+    SoKienBCXD INT,
+    SoCanDSVCMD DECIMAL(12,2),
+    Code VARCHAR(50),
+    GhiChu VARCHAR(500),
+    MaDonViNhan VARCHAR(50),
+    NgayGioXuat DATETIME,
+    BKSXeGiao VARCHAR(20),
+    SoDienThoaiLaiXeGiao VARCHAR(20),
+    NgayGioGiaoXong DATETIME,
+    GetOutJalvevia DATETIME
+);
+
+-- A trucking trip's arrival at and departure from the loading point, and the staff on it
+-- (report 8: from the loading point to the warehouse).
+ALTER TABLE ChiTietVanTai ADD COLUMN IF NOT EXISTS NgayGioDenDiemDong DATETIME,
+    ADD COLUMN IF NOT EXISTS NgayGioRoiDiemDong DATETIME, ADD COLUMN IF NOT EXISTS NhanVien VARCHAR(50);
+
+DELIMITER $$
+
+-- The reports of XuatBaoCao that WebBaoCao hands on, columns in the order the page reads them:
+-- 3 waiting times of import deliveries (delivered between the dates; hours from the flight to
+-- delivered), 4 and 17 (JALVEVIA, with its message time) the import SOP by flight date,
+-- 5 weight per flight and month of the year, export (X) and import (N), then per month,
+-- 7 import weight per forwarder and month of the year, 8 trucking trips per day, 9 storage of
+-- each DNN up to its SLI (60 a kilogram a day), 16 the export SOP of JALVEVIA (as 15, with the
+-- message time and the dispatch time plus 90 minutes). Times between two steps are hours:minutes.
+CREATE PROCEDURE WebBaoCao_More(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30))
+BEGIN
+    IF baocao = '3' THEN
+        SELECT n.FWDS, n.HAWB, DATE_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%d/%m/%Y') AS NgayBay,
+               TIME_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%H:%i') AS GioBay,
+               DATE_FORMAT(n.NgayGioGiao, '%d/%m/%Y') AS NgayGiao, TIME_FORMAT(n.NgayGioGiao, '%H:%i') AS GioGiao,
+               DATE_FORMAT(n.NgayGioGiaoXong, '%d/%m/%Y') AS NgayGiaoXong, TIME_FORMAT(n.NgayGioGiaoXong, '%H:%i') AS GioGiaoXong,
+               TIMESTAMPDIFF(HOUR, IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), n.NgayGioGiaoXong) AS ThoiGianGiao,
+               TIME_FORMAT(TIMEDIFF(n.NgayGioGiao, n.NgayGioXuat), '%H:%i') AS ThoiGianChoXe,
+               (SELECT MAX(g.LaiXe) FROM HangNhap_GiaoHang g WHERE g.INVOICE = n.Invoice) AS NhanVienGiao,
+               n.TinhTrangTB, n.GhiChuTB, n.GhiChu
+        FROM HangNhap n WHERE DATE(n.NgayGioGiao) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY n.NgayGioGiao, n.Id;
+    ELSEIF baocao = '5' THEN
+        DROP TEMPORARY TABLE IF EXISTS bcFLT;
+        CREATE TEMPORARY TABLE bcFLT AS
+            SELECT h.flightNo AS FLT, MONTH(h.flightDateTime) AS Thang, h.gw AS TrongLuong, 'X' AS Loai
+            FROM HangXuat h WHERE YEAR(h.flightDateTime) = YEAR(tungay) AND IFNULL(h.flightNo, '') <> ''
+            UNION ALL
+            SELECT IFNULL(n.ChuyenBayTT, n.ChuyenBayTB), MONTH(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)),
+                   IFNULL(n.SoCanThuc, n.GM), 'N'
+            FROM HangNhap n WHERE YEAR(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)) = YEAR(tungay)
+              AND IFNULL(IFNULL(n.ChuyenBayTT, n.ChuyenBayTB), '') <> '';
+        SELECT f.FLT, f.Thang, SUM(f.TrongLuong) AS TrongLuong, f.Loai FROM bcFLT f
+        GROUP BY f.FLT, f.Loai, f.Thang ORDER BY f.FLT, f.Loai, f.Thang;
+        SELECT f.Thang, SUM(f.TrongLuong) AS TrongLuong, f.Loai FROM bcFLT f GROUP BY f.Thang, f.Loai ORDER BY f.Thang, f.Loai;
+        DROP TEMPORARY TABLE bcFLT;
+    ELSEIF baocao = '7' THEN
+        SELECT n.FWDS, SUM(IFNULL(n.SoCanThuc, n.GM)) AS TrongLuong, MONTH(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)) AS Thang
+        FROM HangNhap n WHERE YEAR(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)) = YEAR(tungay)
+        GROUP BY n.FWDS, MONTH(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)) ORDER BY n.FWDS, Thang;
+    ELSEIF baocao = '8' THEN
+        SELECT v.BienKiemSoat_ThucTe AS TruckID, CAST(IFNULL(NULLIF(v.SoKien, ''), '0') AS SIGNED) AS Pcs,
+               CAST(IFNULL(NULLIF(v.TrongLuong, ''), '0') AS DECIMAL(12,2)) AS Gw,
+               DATE_FORMAT(v.NgayGioDenDiemDong, '%d/%m/%Y') AS NgayDen, TIME_FORMAT(v.NgayGioDenDiemDong, '%H:%i') AS GioDen,
+               DATE_FORMAT(v.NgayGioRoiDiemDong, '%d/%m/%Y') AS NgayRoi, TIME_FORMAT(v.NgayGioRoiDiemDong, '%H:%i') AS GioRoi,
+               TIME_FORMAT(TIMEDIFF(v.NgayGioRoiDiemDong, v.NgayGioDenDiemDong), '%H:%i') AS ThoiGianCho,
+               v.NhanVien, DATE_FORMAT(v.Ngay, '%d/%m/%Y') AS Ngay, v.KhachHang AS FWD
+        FROM ChiTietVanTai v WHERE DATE(v.Ngay) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY DATE(v.Ngay), v.NgayGioDenDiemDong, v.Id;
+    ELSEIF baocao = '9' THEN
+        SELECT c.SoDNN AS DNN, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS DateIn,
+               DATE_FORMAT(h.sliDateTime, '%d/%m/%Y') AS DateSLI,
+               DATEDIFF(DATE(h.sliDateTime), MIN(c.NgayNhap)) AS StorageDay,
+               DATEDIFF(DATE(h.sliDateTime), MIN(c.NgayNhap)) * SUM(c.TrongLuong) * 60 AS Amount,
+               SUM(c.TrongLuong) AS Weight
+        FROM CanDim c JOIN HangXuat h ON h.mawb = c.SoMaWB
+        WHERE IFNULL(c.SoDNN, '') <> '' AND DATE(h.sliDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        GROUP BY c.SoDNN, h.sliDateTime ORDER BY h.sliDateTime, c.SoDNN;
+    ELSEIF baocao = '16' THEN
+        SELECT h.mawb, h.pcs AS sokien, h.gw AS trongluong, h.flightNo AS chuyenbay,
+               DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS ngaybay, TIME_FORMAT(h.flightDateTime, '%H:%i') AS giobay,
+               h.dest AS diemden, IFNULL(DATE_FORMAT(h.sliDateTime, '%d/%m/%Y'), '') AS ngaylamsli,
+               IFNULL(TIME_FORMAT(h.sliDateTime, '%H:%i'), '') AS giolamsli, h.numberPlate AS bksxexuat,
+               DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS ngayxuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS gioxuat,
+               DATE_FORMAT(h.GetOutJalvevia, '%d/%m/%Y') AS ngaydien, TIME_FORMAT(h.GetOutJalvevia, '%H:%i') AS giodien,
+               DATE_FORMAT(h.exportDateTime + INTERVAL 90 MINUTE, '%d/%m/%Y') AS NgayXuat90,
+               TIME_FORMAT(h.exportDateTime + INTERVAL 90 MINUTE, '%H:%i') AS GioXuat90,
+               h.fwd, IFNULL(DATE_FORMAT(h.cutot, '%d/%m/%Y %H:%i'), '') AS cutot,
+               IFNULL(DATE_FORMAT(h.cute, '%d/%m/%Y %H:%i'), '') AS cute
+        FROM HangXuat h WHERE h.fwd = 'JALVEVIA' AND DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
+        ORDER BY h.exportDateTime;
+    ELSEIF baocao IN ('4', '17') THEN
+        SELECT n.MAWB, n.HAWB, DATE_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%d/%m/%Y') AS NgayBay,
+               TIME_FORMAT(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), '%H:%i') AS GioBay,
+               DATE_FORMAT(n.NgayGioXeVe, '%d/%m/%Y') AS NgayDenVSIP, TIME_FORMAT(n.NgayGioXeVe, '%H:%i') AS GioDenVSIP,
+               TIME_FORMAT(TIMEDIFF(n.NgayGioXeVe, IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)), '%H:%i') AS TongGioDenVSIP,
+               DATE_FORMAT(n.NgayGioNhanTB, '%d/%m/%Y') AS NgayNhanKH, TIME_FORMAT(n.NgayGioNhanTB, '%H:%i') AS GioNhanKH,
+               DATE_FORMAT(n.NgayGioXuat, '%d/%m/%Y') AS NgayXuat, TIME_FORMAT(n.NgayGioXuat, '%H:%i') AS GioXuat,
+               DATE_FORMAT(n.NgayGioGiao, '%d/%m/%Y') AS NgayGiao, TIME_FORMAT(n.NgayGioGiao, '%H:%i') AS GioGiao,
+               TIME_FORMAT(TIMEDIFF(n.NgayGioGiaoXong, n.NgayGioGiao), '%H:%i') AS ThoiGianGiaoHang,
+               DATE_FORMAT(n.NgayGioYeuCauTraHang, '%d/%m/%Y') AS NgayYCTra, TIME_FORMAT(n.NgayGioYeuCauTraHang, '%H:%i') AS GioYCTra,
+               TIME_FORMAT(TIMEDIFF(n.NgayGioGiaoXong, n.NgayGioYeuCauTraHang), '%H:%i') AS ThoiGianTraSoYC,
+               DATE_FORMAT(n.NgayGioGiaoXong, '%d/%m/%Y') AS NgayGiaoXong, TIME_FORMAT(n.NgayGioGiaoXong, '%H:%i') AS GioGiaoXong,
+               IFNULL(n.SoKienThuc, n.SoKienTB) AS SoKien, IFNULL(n.SoCanThuc, n.GM) AS SoCan,
+               IFNULL(n.ChuyenBayTT, n.ChuyenBayTB) AS ChuyenBay, n.FWDS AS DaiLy, n.MaKho,
+               DATE_FORMAT(n.GetOutJalvevia, '%d/%m/%Y') AS NgayDien, TIME_FORMAT(n.GetOutJalvevia, '%H:%i') AS GioDien
+        FROM HangNhap n
+        WHERE DATE(IFNULL(n.NgayGioBayTT, n.NgayGioBayTB)) BETWEEN DATE(tungay) AND DATE(denngay)
+          AND (baocao = '4' OR n.FWDS = 'JALVEVIA')
+        ORDER BY IFNULL(n.NgayGioBayTT, n.NgayGioBayTB), n.Id;
+    END IF;
+END$$
+
+-- The stock of a customer's general cargo (HangThuong_Code.customer = makh) still in: per item
+-- code and expiry date ('0' when none) the pieces, then the expiry dates in the same order.
+CREATE PROCEDURE Web_s_quanlyhangthuong_report(IN makh VARCHAR(50))
+BEGIN
+    SELECT c.codehang AS mahang, c.diengiai AS tenhang, IFNULL(DATE_FORMAT(l.hansudung, '%Y-%m-%d'), '0') AS hsd,
+           CAST(SUM(IFNULL(l.pcs, 0)) AS SIGNED) AS ton_cuoi
+    FROM HangThuong_Lot l JOIN HangThuong_Code c ON c.codehang = l.codehang
+    WHERE c.customer = makh AND l.dateout IS NULL
+    GROUP BY c.codehang, c.diengiai, IFNULL(DATE_FORMAT(l.hansudung, '%Y-%m-%d'), '0') ORDER BY c.codehang, hsd;
+    SELECT DISTINCT IFNULL(DATE_FORMAT(l.hansudung, '%Y-%m-%d'), '0') AS hsd
+    FROM HangThuong_Lot l JOIN HangThuong_Code c ON c.codehang = l.codehang
+    WHERE c.customer = makh AND l.dateout IS NULL ORDER BY hsd;
 END$$
 
 DELIMITER ;

@@ -193,7 +193,7 @@ namespace IXROLIX
             html += "<th>TÊN HÀNG</th>";
             //Lấy 1 mảng 
             string hsd = "";
-            // Holds one slot per expiry column, with the same indexes as vitri.
+            // Holds the total of each expiry column (the footer), with the same indexes as vitri.
             int[] shsd = new int[dts.Tables[1].Rows.Count];
             string hawbpt = "";
             int vtPosition = 0;
@@ -230,7 +230,7 @@ namespace IXROLIX
                 // That index is then used on shsd.
                 vtPosition = vitri.IndexOf(dts.Tables[0].Rows[i]["hsd"].ToString());
                 tồn_cuoi2 = int.Parse(dts.Tables[0].Rows[i]["ton_cuoi"].ToString());//kl
-                shsd[vtPosition] = tồn_cuoi2;
+                shsd[vtPosition] += tồn_cuoi2;
                 // A new product code closes the previous row, if there is one, and opens a new
                 // row.
                 if (hawbpt == "" || hawbpt != dts.Tables[0].Rows[i]["mahang"].ToString())

@@ -444,4 +444,85 @@ public class ExportCargoTests
         Assert.Contains($"<td>{kho}</td><td>44.50</td>", page);
         Assert.Contains("GRAND TOTAL", page);
     }
+
+    /// <summary>The row of a report table (up to the next row) that holds text.</summary>
+    static string Row(string page, string text) => System.Text.RegularExpressions.Regex.Match(page, "<tr>((?!<tr>).)*" + System.Text.RegularExpressions.Regex.Escape(text) + "((?!<tr>).)*").Value;
+
+    static List<string> Cells(string html, string tag) => System.Text.RegularExpressions.Regex.Matches(html, $"<{tag}[^>]*>(.*?)</{tag}>").Select(m => m.Groups[1].Value).ToList();
+
+    [Fact]
+    public async Task ImportReportsShowDeliveryTimesAndWeightPerForwarder()
+    {
+        var site = await Admin();
+        string hawb = NewCode(), fwd = NewCode();
+        // Flown yesterday 06:00, in the warehouse 09:00, out today 01:00, delivering 02:00, asked for 04:00, delivered 04:30.
+        Site.Sql("CARGO", "INSERT INTO HangNhap (MAWB, HAWB, GM, SoCanThuc, SoKienThuc, ChuyenBayTT, NgayGioBayTT, NgayGioNhanTB, FWDS, NgayGioXeVe, NgayGioXuat, NgayGioGiao, NgayGioGiaoXong, NgayGioYeuCauTraHang, GetOutJalvevia, Invoice) " +
+            $"VALUES ('{NewMawb()}', '{hawb}', 50, 52.5, 5, 'VN1', CURDATE() - INTERVAL 18 HOUR, CURDATE() - INTERVAL 17 HOUR, 'JALVEVIA', CURDATE() - INTERVAL 15 HOUR, CURDATE() + INTERVAL 1 HOUR, CURDATE() + INTERVAL 2 HOUR, CURDATE() + INTERVAL 270 MINUTE, CURDATE() + INTERVAL 4 HOUR, CURDATE() + INTERVAL 3 HOUR, '{hawb}')," +
+            $"('{NewMawb()}', '{fwd}', 40, NULL, NULL, 'VN1', CURDATE() + INTERVAL 1 HOUR, NULL, '{fwd}', NULL, NULL, NULL, NULL, NULL, NULL, NULL)");
+        Site.Sql("CARGO", $"INSERT INTO HangNhap_GiaoHang (INVOICE, LaiXe) VALUES ('{hawb}', 'Driver {hawb}')");
+        string from = DateTime.Today.AddDays(-1).ToString("yyyy/MM/dd"), to = DateTime.Today.ToString("yyyy/MM/dd"), today = DateTime.Today.ToString("dd/MM/yyyy");
+
+        var row = Row(await site.Get($"XuatBaoCao.aspx?BaoCao=3&Tu={from}&Den={to}&FWD=ALL"), hawb);
+        Assert.Contains($"<td>{today}</td><td>04:30</td><td class=\"td-bg-red\">22</td><td>01:00</td><td>Driver {hawb}</td>", row);
+
+        row = Row(await site.Get($"XuatBaoCao.aspx?BaoCao=4&Tu={from}&Den={to}&FWD=ALL"), hawb);
+        Assert.Contains($"<td>{hawb}</td><td>VN1</td><td>{DateTime.Today.AddDays(-1):dd/MM/yyyy}</td><td>06:00</td>", row);
+        Assert.Contains($"<td>02:00</td><td>02:30</td><td>{today}</td><td>04:00</td><td>00:30</td><td>{today}</td><td>04:30</td><td>5</td><td>52.50</td><td>JALVEVIA</td>", row);
+        var page = await site.Get($"XuatBaoCao.aspx?BaoCao=17&Tu={from}&Den={to}&FWD=ALL");
+        Assert.Contains($"<td>02:00</td><td>{today}</td><td>03:00</td><td>02:30</td>", Row(page, hawb));
+        Assert.DoesNotContain(fwd, page);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=7&Tu={from}&Den={to}&FWD=ALL");
+        Assert.EndsWith($"<td>{fwd}</td>" + string.Concat(Enumerable.Repeat("<td></td>", DateTime.Today.Month - 1)) + "<td>40.00</td><td  style=\"font-weight:bold;color:red;\">40</td></tr>", Row(page, fwd));
+    }
+
+    [Fact]
+    public async Task FlightStorageDestinationAndJalveviaReports()
+    {
+        var site = await Admin();
+        string flt = NewCode(), mawb = NewMawb(), dest = NewCode()[..8], dnn = NewCode();
+        Site.Sql("CARGO", "INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, dest, sliDateTime, exportDateTime, cutot, cute, GetOutJalvevia, TrangThai) " +
+            $"VALUES ('{mawb}', 3, 30, '{flt}', NOW(), 'JALVEVIA', '{dest}', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 14 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 11 HOUR, 6)");
+        Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, GM, ChuyenBayTT, NgayGioBayTT, FWDS) VALUES ('{NewMawb()}', '{NewCode()}', 12.5, '{flt}', NOW(), 'AGI')");
+        Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoDNN, SoKien, TrongLuong, NgayNhap) VALUES ('{mawb}', '{dnn}', 1, 10, CURDATE() - INTERVAL 3 DAY), ('{mawb}', '{dnn}', 1, 5, CURDATE() - INTERVAL 2 DAY)");
+        string day = DateTime.Today.ToString("yyyy/MM/dd"), today = DateTime.Today.ToString("dd/MM/yyyy");
+        string pad = string.Concat(Enumerable.Repeat("<td></td>", DateTime.Today.Month - 1));
+
+        var page = await site.Get($"XuatBaoCao.aspx?BaoCao=5&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Matches($"<td rowspan=\"3\">{flt}</td><td>EX</td>{pad}<td[^>]*>30.00</td><td>30</td></tr><tr><td>IM</td>{pad}<td[^>]*>12.50</td><td>13</td></tr>", page);
+        Assert.Contains($"<td class=\"td-dam\">{flt} Total</td>{pad}<td class=\"td-dam\">43</td>", page);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=9&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{dnn}</td><td>{DateTime.Today.AddDays(-3):dd/MM/yyyy}</td><td>{today}</td><td>3</td><td>15.00</td><td>60</td><td>2700.00</td>", page);
+
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=11&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{dest}</td><td>30.00</td>", page);
+        Assert.Contains("TỔNG", page);
+
+        var row = Row(await site.Get($"XuatBaoCao.aspx?BaoCao=16&Tu={day}&Den={day}&FWD=ALL"), mawb);
+        Assert.Contains($"<td>{today}</td><td>11:00</td><td>JALVEVIA</td><td>{today} 14:00</td><td>4h0p</td><td>2h30p</td>", row);
+    }
+
+    [Fact]
+    public async Task TruckingReportTotalsEachDayAndExpiryReportTotalsEachDate()
+    {
+        var site = await Admin();
+        string truck = NewCode(), item = NewCode(), hsd = $"2{Rnd.Next(100, 999)}-01-01";
+        Site.Sql("CARGO", "INSERT INTO ChiTietVanTai (Ngay, BienKiemSoat_ThucTe, SoKien, TrongLuong, KhachHang, NgayGioDenDiemDong, NgayGioRoiDiemDong, NhanVien) " +
+            $"VALUES (CURDATE(), '{truck}', '3', '30.5', 'AGI', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 555 MINUTE, 'NV{truck}')");
+        string day = DateTime.Today.ToString("yyyy/MM/dd"), today = DateTime.Today.ToString("dd/MM/yyyy");
+        var page = await site.Get($"XuatBaoCao.aspx?BaoCao=8&Tu={day}&Den={day}&FWD=ALL");
+        Assert.Contains($"<td>{truck}</td><td>3</td><td>30.50</td><td>{today}</td><td>08:00</td><td>{today}</td><td>09:15</td><td>01:15</td><td>NV{truck}</td><td>AGI</td>", page);
+        Assert.Contains("TOTAL ALL", page);
+
+        Site.Sql("CARGO", $"INSERT INTO HangThuong_Code (codehang, customer, diengiai) VALUES ('{item}A', 'LANVAFEN', 'A'), ('{item}B', 'LANVAFEN', 'B')");
+        Site.Sql("CARGO", $"INSERT INTO HangThuong_Lot (codehang, customer, pcs, datein, hansudung) VALUES ('{item}A', 'LANVAFEN', 5, CURDATE(), '{hsd}'), ('{item}B', 'LANVAFEN', 4, CURDATE(), '{hsd}'), ('{item}B', 'LANVAFEN', 2, CURDATE(), NULL)");
+        page = await site.Get($"XuatBaoCao.aspx?BaoCao=HT-LANVAFEN-HSD&Tu={day}&Den={day}&FWD=ALL");
+        var dates = Cells(System.Text.RegularExpressions.Regex.Match(page, "<th>TÊN HÀNG</th>.*?</tr>").Value, "th");
+        int col = dates.IndexOf(hsd);
+        Assert.Equal("N/A", dates[1]);
+        Assert.Equal("2", Cells(Row(page, item + "B"), "td")[3]);
+        Assert.Equal("6", Cells(Row(page, item + "B"), "td").Last());
+        Assert.Equal("9", Cells(Row(page, "<td>10000</td>"), "td")[1 + col]);
+    }
 }
