@@ -4406,12 +4406,12 @@ CREATE PROCEDURE WebNhapNGTK()
 BEGIN
     SELECT c.SoDNN AS DNN, SUM(c.SoKien) AS TongKien, DATE_FORMAT(MIN(c.NgayNhap), '%d/%m/%Y') AS NgayNhap,
            TIME_FORMAT(MIN(c.GioNhap), '%H:%i') AS GioNhap, MIN(c.BKSXeNhap) AS BKSXeNhap, MIN(c.FWD) AS DaiLy,
-           CONCAT(TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, c.GioNhap)), NOW()) DIV 60, ':',
-                  TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, c.GioNhap)), NOW()) MOD 60) AS ThoiGianCho
+           CONCAT(TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, IFNULL(c.GioNhap, '00:00'))), NOW()) DIV 60, ':',
+                  TIMESTAMPDIFF(MINUTE, MIN(TIMESTAMP(c.NgayNhap, IFNULL(c.GioNhap, '00:00'))), NOW()) MOD 60) AS ThoiGianCho
     FROM CanDim c
     WHERE IFNULL(c.SoDNN, '') <> '' AND c.NgayNhap IS NOT NULL
       AND NOT EXISTS (SELECT 1 FROM WebNgayGioToKhai t WHERE t.DNN = c.SoDNN)
-    GROUP BY c.SoDNN ORDER BY MIN(TIMESTAMP(c.NgayNhap, c.GioNhap));
+    GROUP BY c.SoDNN ORDER BY MIN(TIMESTAMP(c.NgayNhap, IFNULL(c.GioNhap, '00:00')));
 END$$
 
 -- Declaration times entered between tungay and denngay (yyyy/MM/dd), with the wait from arrival.

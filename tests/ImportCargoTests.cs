@@ -239,4 +239,26 @@ public class ImportCargoTests
         await agent.Get("ReportHaiQuan.aspx");
         Assert.Equal("/default.aspx", agent.Location.ToLower());
     }
+
+    [Fact]
+    public async Task DnnChecksShowWrongCountsMissingAndSplitLocations()
+    {
+        var site = await Admin();
+        string split = NewCode(), noPlace = NewCode(), shortDnn = NewCode();
+        AddPiece(split, "001", vitri: "A1");
+        AddPiece(split, "002", vitri: "B2");
+        Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, TrongLuong, KichThuoc, ViTri, NgayNhap, GioNhap, FWD) VALUES ('S', '{noPlace}', 2, 30, '100x100x100', '', CURDATE(), '07:45', 'AGI')");
+        AddPiece(shortDnn, "001");
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (HAWB, DO_DNN, EST_PCS) VALUES ('H{shortDnn}', '{shortDnn}', 5)");
+        var page = await site.Get("DNNCHECK.aspx");
+        Assert.Contains("DNN Khác Vị Trí", page);
+        Assert.Contains($"<td>{split}</td><td>A1, B2</td>", page);
+        Assert.DoesNotContain(noPlace, page);
+        page = await site.Get("DNNCHECK.aspx?Tab=ChuaCoViTri");
+        Assert.Contains($"<td>{noPlace}</td><td>AGI</td><td></td><td>2</td><td>{DateTime.Today:dd/MM/yyyy}</td><td>07:45</td>", page);
+        Assert.DoesNotContain(split, page);
+        page = await site.Get("DNNCHECK.aspx?Tab=SaiSoKien");
+        Assert.Contains($"<td>{shortDnn}</td><td>1</td>", page);
+        Assert.DoesNotContain(split, page);
+    }
 }
