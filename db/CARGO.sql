@@ -2432,14 +2432,6 @@ BEGIN
     FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') <> '' ORDER BY h.ViTri, h.ID;
 END$$
 
--- Pieces in stock without a location: how many (Vitri), then which.
-CREATE PROCEDURE IF NOT EXISTS WebDemViTriSai()
-BEGIN
-    SELECT IFNULL(SUM(h.SoKien), 0) AS Vitri FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '';
-    SELECT h.SoDNN AS DNN, h.FWD, h.ViTri, h.SoKien AS KienSo
-    FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '' ORDER BY h.ID;
-END$$
-
 -- Totals of the stock for ViTri.aspx, in the order its labels read them: pieces, kilograms,
 -- shipments, DNNs, pieces without dimensions, shipments received today and their kilograms,
 -- shipments and kilograms with a MAWB (SoDNN), received yesterday (pieces, kilograms), then pieces
@@ -2995,57 +2987,6 @@ CREATE TABLE IF NOT EXISTS PO_HAWB (
     PO VARCHAR(50) NOT NULL, HAWB VARCHAR(50), TaiTrong VARCHAR(50), MaGiaoHang VARCHAR(50)
 );
 
--- The export MAWBs and their stage (the same table as the export cargo block that comes with the
--- export pages; whichever block runs first makes it).
-CREATE TABLE IF NOT EXISTS HangXuat (
-    mawb VARCHAR(20) PRIMARY KEY,
-    pcs INT NOT NULL DEFAULT 0,
-    gw DECIMAL(12,2) NOT NULL DEFAULT 0,
-    vol DECIMAL(12,3) NOT NULL DEFAULT 0,
-    skid INT NOT NULL DEFAULT 0,
-    carton INT NOT NULL DEFAULT 0,
-    flightNo VARCHAR(20),
-    flightDateTime DATETIME,
-    cutot DATETIME,
-    cute DATETIME,
-    fwd VARCHAR(50),
-    KhachHang VARCHAR(100),
-    warehouse VARCHAR(20),
-    dest VARCHAR(10),
-    sliDateTime DATETIME,
-    numberPlate VARCHAR(20),
-    exportDateTime DATETIME,
-    remark VARCHAR(500),
-    TenHang VARCHAR(200),
-    MaPV VARCHAR(50),
-    NPAN VARCHAR(50),
-    MaTheoDoi VARCHAR(50),
-    DuyetGiaoHangNBA VARCHAR(10),
-    DuyetCoDOC VARCHAR(10),
-    DuyetGiaoDoc VARCHAR(10),
-    GetInJalvevia DATETIME,
-    GetOutJalvevia DATETIME,
-    TrangThai INT NOT NULL DEFAULT 0,
-    SanSang BIT(1) AS (TrangThai >= 2) VIRTUAL,
-    DaXuat BIT(1) AS (TrangThai >= 3) VIRTUAL,
-    NguoiCapNhat VARCHAR(20),
-    NgayCapNhat DATETIME,
-    inLabelCheck INT NOT NULL DEFAULT 0,
-    danTemCheck INT NOT NULL DEFAULT 0,
-    scanPOCheck INT NOT NULL DEFAULT 0,
-    toKhaiCheck INT NOT NULL DEFAULT 0,
-    issueDocCheck INT NOT NULL DEFAULT 0,
-    NVCapNhatLabel VARCHAR(20),
-    NVCapNhatTem VARCHAR(20),
-    NVScanPO VARCHAR(20),
-    NVToKhai VARCHAR(20),
-    NVIssuaDoc VARCHAR(20),
-    NgayGioInLabel DATETIME,
-    NgayGioDanTem DATETIME,
-    NgayGioScanPO DATETIME,
-    NgayGioToKhai DATETIME,
-    NgayGioIssueDoc DATETIME
-);
 
 DELIMITER $$
 
@@ -3254,17 +3195,6 @@ BEGIN
     WHERE FIND_IN_SET(p.PO, REPLACE(REPLACE(REPLACE(listpo, '<**>', ','), '\r', ''), '\n', ',')) > 0 ORDER BY p.PO, p.Id;
 END$$
 
--- iu 2: the pallets of the delivery notes (invoices) in a list (one a line, sent as <**>).
-CREATE PROCEDURE WebTruyVanDNN(IN listdnn TEXT, IN iu VARCHAR(10))
-BEGIN
-    IF iu = '2' THEN
-        SELECT d.invoice_no, d.model, d.pallet_id, d.gw, d.dim, DATE_FORMAT(d.NgayTao, '%d/%m/%Y') AS datecreate,
-            DATE_FORMAT(d.NgayTao, '%H:%i') AS timecreate, d.fwd, DATE_FORMAT(d.NgayGioCanXong, '%d/%m/%Y') AS NgayCanXong,
-            DATE_FORMAT(d.NgayGioCanXong, '%H:%i') AS GioCanXong
-        FROM DNN_Pallet d WHERE FIND_IN_SET(d.invoice_no, REPLACE(listdnn, '<**>', ',')) > 0 ORDER BY d.invoice_no, d.Id;
-    END IF;
-END$$
-
 -- The export MAWBs by stage (HangXuat.TrangThai 0 to 6), dates and times apart.
 CREATE PROCEDURE WEB_S_EXPORT(IN iu VARCHAR(10))
 BEGIN
@@ -3360,44 +3290,6 @@ BEGIN
     SELECT h.dest, SUM(h.gw) AS trongluong FROM HangXuat h WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest ORDER BY 2 DESC;
     SELECT h.dest, SUM(h.gw) AS trongluong, MONTH(h.flightDateTime) AS thang FROM HangXuat h
     WHERE YEAR(h.flightDateTime) = nam GROUP BY h.dest, MONTH(h.flightDateTime) ORDER BY 3, 2 DESC;
-END$$
-
-DELIMITER ;
-
--- TracuuCongno_B.aspx reads and closes the Draberex (Pantos) MAWBs: the same table and procedure as the
--- warehouse block has, made only IF NOT EXISTS (whichever block runs first makes them).
-CREATE TABLE IF NOT EXISTS Draberex_Input (
-    ID INT AUTO_INCREMENT PRIMARY KEY,
-    MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
-    HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
-    VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
-);
-
-DELIMITER $$
-
-CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
-    IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
-    IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
-    IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
-BEGIN
-    IF iu = '0' THEN
-        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
-               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
-               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
-        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
-               NULL AS NGAYNHAP, NULL AS GIONHAP
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
-    ELSEIF iu = '1' THEN
-        INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
-            FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
-        VALUES (modelno, cipl, pallet, mawb, hawb, hawbdes, flightno, flightdate, flighttime, flightdes, 1, userinput, NOW(), remark);
-    ELSEIF iu = '2' THEN
-        UPDATE Draberex_Input d SET d.VISIBLE = 0 WHERE d.MAWB = mawb;
-    ELSEIF iu = '4' THEN
-        SELECT d.ID, d.MODELNO, d.CIPL, d.PALLET, d.MAWB, d.HAWB, d.FLIGHTNO, d.FLIGHTDATE, d.FLIGHTTIME, d.FLIGHTDES, d.REMARK
-        FROM Draberex_Input d WHERE d.MAWB = mawb AND d.VISIBLE = 1 ORDER BY d.ID;
-    END IF;
 END$$
 
 DELIMITER ;
@@ -3889,55 +3781,6 @@ BEGIN
     GROUP BY c.SoDNN HAVING COUNT(DISTINCT c.ViTri) > 1 ORDER BY c.SoDNN;
 END$$
 
--- Export reports: 1 supervision list (by forwarder), 2 weight by forwarder and destination per day,
--- 6 weight by forwarder and destination per month of the year, 10 weight by warehouse and 11 by destination (each with its total), 15 export times against the
--- cut-offs, 18 the forwarders; the others are WebBaoCao_More's (block 'Export cargo: more reports').
-CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
-BEGIN
-    CASE baocao
-    WHEN '1' THEN
-        SELECT h.mawb, h.dest, h.gw, h.numberPlate, DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS NgayXuat,
-               TIME_FORMAT(h.exportDateTime, '%H:%i') AS GioXuat, h.remark, h.NPAN, h.fwd
-        FROM HangXuat h
-        WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
-          AND (IFNULL(FWD, '') IN ('', 'ALL') OR h.fwd = FWD)
-        ORDER BY h.exportDateTime;
-    WHEN '2' THEN
-        SELECT h.fwd, h.dest, SUM(h.gw) AS gw, DATE_FORMAT(DATE(h.exportDateTime), '%d/%m/%Y') AS NgayXuat
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
-        GROUP BY h.fwd, h.dest, DATE(h.exportDateTime) ORDER BY DATE(h.exportDateTime), h.fwd, h.dest;
-    WHEN '6' THEN
-        SELECT h.fwd, h.dest, SUM(h.gw) AS TrongLuong, MONTH(h.exportDateTime) AS Thang
-        FROM HangXuat h WHERE YEAR(h.exportDateTime) = YEAR(tungay)
-        GROUP BY h.fwd, h.dest, MONTH(h.exportDateTime) ORDER BY h.fwd, h.dest, Thang;
-    WHEN '10' THEN
-        SELECT IFNULL(h.warehouse, '') AS MaKho, SUM(h.gw) AS TrongLuong
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
-        GROUP BY IFNULL(h.warehouse, '') ORDER BY MaKho;
-        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
-    WHEN '11' THEN
-        SELECT h.dest, SUM(h.gw) AS TrongLuong
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
-        GROUP BY h.dest ORDER BY h.dest;
-        SELECT IFNULL(SUM(h.gw), 0) AS TongTrongLuong
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay);
-    WHEN '15' THEN
-        SELECT h.mawb, h.pcs AS sokien, h.gw AS trongluong, h.flightNo AS chuyenbay,
-               DATE_FORMAT(h.flightDateTime, '%d/%m/%Y') AS ngaybay, TIME_FORMAT(h.flightDateTime, '%H:%i') AS giobay,
-               h.dest AS diemden, IFNULL(DATE_FORMAT(h.sliDateTime, '%d/%m/%Y'), '') AS ngaylamsli,
-               IFNULL(TIME_FORMAT(h.sliDateTime, '%H:%i'), '') AS giolamsli, h.numberPlate AS bksxexuat,
-               DATE_FORMAT(h.exportDateTime, '%d/%m/%Y') AS ngayxuat, TIME_FORMAT(h.exportDateTime, '%H:%i') AS gioxuat,
-               h.fwd, IFNULL(DATE_FORMAT(h.cutot, '%d/%m/%Y %H:%i'), '') AS cutot,
-               IFNULL(DATE_FORMAT(h.cute, '%d/%m/%Y %H:%i'), '') AS cute
-        FROM HangXuat h WHERE DATE(h.exportDateTime) BETWEEN DATE(tungay) AND DATE(denngay)
-        ORDER BY h.exportDateTime;
-    WHEN '18' THEN
-        SELECT DISTINCT h.fwd AS FWD FROM HangXuat h WHERE IFNULL(h.fwd, '') <> '' ORDER BY h.fwd;
-    ELSE CALL WebBaoCao_More(baocao, tungay, denngay);
-    END CASE;
-END$$
-
 -- The export status board (the same figures as the export board of QuanLyHangXuat).
 CREATE PROCEDURE Web_TrangThaiHangXuat()
 BEGIN
@@ -3972,57 +3815,6 @@ END$$
 DELIMITER ;
 
 -- Export cargo: more reports
--- HangNhap: one import HAWB (the import block's table, made by whichever block runs first):
--- flown (Bay), noticed (NhanTB), brought in by truck (XeVe), cleared out (Xuat), delivering
--- (Giao), delivered (GiaoXong), the delivery asked for (YeuCauTraHang).
-CREATE TABLE IF NOT EXISTS HangNhap (
-    Id INT AUTO_INCREMENT PRIMARY KEY,
-    MAWB VARCHAR(20) NOT NULL,
-    HAWB VARCHAR(50),
-    SoKienTB INT NOT NULL DEFAULT 0,
-    GM DECIMAL(12,2) NOT NULL DEFAULT 0,
-    CM DECIMAL(12,3) NOT NULL DEFAULT 0,
-    TenHang VARCHAR(200),
-    ChuyenBayTB VARCHAR(20),
-    NgayGioBayTB DATETIME,
-    NgayGioNhanTB DATETIME,
-    FWDS VARCHAR(50),
-    SoToKhai VARCHAR(50),
-    sotkxuatkho VARCHAR(50),
-    SoKienThuc INT,
-    SoCanThuc DECIMAL(12,2),
-    ChuyenBayTT VARCHAR(20),
-    NgayGioBayTT DATETIME,
-    BKSXeVe VARCHAR(20),
-    NgayGioXeVe DATETIME,
-    NgayXuat DATETIME,
-    NgayKiemTon DATETIME,
-    TrangThai INT NOT NULL DEFAULT 0,
-    CW DECIMAL(12,2),
-    TinhTrangTB VARCHAR(100),
-    GhiChuTB VARCHAR(500),
-    NgayGioYeuCauTraHang DATETIME,
-    LACK VARCHAR(50),
-    MaKho VARCHAR(20),
-    DVHQ_NBA VARCHAR(50),
-    Invoice VARCHAR(100),
-    CNEEMAWB VARCHAR(200),
-    `DO` VARCHAR(50),
-    NgayGioGiao DATETIME,
-    DVTraHang VARCHAR(100),
-    SoKienDSVCMD INT,
-    SoKienBCXD INT,
-    SoCanDSVCMD DECIMAL(12,2),
-    Code VARCHAR(50),
-    GhiChu VARCHAR(500),
-    MaDonViNhan VARCHAR(50),
-    NgayGioXuat DATETIME,
-    BKSXeGiao VARCHAR(20),
-    SoDienThoaiLaiXeGiao VARCHAR(20),
-    NgayGioGiaoXong DATETIME,
-    GetOutJalvevia DATETIME
-);
-
 -- A trucking trip's arrival at and departure from the loading point, and the staff on it
 -- (report 8: from the loading point to the warehouse).
 ALTER TABLE ChiTietVanTai ADD COLUMN IF NOT EXISTS NgayGioDenDiemDong DATETIME,
@@ -4273,11 +4065,14 @@ BEGIN
     FROM WebKHVC k WHERE k.MAWB = mawb ORDER BY k.ID;
 END$$
 
--- Reports (tungay, denngay: yyyy/MM/dd): the Export cargo block's WebBaoCao with the import codes
--- added (one procedure serves both; this block replaces it with the whole). Customs, of the import
--- warehouse: 12 out, 13 in, 14 in stock at denngay; 19 declarations received in the range and what
--- they hold in the warehouse; 20 what stays in the warehouse.
-CREATE OR REPLACE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
+-- Reports (tungay, denngay: yyyy/MM/dd), export and import in one procedure. Export: 1 supervision
+-- list (by forwarder), 2 weight by forwarder and destination per day, 6 weight by forwarder and
+-- destination per month of the year, 10 weight by warehouse and 11 by destination (each with its
+-- total), 15 export times against the cut-offs, 18 the forwarders; the other export codes are
+-- WebBaoCao_More's (block 'Export cargo: more reports'). Customs, of the import warehouse: 12 out,
+-- 13 in, 14 in stock at denngay; 19 declarations received in the range and what they hold in the
+-- warehouse; 20 what stays in the warehouse.
+CREATE PROCEDURE WebBaoCao(IN baocao VARCHAR(30), IN tungay VARCHAR(30), IN denngay VARCHAR(30), IN FWD VARCHAR(50))
 BEGIN
     CASE baocao
     WHEN '1' THEN
@@ -4349,8 +4144,8 @@ BEGIN
 END$$
 
 -- DNN look-up (listdnn: DNN separated by commas or <**>): iu 1 one row per piece, 2 the pallets of
--- delivery notes (the Billing block's WebTruyVanDNN, which this one replaces), else one row per DNN.
-CREATE OR REPLACE PROCEDURE Webtruyvandnn(IN iu VARCHAR(10), IN listdnn TEXT)
+-- delivery notes (TruyVanInvoice), else one row per DNN.
+CREATE PROCEDURE Webtruyvandnn(IN iu VARCHAR(10), IN listdnn TEXT)
 BEGIN
     IF iu = '2' THEN
         SELECT d.invoice_no, d.model, d.pallet_id, d.gw, d.dim, DATE_FORMAT(d.NgayTao, '%d/%m/%Y') AS datecreate,
@@ -4701,9 +4496,9 @@ DELIMITER ;
 
 DELIMITER $$
 
--- Pieces in stock without a location: how many (Vitri), then which, with their arrival (the
--- Warehouse block's WebDemViTriSai, which this one replaces; DNNCHECK reads the second set).
-CREATE OR REPLACE PROCEDURE WebDemViTriSai()
+-- Pieces in stock without a location: how many (Vitri), then which, with their arrival (DNNCHECK
+-- reads the second set).
+CREATE PROCEDURE WebDemViTriSai()
 BEGIN
     SELECT IFNULL(SUM(h.SoKien), 0) AS Vitri FROM KhoHang h WHERE h.NgayXuat IS NULL AND IFNULL(h.ViTri, '') = '';
     SELECT h.SoDNN AS DNN, h.ViTri, h.SoKien AS KienSo, h.FWD, DATE_FORMAT(h.NgayNhap, '%d/%m/%Y') AS NgayNhap, h.GioNhap
