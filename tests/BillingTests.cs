@@ -394,6 +394,7 @@ public class BillingTests
         Assert.DoesNotContain($"<td>{m2}</td>", notWeighed);
         Assert.Contains($"<td>O{k}</td>", page[page.IndexOf("Hàng đã giao xong")..]);
         Assert.Contains("<td>2</td><td>HX2</td><td>1</td><td>6.50</td>", page);
+        Assert.Contains("id=\"ctl00_MainContent_ASPxLabelPcs\">3</span>", page);
         await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$grid1", ["__EVENTARGUMENT"] = "BTN|BtnPrint|0" });
         Assert.StartsWith("/ConsolManifest.aspx?MAWB=", site.Location);
     }
