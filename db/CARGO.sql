@@ -4395,7 +4395,8 @@ BEGIN
            g.NguoiNhanHang AS NguoiNhan_update_tu_KH, g.SoDienThoaiNguoiNhan AS SoDTNguoiNhan_update_tu_KH,
            DATE_FORMAT(n.NgayGioYeuCauTraHang, '%d/%m/%Y') AS NgayYeuCauTraHang, TIME_FORMAT(n.NgayGioYeuCauTraHang, '%H:%i') AS GioYeuCauTraHang,
            n.DVTraHang, g.REMARK AS GhiChuHangTra, n.ChuyenBayTT, DATE_FORMAT(n.NgayGioBayTT, '%d/%m/%Y') AS NgayBayTT,
-           TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT, n.FWDS, n.TrangThai, n.GhiChuTB, g.SoBU, g.SoKien AS SoKienGiao
+           TIME_FORMAT(n.NgayGioBayTT, '%H:%i') AS GioBayTT, n.FWDS, n.TrangThai, n.GhiChuTB, g.SoBU, g.SoKien AS SoKienGiao,
+           g.GW AS TrongLuong1, g.REMARK
     FROM HangNhap n LEFT JOIN HangNhap_GiaoHang g ON g.INVOICE = n.Invoice
     WHERE IFNULL(n.Invoice, '') <> ''
       AND ((iu = '0' AND DATE(n.NgayGioYeuCauTraHang) = CURDATE())

@@ -146,11 +146,7 @@ public class ExpressDeliveryPODTests
         Assert.Equal("Đã xóa thành công!", D(await site.Call("QuanLyGiaoNhanDOC.aspx/DeleteFile", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"scan.txt"}}""")).GetString());
         Assert.False(File.Exists(Path.Combine(dir, "scan.txt")));
     }
-    // QuanLyPOD.aspx.cs builds once class OPS (export operations) is in the build; its import lines
-    // join the import block's HangNhap.
-    const string WaitsForOps = "QuanLyPOD waits for class OPS and the import tables";
-    const string WaitsForImportTables = "the import block's tables (HangNhap) are not on main yet";
-    const string WaitsForImport = "ChuyenPhatNhanhCPN waits for class QuanLyHangNhap (import) and its tables";
+    // QuanLyPOD's import lines join the import block's HangNhap.
 
     static string PodLine(string id, string invoice, string pod, string address) =>
         $$$"""{"ID":"{{{id}}}","SoKien":"3","Invoice":"{{{invoice}}}","NgayGioGiao":"2026-12-14 09:00","DiaChiGiaoHang":"{{{address}}}","NguoiNhanHang":"B","SoDienThoaiNguoiNhan":"09","SoBU":"BU1","REMARK":"r","SoTMS":"TMS1","SoPOD":"{{{pod}}}","DonDieuPhoi":"DD1","BKS":"29C","LaiXe":"Driver","SoCMTND":"cm","SoDienThoaiLaiXe":"08","CBM":"1","GW":"12.5","NgayGioBKS":"2026-12-14 07:00","TaiTrong":"5T","PIC":"pic","SoSeal":"S1"}""";
@@ -164,7 +160,7 @@ public class ExpressDeliveryPODTests
         return "HW" + invoice;
     }
 
-    [Fact(Skip = WaitsForOps)]
+    [Fact]
     public async Task WarehousesOfThePODAreAddedChangedAndDeleted()
     {
         var site = await Admin();
@@ -177,7 +173,7 @@ public class ExpressDeliveryPODTests
         Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM ThongTinKho_POD WHERE Id = {id}"));
     }
 
-    [Fact(Skip = WaitsForOps)]
+    [Fact]
     public async Task ImportInvoicesArePutOnAPODChangedPrintedReportedAndTheirPODDeleted()
     {
         var site = await Admin();
@@ -208,7 +204,7 @@ public class ExpressDeliveryPODTests
         Assert.Empty(Site.Sql("cargo", $"SELECT ID FROM HangNhap_GiaoHang WHERE SoPOD = '{pod}'"));
     }
 
-    [Fact(Skip = WaitsForOps)]
+    [Fact]
     public async Task AnInvoicesDeliveryLineIsAddedThenChangedAndExpressInvoicesAreListed()
     {
         var site = await Admin();
@@ -219,7 +215,7 @@ public class ExpressDeliveryPODTests
         await site.Call("QuanLyPOD.aspx/InsertUpdateINVOICEHN", $$$"""{"DataInputInsert":[{"Invoice":"{{{inv}}}","DiaChiGiaoHang":"B","SoBU":"B2","REMARK":"","SoTMS":"T2"}]}""");
         Assert.Equal(new[] { "B B2 T2" }, Site.Sql("cargo", $"SELECT CONCAT(DiaChiGiaoHang, ' ', SoBU, ' ', SoTMS) FROM HangNhap_GiaoHang WHERE INVOICE = '{inv}'"));
     }
-    [Fact(Skip = WaitsForImport)]
+    [Fact]
     public async Task AHawbOfTheImportBoardIsPutOnAnExpressPlanWithItsPic()
     {
         var site = await Admin();
@@ -230,7 +226,7 @@ public class ExpressDeliveryPODTests
         Assert.Equal("Ms P", arrival.Single(a => a.GetProperty("HawbArrivalNotice").GetString() == hawb).GetProperty("PIC").GetString());
         Assert.Matches("^KH[0-9]{9}$", Site.Sql("cargo", $"SELECT MaTheoDoi FROM KeHoach_CPN WHERE HAWB = '{hawb}'").Single());
     }
-    [Fact(Skip = WaitsForImportTables)]
+    [Fact]
     public async Task ImportInvoicesToDeliverAreFoundByReceiverSupplierAddressDayAndHour()
     {
         var site = await Admin();
@@ -240,5 +236,16 @@ public class ExpressDeliveryPODTests
         var found = Assert.Single(D(await site.Call("PODView.aspx/rehangNhapPODTimKiem", $$$"""{"ajaxGet5":{"get1":"09:00","get2":"{{{who}}}","get3":"NCC1","get4":"KCN","get5":"2026-12-14"}}""")).EnumerateArray());
         Assert.Equal($"{inv} 3 r", $"{found.GetProperty("Invoice")} {found.GetProperty("SoKienGiao")} {found.GetProperty("REMARK")}");
         Assert.Empty(D(await site.Call("PODView.aspx/rehangNhapPODTimKiem", $$$"""{"ajaxGet5":{"get1":"10:00","get2":"{{{who}}}","get3":"","get4":"","get5":""}}""")).EnumerateArray());
+    }
+
+    [Fact]
+    public async Task DeliveredInvoicesAreListedWithTheirDeliveredWeight()
+    {
+        var site = await Admin();
+        var inv = "I" + Id();
+        Import(inv);
+        Site.Sql("cargo", $"INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, GW, REMARK, DaGiao) VALUES ('{inv}', 3, '11.5', 'ok', 1)");
+        var row = D(await site.Call("PODView.aspx/rehangNhapPOD", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("Invoice").GetString() == inv);
+        Assert.Equal("11.5 ok", $"{row.GetProperty("TrongLuong1")} {row.GetProperty("REMARK")}");
     }
 }
