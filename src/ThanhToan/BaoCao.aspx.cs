@@ -544,103 +544,11 @@ namespace IXROLIX.ThanhToan
         #endregion
 
         #region Ham dung chung
-        public static DateTime? returnDateTime(string dt, string type)
-        {
-            DateTime? dateTime = null;
-            // 7/23/2014 15:14:25
-            if (dt != "" && dt != "-")
-            {
-                string[] parts = dt.Split(' ')[0].Split('/');
-                string[] times = dt.Split(' ')[1].Split(':');
-                int h = 0;
-                if (type == "dt")
-                {
-                    if (dt.Split(' ').Length < 3)
-                    {
-                        dateTime = new DateTime(int.Parse(parts[2]), int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(times[0]), int.Parse(times[1]), int.Parse(times[2]));
-                    }
-                    else
-                    {
-                        h = int.Parse(times[0]);
-                        if(dt.Split(' ')[2] == "PM"){
-                            if (int.Parse(times[0]) < 12)
-                            {
-                                h = int.Parse(times[0]) + 12;
-                            }
-                        }
-                        dateTime = new DateTime(int.Parse(parts[2]), int.Parse(parts[0]), int.Parse(parts[1]), h, int.Parse(times[1]), int.Parse(times[2]));
-                    }
-                }
-                if (type == "d")
-                {
-                    dateTime = new DateTime(int.Parse(parts[2]), int.Parse(parts[0]), int.Parse(parts[1]));
-                }
-
-                if (dt.Split(' ')[0] == "1/1/1900")
-                {
-                    dateTime = null;
-                }
-            }
-
-            return dateTime;
-        }
-        public static string[] returnDateTimeddMMyyyy(string dt)
-        {
-            string[] date = new string[2];
-            
-            // 7/23/2014 15:14:25
-            if (dt != "")
-            {
-                string[] parts = dt.Split(' ')[0].Split('/');
-                string[] times = dt.Split(' ')[1].Split(':');
-                int h = 0;
-                
-                h = int.Parse(times[0]);
-                if (dt.Split(' ')[2] == "PM")
-                {
-                    if (int.Parse(times[0]) < 12)
-                    {
-                        h = int.Parse(times[0]) + 12;
-                    }
-                }
-                date[0] = convert2ChuSo(parts[1]) + "/" + convert2ChuSo(parts[0]) + "/" + convert2ChuSo(parts[2]);
-                date[1] = convert2ChuSo(h.ToString())+":"+ convert2ChuSo(times[1]);
-                
-                if (dt.Split(' ')[0] == "1/1/1900")
-                {
-                    date[0] = "-";
-                    date[1] = "-";
-                }
-            }
-
-            return date;
-        }
-        public static string convert2ChuSo(string string1chu)
-        {
-            if(string1chu.Trim().Length<2){
-                string1chu = "0"+string1chu;
-            }
-            return string1chu;
-        }
-        public static TimeSpan? returnTimeSpan(string dt)
-        {
-            int h = 0;
-            string[] times = dt.Split(' ')[1].Split(':');
-            h = int.Parse(times[0]);
-            if (dt.Split(' ')[2] == "PM")
-            {
-                if (int.Parse(times[0]) < 12)
-                {
-                    h = int.Parse(times[0]) + 12;
-                }
-            }
-            TimeSpan? dateTime = new TimeSpan(h, int.Parse(times[1]), int.Parse(times[2]));
-            if (dt.Split(' ')[0] == "1/1/1900")
-            {
-                dateTime = null;
-            }
-            return dateTime;
-        }
+        // The date helpers are QuanLyPOD's.
+        public static DateTime? returnDateTime(string dt, string type) => QuanLyPOD.returnDateTime(dt, type);
+        public static string[] returnDateTimeddMMyyyy(string dt) => QuanLyPOD.returnDateTimeddMMyyyy(dt);
+        public static string convert2ChuSo(string string1chu) => QuanLyPOD.convert2ChuSo(string1chu);
+        public static TimeSpan? returnTimeSpan(string dt) => QuanLyPOD.returnTimeSpan(dt);
         public static decimal AlwayRoundUp(decimal value)
         {
             return Math.Ceiling(value);
