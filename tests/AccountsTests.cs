@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -8,22 +9,13 @@ public class AccountsTests
 {
     static string U() => Guid.NewGuid().ToString("N")[..10];
 
-    static async Task<Site> Admin()
-    {
-        var s = new Site();
-        await s.LogIn();
-        return s;
-    }
-
-    static JsonElement D(string answer) => JsonDocument.Parse(answer).RootElement.GetProperty("d");
-
     static JsonElement Find(JsonElement list, string field, string value) =>
         list.EnumerateArray().FirstOrDefault(e => e.GetProperty(field).GetString() == value);
 
     [Fact]
     public async Task AdminCreatesChangesAndDeletesAnAccount()
     {
-        var s = await Admin();
+        var s = await LoggedInAdmin();
         Assert.Contains("Quản lý tài khoản", await s.Get("Admin/QuanLyTaiKhoan.aspx"));
         string u = "t" + U(), nv = Id("HR", $"INSERT INTO HoSoNhanSu (MaNhanVien, HoTen, TenPhong) VALUES ('{u}', 'NV {u}', 'IT')", $"SELECT Id FROM HoSoNhanSu WHERE MaNhanVien = '{u}'");
         var staff = D(await s.Call("Admin/QuanLyTaiKhoan.aspx/ReDanhSachHoSoNhanSuView", "{\"ajaxGet\":{\"get\":\"\"}}"));
@@ -52,7 +44,7 @@ public class AccountsTests
     [Fact]
     public async Task ANewAccountNeedsAPasswordAndANameAndDuplicatesAreRefused()
     {
-        var s = await Admin();
+        var s = await LoggedInAdmin();
         string u = "t" + U();
         await s.Call("Admin/QuanLyTaiKhoan.aspx/IUTaiKhoan", Account("", u, "", "x", "1", ""));
         await s.Call("Admin/QuanLyTaiKhoan.aspx/IUTaiKhoan", Account("", "", "pw", "x", "1", ""));
@@ -79,7 +71,7 @@ public class AccountsTests
     [Fact]
     public async Task AdminListsTheGroups()
     {
-        var s = await Admin();
+        var s = await LoggedInAdmin();
         Assert.Contains("Quản lý nhóm tài khoản", await s.Get("Admin/QuanLyNhomTaiKhoan.aspx"));
         string u = "G" + U();
         Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (MaNhom, TenNhom, DienGiai, NhomCha, ThemTaiKhoan, ThuTu) VALUES ('{u}', 'Nhóm {u}', 'dg', '1', '1', 5)");
@@ -91,7 +83,7 @@ public class AccountsTests
     [Fact]
     public async Task AdminSetsThePermissionsOfAnAccountAndOfAGroup()
     {
-        var s = await Admin();
+        var s = await LoggedInAdmin();
         Assert.Contains("Quản lý phân quyền", await s.Get("Admin/QuanLyPhanQuyen.aspx"));
         string u = U(), acc = Id("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau) VALUES ('t{u}', 'x')", $"SELECT Id FROM TaiKhoan WHERE TaiKhoan = 't{u}'"),
                grp = Id("CARGO", $"INSERT INTO TaiKhoan_Nhom (MaNhom) VALUES ('G{u}')", $"SELECT Id FROM TaiKhoan_Nhom WHERE MaNhom = 'G{u}'");
@@ -135,7 +127,7 @@ public class AccountsTests
         Sql("HR", $"INSERT INTO QuanLyThongBao (TieuDe) VALUES ('Tin {u}')");
         Sql("ChamCong", $"INSERT INTO LichLamViec VALUES ({nv}, '08:00'); INSERT INTO TrangThaiNhanVien (NVID, Ngay, GioVao, TrangThai, DiaDiem) VALUES " +
             $"({nv}, '2031-05-02', '08:20', 'Working', 'VSIP'), ({nv}, '2031-05-03', '07:55', 'Working', 'VSIP'), ({nv}, '2031-06-04', '09:00', 'Working', 'VSIP')");
-        var s = await Admin();
+        var s = await LoggedInAdmin();
 
         var page = await s.Get("QuanLyLichLamViec.aspx?Thang=5&Nam=2031&Ngay=0");
         Assert.Contains("THÁNG 5 NĂM 2031", page);
@@ -171,7 +163,7 @@ public class AccountsTests
     [Fact]
     public async Task SmallPagesOpen()
     {
-        var s = await Admin();
+        var s = await LoggedInAdmin();
         Assert.Contains("127.0.0.1", await s.Get("IP.aspx"));
         Assert.Contains("btnDownloadKeHoachKH", await s.Get("KHMK.aspx"));
         await s.Post(new() { ["ctl00$MainContent$btnDownloadKeHoachKH"] = "x" });

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.IO.Compression;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -9,15 +10,6 @@ public class BillingTests
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
 
     static string Id() => Guid.NewGuid().ToString("N")[..8];
-
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
 
     static string S(JsonElement e, string name) => e.GetProperty(name).ToString();
 
@@ -51,7 +43,7 @@ public class BillingTests
     [Fact]
     public async Task PagesOpenFromTheMenuForTheAdministrator()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         foreach (var page in new[] { "ThanhToan/ThanhToan.aspx", "ThanhToan/KhachHangDoiTac.aspx", "QuanLyChiHo.aspx", "QuanLyChiHoNCC.aspx",
                      "BillingvsUpdate.aspx", "TracuuCongno_B.aspx", "BaoCao/TongHop.aspx", "BaoCaoOther.aspx",
                      "TruyVanInvoice.aspx", "TruyVanPO.aspx" })
@@ -79,7 +71,7 @@ public class BillingTests
     [Fact]
     public async Task CustomersAndPartnersAreAddedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var id = await Customer(site, "DT");
         var ten = "DT" + Id();
         await site.Call("ThanhToan/KhachHangDoiTac.aspx/SaveKHDT", $$$"""{"ajaxGet6":{"get1":"{{{id}}}","get2":"{{{ten}}}","get3":"DT","get4":"Cty moi","get5":"08","get6":"HP"}}""");
@@ -95,7 +87,7 @@ public class BillingTests
     [Fact]
     public async Task BillingRecordsAreAddedChangedFinishedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kh = await Customer(site);
         var nam = Random.Shared.Next(3000, 9000);
         Assert.Equal("Đã thêm mới thành công!", D(await Update(site, "i", Record("", kh, "EXP", 3, nam, "1000"))).GetString());
@@ -114,7 +106,7 @@ public class BillingTests
     [Fact]
     public async Task DebtsCountUnpaidRecordsAndStatisticsCompareWithTheYearBefore()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kh = await Customer(site);
         var ten = Site.Sql("cargo", $"SELECT Ten FROM ThanhToan_KHDT WHERE Id = {kh}").Single();
         var nam = Random.Shared.Next(3000, 9000);
@@ -139,7 +131,7 @@ public class BillingTests
     [Fact]
     public async Task ExcelRowsAreSavedForTheCustomerNamed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kh = await Customer(site);
         var ten = Site.Sql("cargo", $"SELECT Ten FROM ThanhToan_KHDT WHERE Id = {kh}").Single();
         await site.Call("ThanhToan/ThanhToan.aspx/DataInput", $$$"""{"dataInput":{"items":[{"khachhang":"{{{ten}}}","loaihinh":"IMP","thang":"4","nam":"2026","ky":"1","ngaybdky":"2026-04-01","ngayktky":"2026-04-30","sanluong":"5","giatri":"500","ngaygioguibangke":"","nguoiguibangke":"","ngaygioxnbangke":"","nguoixnbangke":"","ngaychuyenketoan":"","nguoichuyenketoan":"","sohd":"HD9","ngayxuathd":"","nguoixuathd":"","ngaychuyenhd":"","nguoichuyenhd":"","ngaythanhtoan":"","nguoithanhtoan":"","ghichu":"","loaithanhtoan":"DT","soSO":"SO9"}]}}""");
@@ -149,7 +141,7 @@ public class BillingTests
     [Fact]
     public async Task AttachmentsOfARecordAreListedAndTheMarkGoesWithTheLastOne()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kh = await Customer(site);
         await Update(site, "i", Record("", kh, "EXP", 1, 2026, "1"));
         var id = Site.Sql("cargo", $"SELECT id FROM ThanhToan WHERE makh = {kh}").Single();
@@ -174,7 +166,7 @@ public class BillingTests
     [Fact]
     public async Task AdvancePaymentsAreAddedChangedApprovedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (kh, awb) = ("C" + Id(), "A" + Id());
         var id = D(await site.Call("QuanLyChiHo.aspx/InsertUpdateChiHo", $$$"""{"chiHo":{{{ChiHo("", awb, kh)}}}}""")).GetString();
         Assert.Equal(id, D(await site.Call("QuanLyChiHo.aspx/InsertUpdateChiHo", $$$"""{"chiHo":{{{ChiHo(id, awb, kh).Replace("\"ThanhTien\":\"110\"", "\"ThanhTien\":\"120\"")}}}}""")).GetString());
@@ -197,7 +189,7 @@ public class BillingTests
     [Fact]
     public async Task InvoicesOfAdvancePaymentsAreListedDeletedAndDownloadedAsOneZip()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (awb1, awb2) = ("A" + Id(), "A" + Id());
         var id1 = D(await site.Call("QuanLyChiHo.aspx/InsertUpdateChiHo", $$$"""{"chiHo":{{{ChiHo("", awb1, "K")}}}}""")).GetString();
         var id2 = D(await site.Call("QuanLyChiHo.aspx/InsertUpdateChiHo", $$$"""{"chiHo":{{{ChiHo("", awb2, "K")}}}}""")).GetString();
@@ -225,7 +217,7 @@ public class BillingTests
     [Fact]
     public async Task SuppliersAreAddedChangedFoundByInvoiceAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (ncc, hd) = ("N" + Id(), "HD" + Id());
         Assert.Equal("0", D(await site.Call("QuanLyChiHoNCC.aspx/checkNCC", $$$"""{"ajaxGet":{"get":"{{{ncc}}}"}}""")).GetString());
         var body = $$$"""{"Id":"","NCC":"{{{ncc}}}","TenCty":"Cty","SoTK":"123","NganHang":"VCB","NguoiHuongThu":"A","KiHieuHoaDon1":"K1","KiHieuHoaDon2":"K2"}""";
@@ -250,7 +242,7 @@ public class BillingTests
     [Fact]
     public async Task POsShowTheirHAWBs()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (p1, p2, p3) = ("P" + Id(), "P" + Id(), "P" + Id());
         Site.Sql("cargo", $"INSERT INTO PO_HAWB (PO, HAWB, TaiTrong, MaGiaoHang) VALUES ('{p1}', 'H1', '5T', 'G1'), ('{p2}', 'H2', '2T', 'G2'), ('{p3}', 'H3', '1T', 'G3')");
         var rows = D(await site.Call("TruyVanPO.aspx/LoadTruyVan", $$$"""{"ajaxGet2":{"get1":"0","get2":"{{{p1}}}<**>{{{p3}}}"}}"""));
@@ -260,7 +252,7 @@ public class BillingTests
     [Fact]
     public async Task InvoicesShowTheirPalletsWithVolumeAndTotals()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (i1, i2) = ("A" + Id(), "B" + Id());
         Site.Sql("cargo", $"""
             INSERT INTO DNN_Pallet (invoice_no, model, pallet_id, gw, dim, NgayTao, fwd, NgayGioCanXong) VALUES
@@ -276,7 +268,7 @@ public class BillingTests
     [Fact]
     public async Task ExportsAreListedByStage()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (m1, m2, m3) = ("E" + Id(), "E" + Id(), "E" + Id());
         Site.Sql("cargo", $"""
             INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, warehouse, dest, TrangThai, DuyetCoDOC) VALUES
@@ -299,7 +291,7 @@ public class BillingTests
     [Fact]
     public async Task TheSummaryShowsTheYear()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var nam = Random.Shared.Next(3000, 9000);
         var kh = await Customer(site);
         Site.Sql("cargo", $"""
@@ -328,7 +320,7 @@ public class BillingTests
     [Fact]
     public async Task CustomerStatementsAreWrittenToTheFileServer()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (mawb, name) = ("738-" + Id(), "DR" + Id());
         Site.Sql("cargo", $"""
             DELETE FROM HangXuat_HAWB WHERE FWD = 'DRAVARIO' AND NgayLamSLI BETWEEN '1990-05-01' AND '1990-05-31';
@@ -360,7 +352,7 @@ public class BillingTests
     [Fact]
     public async Task TheERPExportWritesOneFilePerHAWB()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Site.Sql("cargo", """
             DELETE FROM ThanhToan WHERE id = 806;
             INSERT INTO ThanhToan (id, makh, loaihinh, thang, nam, giatri, giatrisauthue, sohoadon, ngay_phathanh) VALUES (806, NULL, 'EXP', 2, 2018, 1000, 1100, 'HD806', '2018-02-20');
@@ -402,7 +394,7 @@ public class BillingTests
     [Fact]
     public async Task PantosMawbsAreListedForTheirGroupsAndClosed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = "P" + Id();
         Site.Sql("cargo", $"INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, FLIGHTNO, VISIBLE) VALUES ('MD', 'C1', 'PL1', '{mawb}', 'H1', 'VN9', 1), ('MD', 'C2', 'PL2', '{mawb}', 'H2', 'VN9', 1)");
         var list = D(await site.Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}"""))[0];

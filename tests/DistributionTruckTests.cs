@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -6,19 +7,10 @@ public class DistributionTruckTests
 {
     static string Id() => Guid.NewGuid().ToString("N")[..8];
 
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
-
     [Fact]
     public async Task PagesOpenFromTheMenuForTheAdministrator()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         foreach (var page in new[] { "Distribution/Customers.aspx", "Distribution/Products.aspx", "Distribution/Route.aspx",
                      "Distribution/DeliveryOrders.aspx", "QuanLyTruck.aspx", "Truck/GiaBan.aspx", "Truck/GiaMua.aspx",
                      "Truck/QuanLyMaKhachHang.aspx", "Truck/TraCuu.aspx", "Truck/Tuyen.aspx" })
@@ -42,7 +34,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task RoutesAreAddedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var tuyen = "T" + Id();
         await site.Call("Truck/Tuyen.aspx/ThemSuaTuyen", $$$"""{"cTuyen":{"Id":"","Tuyen":"{{{tuyen}}}","Origin":"A","OriginCity":"HN","Destination":"B","DestinationCity":"HP","GhiChu":"first"}}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM Truck_Tuyen WHERE Tuyen = '{tuyen}'").Single();
@@ -58,7 +50,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task CustomerCodesAreAddedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var code = "K" + Id();
         await site.Call("Truck/QuanLyMaKhachHang.aspx/ThemSuaKhachHang", $$$"""{"cKhachHang":{"Id":"","MaKH":"{{{code}}}","TenCongTy":"Cty","DiaChi":"HN","MaSoThue":"1","GhiChu":""}}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM Truck_KhachHang WHERE MaKH = '{code}'").Single();
@@ -71,7 +63,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task BuyingPricesAreAddedChangedDeletedAndLookedUpByRoute()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var tuyen = "T" + Id();
         var city = "City" + Id();
         await site.Call("Truck/Tuyen.aspx/ThemSuaTuyen", $$$"""{"cTuyen":{"Id":"","Tuyen":"{{{tuyen}}}","Origin":"Port","OriginCity":"{{{city}}}","Destination":"Park","DestinationCity":"HP","GhiChu":""}}""");
@@ -109,7 +101,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task CustomersShowTheirOrdersAndVolume()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (_, _, _, _, customer) = MakePlan();
         var row = D(await site.Call("Distribution/Customers.aspx/LoadCustomers", $$$"""{"ajaxGet":{"get":"{{{customer}}}"}}"""))[0];
         Assert.Equal("9", row.GetProperty("QuailityOrder").GetString());
@@ -119,7 +111,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task StockOfAnOrderLineIsSetAndAProductsStockIsEmptied()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (_, _, p1, _, _) = MakePlan();
         var line = D(await site.Call("Distribution/Products.aspx/LoadDOByProductId", $$$"""{"ajaxGet":{"get":"{{{p1}}}"}}"""))[0];
         var id = line.GetProperty("Id").GetString();
@@ -133,7 +125,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task DeliveryPlansAreListedShownAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (plan, order, _, _, _) = MakePlan();
         var day = plan[..10];
         Assert.Contains($"\"PlanDateTime\":\"{plan}\"", await site.Call("Distribution/DeliveryOrders.aspx/LoadKeHoachGiaoHang", $$$"""{"ajaxGet2":{"get1":"{{{day}}}","get2":"{{{day}}}"}}"""));
@@ -146,7 +138,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task OrdersAreRoutedGivenATruckReceivedAndDelivered()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (_, order, _, _, _) = MakePlan();
         var (big, small) = ("B" + Id(), "S" + Id());
         await site.Call("Distribution/Route.aspx/SaveUpdateRoute", $$$"""{"listUpdateRoute":[{"OrderNo":"{{{order}}}","PoNo":"PO","BigRoute":"{{{big}}}","SmallRoute":"{{{small}}}"}]}""");
@@ -169,7 +161,7 @@ public class DistributionTruckTests
     [Fact]
     public async Task APlanUploadedAsExcelBecomesDeliveryOrdersAndUnroutedOrdersGoToAnAutoRouteFile()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (sub, plan) = ("s" + Id(), $"2025-{Random.Shared.Next(1, 12):00}-{Random.Shared.Next(1, 28):00} 08:00");
         var form = new MultipartFormDataContent
         {

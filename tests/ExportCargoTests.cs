@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Net.Sockets;
 using System.Text.Json;
 
@@ -10,27 +11,18 @@ public class ExportCargoTests
     static string NewMawb() => "999" + Rnd.Next(10000000, 99999999);
     static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
 
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
-
     static void AddMawb(string mawb, string fwd, int trangThai = 0, string warehouse = "BN", int pcs = 10, string gw = "120.5")
         => Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, KhachHang, warehouse, dest, exportDateTime, numberPlate, TrangThai) VALUES ('{mawb}', {pcs}, {gw}, 'CX767', NOW(), '{fwd}', 'KH{fwd}', '{warehouse}', 'HKG', NOW(), '29C12345', {trangThai})");
 
     static void AddPiece(string mawb, string hawb, string dnn, string dim, int pcs, int kg, string vitri)
         => Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoHAWB, SoDNN, KichThuoc, SoKien, TrongLuong, ViTri, FWD, NgayNhap, GioNhap, MaKho) VALUES ('{mawb}', '{hawb}', '{dnn}', '{dim}', {pcs}, {kg}, '{vitri}', 'AGI', CURDATE(), '08:00', 'BN')");
 
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
     static IEnumerable<string> Field(JsonElement list, string field) => list.EnumerateArray().Select(x => x.GetProperty(field).GetString());
 
     [Fact]
     public async Task ExportBoardListsMawbsByStatusAndMovesThem()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb();
         AddMawb(mawb, "AGI");
         await site.Get("QuanLyHangXuat.aspx");
@@ -48,7 +40,7 @@ public class ExportCargoTests
     [Fact]
     public async Task DocumentChecksAreSetAndClearedWithWhoDidThem()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb();
         AddMawb(mawb, "AGI", 2);
         await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"check\"}}}}");
@@ -65,7 +57,7 @@ public class ExportCargoTests
     [Fact]
     public async Task AirlinePrefixesAreAddedListedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string name = NewCode();
         await site.Call("QuanLyHangXuat.aspx/InputChuyenBay", $"{{\"airlineAWWB\":{{\"items\":[{{\"DauAWB\":\"998\",\"AirlinesName\":\"{name}\",\"IATADesignator\":\"ZZ\",\"ICAODesignator\":\"ZZZ\",\"_CountryTerritory\":\"VN\"}}]}}}}");
         var row = D(await site.Call("QuanLyHangXuat.aspx/reAirlineAwb", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray().Single(x => x.GetProperty("AirlinesName").GetString() == name);
@@ -78,7 +70,7 @@ public class ExportCargoTests
     [Fact]
     public async Task HawbsAreBookedOnAMawbAndShownOnItsLabels()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string prefix = Enumerable.Range(100, 800).Select(x => x.ToString()).Except(Site.Sql("CARGO", "SELECT DauAWB FROM Airline_AWB")).First();
         string mawb = prefix + Rnd.Next(10000000, 99999999), hawb = NewCode(), airline = NewCode();
         Site.Sql("CARGO", $"INSERT INTO Airline_AWB (DauAWB, AirlinesName, IATADesignator) VALUES ('{prefix}', '{airline}', 'Z7')");
@@ -97,7 +89,7 @@ public class ExportCargoTests
     [Fact]
     public async Task DhlLabelsGoToThePrinterOnePerPiece()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, DestHAWB, DestMAWB, FWD) VALUES ('{mawb}', '{hawb}', 2, 'LAX', 'LAX', 'AGI')");
         var printer = new TcpListener(System.Net.IPAddress.Loopback, 9100);
@@ -123,7 +115,7 @@ public class ExportCargoTests
     [Fact]
     public async Task DimensionsAreLookedUpByMawbAndHawb()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), h1 = NewCode(), h2 = NewCode();
         AddPiece(mawb, h1, "", "100x50x40", 2, 30, "A1");
         AddPiece(mawb, h2, "", "60x40x30", 1, 12, "A2");
@@ -167,7 +159,7 @@ public class ExportCargoTests
     [Fact]
     public async Task ExportReportListsWhatLeftForOneForwarder()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 6);
         string today = DateTime.Today.ToString("yyyy-MM-dd");
@@ -180,7 +172,7 @@ public class ExportCargoTests
     [Fact]
     public async Task ExportStatisticsCountTodaysExports()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 6, "BN", 7, "70");
         string today = DateTime.Today.ToString("yyyy-MM-dd");
@@ -199,7 +191,7 @@ public class ExportCargoTests
     [Fact]
     public async Task WarehouseChecksCountPiecesWithoutOrWithSeveralLocations()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), dnn = NewCode();
         int before = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiViTri", "{}")).GetProperty("saiVT").GetString());
         int khacBefore = int.Parse(D(await site.Call("QuanLyHangXuat.aspx/getSaiSoKien", "{}")).GetProperty("dnnkhacvitri").GetString());
@@ -215,7 +207,7 @@ public class ExportCargoTests
     [Fact]
     public async Task WarehousePlanListsPiecesOfOneForwarder()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), dnn = NewCode();
         AddPiece(mawb, "H1", dnn, "10x10x10", 1, 1, "C1");
         Site.Sql("CARGO", $"UPDATE CanDim SET FWD = '{dnn}' WHERE SoDNN = '{dnn}'");
@@ -227,7 +219,7 @@ public class ExportCargoTests
     [Fact]
     public async Task InvoiceImagesListTheirMawbs()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb();
         AddMawb(mawb, "AGI", 6);
         Site.Sql("CARGO", $"INSERT INTO HangXuat_IMG (MAWB, Loai) VALUES ('{mawb}', 'HOADON')");
@@ -239,7 +231,7 @@ public class ExportCargoTests
     [Fact]
     public async Task SupervisionReportShowsTheRangeChosenOnThePage()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 6);
         await site.Get("XuatBaoCao.aspx");
@@ -265,7 +257,7 @@ public class ExportCargoTests
     [Fact]
     public async Task StatusBoardShowsMawbsByStatusAndOpensTheVolumeReport()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 5);
         int Working(string page) => int.Parse(System.Text.RegularExpressions.Regex.Match(page, "VSIP:&nbsp; </span><span[^>]*>(\\d+)</span>").Groups[1].Value);
@@ -286,7 +278,7 @@ public class ExportCargoTests
     [Fact]
     public async Task TransportPlanButtonsOpenTheMawbsEntryAndManifest()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = "000" + Rnd.Next(10000000, 99999999), hawb = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{hawb}', 1, 'AGI')");
         string row = Site.Sql("CARGO", $"SELECT COUNT(*) FROM (SELECT DISTINCT MAWB, FWD FROM HangXuat_KeHoach WHERE MAWB < '{mawb}') x").Single();
@@ -303,7 +295,7 @@ public class ExportCargoTests
     [Fact]
     public async Task StatusBoardNoticesAndMistakesAreListed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string note = NewCode(), loi = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangXuat_ThongBao (NoiDung, Loai) VALUES ('{note}', 'noti'), ('{loi}', 'loi')");
         var list = D(await site.Call("TrangThaiHangXuat.aspx/getNoti", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}")).EnumerateArray().ToList();
@@ -314,7 +306,7 @@ public class ExportCargoTests
     [Fact]
     public async Task HandoverOfGoodsAndDocumentsIsSavedThenChanged()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb();
         await site.Get("TrangThaiHangXuat.aspx");
         await site.Post(new() { [Name(site, "txtMAWB")] = mawb, [Name(site, "ckbDaGiaoHang")] = "on", [Name(site, "txtNgayGiaoHang")] = "13/12/2026", [Name(site, "txtGioGiaoHang")] = "09:30", [Name(site, "ckbDaGiaoDOC")] = "on", [Name(site, "txtNgayGiaoDOC")] = "14/12/2026", [Name(site, "txtGioGiaoDOC")] = "11:00", [Name(site, "btncapnhat")] = "Cập nhật" });
@@ -328,7 +320,7 @@ public class ExportCargoTests
     [Fact]
     public async Task MawbLookUpFillsItsDetailsAndPieces()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
         AddMawb(mawb, "AGI", 3);
         AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "D4");
@@ -345,7 +337,7 @@ public class ExportCargoTests
     [Fact]
     public async Task ExportChartShowsTheChosenDays()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         AddMawb(NewMawb(), "AGI", 6, "BN", 3, "33");
         var page = await site.Get("DoThiXuatHang.aspx");
         string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
@@ -360,7 +352,7 @@ public class ExportCargoTests
     [Fact]
     public async Task AsgExportReportListsWarehouses()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string fwd = NewCode(), mawb = NewMawb();
         AddMawb(mawb, fwd, 6, "HP");
         string today = DateTime.Today.ToString("yyyy-MM-dd");
@@ -380,7 +372,7 @@ public class ExportCargoTests
     [Fact]
     public async Task BookingFilesAreWrittenToTheFileServerFromTheTemplate()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
         AddMawb(mawb, "AGI", 2);
         AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E1");
@@ -398,7 +390,7 @@ public class ExportCargoTests
     [Fact]
     public async Task DimensionSheetGetsTheChargeableWeight()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode(), file = NewCode();
         AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E2");
         await site.Get("XemCanDim.aspx");
@@ -411,7 +403,7 @@ public class ExportCargoTests
     [Fact]
     public async Task InvoiceImagesOfAMawbAreListedFromTheFileServer()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb();
         Directory.CreateDirectory(Path.Combine(FtpDir, "HoaDon", mawb));
         File.WriteAllText(Path.Combine(FtpDir, "HoaDon", mawb, "hoadon1.jpg"), "12345");
@@ -424,7 +416,7 @@ public class ExportCargoTests
     [Fact]
     public async Task ReportsSumByWarehouseAndMeasureTimesAgainstCutOffs()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), kho = NewCode(), fwd = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, pcs, gw, fwd, warehouse, dest, sliDateTime, cute, exportDateTime, cutot, TrangThai) VALUES ('{mawb}', 4, 44.5, '{fwd}', '{kho}', 'NRT', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 930 MINUTE, 6)");
         string day = DateTime.Today.ToString("yyyy/MM/dd");
@@ -453,7 +445,7 @@ public class ExportCargoTests
     [Fact]
     public async Task ImportReportsShowDeliveryTimesAndWeightPerForwarder()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode(), fwd = NewCode();
         // Flown yesterday 06:00, in the warehouse 09:00, out today 01:00, delivering 02:00, asked for 04:00, delivered 04:30.
         Site.Sql("CARGO", "INSERT INTO HangNhap (MAWB, HAWB, GM, SoCanThuc, SoKienThuc, ChuyenBayTT, NgayGioBayTT, NgayGioNhanTB, FWDS, NgayGioXeVe, NgayGioXuat, NgayGioGiao, NgayGioGiaoXong, NgayGioYeuCauTraHang, GetOutJalvevia, Invoice) " +
@@ -479,7 +471,7 @@ public class ExportCargoTests
     [Fact]
     public async Task FlightStorageDestinationAndJalveviaReports()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string flt = NewCode(), mawb = NewMawb(), dest = NewCode()[..8], dnn = NewCode();
         Site.Sql("CARGO", "INSERT INTO HangXuat (mawb, pcs, gw, flightNo, flightDateTime, fwd, dest, sliDateTime, exportDateTime, cutot, cute, GetOutJalvevia, TrangThai) " +
             $"VALUES ('{mawb}', 3, 30, '{flt}', NOW(), 'JALVEVIA', '{dest}', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 10 HOUR, CURDATE() + INTERVAL 14 HOUR, CURDATE() + INTERVAL 9 HOUR, CURDATE() + INTERVAL 11 HOUR, 6)");
@@ -506,7 +498,7 @@ public class ExportCargoTests
     [Fact]
     public async Task TruckingReportTotalsEachDayAndExpiryReportTotalsEachDate()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string truck = NewCode(), item = NewCode(), hsd = $"2{Rnd.Next(100, 999)}-01-01";
         Site.Sql("CARGO", "INSERT INTO ChiTietVanTai (Ngay, BienKiemSoat_ThucTe, SoKien, TrongLuong, KhachHang, NgayGioDenDiemDong, NgayGioRoiDiemDong, NhanVien) " +
             $"VALUES (CURDATE(), '{truck}', '3', '30.5', 'AGI', CURDATE() + INTERVAL 8 HOUR, CURDATE() + INTERVAL 555 MINUTE, 'NV{truck}')");

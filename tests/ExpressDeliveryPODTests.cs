@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -5,15 +6,6 @@ namespace IXROLIX.Tests;
 public class ExpressDeliveryPODTests
 {
     static string Id() => Guid.NewGuid().ToString("N")[..8];
-
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
 
     static string Cpn(string id, string hawb, string extra = "") =>
         $$$"""{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","PCS":"2","GW":"10","CBM":"0.1","SoTMS":"T1","SoInvoice":"I1","NCC":"N","NgayGioYeuCauTraHang":"2026-12-13 10:00","PIC":"p","KhoCPN":"k","CDNo":"cd","BU":"bu","KhoGiaoHang":"kg","FWD":"f","BKSXe":"29C","TenLaiXe":"A","SDT":"09","CCCD":"c","TaiTrong":"2T","SoSeal":"S","NgayGioThucTe":"","GhiChu":"g","NgayGioThongBao":"2026-12-13 09:00"{{{extra}}}}""";
@@ -39,7 +31,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task PagesOpenFromTheMenuForTheAdministrator()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         foreach (var page in new[] { "ChuyenPhatNhanh_V2.aspx", "CPNView.aspx", "QuanLyChuyenXeCPN.aspx", "PODView.aspx",
                      "QuanLyGiaoNhanDOC.aspx", "QueryListFFM.aspx", "AWBView.aspx" })
         {
@@ -51,7 +43,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task AnExpressPlanIsAddedChangedPutOnATripMadeReadyAndApproved()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Assert.StartsWith("CPN" + DateTime.Now.ToString("yyMMdd"), D(await site.Call("ChuyenPhatNhanh_V2.aspx/showMatheoDoi", """{"ajaxGet":{"get":""}}""")).GetString());
         var hawb = "H" + Id();
         await site.Call("ChuyenPhatNhanh_V2.aspx/InsertUpdateCPN", $$$"""{"keHoachCPNs":[{{{Cpn("", hawb)}}}]}""");
@@ -81,7 +73,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task ATripIsListedItsRowsChangedAndUndone()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (id, hawb, trip) = await PlanOnATrip(site);
         var t = D(await site.Call("QuanLyChuyenXeCPN.aspx/reChuyenXe", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("MaTheoDoi").GetString() == trip);
         Assert.Equal("29C DD Quản trị hệ thống", $"{t.GetProperty("BKSXe")} {t.GetProperty("DonDieuPhoi")} {t.GetProperty("FullName2")}");
@@ -100,7 +92,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task PODTrucksAreAddedChangedFoundByPlateAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var plate = "P" + Id();
         await site.Call("PODView.aspx/insertTruckPOD", $$$"""{"ajaxGet6":{"get1":"{{{plate}}}","get2":"Driver","get3":"09","get4":"","get5":"ID1","get6":"5T"}}""");
         var id = D(await site.Call("PODView.aspx/reTruckPOD", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("BienSoXe").GetString() == plate).GetProperty("ID").GetString();
@@ -114,7 +106,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task DocumentsOfAMawbAreHandedFromVsipToATruckToNbaAndToTheAirline()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (m1, m2, plate) = ("M" + Id(), "M" + Id(), "X" + Id());
         await site.Call("QuanLyGiaoNhanDOC.aspx/IUGiaoDocVsip", $$$"""{"iUGiaoDOCs":[{"Mawb":"{{{m1}}}","ThoiGianNhanDocVsip":"2026-12-13 08:00"},{"Mawb":"{{{m2}}}","ThoiGianNhanDocVsip":"2026-12-13 08:05"}]}""");
         await site.Call("QuanLyGiaoNhanDOC.aspx/IUVSIPGiaoXe", $$$"""{"iUGiaoDOCs":[{"Mawb":"{{{m1}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"},{"Mawb":"{{{m2}}}","BKSXeGiaoDOC":"{{{plate}}}","ThoiGianXeGiaoDOC":"2026-12-13 09:00","ThongTinTheoXe":"trip 1"}]}""");
@@ -135,7 +127,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task FilesOfTheDocumentsAreListedAndDeletedOnlyUnderTheDocFolder()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = "M" + Id();
         var dir = Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR"), "DOC", mawb);
         Directory.CreateDirectory(dir);
@@ -163,7 +155,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task WarehousesOfThePODAreAddedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var address = "KCN " + Id();
         await site.Call("QuanLyPOD.aspx/InsertUpdateThongTinKho", $$$"""{"item":{"Id":"","DiaChiGiaoHang":"{{{address}}}","NguoiNhan":"B","SDT":"09","SoBU":"BU1","ThoiGianNhanHang":"8-17h"}}""");
         var id = D(await site.Call("QuanLyPOD.aspx/reThongTinKho", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(k => k.GetProperty("DiaChiGiaoHang").GetString() == address).GetProperty("Id").GetString();
@@ -176,7 +168,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task ImportInvoicesArePutOnAPODChangedPrintedReportedAndTheirPODDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (inv1, inv2) = ("I" + Id(), "I" + Id());
         var hawb = Import(inv1);
         Import(inv2);
@@ -207,7 +199,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task AnInvoicesDeliveryLineIsAddedThenChangedAndExpressInvoicesAreListed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (inv, cpn) = ("I" + Id(), "C" + Id());
         Site.Sql("cargo", $"INSERT INTO HN_ChuyenPhatNhanh (HAWB, SoInvoice) VALUES ('H{cpn}', '{cpn}')");
         Assert.Contains($"\"Invoice\":\"{cpn}\"", await site.Call("QuanLyPOD.aspx/reInvoiveHN", """{"ajaxGet":{"get":""}}"""));
@@ -218,7 +210,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task AHawbOfTheImportBoardIsPutOnAnExpressPlanWithItsPic()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var hawb = "HC" + Id();
         Site.Sql("cargo", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, CM, TenHang, FWDS, TrangThai, NgayGioNhanTB) VALUES ('222-{hawb[..4]}', '{hawb}', 2, 5.5, 0.1, 'Docs', 'FWDX', 0, NOW())");
         await site.Call("ChuyenPhatNhanhCPN.aspx/InsertKeHoach", $$$"""{"keHoachCPNs":[{"MAWB":"222-{{{hawb[..4]}}}","HAWB":"{{{hawb}}}","SoKienTB":"2","GM":"5.5","CM":"0.1","FWDS":"FWDX","TenHang":"Docs","Invoice":"I","Pic":"Ms P","DO":"D1","SoTMS":"T","CBM":"0.1"}]}""");
@@ -229,7 +221,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task ImportInvoicesToDeliverAreFoundByReceiverSupplierAddressDayAndHour()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var (inv, who) = ("I" + Id(), "Receiver " + Id());
         Import(inv);
         Site.Sql("cargo", $"INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, DiaChiGiaoHang, NguoiNhanHang, SoBU, REMARK) VALUES ('{inv}', 3, 'KCN A', '{who}', 'BU1', 'r')");
@@ -241,7 +233,7 @@ public class ExpressDeliveryPODTests
     [Fact]
     public async Task DeliveredInvoicesAreListedWithTheirDeliveredWeight()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var inv = "I" + Id();
         Import(inv);
         Site.Sql("cargo", $"INSERT INTO HangNhap_GiaoHang (INVOICE, SoKien, GW, REMARK, DaGiao) VALUES ('{inv}', 3, '11.5', 'ok', 1)");

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -6,17 +7,9 @@ namespace IXROLIX.Tests;
 public class ImportBoardTests
 {
     static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
     const string Page = "QuanLyHangNhap.aspx/";
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
     static readonly string MailDir = Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR") ?? "run/mail";
-
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
 
     static void AddImport(string hawb, int trangThai, string more = "", string values = "")
         => Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, FWDS, TrangThai, NgayGioNhanTB{more}) VALUES ('888{Random.Shared.Next(10000000, 99999999)}', '{hawb}', 3, 45.5, 'F{hawb}', {trangThai}, NOW(){values})");
@@ -24,7 +17,7 @@ public class ImportBoardTests
     [Fact]
     public async Task BoardListsEachHawbUnderItsStageWithItsForwarder()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string notice = NewCode(), stock = NewCode();
         AddImport(notice, 0);
         AddImport(stock, 5, ", NgayGioXeVe", ", NOW()");
@@ -57,7 +50,7 @@ public class ImportBoardTests
     [Fact]
     public async Task DeliveryPlanIsMadeChangedAndDelivered()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode(), inv = "INV" + hawb;
         AddImport(hawb, 1, ", Invoice, NgayGioYeuCauTraHang", $", '{inv}', NOW()");
         bool Listed(string json) => D(json).EnumerateArray().Any(x => x.GetProperty("Invoice").GetString() == inv);
@@ -82,7 +75,7 @@ public class ImportBoardTests
     [Fact]
     public async Task CustomsLookUpsListClearedHawbsAndSentMessages()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string cleared = NewCode(), waiting = NewCode();
         AddImport(cleared, 6, ", NgayGioXuat", ", NOW()");
         AddImport(waiting, 5);
@@ -98,7 +91,7 @@ public class ImportBoardTests
     [Fact]
     public async Task IrregularityReportIsSavedReadAndChanged()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode();
         string get = $"{{\"ajaxGet3\":{{\"get1\":\"999\",\"get2\":\"{hawb}\",\"get3\":\"1\"}}}}";
         Assert.Equal("", D(await site.Call(Page + "reBatThuong", get)).GetProperty("Wet").GetString());
@@ -114,7 +107,7 @@ public class ImportBoardTests
     [Fact]
     public async Task LastStockCountShowsWhoCounted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string checker = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangNhap_KiemTon (MAWB, HAWB, SoKien, Checker, NgayKiem) VALUES ('1', 'H', 1, '{checker}', NOW() + INTERVAL 1 DAY)");
         Assert.Equal(checker, D(await site.Call(Page + "loadKiemTon", "{\"ajaxGet\":{\"get\":\"\"}}")).GetString());
@@ -123,7 +116,7 @@ public class ImportBoardTests
     [Fact]
     public async Task TodaysDeliveriesAreMailed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode();
         AddImport(hawb, 1, ", Invoice, NgayGioYeuCauTraHang", $", 'INV{hawb}', NOW()");
         Assert.Equal("ok", D(await site.Call(Page + "SendEmailGTTvsGTV", "{\"ajaxGet\":{\"get\":\"\"}}")).GetString());
@@ -136,7 +129,7 @@ public class ImportBoardTests
     [Fact]
     public async Task CustomsReportIsWrittenFromTheTemplateToTheFileServer()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode(), name = "BC" + hawb;
         AddImport(hawb, 5, ", SoToKhai, NgayGioXeVe, SoKienThuc, SoCanThuc", $", 'TK{hawb}', NOW(), 3, 44");
         string today = DateTime.Now.ToString("yyyy/MM/dd");
@@ -150,7 +143,7 @@ public class ImportBoardTests
     [Fact]
     public async Task InvoiceAttachmentsAreListedFromTheFileServer()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string folder = NewCode();
         Directory.CreateDirectory(Path.Combine(FtpDir, "HoaDonNhap", folder));
         File.WriteAllBytes(Path.Combine(FtpDir, "HoaDonNhap", folder, "hd.pdf"), new byte[1234]);

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -7,15 +8,7 @@ public class ImportCargoTests
 {
     static string NewCode() => "T" + Guid.NewGuid().ToString("N")[..8].ToUpper();
     static string NewMawb() => "888" + Random.Shared.Next(10000000, 99999999);
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
     static string Field(string name) => "ctl00$MainContent$" + name;
-
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
 
     static void AddPiece(string dnn, string kienso, string hawb = "", string vitri = "A1", string fwd = "AGI")
         => Site.Sql("CARGO", $"INSERT INTO CanDim (SoMaWB, SoHAWB, SoDNN, SoShipment, KienSo, KichThuoc, SoKien, TrongLuong, ViTri, FWD, NgayNhap, GioNhap, Model) VALUES ('{NewMawb()}', '{hawb}', '{dnn}', 'S{dnn}', '{kienso}', '120x100x80', 1, 55.5, '{vitri}', '{fwd}', CURDATE(), '08:00', 'M{dnn}')");
@@ -26,7 +19,7 @@ public class ImportCargoTests
     [Fact]
     public async Task ImportStockNotCountedIsListed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode(), counted = NewCode();
         AddImport(hawb);
         AddImport(counted);
@@ -40,7 +33,7 @@ public class ImportCargoTests
     [Fact]
     public async Task XRayCheckIsSavedAndListedForItsDay()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string dnn = NewCode();
         AddPiece(dnn, "007", vitri: "B7");
         await site.Get("KiemSoatHSC.aspx");
@@ -55,7 +48,7 @@ public class ImportCargoTests
     [Fact]
     public async Task AgentPlanIsSavedAndOpenedForEditing()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
         await site.Get("NhapDaiLy.aspx");
         await site.Post(new() { [Field("TextBoxDT")] = $"('{mawb}', '{hawb}', 'DNN{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')", [Field("Button1")] = "Lưu" });
@@ -72,7 +65,7 @@ public class ImportCargoTests
     [Fact]
     public async Task CustomsReportsListGoodsInOutAndInStock()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string stays = NewCode(), left = NewCode();
         AddImport(stays);
         AddImport(left, "NOW() - INTERVAL 1 DAY", "NOW()");
@@ -93,7 +86,7 @@ public class ImportCargoTests
     [Fact]
     public async Task DnnLookUpGivesEachDnnAndEachPiece()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string dnn = NewCode(), other = NewCode();
         AddPiece(dnn, "001", vitri: "C1");
         AddPiece(dnn, "002", vitri: "C2");
@@ -109,7 +102,7 @@ public class ImportCargoTests
     [Fact]
     public async Task HawbLeadsToItsDnn()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string dnn = NewCode(), hawb = NewCode();
         AddPiece(dnn, "001", hawb);
         AddPiece(dnn, "002", hawb);
@@ -121,7 +114,7 @@ public class ImportCargoTests
     [Fact]
     public async Task ForwarderOfAnImportHawbIsChanged()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode();
         AddImport(hawb);
         Assert.Equal("ok", D(await site.Call("UpdateFWD.aspx/UpdateFWDByHawb", $"{{\"ajaxGet2\":{{\"get1\":\"{hawb}\",\"get2\":\"AGI\"}}}}")).GetString());
@@ -154,7 +147,7 @@ public class ImportCargoTests
     [Fact]
     public async Task ImportChartShowsTheWeekByDay()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode();
         AddImport(hawb);
         var page = await site.Get("DoThiNhapHang.aspx");
@@ -168,7 +161,7 @@ public class ImportCargoTests
     [Fact]
     public async Task AsgBoardShowsImportsByStage()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = NewCode();
         Site.Sql("CARGO", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, FWDS, TrangThai) VALUES ('{NewMawb()}', '{hawb}', 6, 70, 'AGI', 6)");
         var page = await site.Get("TrangThaiHangNhapASG.aspx");
@@ -179,7 +172,7 @@ public class ImportCargoTests
     [Fact]
     public async Task DeclarationTimesAreEnteredListedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string dnn = NewCode();
         AddPiece(dnn, "001");
         var page = await site.Get("NhapGTK.aspx");
@@ -243,7 +236,7 @@ public class ImportCargoTests
     [Fact]
     public async Task DnnChecksShowWrongCountsMissingAndSplitLocations()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string split = NewCode(), noPlace = NewCode(), shortDnn = NewCode();
         AddPiece(split, "001", vitri: "A1");
         AddPiece(split, "002", vitri: "B2");

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Text.Json;
 
 namespace IXROLIX.Tests;
@@ -7,19 +8,10 @@ public class OfficeTests
     static string Id() => Guid.NewGuid().ToString("N")[..8];
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR");
 
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
-    static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
-
     [Fact]
     public async Task PagesOpenFromTheirMenus()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         foreach (var page in new[] { "BaoCaoNgay.aspx", "CongViec/BangTin.aspx", "DanhSachVatTu/DanhSachVatTu.aspx",
                      "DanhSachVatTu/DeNghiCapPhat.aspx", "DanhSachVatTu/QuanLyNhapVatTu.aspx", "QuanLyCongVanHQ.aspx",
                      "SDCQLyLoi.aspx", "TrienKhaiVanBan.aspx", "KhaiBaoYTe/Default.aspx", "KhaiBaoYTe/QuanLyKhaiBao.aspx" })
@@ -36,7 +28,7 @@ public class OfficeTests
     [Fact]
     public async Task DailyReportsAreWrittenOnTheUsersForms()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var form = "Form " + Id();
         var formId = Site.Sql("cargo", $"INSERT INTO BaoCaoNgay_MauBaoCao (BoPhan, MauBaoCao, ThuTu) VALUES ('KHO', '{form}', 1); SELECT LAST_INSERT_ID()").Single();
         Site.Sql("cargo", $"INSERT INTO BaoCaoNgay_UserBaoCao (WebUserId, MauBaoCao) VALUES (1, {formId})");
@@ -52,7 +44,7 @@ public class OfficeTests
     [Fact]
     public async Task WorkIsPostedDoneCompletedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var work = "work " + Id();
         await site.Call("CongViec/BangTin.aspx/IUBangTin", $$$"""{"cBangTin":{"Id":"","HoanThanh":"0","NgayBatDau":"2026-11-13 07:00","HanKetThuc":"2026-11-14 17:00","UuTien":"Cao","SuaNoiDung":"1","NoiDung":"{{{work}}}","BoPhan":"KHO","CaNhan":"1","PhanLoai":"Kho"}}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM CongViec_BangTin WHERE NoiDung = '{work}'").Single();
@@ -69,7 +61,7 @@ public class OfficeTests
     [Fact]
     public async Task TheShiftHandOverIsMailedToItsList()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var to = $"shift{Id()}@company.example";
         Site.Sql("cargo", $"UPDATE EmailList SET active = '0' WHERE group_ = 'BanGiaoCa'; INSERT INTO EmailList (email_name, email, type_, group_) VALUES ('Boss', '{to}', 'to', 'BanGiaoCa')");
         await site.Call("CongViec/BangTin.aspx/BanGiaoCa", """{"ajaxGet3":{"get1":"Ngày","get2":"A","get3":"B"}}""");
@@ -80,7 +72,7 @@ public class OfficeTests
     [Fact]
     public async Task SuppliesAreListedReceivedRequestedAndHandedOut()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var code = "VT" + Id();
         await site.Call("DanhSachVatTu/DanhSachVatTu.aspx/insertDanhsachvattu", $$$"""{"dsVattu":{"Id":0,"MaVatTu":"{{{code}}}","TenVatTu":"Paper","DonViTinh":"Ream","SoLuong":"10"}}""");
         var id = Site.Sql("vattu", $"SELECT Id FROM VatTu WHERE MaVatTu = '{code}'").Single();
@@ -105,7 +97,7 @@ public class OfficeTests
     [Fact]
     public async Task ReceiptsOfSuppliesAreChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var id = Site.Sql("vattu", $"INSERT INTO VatTu (MaVatTu, TenVatTu, SoLuong) VALUES ('VT{Id()}', 'Pen', 0); SELECT LAST_INSERT_ID()").Single();
         await site.Call("DanhSachVatTu/QuanLyNhapVatTu.aspx/insertNhapVatTu", $$$"""{"xuatNhapTons":[{"VatTuId":"{{{id}}}","SoLuong":"5","NgayXuatNhapTon":"2026-12-13"}]}""");
         var receipt = Site.Sql("vattu", $"SELECT Id FROM NhapXuatTon WHERE VatTuId = {id}").Single();
@@ -118,7 +110,7 @@ public class OfficeTests
     [Fact]
     public async Task ErrorsAreLoggedWithTheirStaffApprovedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var code = "L" + Id();
         var id = D(await site.Call("SDCQLyLoi.aspx/IUQuanLyLoi", $$$"""{"ImportQLL":{"dsloi":{"Id":"0","MaSo":"{{{code}}}","BoPhan":"KHO","NgayPhatSinh":"2026-10-12 10:00","NoiDung":"Broken box","ViTriPhatSinh":"A","NguyenNhan":"","XuLy":"","CaNhanDonViNhanBaoCao":""},"dsnhanvien":[{"NhanVienId":"1","MaKhachHang":"K","Loai":"A"}]}}""")).GetString();
         await site.Call("SDCQLyLoi.aspx/IUPheDuyet", $$$"""{"PheDuyet":{"Id":"","DanhSachId":"{{{id}}}","PhuongAnXuLy":"Training","LyDo":"","NgayYeuCauXuLyXong":"2026-10-20","KiemTraXacNhan":"","BienPhapTiepTheo":"","NgayKiemTra":"","XacNhanDongSuVu":""}}""");
@@ -134,7 +126,7 @@ public class OfficeTests
     [Fact]
     public async Task TheErrorGuideAndStaffAreListed()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var code = "G" + Id();
         var id = Site.Sql("cargo", $"INSERT INTO QuanLyLoi_DanhMucHuongDan (MaSo, NoiDung) VALUES ('{code}', 'Guide'); SELECT LAST_INSERT_ID()").Single();
         Assert.Contains(code, await site.Call("SDCQLyLoi.aspx/ListDanhMucHuongDan", """{"ajaxGet":{"get":""}}"""));
@@ -145,7 +137,7 @@ public class OfficeTests
     [Fact]
     public async Task DocumentsAreRolledOutWithAttachmentsAndWithdrawn()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Site.Sql("cargo", "INSERT IGNORE INTO Airlines VALUES ('999', 'ZZ', 'Test Air')");
         Assert.Contains("\"ZZ\"", await site.Call("TrienKhaiVanBan.aspx/reHangHangKhong", """{"ajaxGet":{"get":""}}"""));
         var text = "rule " + Id();
@@ -163,7 +155,7 @@ public class OfficeTests
     [Fact]
     public async Task ACustomsLetterIsWrittenAndItsExcelFileMade()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var k = Id();
         await site.Call("QuanLyCongVanHQ.aspx/IUDCongVan", $$$"""{"congVanParam":{"Id":"","CongVan":"Letter {{{k}}}"}}""");
         await site.Call("QuanLyCongVanHQ.aspx/IUDKhachHang", $$$"""{"khachHangParam":{"Id":"","MaKhachHang":"{{{k}}}","KhachHang":"Company {{{k}}}","DiaChi":"Ha Noi"}}""");

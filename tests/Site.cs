@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Text.Json;
 using MySqlConnector;
 
 namespace IXROLIX.Tests;
@@ -50,6 +51,17 @@ public class Site
         var res = await Http.PostAsync(path, new FormUrlEncodedContent(fields));
         return await Follow(res, path);
     }
+
+    /// <summary>A browser logged in as the administrator.</summary>
+    public static async Task<Site> LoggedInAdmin()
+    {
+        var site = new Site();
+        await site.LogIn();
+        return site;
+    }
+
+    /// <summary>The value that a page method answers (its "d").</summary>
+    public static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
 
     public async Task<string> LogIn(string name = Admin, string password = AdminPassword)
     {

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 namespace IXROLIX.Tests;
 
 /// <summary>Timekeeping, payroll and meals: BCC, BangChamCong, NhanVien (BCCwU), ChamCong/*, DVAIPS, QuanLySuatAn, TraCuuLuong.</summary>
@@ -32,17 +33,10 @@ public class TimekeepingTests
         return string.Join(" ", cells.Select(m => m.Groups[1].Value + "=" + (m.Groups[2].Value.Contains("t=\"s\"") ? shared[int.Parse(m.Groups[3].Value)] : m.Groups[3].Value)));
     }
 
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
     [Fact]
     public async Task PagesOpenFromTheChamCongMenu()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var menu = await site.Get("BangChamCong.aspx");
         foreach (var page in new[] { "BCC.aspx", "ChamCong/BangTin.aspx", "ChamCong/BangChamCongLoi.aspx", "ChamCong/DiMuon.aspx",
                      "ChamCong/XuatBangChamCong.aspx", "BKPayrollCalculation.aspx", "TraCuuLuong/Default.aspx", "QuanLySuatAn.aspx", "BCDHTDUAN.aspx" })
@@ -58,7 +52,7 @@ public class TimekeepingTests
     public async Task BccAddsChangesAndDeletesClockingsWithTheirLog()
     {
         var (id, _, _) = Employee();
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("BCC.aspx");
         Assert.Equal("{\"d\":\"ok\"}", await site.Call("BCC.aspx/CapNhatChamCong",
             $"{{\"ajaxGet6\":{{\"get1\":\"1\",\"get2\":\"{id}\",\"get3\":\"\",\"get4\":\"0\",\"get5\":\"2026-11-03 08:00\",\"get6\":\"Quên chấm\"}}}}"));
@@ -87,7 +81,7 @@ public class TimekeepingTests
     {
         var (id, name, _) = Employee();
         Clock(id, ("2026-11-03 08:00", 0), ("2026-11-03 17:00", 1));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var list = await site.Call("BCC.aspx/LoadTrangThaiChamCong", "{\"ajaxGet\":{\"get\":\"\"}}");
         Assert.Matches($"\"NhanVienID\":\"{id}\",\"TenNhanVien\":\"{name}\"[^}}]*\"LoaiChamCongCuoi\":\"1\"", list);
     }
@@ -97,7 +91,7 @@ public class TimekeepingTests
     {
         var user = "u" + Guid.NewGuid().ToString("N")[..10];
         Site.Sql("CARGO", $"INSERT INTO KPI_NoiBai (UserName, Ngay, HX_MAWB_TaiLieu, MAWB_HangDG) VALUES ('{user}', '2026-11-02', 3, 1), ('{user}', '2026-11-30', 4, 0), ('{user}', '2026-12-01', 50, 0)");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kpi = await site.Call("BCC.aspx/kPINoiBais", "{\"ajaxGet3\":{\"get1\":\"\",\"get2\":\"11\",\"get3\":\"2026\"}}");
         Assert.Matches($"\"UserName\":\"{user}\",\"HoTen\":\"\",\"HX_MAWB_TaiLieu\":\"7\"[^}}]*\"MAWB_HangDG\":\"1\"", kpi);
     }
@@ -107,7 +101,7 @@ public class TimekeepingTests
     {
         var (id, name, _) = Employee();
         Clock(id, ("2026-10-05 08:00", 0), ("2026-10-05 23:00", 1), ("2026-10-06 08:00", 0));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var page = await site.Get("BangChamCong.aspx?Nam=2026&Thang=10");
         Assert.Contains($"<td class=\"tennv\">{name}</td><td class=\"ngay\">05/10/2026</td><td class=\"vao\">08:00</td><td class=\"ra\">23:00</td><td class=\"cangay\">14.00</td><td class=\"cadem\">1.00</td>", page);
         Assert.Contains($"<td class=\"tennv\" >{name}</td><td>06/10/2026</td><td>08:00</td><td></td><td>Không giờ về</td>", page);
@@ -119,7 +113,7 @@ public class TimekeepingTests
     {
         var (id, name, _) = Employee();
         Clock(id, ("2026-09-01 08:00", 0), ("2026-09-01 17:00", 1), ("2026-09-02 08:00", 0), ("2026-09-02 09:00", 0));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var list = await site.Call("ChamCong/BangChamCongLoi.aspx/reChamCongLoi", "{\"ajaxGet2\":{\"get1\":\"9\",\"get2\":\"2026\"}}");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
         Assert.Contains("9/2/2026 9:00:00 AM", list);
@@ -130,7 +124,7 @@ public class TimekeepingTests
     {
         var (id, name, place) = Employee();
         Clock(id, ("2026-08-04 07:55", 0), ("2026-08-05 07:50", 0));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var list = await site.Call("ChamCong/BangTin.aspx/ReDanhSachChamCong", "{\"ajaxGet\":{\"get\":\"2026-08-04\"}}");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
         Assert.Contains($"\"TenNhanVien\":\"{name}\",\"TenChucDanh\":\"Nhân viên\",\"PhongBan\":\"Kho\",\"TenDiaDiem\":\"{place}\"", list);
@@ -143,7 +137,7 @@ public class TimekeepingTests
         Clock(id, ("2026-07-06 08:40", 0));
         var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id}").Single();
         Site.Sql("ChamCong", $"UPDATE ChamCong SET DiMuon = '1' WHERE ChamCongId = {ccid}");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Assert.Contains($"\"NoiLamViec\":\"{place}\"", await site.Call("ChamCong/DiMuon.aspx/ListNoiLamViec", "{\"ajaxGet2\":{\"get1\":\"7\",\"get2\":\"2026\"}}"));
         var other = await site.Call("ChamCong/DiMuon.aspx/LoadDiMuon", "{\"ajaxGet4\":{\"get1\":\"2026\",\"get2\":\"7\",\"get3\":\"elsewhere\",\"get4\":\"\"}}");
         Assert.DoesNotContain(name, other);
@@ -160,7 +154,7 @@ public class TimekeepingTests
     {
         var (id, name, _) = Employee();
         var day = new DateTime(2030, 1, 1).AddDays(Random.Shared.Next(0, 20000)).ToString("yyyy-MM-dd");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var item = $"{{\"nhanvienItem\":[{{\"MaNV\":\"{id}\",\"Congty\":\"ASG\",\"BoPhan\":\"Kho\",\"Soluongsuat\":\"1\",\"NgayAn\":\"{day}\",\"Buaan\":\"Sáng\"}}]}}";
         Assert.Equal("{\"d\":[]}", await site.Call("QuanLySuatAn.aspx/CheckSuatAn", item));
         Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/InsertSuatAn", item));
@@ -184,7 +178,7 @@ public class TimekeepingTests
         var company = "CT" + Guid.NewGuid().ToString("N")[..8];
         var (_, inKho, _) = Employee(company, "Kho");
         var (_, inVp, _) = Employee(company, "VP");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var kho = await site.Call("QuanLySuatAn.aspx/reNhanVienTheoCongTy", $"{{\"ajaxGet2\":{{\"get1\":\"{company}\",\"get2\":\"Kho\"}}}}");
         Assert.Contains(inKho, kho);
         Assert.DoesNotContain(inVp, kho);
@@ -216,7 +210,7 @@ public class TimekeepingTests
     {
         var (id, name, _) = Employee();
         Clock(id, ("2026-06-02 08:00", 0), ("2026-06-02 23:00", 1));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var page = await site.Get($"NhanVien.aspx?NVID={id}&UID={id}&Nam=2026&Thang=6");
         Assert.Contains(name, page);
         Assert.Contains("<td>02/06/2026</td><td>08:00</td><td>23:00</td><td>14.00</td><td>1.00</td><td>15.00</td>", page);
@@ -238,7 +232,7 @@ public class TimekeepingTests
     public async Task DvaipsAddsChangesAndDeletesCarRequests()
     {
         var plate = "29C-" + Guid.NewGuid().ToString("N")[..8];
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("DVAIPS.aspx");
         await site.Post(new() { ["ctl00$MainContent$txtBienKiemSoat"] = plate, ["ctl00$MainContent$txtThoiGianYeuCau"] = "13/12/2026",
             ["ctl00$MainContent$txtThoiGianYeuCauTime"] = "08:30", ["ctl00$MainContent$txtThoiGianXeDen"] = "13/12/2026",
@@ -263,7 +257,7 @@ public class TimekeepingTests
         var (id, name, _) = Employee();
         int year = Random.Shared.Next(2040, 2999);
         Clock(id, ($"{year}-03-02 08:00", 0), ($"{year}-03-02 17:00", 1), ($"{year}-03-03 20:00", 0), ($"{year}-03-04 06:30", 1));
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Assert.Equal("{\"d\":\"OK\"}", await site.Call("ChamCong/XuatBangChamCong.aspx/XuatBangCong", $"{{\"ajaxGet3\":{{\"get1\":\"3\",\"get2\":\"{year}\",\"get3\":\"ALL\"}}}}"));
         var cells = Cells(Path.Combine(FtpDir, "ChamCong", "BaoCao", $"BangChamCong_ALL_Thang_3_Nam_{year}.xlsx"));
         Assert.Contains($"A4=1 B4={id} ", cells);
@@ -281,7 +275,7 @@ public class TimekeepingTests
         int year = Random.Shared.Next(2040, 2999);
         Site.Sql("HR", $"INSERT INTO QL_SuatAn_DangKi (MaNV, CongTy, BoPhan, SoLuongSuat, NgayAn, BuaAn, HienThi) VALUES ({id}, 'ASG', 'Kho', 1, '{year}-05-02', 'Trưa', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-03', 'Tối', 1), ({id}, 'ASG', 'Kho', 1, '{year}-05-04', 'Tối', 0)");
         Site.Sql("HR", $"INSERT INTO QL_SuatAn (MaNV, NgayGioAn, BuaAn, HienThi) VALUES ({id}, '{year}-05-02 11:30', 'Trưa', 1), ({id}, '{year}-05-02 18:30', 'Tối', 1)");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var month = $"{{\"ajaxGet3\":{{\"get1\":\"5\",\"get2\":\"{year}\",\"get3\":\"\"}}}}";
         Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAnDangKi", month));
         Assert.Equal("{\"d\":\"ok\"}", await site.Call("QuanLySuatAn.aspx/XuatSuatAn", month));

@@ -1,3 +1,4 @@
+using static IXROLIX.Tests.Site;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
@@ -9,7 +10,6 @@ public class WarehouseTests
 {
     static string U() => Guid.NewGuid().ToString("N")[..8];
     static string Mawb() => "618" + Random.Shared.Next(10000000, 99999999);
-    static JsonElement D(string answer) => JsonDocument.Parse(answer).RootElement.GetProperty("d");
     static string[] All(JsonElement list, string field) => list.EnumerateArray().Select(e => e.GetProperty(field).GetString()).ToArray();
 
     static readonly string FtpDir = Environment.GetEnvironmentVariable("IXROLIX_FTP_DIR") ?? "run/ftp";
@@ -24,17 +24,10 @@ public class WarehouseTests
             .Select(c => (string)c.Attribute("t") == "s" ? strings[int.Parse(c.Value)] : c.Value).ToArray();
     }
 
-    static async Task<Site> Admin()
-    {
-        var site = new Site();
-        await site.LogIn();
-        return site;
-    }
-
     [Fact]
     public async Task BookingsAreImportedListedChangedAndHidden()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcelBook.aspx?MAWB=" + mawb);
         Assert.Equal("ok", D(await site.Call("InputExcelBook.aspx/inputBookings",
@@ -57,7 +50,7 @@ public class WarehouseTests
     [Fact]
     public async Task VsipBookingsReplaceTheirHawbAndFindDuplicates()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = Mawb();
         var hawb = "V" + U();
         await site.Get("InputExcelBookVsip.aspx?MAWB=" + mawb);
@@ -79,7 +72,7 @@ public class WarehouseTests
     [Fact]
     public async Task ExcelImportsOfAMawbAreReadBackAndCleared()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcel.aspx?MAWB=" + mawb);
         Assert.Equal("Complete", D(await site.Call("InputExcel.aspx/inputDraberex",
@@ -101,7 +94,7 @@ public class WarehouseTests
     [Fact]
     public async Task ApplePlansAndIssuesByTruck()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         string hawb = "AH" + U(), truck = "29C-" + U(), time = "2026-12-13 " + U();
         await site.Call("QuanLyAPPLEKeHoach.aspx/insertKeHoachApple", $$$"""{"aPPLEKeHoach":[{"Id":"","HAWB":"{{{hawb}}}","CONSIGNEE_NAME":"Apple VN","DN":"DN1","CTN":"10"}]}""");
         var plan = D(await site.Call("QuanLyAPPLEKeHoach.aspx/aPPLEKeHoachesbyhawb", $$$"""{"ajaxGet":{"get":"{{{hawb}}}"}}"""));
@@ -137,7 +130,7 @@ public class WarehouseTests
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO FM_Storage (Kho, TenHang, ChiTiet, MaHang, SoKien, TrongLuong, ViTri) VALUES ('11', 'Ghế {u}', 'sắt', 'G{u}', 2, 4, 'B-{u}'), ('13', 'Tủ {u}', 'gỗ', 'T{u}', 1, 20, 'C-{u}')");
         Site.Sql("CARGO", $"INSERT INTO Warehouse_Vsip2 (Warehouse, Rack, SoTang, Vitri, SoKien) VALUES ('12', 'R{u}', '2', '12-{u}', 5)");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
 
         var fm = D(await site.Call("QuanLyKhoFM.aspx/reRows", """{"ajaxGet":{"get":""}}"""));
         Assert.Contains("Ghế " + u, All(fm.GetProperty("reKho11s"), "TenHang"));
@@ -159,7 +152,7 @@ public class WarehouseTests
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO QuanLyHangThuong_KhachHang (tenkh, makh) VALUES ('Công ty {u}', 'K{u}')");
         Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, TrongLuong, ViTri, NgayNhap, FWD, NgayXuat) VALUES ('A{u}', 'D1', 3, 30, 'V1', '2026-12-01', 'F{u}', NULL), ('B{u}', 'D2', 2, 20, 'V2', '2026-12-02', 'F{u}', '2026-12-05')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("QuanLyKhoNhap.aspx");
         Assert.Contains("K" + u, All(D(await site.Call("QuanLyKhoNhap.aspx/LoadCustomers", """{"ajaxGet":{"get":""}}""")), "makh"));
 
@@ -179,7 +172,7 @@ public class WarehouseTests
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO HangThuong_Code (codehang, customer, duan, diengiai) VALUES ('C{u}', 'S{u}', 'DA1', 'Sữa')");
         Site.Sql("CARGO", $"INSERT INTO HangThuong_Lot (lotno, palletid, codehang, customer, makh, pcs, datein, dateout, hansudung) VALUES ('L1', 'P1', 'C{u}', 'S{u}', 'KH1', 10, '2026-11-20', NULL, '2027-01-01'), ('L2', 'P2', 'C{u}', 'S{u}', 'KH2', 5, '2026-12-02', '2026-12-05', '2027-02-01')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Assert.Contains("ReportQuanLyKhoThuong", await site.Get("ReportQuanLyKhoThuong.aspx"));
 
         var lots = D(await site.Call("ReportQuanLyKhoThuong.aspx/LoadData", $$$"""{"ajaxGet4":{"get1":"","get2":"2026-12-01","get3":"2026-12-31","get4":"S{{{u}}}"}}"""));
@@ -198,7 +191,7 @@ public class WarehouseTests
     {
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, ViTri, NgayNhap) VALUES ('X{u}', 'D{u}', 1, 'L-{u}', CURDATE()), ('Y{u}', 'E{u}', 1, 'L-{u}', CURDATE()), ('Z{u}', 'F{u}', 1, '', CURDATE())");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var page = await site.Get("ViTri.aspx?View=1");
         Assert.Contains($"<tr><td>L-{u}</td><td>X{u}</td><td>D{u}</td></tr><tr><td>L-{u}</td><td>Y{u}</td><td>E{u}</td></tr>", page);
         page = await site.Get("ViTri.aspx");
@@ -211,7 +204,7 @@ public class WarehouseTests
     {
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO KeHoachTraHang (MAWB, HAWB, FWDS, NgayYeuCauTraHang, GioYeuCauTraHang) VALUES ('M{u}', 'H{u}', 'F{u}', 'd{u}', '10:00')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("KeHoachTraHang.aspx");
         Assert.Equal("KeHoachTraHang.aspx", site.Location.TrimStart('/'));
         var plans = D(await site.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}"""));
@@ -222,7 +215,7 @@ public class WarehouseTests
     [Fact]
     public async Task CustomerLabelsAreAddedChangedAndDeleted()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var mawb = Mawb();
         var item = (string id, string hawb, string sscc) => $$$"""{"Id":"{{{id}}}","BarcodeMawb":"B","MawbNumber":"{{{mawb}}}","DesMawb":"FRA","MawbQt":"3","SSCC":"{{{sscc}}}","HawbNumber":"{{{hawb}}}","DesHawb":"FRA","HawbCount":"1","HawbQt":"2"}""";
         Assert.Equal("ok", D(await site.Call("QuanLyInTem.aspx/IUIntem", "{\"keHoachIntems\":[" + item("", "HW1", "S1") + "," + item("", "HW2", "S2") + "]}")).GetString());
@@ -246,7 +239,7 @@ public class WarehouseTests
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO PhieuCan (SoMaWB, NgayLamSLI, SoKien, TrongLuong) VALUES ('PC{u}', CURDATE(), 3, 30), ('PO{u}', '2020-01-01', 1, 1)");
         Site.Sql("CARGO", $"INSERT INTO CTPhieuCan (SoMaWB, STT, SoKien, TrongLuong, KichThuoc) VALUES ('PC{u}', 1, 2, 20, 'k1{u}'), ('PC{u}', 2, 1, 10, 'k2{u}')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var page = await site.Get("QuanLyPhieuCan.aspx");
         Assert.Contains("PC" + u, page);
         Assert.DoesNotContain("PO" + u, page);
@@ -263,7 +256,7 @@ public class WarehouseTests
         var mawb = Mawb();
         var hawb = "D" + U();
         Site.Sql("CARGO", "INSERT IGNORE INTO Airlines (Prefix, IATADesignator, AirlinesName) VALUES ('618', 'SQ', 'SINGAPORE AIRLINES')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("InputExcelBook.aspx?MAWB=" + mawb);
         await site.Call("InputExcelBook.aspx/inputBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"{{{hawb}}}","destMawb":"SIN","destHawb":"LHR","estPcs":"3","intemdhl":"1"},{"mawb":"{{{mawb}}}","hawb":"O{{{hawb}}}","estPcs":"2"}]}}""");
 
@@ -297,7 +290,7 @@ public class WarehouseTests
     {
         var u = U();
         Site.Sql("CARGO", $"INSERT INTO KhoHang (SoSHIPMENT, SoDNN, SoKien, NgayNhap, FWD, NgayXuat) VALUES ('N{u}', 'D1', 3, '2031-01-02', 'F', NULL), ('X{u}', 'D2', 2, '2031-01-01', 'F', '2031-01-03')");
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Assert.Equal("ok", D(await site.Call("QuanLyKhoNhap.aspx/LoadDataExcel", $$$"""{"ajaxGet4":{"get1":"2031-01-01","get2":"2031-01-02","get3":"","get4":"kho{{{u}}}"}}""")).GetString());
         var file = $"ThanhToan/BAOCAO/kho{u}.xlsx";
         Assert.Equal(new[] { "N" + u, "X" + u }, Sheet(file, 1).Where(v => v.EndsWith(u))); // received
@@ -312,7 +305,7 @@ public class WarehouseTests
     public async Task PlanReportIsWrittenToTheFileServer()
     {
         var u = U();
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Call("KeHoachDetails.aspx/KeHoach_Report", $$$"""{"datas":[{"SoMawb":"M{{{u}}}","SoHawb":"H1","SoKien":"3"},{"SoMawb":"M{{{u}}}","SoHawb":"H2","ViTri":"A-1"}]}""");
         Assert.Equal(new[] { "M" + u, "H1", "3", "M" + u, "H2", "A-1" }, Sheet("OTHER/BAOCAO/Report_Kehoach.xlsx", 1));
     }
@@ -330,7 +323,7 @@ public class WarehouseTests
             await client.GetStream().CopyToAsync(ms);
             return ms.ToArray();
         });
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         await site.Get("inlabel.aspx");
         var page = await site.Post(new() { ["ctl00$MainContent$btnPrint"] = "In" });
         var data = await received;
@@ -346,7 +339,7 @@ public class WarehouseTests
     [Fact]
     public async Task PagesWithoutJobsOpenFromTheMenu()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         var menu = await site.Get("Default.aspx");
         foreach (var p in new[] { "QuanLyPhieuCan", "BCONTO", "QuanLyAPPLEXuatKho", "InputExcel2", "InputExcelBookVsip", "inlabel" }) // the items an administrator sees
             Assert.Contains($"href=\"/{p}.aspx\"", menu);
@@ -360,7 +353,7 @@ public class WarehouseTests
     [Fact]
     public async Task LabelPdfStoresARowPerPage()
     {
-        var site = await Admin();
+        var site = await LoggedInAdmin();
         Site.Sql("CARGO", "DELETE FROM QuanLyInTem_KhachHang WHERE MawbNumber = '61890817263'");   // the AWB of the label in tests/data
         var form = new MultipartFormDataContent { { new ByteArrayContent(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", "NhanHang.pdf"))), "file", "NhanHang.pdf" } };
         Assert.Equal(HttpStatusCode.OK, (await site.Http.PostAsync("AjaxReadFilePDF.ashx", form)).StatusCode);
