@@ -40,7 +40,10 @@ public class Site
     }
 
     /// <summary>Posts the last page's form back with its hidden fields and the given values.</summary>
-    public async Task<string> Post(Dictionary<string, string> values)
+    public Task<string> Post(Dictionary<string, string> values) => Post(values, null, null);
+
+    /// <summary>Posts the form back as multipart, with a file under the field's name, as a submit button with formenctype does.</summary>
+    public async Task<string> Post(Dictionary<string, string> values, string fileField, byte[] file)
     {
         var fields = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(Page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
@@ -48,7 +51,17 @@ public class Site
         foreach (var v in values) fields[v.Key] = v.Value;
         var action = Regex.Match(Page, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
         var path = new Uri(new Uri(Url + Location.TrimStart('/')), WebUtility.HtmlDecode(action)).PathAndQuery;
-        var res = await Http.PostAsync(path, new FormUrlEncodedContent(fields));
+        HttpContent content = new FormUrlEncodedContent(fields);
+        if (fileField != null)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var f in fields) form.Add(new StringContent(f.Value), f.Key);
+            var part = new ByteArrayContent(file);   // no file chosen: an empty part with an empty file name, as a browser sends
+            part.Headers.ContentDisposition = new("form-data") { Name = $"\"{fileField}\"", FileName = file.Length > 0 ? $"\"{fileField}.pdf\"" : "\"\"" };
+            form.Add(part);
+            content = form;
+        }
+        var res = await Http.PostAsync(path, content);
         return await Follow(res, path);
     }
 

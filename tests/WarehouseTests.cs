@@ -227,9 +227,20 @@ public class WarehouseTests
         Assert.Equal(new[] { "S9" }, All(D(await site.Call("QuanLyInTem.aspx/reKuNaGelsByMawbHawb", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"HW1"}}""")), "SSCC"));
         await site.Call("QuanLyInTem.aspx/DeleteInTem", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"HW1"}}""");
         Assert.Equal(new[] { "HW2" }, All(D(await site.Call("QuanLyInTem.aspx/reKuenagelByMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""")), "HawbNumber"));
+    }
 
-        // A page-method call carries no file: the PDF reader answers so.
-        Assert.Equal("Error: No file uploaded.", D(await site.Call("QuanLyInTem.aspx/ProcessPdf", "{}")).GetString());
+    [Fact]
+    public async Task PdfTextIsReadFromTheChosenFile()
+    {
+        var site = await LoggedInAdmin();
+        var pdf = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", "NhanHang.pdf"));
+        await site.Get("QuanLyInTem.aspx");
+        Assert.Matches("<pre id=\"pdfText\">CARGO LABEL\\s+Origin\\s+SGN[^<]*618-90817263[^<]*CARGO LABEL", await site.Post(new(), "pdfFile", pdf));   // both pages' text
+        await site.Get("QuanLyInTem.aspx");
+        Assert.Contains("<pre id=\"pdfText\">Error: No file uploaded.</pre>", await site.Post(new(), "pdfFile", new byte[0]));
+
+        await site.Get("inlabel.aspx");
+        Assert.Contains("<pre id=\"pdfText\">ok</pre>", await site.Post(new(), "pdfFile", pdf));
         Assert.Contains("Invalid PDF file", await site.Call("inlabel.aspx/ProcessPdf", "{}"));
     }
 
