@@ -785,32 +785,8 @@ namespace IXROLIX.ThanhToan
 
         public class AIR_CNCITM_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
-        public class AIR_CNCITM_IMP
+        public class AIR_CNCITM_IMP : AIR_SFWNC_IMP
         {
-            public int No { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string ChuyenBayTT { get; set; }
-            public DateTime? NgayBayTT { get; set; }
-            public TimeSpan? GioBayTT { get; set; }
-            public DateTime? NgayXuat { get; set; }
-            public TimeSpan? GioXuat { get; set; }
-            public int SoKienThuc { get; set; }
-            public decimal SoCanThuc { get; set; }
-            public string Code { get; set; }
-            public string MaGiaoHang { get; set; }
-            public string TachBill { get; set; }
-            public string MaKho { get; set; }
-            public int StorageDayBefore { get; set; }
-            public int MaPhieuGiaoHang { get; set; }
-            public string TaiTrong { get; set; }
-            public string GhiChu { get; set; }
-            public decimal Facility { get; set; }
-            public decimal SplitHAWB { get; set; }
-            public decimal StorageCharge { get; set; }
-            public string Invoice { get; set; }
-            public string DVTraHangCode { get; set; }
-            public string SoToKhai { get; set; }
             public string NCTS_Fee { get; set; }
             public string NguoiNhanTrenMAWB { get; set; }
             public string CM { get; set; }
@@ -915,32 +891,8 @@ namespace IXROLIX.ThanhToan
 
         public class AIR_JDFS_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
-        public class AIR_JDFS_IMP
+        public class AIR_JDFS_IMP : AIR_SFWNC_IMP
         {
-            public int No { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string ChuyenBayTT { get; set; }
-            public DateTime? NgayBayTT { get; set; }
-            public TimeSpan? GioBayTT { get; set; }
-            public DateTime? NgayXuat { get; set; }
-            public TimeSpan? GioXuat { get; set; }
-            public int SoKienThuc { get; set; }
-            public decimal SoCanThuc { get; set; }
-            public string Code { get; set; }
-            public string MaGiaoHang { get; set; }
-            public string TachBill { get; set; }
-            public string MaKho { get; set; }
-            public int StorageDayBefore { get; set; }
-            public int MaPhieuGiaoHang { get; set; }
-            public string TaiTrong { get; set; }
-            public string GhiChu { get; set; }
-            public decimal Facility { get; set; }
-            public decimal SplitHAWB { get; set; }
-            public decimal StorageCharge { get; set; }
-            public string Invoice { get; set; }
-            public string DVTraHangCode { get; set; }
-            public string SoToKhai { get; set; }
             public string NCTS_Fee { get; set; }
             public DateTime? NgayGiao { get; set; }
             public TimeSpan? GioGiao { get; set; }
@@ -973,32 +925,8 @@ namespace IXROLIX.ThanhToan
 
         public class AIR_SFMTL_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
-        public class AIR_SFMTL_IMP
+        public class AIR_SFMTL_IMP : AIR_SFWNC_IMP
         {
-            public int No { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string ChuyenBayTT { get; set; }
-            public DateTime? NgayBayTT { get; set; }
-            public TimeSpan? GioBayTT { get; set; }
-            public DateTime? NgayXuat { get; set; }
-            public TimeSpan? GioXuat { get; set; }
-            public int SoKienThuc { get; set; }
-            public decimal SoCanThuc { get; set; }
-            public string Code { get; set; }
-            public string MaGiaoHang { get; set; }
-            public string TachBill { get; set; }
-            public string MaKho { get; set; }
-            public int StorageDayBefore { get; set; }
-            public int MaPhieuGiaoHang { get; set; }
-            public string TaiTrong { get; set; }
-            public string GhiChu { get; set; }
-            public decimal Facility { get; set; }
-            public decimal SplitHAWB { get; set; }
-            public decimal StorageCharge { get; set; }
-            public string Invoice { get; set; }
-            public string DVTraHangCode { get; set; }
-            public string SoToKhai { get; set; }
             public string NCTS_Fee { get; set; }
             public string CM { get; set; }
         }
@@ -1035,32 +963,8 @@ namespace IXROLIX.ThanhToan
 
         public class AIR_SMKHP_AIRMOBILE : AIR_LUX_AIRMOBILE { }
 
-        public class AIR_SMKHP_IMP
+        public class AIR_SMKHP_IMP : AIR_SFWNC_IMP
         {
-            public int No { get; set; }
-            public string MAWB { get; set; }
-            public string HAWB { get; set; }
-            public string ChuyenBayTT { get; set; }
-            public DateTime? NgayBayTT { get; set; }
-            public TimeSpan? GioBayTT { get; set; }
-            public DateTime? NgayXuat { get; set; }
-            public TimeSpan? GioXuat { get; set; }
-            public int SoKienThuc { get; set; }
-            public decimal SoCanThuc { get; set; }
-            public string Code { get; set; }
-            public string MaGiaoHang { get; set; }
-            public string TachBill { get; set; }
-            public string MaKho { get; set; }
-            public int StorageDayBefore { get; set; }
-            public int MaPhieuGiaoHang { get; set; }
-            public string TaiTrong { get; set; }
-            public string GhiChu { get; set; }
-            public decimal Facility { get; set; }
-            public decimal SplitHAWB { get; set; }
-            public decimal StorageCharge { get; set; }
-            public string Invoice { get; set; }
-            public string DVTraHangCode { get; set; }
-            public string SoToKhai { get; set; }
             public string NCTS_FREE { get; set; }
         }
 
