@@ -36,8 +36,7 @@ public class BaoCaoTests
                    ('2026-11-06 08:00:00', 'AIR', 'VT{id}', 'KH{id}', 'M2{id}', 'H2', '1', '2', NULL),
                    ('2026-11-06 09:00:00', 'SEA', 'VT{id}', 'KH{id}', 'M3{id}', 'H3', '1', '2', NULL),
                    ('2026-12-06 09:00:00', 'AIR', 'VT{id}', 'KH{id}', 'M4{id}', 'H4', '1', '2', NULL)");
-        var site = new Site();
-        await site.LogIn();
+        var site = await Site.LoggedInAdmin();
         Assert.Contains("href=\"/ThanhToan/BaoCao.aspx\"", await site.Get("ThanhToan/BaoCao.aspx"));
         Assert.Equal("/ThanhToan/BaoCao.aspx", site.Location); // not sent back to the login page
         Assert.Contains($"{{\"DonViVanChuyen\":\"VT{id}\"}}", await site.Call(Page + "ReVanTaiBaoCao_DonViVanChuyen", "{\"ajaxGet\":{\"get\":\"0\"}}"));
@@ -63,8 +62,7 @@ public class BaoCaoTests
             ('MPL', '2026-10-04 10:00', 'B{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
             ('MPL', '2026-11-04 10:00', 'C{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times}),
             ('EI',  '2026-10-04 10:00', 'D{id}', 'HD', 'AIR', 'IMP', 'HCS-TRUCK', 300, {times})");
-        var site = new Site();
-        await site.LogIn();
+        var site = await Site.LoggedInAdmin();
         var answer = await site.Call(Page + "ReLogisticsBaoCao",
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-10-01\",\"get2\":\"2026-10-31\",\"get3\":\"MPL\",\"get4\":\"lg{id}\"}}}}");
         Assert.Equal("{\"d\":\"OK\"}", answer);
@@ -79,8 +77,7 @@ public class BaoCaoTests
     {
         var id = Id();
         Site.Sql("CARGO", $"INSERT INTO BangKeDichVuLogistics (KhachHang, Ngay, AWB, NgayGioDenNhaMay) VALUES ('EI', '2026-06-03 10:00', 'A{id}', '2026-06-03 08:00')");
-        var site = new Site();
-        await site.LogIn();
+        var site = await Site.LoggedInAdmin();
         var answer = await site.Call(Page + "ReLogisticsBaoCao",
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-06-01\",\"get2\":\"2026-06-30\",\"get3\":\"EI\",\"get4\":\"ei{id}\"}}}}");
         Assert.Equal("{\"d\":\"OK\"}", answer);
@@ -99,8 +96,7 @@ public class BaoCaoTests
                    ('SF.MTL', '2026-10-04', 'C{id}', 'H3', 'VN1', '2026-10-03', '22:00', '2026-10-04', '09:00', 1, 2, 'GEN', 'no');
             INSERT INTO BangKeDichVuHangKhong_Mobile (KhachHang, Ngay, _Type, NgayXuatKho, InvoiceNo, MAWB, PKGS, Air_G_KG, Air_C_KG)
             VALUES ('SF.MTL', '2026-09-03', 'AIR', '2026-09-03', 'I{id}', 'M{id}', 2, 10, 12)");
-        var site = new Site();
-        await site.LogIn();
+        var site = await Site.LoggedInAdmin();
         var answer = await site.Call(Page + "ReAirBaoCao",
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"SF.MTL\",\"get4\":\"air{id}\"}}}}");
         Assert.Equal("{\"d\":\"ok\"}", answer);
@@ -117,8 +113,7 @@ public class BaoCaoTests
         var id = Id();
         Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, NgayBayBK, GioBayBK, NgayLamSLI, GioLamSLI, NgayXuat, GioXuat, GioXuat2, GioDenNoKia, GioRoiNhaMay)
             VALUES ('KN.LG', '2026-08-03', 'K{id}', '2026-08-02', '21:00', '2026-08-01', '10:00', '2026-08-03', '06:00', '2026-08-04 10:00', '2026-08-04 12:00', '2026-08-01 07:00')");
-        var site = new Site();
-        await site.LogIn();
+        var site = await Site.LoggedInAdmin();
         var answer = await site.Call(Page + "ReAirBaoCao",
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-08-01\",\"get2\":\"2026-08-31\",\"get3\":\"KN.LG\",\"get4\":\"kn{id}\"}}}}");
         Assert.Equal("{\"d\":\"ok\"}", answer);

@@ -7,11 +7,8 @@ public class DgrTests
 {
     static string U() => Guid.NewGuid().ToString("N")[..8].ToUpper();
 
-    static async Task<JsonElement> Dgr(Site s, string method, object body)
-    {
-        var res = await s.Call("DGR.aspx/" + method, JsonSerializer.Serialize(body));
-        return JsonDocument.Parse(res).RootElement.GetProperty("d");
-    }
+    static async Task<JsonElement> Dgr(Site s, string method, object body) =>
+        Site.D(await s.Call("DGR.aspx/" + method, JsonSerializer.Serialize(body)));
 
     static object Item(string id, string mawb, string model, string ctns, string nwc, string fltdate = "12/20/2026") => new
     {
@@ -36,8 +33,7 @@ public class DgrTests
     [Fact]
     public async Task DgShipmentIsEnteredRefusedTwiceChangedAndDeleted()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mawb = "618" + U();
         Assert.Equal("", (await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "10", "1.5"), Item("", mawb, "B", "4", "2") } } })).GetString());
         Assert.Equal("", (await Dgr(s, "DataInputNew", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } })).GetString());
@@ -58,8 +54,7 @@ public class DgrTests
     [Fact]
     public async Task ActivitiesAndChecklistAreKeptPerMawb()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mawb = "618" + U();
         await Dgr(s, "inputActivityDGR", new { adgr = new { items = new[] { new { mawb, activity = "received", activitytype = "RCV" }, new { mawb, activity = "", activitytype = "RCV" } } } });
         var act = (await Dgr(s, "reActivityDGR", new { ajaxGet = new { get = mawb } })).GetProperty("items");
@@ -78,8 +73,7 @@ public class DgrTests
     [Fact]
     public async Task BatteryCodesAreAddedChangedAndDeleted()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var code = "MAT" + U();
         object Pin(string id, string wh, string remark) => new { list_dgrpin = new { items = new[] { new { id, material_code = code, model_name = "Phone", watt_hour = wh,
             description = "Li-ion", capacity_mah = "3000", weight_gram = "45", remark } } } };
@@ -97,8 +91,7 @@ public class DgrTests
     [Fact]
     public async Task AttachmentsAreListedAndDeleted()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mawb = "618" + U();
         Directory.CreateDirectory(Path.Combine(Xlsx.FtpDir, "DGR", mawb));
         File.WriteAllBytes(Path.Combine(Xlsx.FtpDir, "DGR", mawb, "msds.pdf"), new byte[] { 1, 2, 3 });
@@ -111,8 +104,7 @@ public class DgrTests
     [Fact]
     public async Task ManifestIsMailedOnlyOnceTheChecksPass()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mawb = "618" + U();
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "10", "1.5"), Item("", mawb, "B", "4", "2") } } });
         var to = Site.Sql("CARGO", $"INSERT INTO HandlingDGR_EmailList (email, type, group_) VALUES ('dg{mawb.ToLower()}@cargo.example', 'to', 'DG') RETURNING id")[0];
@@ -137,8 +129,7 @@ public class DgrTests
     [Fact]
     public async Task ReportListsTheMawbsFlownBetweenTwoDays()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var (inside, outside) = ("618" + U(), "618" + U());
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", inside, "A", "1", "1", "3/15/2031") } } });
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", outside, "A", "1", "1", "4/15/2031") } } });
@@ -154,8 +145,7 @@ public class DgrTests
     {
         var k = U().ToLower();
         Site.Sql("CARGO", $"INSERT INTO HandlingDGR_EmailList (email, type, group_, active) VALUES ('on{k}@cargo.example', 'TO', 'DG', '1'), ('off{k}@cargo.example', 'CC', 'DG', '0')");
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mails = (await Dgr(s, "reDanhSachEmail", new { ajaxGet = new { get = "" } })).EnumerateArray().Select(e => e.GetProperty("email").GetString()).ToList();
         Assert.Contains($"on{k}@cargo.example", mails);
         Assert.DoesNotContain($"off{k}@cargo.example", mails);
@@ -164,8 +154,7 @@ public class DgrTests
     [Fact]
     public async Task OutputIsCountedPerPersonAndMonth()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var mawb = "618" + U();
         await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", mawb, "A", "1", "1") } } });
         var month = DateTime.Now.Month.ToString();

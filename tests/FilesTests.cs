@@ -12,8 +12,7 @@ public class FilesTests
         var bytes = Guid.NewGuid().ToByteArray().Concat(new byte[] { 0, 255, 13, 10 }).ToArray();
         Site.Sql("CARGO", $"INSERT INTO ThanhToan (id, dinhkem) VALUES ({id}, 0)");
 
-        var admin = new Site();
-        await admin.LogIn();
+        var admin = await Site.LoggedInAdmin();
         var form = new MultipartFormDataContent
         {
             { new StringContent("ThanhToan"), "root" },

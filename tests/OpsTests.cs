@@ -7,11 +7,8 @@ public class OpsTests
 {
     static string U() => Guid.NewGuid().ToString("N")[..8].ToUpper();
 
-    static async Task<JsonElement> Ops(Site s, string method, object body)
-    {
-        var res = await s.Call("OPS.aspx/" + method, JsonSerializer.Serialize(body));
-        return JsonDocument.Parse(res).RootElement.GetProperty("d");
-    }
+    static async Task<JsonElement> Ops(Site s, string method, object body) =>
+        Site.D(await s.Call("OPS.aspx/" + method, JsonSerializer.Serialize(body)));
 
     static IEnumerable<JsonElement> Rows(JsonElement list, string field, string value) =>
         list.EnumerateArray().Where(r => r.GetProperty(field).GetString() == value);
@@ -27,8 +24,7 @@ public class OpsTests
 
     static async Task<Site> Booked(string mawb, string fwd, params object[] lines)
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var tb = await Ops(s, "UpdateOPSMAWB", new { DataInput = lines.Length > 0 ? lines : new[] { Line(mawb, "H1", fwd), Line(mawb, "H2", fwd, ctn: "5", plt: "1", gw: "50.5") } });
         Assert.Equal("Thành công!", tb.GetProperty("TieuDe").GetString());
         return s;
@@ -45,8 +41,7 @@ public class OpsTests
     [Fact]
     public async Task PagesOpenFromTheOpsMenu()
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var home = await s.Get("OPS.aspx");
         foreach (var href in new[] { "/OPS.aspx", "/DGR.aspx", "/OPS/tttc.aspx", "/PrintCargoMan.aspx" })
         {
@@ -67,8 +62,7 @@ public class OpsTests
     [InlineData("insertUpdateCnee", "list_cnee_shipper", "SHIPPER", "CNEE", "loadCNEESHIPPER", "loadCNEESHIPPERBYID", "deleteCNEE")]
     public async Task ConfigListAddsChangesAndDeletes(string save, string arg, string key, string field, string load, string byId, string delete)
     {
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var k = U();
         object Item(string id, string v) => new Dictionary<string, string> { ["Id"] = id, [key] = k, [field] = v };
         object Body(string id, string v) => new Dictionary<string, object> { [arg] = arg == "list_cnee_shipper" ? new { items = new[] { Item(id, v) } } : Item(id, v) };
@@ -221,8 +215,7 @@ public class OpsTests
     public async Task LinesAddedInOneBatchAreListed()
     {
         var mawb = "160-" + U();
-        var s = new Site();
-        await s.LogIn();
+        var s = await Site.LoggedInAdmin();
         var tb = await Ops(s, "InsertUpdateOPSMAWB", new { DataInput = new[] { Line(mawb, "H1", "FA"), Line(mawb, "H2", "FA") } });
         Assert.Equal("Thành công!", tb.GetProperty("TieuDe").GetString());
         var lines = await Ops(s, "ReOPSViewsBYID", new { ajaxGet = new { get = mawb } });
@@ -265,11 +258,10 @@ public class OpsTests
     {
         var k = U();
         Site.Sql("ERP", $"INSERT INTO TTTC_ThongBao (LoaiThongBao, DESCRIPT, NGAYTHONGBAO) VALUES ('TRE', 'old {k}', NOW() - INTERVAL 1 DAY), ('TRE', 'late {k}', NOW() + INTERVAL 1 YEAR), ('HUY', 'off {k}', NOW() + INTERVAL 1 YEAR)");
-        var s = new Site();
-        await s.LogIn();
-        var res = JsonDocument.Parse(await s.Call("OPS/tttc.aspx/loadDataFreightNew", "{\"ajaxGet\":{\"get\":\"\"}}")).RootElement.GetProperty("d");
+        var s = await Site.LoggedInAdmin();
+        var res = Site.D(await s.Call("OPS/tttc.aspx/loadDataFreightNew", "{\"ajaxGet\":{\"get\":\"\"}}"));
         Assert.Equal(("late " + k, "off " + k), (res.GetProperty("ttsbd").GetString(), res.GetProperty("hc").GetString()));
-        res = JsonDocument.Parse(await s.Call("OPS/tttc.aspx/loadDataFreight", "{\"ajaxGet\":{\"get\":\"\"}}")).RootElement.GetProperty("d");
+        res = Site.D(await s.Call("OPS/tttc.aspx/loadDataFreight", "{\"ajaxGet\":{\"get\":\"\"}}"));
         Assert.StartsWith("Thông báo trễ chuyến: late " + k, res.GetProperty("ttsbd").GetString());
         Assert.StartsWith("Thông báo hủy chuyến: off " + k, res.GetProperty("hc").GetString());
     }
