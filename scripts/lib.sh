@@ -84,10 +84,8 @@ start_site() {
     local site="$RUN/site"
     rm -rf "$site"; mkdir -p "$site" "$RUN/nginx"
     (cd "$ROOT/src" && find . \( -path ./obj -o -name '*.cs' -o -name '*.csproj' \) -prune -o -type f -print | cpio -pdm --quiet "$site")
-    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|; s|ftp://127\.0\.0\.1:2121/|ftp://127.0.0.1:$FTP_PORT/|; s|\"SMTPPort\" value=\"2525\"|\"SMTPPort\" value=\"$SMTP_PORT\"|" "$site/Web.config"
-    # The login waits on its outside-address lookup, which itself needs a pool thread: with Mono's default
-    # minimum (one thread a CPU) a few logins at once starve the pool until the lookup times out (100 s).
-    MONO_THREADS_PER_CPU=25 fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
+    sed -i "s/127\.0\.0\.1,14330/127.0.0.1,$TDS_PORT/g; s|127\.0\.0\.1:8025/|127.0.0.1:$CHAT_PORT/|; s|127\.0\.0\.1:8080/checkip|127.0.0.1:$HTTP_PORT/checkip|; s|ftp://127\.0\.0\.1:2121/|ftp://127.0.0.1:$FTP_PORT/|; s|\"SMTPPort\" value=\"2525\"|\"SMTPPort\" value=\"$SMTP_PORT\"|" "$site/Web.config"
+    fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:"$FCGI_PORT" > "$RUN/site.log" 2>&1 &
     echo $! > "$RUN/site.pid"
     sed -e "s|@RUN@|$RUN|g; s|@SITE@|$site|g; s|@HTTP_PORT@|$HTTP_PORT|g; s|@FCGI_PORT@|$FCGI_PORT|g" \
         "$ROOT/scripts/nginx.conf" > "$RUN/nginx/nginx.conf"

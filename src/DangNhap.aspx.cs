@@ -248,7 +248,7 @@ namespace IXROLIX
             try
             {
                 WebClient wc = new WebClient();
-                string getIp = wc.DownloadString("http://checkip.dyndns.org/");
+                string getIp = wc.DownloadString(System.Configuration.ConfigurationManager.AppSettings["CheckIPServer"]);
                 System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(@"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
                 getIp = rx.Matches(getIp)[0].ToString();
                 str_GetIPAddress[1] = getIp;

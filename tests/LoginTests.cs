@@ -23,6 +23,16 @@ public class LoginTests
     }
 
     [Fact]
+    public async Task FourLoginsAtOnceAnswerAtOnce()
+    {
+        var sites = new[] { new Site(), new Site(), new Site(), new Site() };
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        await Task.WhenAll(sites.Select(s => s.LogIn()));
+        Assert.All(sites, s => Assert.Equal("/Default.aspx", s.Location));
+        Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), $"four logins took {clock.Elapsed}");
+    }
+
+    [Fact]
     public async Task WrongPasswordAndUnknownUserAreRefused()
     {
         var site = new Site();

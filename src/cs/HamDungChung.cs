@@ -94,7 +94,7 @@ namespace IXROLIX.cs
             try
             {
                 string externalIP;
-                externalIP = (new System.Net.WebClient()).DownloadString("http://checkip.dyndns.org/");
+                externalIP = (new System.Net.WebClient()).DownloadString(System.Configuration.ConfigurationManager.AppSettings["CheckIPServer"]);
                 externalIP = (new System.Text.RegularExpressions.Regex(@"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}")).Matches(externalIP)[0].ToString();
                 return externalIP.Trim();
             }
