@@ -1225,6 +1225,64 @@ END$$
 
 DELIMITER ;
 
+-- General-cargo statements of a customer (ReHangThuongBaoCao): the lots (HangThuong_Lot, with their
+-- item code) received in the period as table 0 and those issued in it as table 1; sotang and sokien
+-- are those of the lot's location (Warehouse_Vsip2), the transport columns those of the issuing
+-- truck's trip that day (ChiTietVanTai). The _LANVAFEN, _FENVEBEX and _ALRATRA ones, whose builders
+-- pass only the period, give the same for their customer.
+DELIMITER $$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_THUONG(IN khachhang VARCHAR(50), IN tungay DATE, IN denngay DATE)
+BEGIN
+    SELECT CAST(l.datein AS DATETIME) AS nhap_ngaynhap, IFNULL(TIMESTAMP(l.datein, l.timein), TIMESTAMP('1900-01-01')) AS nhap_gionhap,
+           c.duan AS nhap_duan, c.diengiai AS nhap_tenhang, l.codehang AS nhap_mahang, IFNULL(l.pcs, 0) AS nhap_sokien,
+           CAST(COALESCE(NULLIF(l.dai, ''), NULLIF(c.dai, ''), '0') AS SIGNED) AS nhap_dai,
+           CAST(COALESCE(NULLIF(l.rong, ''), NULLIF(c.rong, ''), '0') AS SIGNED) AS nhap_rong,
+           CAST(COALESCE(NULLIF(l.cao, ''), NULLIF(c.cao, ''), '0') AS SIGNED) AS nhap_cao,
+           CAST(IFNULL((SELECT w.SoTang FROM Warehouse_Vsip2 w WHERE w.Vitri = l.vitri ORDER BY w.Id LIMIT 1), '0') AS SIGNED) AS sotang,
+           IFNULL((SELECT w.SoKien FROM Warehouse_Vsip2 w WHERE w.Vitri = l.vitri ORDER BY w.Id LIMIT 1), 0) AS sokien,
+           l.truckin AS nhap_bksxe,
+           NULL AS nhap_ghichu, -- the lots hold no remark
+           l.vitri, l.makh
+    FROM HangThuong_Lot l LEFT JOIN HangThuong_Code c ON c.codehang = l.codehang
+    WHERE l.customer = khachhang AND l.datein BETWEEN tungay AND denngay
+    ORDER BY l.datein, l.timein, l.id;
+    SELECT CAST(l.dateout AS DATETIME) AS xuat_ngayxuat, IFNULL(TIMESTAMP(l.dateout, l.timeout_), TIMESTAMP('1900-01-01')) AS xuat_gioxuat,
+           c.duan AS xuat_duan, c.diengiai AS xuat_tenhang, l.codehang AS xuat_mahang, IFNULL(l.pcs, 0) AS xuat_sokien,
+           CAST(COALESCE(NULLIF(l.dai, ''), NULLIF(c.dai, ''), '0') AS SIGNED) AS xuat_dai,
+           CAST(COALESCE(NULLIF(l.rong, ''), NULLIF(c.rong, ''), '0') AS SIGNED) AS xuat_rong,
+           CAST(COALESCE(NULLIF(l.cao, ''), NULLIF(c.cao, ''), '0') AS SIGNED) AS xuat_cao,
+           CAST(IFNULL((SELECT w.SoTang FROM Warehouse_Vsip2 w WHERE w.Vitri = l.vitri ORDER BY w.Id LIMIT 1), '0') AS SIGNED) AS sotang,
+           IFNULL((SELECT w.SoKien FROM Warehouse_Vsip2 w WHERE w.Vitri = l.vitri ORDER BY w.Id LIMIT 1), 0) AS sokien,
+           l.truckout AS xuat_bksxe,
+           '' AS label, -- no table holds whether an issue was labelled
+           NULL AS xuat_ghichu, -- the lots hold no remark
+           l.vitri, l.makh, v.DonViVanTai AS xuat_donvivanchuyen, v.TaiTrong_ThucTe AS xuat_taitrong, v.DiemTraHang AS xuat_diemgiao,
+           '' AS xuat_tinhtrangthanhtoancuoc, 0 AS xuat_dongiamua, 0 AS xuat_dongiaban, -- no table holds a trip's payment or prices
+           v.Ghichu AS xuat_ghichuvanchuyen
+    FROM HangThuong_Lot l LEFT JOIN HangThuong_Code c ON c.codehang = l.codehang
+    LEFT JOIN ChiTietVanTai v ON v.Id = (SELECT MIN(t.Id) FROM ChiTietVanTai t WHERE t.BienKiemSoat_ThucTe = l.truckout AND DATE(t.Ngay) = l.dateout)
+    WHERE l.customer = khachhang AND l.dateout BETWEEN tungay AND denngay
+    ORDER BY l.dateout, l.timeout_, l.id;
+END$$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_THUONG_LANVAFEN(IN tungay DATE, IN denngay DATE)
+BEGIN
+    CALL BANG_KE_DICH_VU_HANG_THUONG('LANVAFEN', tungay, denngay);
+END$$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_THUONG_FENVEBEX(IN tungay DATE, IN denngay DATE)
+BEGIN
+    CALL BANG_KE_DICH_VU_HANG_THUONG('FENVEBEX', tungay, denngay);
+END$$
+
+CREATE PROCEDURE BANG_KE_DICH_VU_HANG_THUONG_ALRATRA(IN tungay DATE, IN denngay DATE)
+BEGIN
+    CALL BANG_KE_DICH_VU_HANG_THUONG('ALRATRA', tungay, denngay);
+END$$
+
+DELIMITER ;
+
 -- Export operations (OPS) and dangerous goods
 
 -- OPS: one row per HAWB line of a MAWB. Dates the user types are kept as text, as the page

@@ -120,4 +120,29 @@ public class BaoCaoTests
         var ws = Sheet("kn" + id);
         Assert.Equal(new[] { "K" + id, "0.875", "0.25" }, new[] { ws["A2"], ws["E2"], ws["K2"] }); // 21:00 and 06:00
     }
+
+    [Fact]
+    public async Task GeneralCargoStatementsHoldTheCustomersLotsOfThePeriod()
+    {
+        var id = Id();
+        var customers = new[] { "LANVAFEN", "FENVEBEX", "ALRATRA", "AICHT", "IXDAVO", "K" + id }; // the last one gets the OTHER statement
+        foreach (var k in customers) // a lot in and out in October, with the trip of its truck, and one in in November
+            Site.Sql("CARGO", $@"INSERT INTO HangThuong_Code (codehang, customer, duan, diengiai, dai, rong, cao) VALUES ('C{k}{id}', '{k}', 'DA', 'Hàng {k}', '120', '80', '100');
+                INSERT INTO HangThuong_Lot (lotno, palletid, codehang, customer, makh, pcs, datein, timein, dateout, timeout_, truckin, truckout, vitri) VALUES
+                    ('L1', 'P1', 'C{k}{id}', '{k}', 'KH', 4, '2026-10-05', '08:30', '2026-10-20', '14:00', 'I{k}{id}', 'O{k}{id}', 'A-1'),
+                    ('L2', 'P2', 'C{k}{id}', '{k}', 'KH', 2, '2026-11-05', '08:30', NULL, NULL, 'N{k}{id}', NULL, 'A-2');
+                INSERT INTO ChiTietVanTai (Ngay, DonViVanTai, BienKiemSoat_ThucTe) VALUES ('2026-10-20 13:00', 'VT{k}{id}', 'O{k}{id}')");
+        var site = await Site.LoggedInAdmin();
+        foreach (var k in customers)
+        {
+            Assert.Equal("ok", Site.D(await site.Call(Page + "ReHangThuongBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"2026-10-01\",\"get2\":\"2026-10-31\",\"get3\":\"{k}\",\"get4\":\"ht{k}{id}\"}}}}")).GetString());
+            var text = Xlsx.Text($"BAOCAO/ht{k}{id}.xlsx");
+            Assert.Contains($"I{k}{id}", text);
+            Assert.Contains($"O{k}{id}", text);
+            Assert.True(k == "LANVAFEN" || text.Contains($"VT{k}{id}"), k);
+            Assert.DoesNotContain($"N{k}{id}", text);
+            Assert.All(customers.Where(o => o != k), o => Assert.DoesNotContain($"I{o}{id}", text));
+        }
+    }
 }

@@ -287,39 +287,29 @@ namespace IXROLIX.ThanhToan
             }
         }
 
-        private static Stream Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile(List<HANGTHUONG_ALRATRA_NHAP> l_HANGTHUONG_ALRATRA_NHAP, List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<HANGTHUONG_ALRATRA_XUAT> l_HANGTHUONG_ALRATRA_XUAT, List<HANGTHUONG_ALRATRA_XUAT_BOSUNG> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG)
+        // The supplement rows start at column bosung, after the row's own columns and a blank one.
+        private static Stream Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile<TNhap, TNhapBoSung, TXuat, TXuatBoSung>(List<TNhap> l_HANGTHUONG_ALRATRA_NHAP, List<TNhapBoSung> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<TXuat> l_HANGTHUONG_ALRATRA_XUAT, List<TXuatBoSung> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, int bosung)
         {
             ExcelPackage package = new ExcelPackage();
             var ws_Nhap = package.Workbook.Worksheets.Add("NHAP");
             ws_Nhap.Cells[1, 1].LoadFromCollection(l_HANGTHUONG_ALRATRA_NHAP, true);
-            ws_Nhap.Cells[1, 12].LoadFromCollection(l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, true);
+            ws_Nhap.Cells[1, bosung].LoadFromCollection(l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, true);
             var ws_Xuat = package.Workbook.Worksheets.Add("XUAT");
             ws_Xuat.Cells[1, 1].LoadFromCollection(l_HANGTHUONG_ALRATRA_XUAT, true);
-            ws_Xuat.Cells[1, 12].LoadFromCollection(l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, true);
+            ws_Xuat.Cells[1, bosung].LoadFromCollection(l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, true);
             package.Save();
             return package.Stream;
         }
 
         public static void Save_HANGTHUONG_IXDAVO_BaoCaoExcelToFTP(string filename, List<HANGTHUONG_IXDAVO_NHAP> l_NHAP, List<HANGTHUONG_IXDAVO_NHAP_BOSUNG> l_NHAP_BOSUNG, List<HANGTHUONG_IXDAVO_XUAT> l_XUAT, List<HANGTHUONG_IXDAVO_XUAT_BOSUNG> l_XUAT_BOSUNG)
         {
-            ExcelPackage package = new ExcelPackage();
-            var ws_Nhap = package.Workbook.Worksheets.Add("NHAP");
-            ws_Nhap.Cells[1, 1].LoadFromCollection(l_NHAP, true);
-            ws_Nhap.Cells[1, 13].LoadFromCollection(l_NHAP_BOSUNG, true);
-            var ws_Xuat = package.Workbook.Worksheets.Add("XUAT");
-            ws_Xuat.Cells[1, 1].LoadFromCollection(l_XUAT, true);
-            ws_Xuat.Cells[1, 13].LoadFromCollection(l_XUAT_BOSUNG, true);
-            byte[] bytes = package.GetAsByteArray();
-            using (WebClient client = new WebClient())
-            {
-                client.Credentials = new NetworkCredential(user, pass);
-                client.UploadData(ftp + "BAOCAO/" + filename + ".xlsx", bytes);
-            }
+            // The IXDAVO rows hold one column more than ALRATRA's, the item code.
+            Save_HANGTHUONG_ALRATRA_BaoCaoExcelToFTP(filename, l_NHAP, l_NHAP_BOSUNG, l_XUAT, l_XUAT_BOSUNG, 13);
         }
 
-        public static void Save_HANGTHUONG_ALRATRA_BaoCaoExcelToFTP(string filename, List<HANGTHUONG_ALRATRA_NHAP> l_HANGTHUONG_ALRATRA_NHAP, List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<HANGTHUONG_ALRATRA_XUAT> l_HANGTHUONG_ALRATRA_XUAT, List<HANGTHUONG_ALRATRA_XUAT_BOSUNG> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG)
+        public static void Save_HANGTHUONG_ALRATRA_BaoCaoExcelToFTP<TNhap, TNhapBoSung, TXuat, TXuatBoSung>(string filename, List<TNhap> l_HANGTHUONG_ALRATRA_NHAP, List<TNhapBoSung> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, List<TXuat> l_HANGTHUONG_ALRATRA_XUAT, List<TXuatBoSung> l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, int bosung = 12)
         {
-            using (Stream stream1 = Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile(l_HANGTHUONG_ALRATRA_NHAP, l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, l_HANGTHUONG_ALRATRA_XUAT, l_HANGTHUONG_ALRATRA_XUAT_BOSUNG))
+            using (Stream stream1 = Create_HANGTHUONG_ALRATRA_BaoCaoExcelFile(l_HANGTHUONG_ALRATRA_NHAP, l_HANGTHUONG_ALRATRA_NHAP_BOSUNG, l_HANGTHUONG_ALRATRA_XUAT, l_HANGTHUONG_ALRATRA_XUAT_BOSUNG, bosung))
             {
                 MemoryStream MStream = stream1 as MemoryStream;
                 try

@@ -13,6 +13,46 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
+        /// <summary>
+        /// Page method of the general-cargo statements. The customer key get3 sets the procedure
+        /// (storeName) and the template in BAOCAO/TEMP (excel_temp) and picks the builder; any other
+        /// customer gets the OTHER statement. get1 and get2 are the period, get4 the file name.
+        /// </summary>
+        [System.Web.Services.WebMethod]
+        [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
+        public static string ReHangThuongBaoCao(HamDungChung.ajaxGet4 ajaxGet4)
+        {
+            // The LANVAFEN, FENVEBEX and ALRATRA builders pass only the period, so their procedure
+            // names the customer.
+            storeName = "BANG_KE_DICH_VU_HANG_THUONG";
+            excel_temp = "HANGTHUONG_" + ajaxGet4.get3 + ".xlsx";
+            switch (ajaxGet4.get3)
+            {
+                case "LANVAFEN":
+                    storeName = "BANG_KE_DICH_VU_HANG_THUONG_LANVAFEN";
+                    HANGTHUONG_LANVAFEN_BAOCAO(ajaxGet4);
+                    break;
+                case "FENVEBEX":
+                    storeName = "BANG_KE_DICH_VU_HANG_THUONG_FENVEBEX";
+                    HANGTHUONG_FENVEBEX_BAOCAO(ajaxGet4);
+                    break;
+                case "ALRATRA":
+                    storeName = "BANG_KE_DICH_VU_HANG_THUONG_ALRATRA";
+                    HANGTHUONG_ALRATRA_BAOCAO(ajaxGet4);
+                    break;
+                case "AICHT":
+                    HANGTHUONG_BAOCAO_AICHT(ajaxGet4);
+                    break;
+                case "IXDAVO":
+                    HANGTHUONG_BAOCAO_IXDAVO(ajaxGet4);
+                    break;
+                default:
+                    HANGTHUONG_OTHER_BAOCAO(ajaxGet4);
+                    break;
+            }
+            return "ok";
+        }
+
         #region HANGTHUONG_LANVAFEN_BAOCAO
         /// <summary>
         /// Builds the report for this customer. Parameters come from get1 and get2, and get4 is the
