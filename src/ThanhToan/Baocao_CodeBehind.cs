@@ -15,8 +15,9 @@ namespace IXROLIX.ThanhToan
     {
         /// <summary>
         /// Page method of the general-cargo statements. The customer key get3 sets the procedure
-        /// (storeName) and the template in BAOCAO/TEMP (excel_temp) and picks the builder; any other
-        /// customer gets the OTHER statement. get1 and get2 are the period, get4 the file name.
+        /// (storeName) and the template in BAOCAO/TEMP (excel_temp, which the LANVAFEN, FENVEBEX and
+        /// AICHT builders download) and picks the builder; any other customer gets the OTHER
+        /// statement. get1 and get2 are the period, get4 the file name.
         /// </summary>
         [System.Web.Services.WebMethod]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
