@@ -3731,12 +3731,13 @@ BEGIN
     FROM HangXuat h WHERE h.warehouse = 'HP';
 END$$
 
--- The pieces of each MAWB in the warehouse for the booking file.
+-- The pieces of each MAWB in the warehouse for the booking file; DIMPCS2 counts the HAWB's pieces up to the row.
 CREATE PROCEDURE WebCTTruyVanHangXuat_TaiFile(IN iu VARCHAR(10), IN MAWB VARCHAR(20))
 BEGIN
     SELECT c.SoMaWB AS MAWB, c.SoHAWB AS HAWB, h.flightNo AS ChuyenBay,
            DATE_FORMAT(h.flightDateTime, '%c/%e/%Y %r') AS NgayBay, TIME(h.flightDateTime) AS GioBay, h.dest AS DiemDen,
-           c.SoKien, c.TrongLuong, c.KichThuoc, c.SoKien AS DIMPCS, c.KienSo AS DIMPCS2
+           c.SoKien, c.TrongLuong, c.KichThuoc, c.SoKien AS DIMPCS,
+           SUM(c.SoKien) OVER (PARTITION BY c.SoHAWB ORDER BY c.Id) AS DIMPCS2
     FROM CanDim c LEFT JOIN HangXuat h ON h.mawb = c.SoMaWB
     WHERE c.SoMaWB = MAWB ORDER BY c.SoHAWB, c.Id;
 END$$

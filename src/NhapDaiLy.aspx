@@ -1,6 +1,7 @@
 <%@ Page Title="Nhập đại lý" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="NhapDaiLy.aspx.cs" Inherits="IXROLIX.NhapDaiLy" %>
 <%@ Register Src="~/Control/KHVC.ascx" TagPrefix="uc" TagName="KHVC" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <input type="text" id="MAWB" runat="server" placeholder="MAWB" />
     <input type="text" id="DEST" runat="server" placeholder="DEST" />
     <input type="text" id="FLIGHT" runat="server" placeholder="FLIGHT" />

@@ -120,6 +120,7 @@ namespace IXROLIX
                 {
                     myCommand.Connection = con;
                     myCommand.CommandType = CommandType.Text;
+                    myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
                     try
                     {
                         con.Open();
@@ -150,6 +151,15 @@ namespace IXROLIX
                     try
                     {
                         con.Open();
+                        foreach (string id in chuoidelid.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            myCommand.CommandText = "DELETE FROM dbo.WebKHVC WHERE ID = @id";
+                            myCommand.Parameters.Clear();
+                            myCommand.Parameters.AddWithValue("@id", id);
+                            myCommand.ExecuteNonQuery();
+                        }
+                        myCommand.Parameters.Clear();
+                        myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
                         int rows = myCommand.ExecuteNonQuery();
                         ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         Response.Redirect("~/QuanLyKHVC.aspx");

@@ -1,6 +1,7 @@
 <%@ Page Title="Nhập giờ tờ khai" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="NhapGTK.aspx.cs" Inherits="IXROLIX.NhapGTK" %>
 <%@ Register Assembly="DevExpress" Namespace="DevExpress.Web" TagPrefix="dx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <asp:TextBox ID="txt1" runat="server" />
     <asp:TextBox ID="txt3" runat="server" />
     <asp:TextBox ID="txt2" runat="server" TextMode="MultiLine" />

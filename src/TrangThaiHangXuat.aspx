@@ -131,17 +131,17 @@
                     <Columns>
                         <dx:GridViewDataTextColumn Caption="No." FieldName="STT" />
                         <dx:GridViewDataTextColumn FieldName="HAWB" />
-                        <dx:GridViewDataTextColumn FieldName="EST_PCS" />
-                        <dx:GridViewDataTextColumn FieldName="DestHAWB" />
+                        <dx:GridViewDataTextColumn FieldName="DNN" />
+                        <dx:GridViewDataTextColumn FieldName="ESTPLT" />
                     </Columns>
                 </dx:ASPxGridView>
             </DetailRow>
         </Templates>
     </dx:ASPxGridView>
     <asp:SqlDataSource ID="SqlDataSourceKHVC" runat="server" ConnectionString="<%$ ConnectionStrings:CARGOConnectionString %>"
-        SelectCommand="SELECT DISTINCT k.MAWB, k.FWD FROM HangXuat_KeHoach k WHERE k.MAWB IS NOT NULL ORDER BY k.MAWB" />
+        SelectCommand="SELECT k.MAWB, MIN(k.FLTNO) AS FLTNO, MIN(k.FLTDATE) AS FLTDATE, MIN(k.DEST) AS DEST, MIN(k.FWD) AS FWD FROM WebKHVC k GROUP BY k.MAWB ORDER BY k.MAWB" />
     <asp:SqlDataSource ID="SqlDataSourceCTKHVC" runat="server" ConnectionString="<%$ ConnectionStrings:CARGOConnectionString %>"
-        SelectCommand="SELECT k.HAWB, k.EST_PCS, k.DestHAWB FROM HangXuat_KeHoach k WHERE k.MAWB = @MAWB ORDER BY k.HAWB">
+        SelectCommand="SELECT k.HAWB, k.DNN, k.ESTPLT FROM WebKHVC k WHERE k.MAWB = @MAWB ORDER BY k.ID">
         <SelectParameters><asp:SessionParameter Name="MAWB" SessionField="CTMAWB" Type="String" /></SelectParameters>
     </asp:SqlDataSource>
     <dx:ASPxPopupControl ID="ASPxPopupControl1" runat="server" ShowOnPageLoad="true">

@@ -280,13 +280,14 @@ public class ExportCargoTests
     {
         var site = await LoggedInAdmin();
         string mawb = "000" + Rnd.Next(10000000, 99999999), hawb = NewCode();
-        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, FWD) VALUES ('{mawb}', '{hawb}', 1, 'AGI')");
-        string row = Site.Sql("CARGO", $"SELECT COUNT(*) FROM (SELECT DISTINCT MAWB, FWD FROM HangXuat_KeHoach WHERE MAWB < '{mawb}') x").Single();
+        Site.Sql("CARGO", $"INSERT INTO WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES ('{mawb}', '{hawb}', 'D{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')");
+        string row = Site.Sql("CARGO", $"SELECT COUNT(DISTINCT MAWB) FROM WebKHVC WHERE MAWB < '{mawb}'").Single();
         const string grid = "ctl00$MainContent$ASPxGridViewKHVC";
         var page = await site.Get("TrangThaiHangXuat.aspx");
-        Assert.Matches($"<td>{mawb}</td><td>AGI</td>\\s*</tr><tr>\\s*<td colspan=\"3\">[\\s\\S]*?<td>1</td><td>{hawb}</td>", page);
-        await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + row });
+        Assert.Matches($"<td>{mawb}</td><td>AGI</td>\\s*</tr><tr>\\s*<td colspan=\"3\">[\\s\\S]*?<td>1</td><td>{hawb}</td><td>D{hawb}</td>", page);
+        page = await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + row });
         Assert.Equal("/NhapDaiLy.aspx?MAWB=" + mawb, site.Location);
+        Assert.Contains($"[[&quot;{hawb}&quot;, &quot;D{hawb}&quot;] ]", page);
         await site.Get("TrangThaiHangXuat.aspx");
         await site.Post(new() { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = "BTN|BtnPrint|" + row });
         Assert.Equal("/ConsolManifest.aspx?MAWB=" + mawb, site.Location);
@@ -376,15 +377,17 @@ public class ExportCargoTests
         string mawb = NewMawb(), hawb = NewCode();
         AddMawb(mawb, "AGI", 2);
         AddPiece(mawb, hawb, "", "80x60x50", 2, 40, "E1");
+        AddPiece(mawb, hawb, "", "80x60x50", 1, 20, "E1");
         await site.Get("QuanLyHangXuat.aspx");
         Assert.Equal("ok", D(await site.Call("QuanLyHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
         var text = SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", mawb + ".xlsx"));
         Assert.Contains(hawb, text);
         Assert.Contains(">Total<", text);
+        Assert.Matches("<c r=\"M4\"[^>]*><v>3</v>", text);
 
         await site.Get("TruyVanHangXuat.aspx");
         Assert.Equal("ok", D(await site.Call("TruyVanHangXuat.aspx/reFileExcel", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).GetString());
-        Assert.Contains(hawb, SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", "EI.xlsx")));
+        Assert.Matches("<c r=\"M4\"[^>]*><v>3</v>", SheetText(Path.Combine(FtpDir, "EI", "BAOCAO", "EI.xlsx")));
     }
 
     [Fact]

@@ -50,9 +50,10 @@ public class ImportCargoTests
     {
         var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
-        await site.Get("NhapDaiLy.aspx");
+        Assert.Contains("ReloadHandOnTable();", await site.Get("NhapDaiLy.aspx"));
         await site.Post(new() { [Field("TextBoxDT")] = $"('{mawb}', '{hawb}', 'DNN{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')", [Field("Button1")] = "Lưu" });
         Assert.Equal("SQ185", Site.Sql("CARGO", $"SELECT FLTNO FROM WebKHVC WHERE MAWB = '{mawb}' AND HAWB = '{hawb}'").Single());
+        Assert.Contains("alert('Đã Lưu Thành Công');", site.Page);
         await site.Get("NhapDaiLy.aspx");
         var mawbs = Site.Sql("CARGO", "SELECT k.MAWB FROM WebKHVC k GROUP BY k.MAWB ORDER BY k.MAWB");
         var page = await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$KHVC1$ASPxGridView1", ["__EVENTARGUMENT"] = "BTN|BtnEdit|" + mawbs.IndexOf(mawb) });
@@ -60,6 +61,15 @@ public class ImportCargoTests
         Assert.Contains($"value=\"{mawb[..3]}-{mawb.Substring(3, 4)} {mawb.Substring(7, 4)}\"", page);
         Assert.Contains("value=\"12 / 25 / 2026\"", page);
         Assert.Contains($"[[&quot;{hawb}&quot;, &quot;DNN{hawb}&quot;] ]", page);
+
+        await site.Post(new() { [Field("TextBoxDT")] = $"('{mawb}', '{hawb}B', 'D1', 'SIN', 'SQ185', '25/12/2026', '10:30', '1', 'AGI'), ('{mawb}', '{hawb}C', 'D2', 'SIN', 'SQ185', '25/12/2026', '10:30', '2', 'AGI')", [Field("Button3")] = "Cập nhật" });
+        Assert.Equal("/QuanLyKHVC.aspx", site.Location);
+        Assert.Equal([hawb + "B", hawb + "C"], Site.Sql("CARGO", $"SELECT HAWB FROM WebKHVC WHERE MAWB = '{mawb}' ORDER BY ID"));
+        string other = NewMawb();
+        await site.Get("NhapDaiLy.aspx");
+        await site.Post(new() { [Field("TextBoxDT")] = $"('{other}', '{hawb}', 'DNN{hawb}', 'SIN', 'SQ185', '25/12/2026', '10:30', '3', 'AGI')", [Field("Button2")] = "Lưu và đóng" });
+        Assert.Equal("/QuanLyKHVC.aspx", site.Location);
+        Assert.Equal(hawb, Site.Sql("CARGO", $"SELECT HAWB FROM WebKHVC WHERE MAWB = '{other}'").Single());
     }
 
     [Fact]
@@ -183,6 +193,7 @@ public class ImportCargoTests
         Assert.DoesNotContain($"\">{dnn}</td>", await site.Get("NhapGTK.aspx"));
 
         await site.Get("NhapGTK.aspx?View=1");
+        Assert.Contains("alert('Lỗi: Ngày bắt đầu nhỏ hơn ngày kết thúc');", await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" }));
         var log = await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.AddDays(-1).ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" });
         Assert.Contains($"<td tkid=\"{tkid}\" class=\"dnn dnn", log);
 
