@@ -1301,33 +1301,6 @@ CREATE TABLE OPS_CONFIG_SHIPPER_CNEE (
     HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
 );
 
--- A line of OPS_HANDLING with what the configuration adds to it: the creator's name, the FWD's
--- default shipper/consignee (the "Phu" columns), the flight's transit point and warehouse, the
--- model's packing instruction, the FWD's documents and the airline of the flight; Stage is where
--- the MAWB stands: 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and
--- weighing slip checked too).
-CREATE VIEW OPS_HANDLING_VIEW AS
-SELECT h.*, u.TenHienThi AS FullName2,
-       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
-       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
-       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
-       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
-       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
-       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
-       p.PORT AS PORT, '' AS cutot, '' AS cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
-       h.SLIDateTime AS SLIDateTime1,
-       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
-            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
-            ELSE 1 END AS Stage
-FROM OPS_HANDLING h
-LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
-LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1');
-
 -- DGR: one row per line of a dangerous-goods MAWB.
 CREATE TABLE HandlingDGR (
     id INT AUTO_INCREMENT PRIMARY KEY,
@@ -1549,6 +1522,8 @@ END$$
 -- pre-accept, completed; MAWB filter), 21 the same for one day (NgayTao); 5, 7 a MAWB's lines and
 -- data, 9 labels, 10 manifest, 11 a flight's warehouse, 12 a FWD's shippers/consignees, 14 the
 -- weighing slip, 15-20 lists for the page's choices, 22 the MAWB form, 23 a FWD's MAWBs, 24 all MAWBs.
+-- The MAWB form's CW is the GW or, if more, the lines' volume weight (DIM LxWxH cm x PLT / 6000); its
+-- Country stays empty: no table holds the destination's country.
 CREATE PROCEDURE Web_s_ops_handling(IN iu VARCHAR(10), IN Id VARCHAR(20), IN MAWB VARCHAR(50),
     IN FLTNO VARCHAR(50), IN FLTDATETIME VARCHAR(50), IN DEST_MAWB VARCHAR(50), IN FWD VARCHAR(100),
     IN HAWB VARCHAR(50), IN DEST_HAWB VARCHAR(50), IN DO VARCHAR(200), IN PO VARCHAR(200), IN SR VARCHAR(200),
@@ -1641,9 +1616,10 @@ BEGIN
                v.NOTIFY_Add, v.COMMODITY, v.Warehouse, v.HANDLING_INFO, v.BATTERRY, v.REMARK_SLI, v.PACKAGE, v.DEST,
                v.BOOK, v.HSCODE, v.Airline_Name, v.Airline_Add, v.Airline_Code, v.Airline_Acc_No, v.Airline_IATA_Code,
                v.FLTDATETIME, v.PORT AS CITY, '' AS Country,
-               t.GW, t.PLT, t.GW AS CW
+               t.GW, t.PLT, ROUND(GREATEST(t.GW, IFNULL(t.VW, 0)), 2) AS CW
         FROM OPS_HANDLING_VIEW v
-        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT
+        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT, SUM(SUBSTRING_INDEX(x.DIM, 'x', 1)
+                     * SUBSTRING_INDEX(SUBSTRING_INDEX(x.DIM, 'x', 2), 'x', -1) * SUBSTRING_INDEX(x.DIM, 'x', -1) * x.PLT / 6000) AS VW
               FROM OPS_HANDLING x WHERE x.MAWB = MAWB AND x.HienThi = '1') t
         WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
         SELECT h.DIM, h.PLT FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id;
@@ -2036,13 +2012,13 @@ CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VAR
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
 BEGIN
     IF iu = '0' THEN
-        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
-               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
-               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
-        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
-               NULL AS NGAYNHAP, NULL AS GIONHAP
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
+        SELECT d.MAWB, COUNT(*) AS PCS, MAX(h.gw) AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(d.FLIGHTTIME) AS FLIGHTTIME, MAX(h.cutot) AS CUTOT, MAX(h.cute) AS CUTE, MAX(h.fwd) AS FWD,
+               MAX(h.warehouse) AS WAREHOUSE, MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
+        FROM Draberex_Input d LEFT JOIN HangXuat h ON h.mawb = d.MAWB WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
+        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, k.SoSHIPMENT AS PALLETID, k.TrongLuong AS GW,
+               k.KichThuoc AS KICHTHUOC, DATE_FORMAT(k.NgayNhap, '%d/%m/%Y') AS NGAYNHAP, k.GioNhap AS GIONHAP
+        FROM Draberex_Input d LEFT JOIN KhoHang k ON k.SoSHIPMENT = d.PALLET WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
     ELSEIF iu = '1' THEN
         INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
             FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
@@ -2061,13 +2037,13 @@ CREATE PROCEDURE IF NOT EXISTS Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VAR
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500), IN ctn VARCHAR(50))
 BEGIN
     IF iu = '0' THEN
-        SELECT q.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(q.FLIGHTNO) AS FLIGHTNO, MAX(q.FLIGHTDATE) AS FLIGHTDATE,
-               MAX(q.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
-               MAX(q.FLIGHTDES) AS DEST, MAX(q.REMARK) AS REMARK
-        FROM Quararia_Input q WHERE q.VISIBLE = 1 GROUP BY q.MAWB ORDER BY q.MAWB;
-        SELECT q.ID, q.MAWB, q.CNEE, q.SHIPPER, q.HAWB, q.PALLET, q.Ctn, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
-               NULL AS NGAYNHAP, NULL AS GIONHAP
-        FROM Quararia_Input q WHERE q.VISIBLE = 1 ORDER BY q.MAWB, q.ID;
+        SELECT q.MAWB, COUNT(*) AS PCS, MAX(h.gw) AS GW, MAX(q.FLIGHTNO) AS FLIGHTNO, MAX(q.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(q.FLIGHTTIME) AS FLIGHTTIME, MAX(h.cutot) AS CUTOT, MAX(h.cute) AS CUTE, MAX(h.fwd) AS FWD,
+               MAX(h.warehouse) AS WAREHOUSE, MAX(q.FLIGHTDES) AS DEST, MAX(q.REMARK) AS REMARK
+        FROM Quararia_Input q LEFT JOIN HangXuat h ON h.mawb = q.MAWB WHERE q.VISIBLE = 1 GROUP BY q.MAWB ORDER BY q.MAWB;
+        SELECT q.ID, q.MAWB, q.CNEE, q.SHIPPER, q.HAWB, q.PALLET, q.Ctn, k.SoSHIPMENT AS PALLETID, k.TrongLuong AS GW,
+               k.KichThuoc AS KICHTHUOC, DATE_FORMAT(k.NgayNhap, '%d/%m/%Y') AS NGAYNHAP, k.GioNhap AS GIONHAP
+        FROM Quararia_Input q LEFT JOIN KhoHang k ON k.SoSHIPMENT = q.PALLET WHERE q.VISIBLE = 1 ORDER BY q.MAWB, q.ID;
     ELSEIF iu = '1' THEN
         INSERT INTO Quararia_Input (SHIPPER, CNEE, PALLET, Ctn, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
             FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
@@ -2155,7 +2131,7 @@ BEGIN
     WHERE b.HAWB = pltId AND b.HienThi = 1 LIMIT 1;
 END$$
 
--- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far; no weight is kept on issue), 2 adds,
+-- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far and their share of the plan's GW), 2 adds,
 -- 3 changes, 4 hides.
 CREATE PROCEDURE Web_s_phanphoiapple_kehoach(IN iu VARCHAR(10), IN Id VARCHAR(20), IN HAWB VARCHAR(50),
     IN CONSIGNEE_NAME VARCHAR(200), IN Type VARCHAR(50), IN DN VARCHAR(100), IN ETD VARCHAR(50), IN ETA VARCHAR(50),
@@ -2170,7 +2146,7 @@ BEGIN
                k.DUE_FOR_CUSTOMS_CLEARANCE, k.ACTUAL_CUSTOMS_CLEARANCE, k.ESTIMATE_WH_ARRIVAL_TIME,
                k.DEIVERY_TRUCK_PLATE, k.DRIVER_NAME, k.DRIVER_PHONE, k.CARGO_ASSISTANT_NAME, k.CARGO_ASSISTANT_PHONE,
                (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB) AS CTNTT,
-               NULL AS GWTT
+               ROUND(k.GW / k.CTN * (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB), 2) AS GWTT
         FROM PhanPhoiApple_KeHoach k
         WHERE k.HIENTHI = 1 AND (iu = '0' OR k.HAWB = HAWB) ORDER BY k.Id;
     ELSEIF iu = '2' THEN
@@ -3439,6 +3415,34 @@ CREATE TABLE IF NOT EXISTS HangXuat_ThongBao (
     Loai VARCHAR(10) NOT NULL DEFAULT 'noti',
     NgayTao DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+
+-- A line of OPS_HANDLING (Export operations; made here, after HangXuat) with what the configuration
+-- adds to it: the creator's name, the FWD's default shipper/consignee (the "Phu" columns), the
+-- flight's transit point and warehouse, the model's packing instruction, the FWD's documents, the
+-- airline of the flight and the export MAWB's cut-off times; Stage is where the MAWB stands:
+-- 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and weighing slip checked too).
+CREATE VIEW OPS_HANDLING_VIEW AS
+SELECT h.*, u.TenHienThi AS FullName2,
+       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
+       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
+       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
+       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
+       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
+       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
+       p.PORT AS PORT, e.cutot, e.cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
+       h.SLIDateTime AS SLIDateTime1,
+       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
+            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
+            ELSE 1 END AS Stage
+FROM OPS_HANDLING h
+LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
+LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN HangXuat e ON e.mawb = h.MAWB;
 
 DELIMITER $$
 

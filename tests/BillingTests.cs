@@ -396,9 +396,13 @@ public class BillingTests
     {
         var site = await LoggedInAdmin();
         var mawb = "P" + Id();
-        Site.Sql("cargo", $"INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, FLIGHTNO, VISIBLE) VALUES ('MD', 'C1', 'PL1', '{mawb}', 'H1', 'VN9', 1), ('MD', 'C2', 'PL2', '{mawb}', 'H2', 'VN9', 1)");
+        Site.Sql("cargo", $"INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, FLIGHTNO, VISIBLE) VALUES ('MD', 'C1', '{mawb}1', '{mawb}', 'H1', 'VN9', 1), ('MD', 'C2', 'PL2', '{mawb}', 'H2', 'VN9', 1)");
+        Site.Sql("cargo", $"INSERT INTO HangXuat (mawb, gw, cutot, fwd, warehouse) VALUES ('{mawb}', 42.5, '2026-12-20 09:30', 'AGI', 'ALS'); INSERT INTO KhoHang (SoSHIPMENT, TrongLuong, KichThuoc, NgayNhap, GioNhap) VALUES ('{mawb}1', 20, '120x100x80', '2026-12-19', '07:45')");
         var list = D(await site.Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}"""))[0];
-        Assert.Equal("2", S(list.GetProperty("se").EnumerateArray().Single(r => S(r, "mawb") == mawb), "pcs"));
+        var se = list.GetProperty("se").EnumerateArray().Single(r => S(r, "mawb") == mawb);
+        Assert.Equal(("2", "42.50", "12/20/2026 9:30:00 AM", "AGI", "ALS"), (S(se, "pcs"), S(se, "gw"), S(se, "cutot"), S(se, "fwd"), S(se, "warehouse")));
+        var line = list.GetProperty("dese").EnumerateArray().First(r => S(r, "mawb") == mawb);
+        Assert.Equal((mawb + "1", "20.00", "120x100x80", "19/12/2026", "07:45"), (S(line, "palletid"), S(line, "gw"), S(line, "kichthuoc"), S(line, "ngaynhap"), S(line, "gionhap")));
         Assert.Equal(new[] { "H1", "H2" }, list.GetProperty("dese").EnumerateArray().Where(r => S(r, "mawb") == mawb).Select(r => S(r, "hawb")));
         Assert.Empty(D(await (await User()).Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}""")).EnumerateArray());
         await site.Call("TracuuCongno_B.aspx/updatePantoswMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""");

@@ -81,8 +81,10 @@ public class OpsTests
     {
         var mawb = "160-" + U();
         var s = await Booked(mawb, "F" + U());
+        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, cutot, cute) VALUES ('{mawb}', '2026-12-20 06:00', '2026-12-20 07:30')");
         var booking = (await Ops(s, "reListOPS", new { ajaxGet3 = new { get1 = mawb, get2 = "", get3 = "" } })).GetProperty("oPSReViewsBOOKINGs");
         Assert.Equal(2, Rows(booking, "MAWB", mawb).Count());
+        Assert.Equal(("12/20/2026 6:00:00 AM", "12/20/2026 7:30:00 AM"), (booking[0].GetProperty("cutot").GetString(), booking[0].GetProperty("cute").GetString()));
         Assert.Equal("Quản trị hệ thống", Rows(booking, "MAWB", mawb).First().GetProperty("FullName2").GetString());
         var today = DateTime.Now.ToString("yyyy-MM-dd");
         Assert.Equal(2, Rows((await Ops(s, "reListOPSbyNgay", new { ajaxGet = new { get = today } })).GetProperty("oPSReViewsBOOKINGs"), "MAWB", mawb).Count());
@@ -251,6 +253,7 @@ public class OpsTests
         Assert.Contains("160-" + n, text);
         Assert.Contains("DO-H1", text);
         Assert.Contains("TOTAL:    150.5 Kgs / 100 Pcs /  3  Plts /  15 Ctns", text);
+        Assert.Contains("150.5    480 ", text);
     }
 
     [Fact]

@@ -99,14 +99,14 @@ public class WarehouseTests
         await site.Call("QuanLyAPPLEKeHoach.aspx/insertKeHoachApple", $$$"""{"aPPLEKeHoach":[{"Id":"","HAWB":"{{{hawb}}}","CONSIGNEE_NAME":"Apple VN","DN":"DN1","CTN":"10"}]}""");
         var plan = D(await site.Call("QuanLyAPPLEKeHoach.aspx/aPPLEKeHoachesbyhawb", $$$"""{"ajaxGet":{"get":"{{{hawb}}}"}}"""));
         var id = plan.EnumerateArray().Single().GetProperty("Id").GetString();
-        await site.Call("QuanLyAPPLEKeHoach.aspx/insertKeHoachApple", $$$"""{"aPPLEKeHoach":[{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","CONSIGNEE_NAME":"Apple VN 2","DN":"DN1","CTN":"12"}]}""");
+        await site.Call("QuanLyAPPLEKeHoach.aspx/insertKeHoachApple", $$$"""{"aPPLEKeHoach":[{"Id":"{{{id}}}","HAWB":"{{{hawb}}}","CONSIGNEE_NAME":"Apple VN 2","DN":"DN1","CTN":"12","GW":"120"}]}""");
 
         var piece = (string pallet, string sscc) => $$$"""{"BKSXuat":"{{{truck}}}","NgayGioXuat":"{{{time}}}","LaiXe":"An","PLT_ID":"{{{pallet}}}","KienSo":"1","DN":"DN1","SSCC":"{{{sscc}}}","HAWB":"{{{hawb}}}","SoDienThoai":"090","CMND":"C1"}""";
         Assert.Equal("ok", D(await site.Call("QuanLyAPPLEXuatKho.aspx/UpdateXuatApple",
             "{\"xuatKhoApples\":[" + piece("P1" + hawb, "S1") + "," + piece("P1" + hawb, "S2") + "," + piece("P2" + hawb, "S3") + "]}")).GetString());
 
         var all = D(await site.Call("QuanLyAPPLEKeHoach.aspx/aPPLEKeHoaches", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(e => e.GetProperty("Id").GetString() == id);
-        Assert.Equal(("Apple VN 2", "12", "3"), (all.GetProperty("CONSIGNEE_NAME").GetString(), all.GetProperty("CTN").GetString(), all.GetProperty("CTNTT").GetString()));
+        Assert.Equal(("Apple VN 2", "12", "3", "30"), (all.GetProperty("CONSIGNEE_NAME").GetString(), all.GetProperty("CTN").GetString(), all.GetProperty("CTNTT").GetString(), all.GetProperty("GWTT").GetString()));
         var pallets = D(await site.Call("QuanLyAPPLEXuatKho.aspx/reXuatKhoGhepXe", $$$"""{"ajaxGet":{"get":"{{{truck}}}"}}"""));
         Assert.Equal(new[] { "2", "1" }, All(pallets, "SoKien"));
         Assert.Equal(new[] { "S1", "S2" }, All(D(await site.Call("QuanLyAPPLEXuatKho.aspx/reXuatKhoSub", $$$"""{"ajaxGet":{"get":"P1{{{hawb}}}"}}""")), "SSCC"));
