@@ -211,6 +211,8 @@ public class OpsTests
         Assert.Contains(mawb + "\tHA" + n, page);
         Assert.Contains(mawb + "\tHB" + n, page);
         Assert.DoesNotContain("HZ" + n, page);
+        Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx?MAWB=160-" + n));
+        Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx"));
     }
 
     [Fact]

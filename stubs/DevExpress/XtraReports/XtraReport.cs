@@ -1,7 +1,8 @@
 // Stand-in for DevExpress (which can't be had here): holds only what the project uses.
 // The report renderer can't be had here. This XtraReport is a plain holder: CreateDocument() writes
 // out the report's data as text lines: the Text of each XRLabel field of the report class (in
-// declaration order), then the rows of DataSource (DataMember) that pass FilterString.
+// declaration order), then the rows of DataSource (DataMember) that pass FilterString (none when it
+// can't be read).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -48,11 +49,11 @@ namespace DevExpress.XtraReports.UI
                 List<object> rows = DataRows.Select(DataSource, DataMember, out string[] fields);
                 Criteria filter;
                 try { filter = Criteria.Parse(FilterString); }
-                catch (FormatException e) { lines.Add(e.Message); filter = Criteria.Parse(null); }
+                catch (FormatException e) { lines.Add(e.Message); filter = null; }
                 lines.Add(string.Join("\t", fields));
                 foreach (object row in rows)
                 {
-                    if (!filter.Matches(f => DataRows.GetValue(row, f))) continue;
+                    if (filter == null || !filter.Matches(f => DataRows.GetValue(row, f))) continue;
                     var cells = new string[fields.Length];
                     for (int i = 0; i < fields.Length; i++) cells[i] = DataRows.Format(DataRows.GetValue(row, fields[i]));
                     lines.Add(string.Join("\t", cells));
