@@ -395,12 +395,6 @@ DELIMITER ;
 
 -- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
 -- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
-CREATE TABLE IF NOT EXISTS ThanhToan (
-    id INT AUTO_INCREMENT PRIMARY KEY,
-    dinhkem INT NOT NULL DEFAULT 0
-);
-ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS dinhkem INT NOT NULL DEFAULT 0;
-
 DELIMITER $$
 
 CREATE PROCEDURE Web_s_thanhtoan_dinhkem(IN iu VARCHAR(10), IN id VARCHAR(50), IN dinhkem VARCHAR(10))
@@ -438,7 +432,7 @@ CREATE TABLE CongViec_DoiTuong (
     HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
 );
 -- Mailing lists, one group_ a report.
-CREATE TABLE IF NOT EXISTS EmailList (
+CREATE TABLE EmailList (
     id INT AUTO_INCREMENT PRIMARY KEY, email_name VARCHAR(200), email VARCHAR(200), type_ VARCHAR(10),
     active VARCHAR(10) DEFAULT '1', group_ VARCHAR(50), dgr VARCHAR(10), eusu VARCHAR(10)
 );
@@ -463,7 +457,7 @@ CREATE TABLE QuanLyLoi_PheDuyet (
     XacNhanDongSuVu VARCHAR(10), NguoiXacNhanDongSuVu VARCHAR(50), NgayXacNhanDongSuVu DATETIME
 );
 
-CREATE TABLE IF NOT EXISTS Airlines (
+CREATE TABLE Airlines (
     Prefix CHAR(3) PRIMARY KEY, IATADesignator VARCHAR(3), AirlinesName VARCHAR(100)
 );
 CREATE TABLE TrienKhaiVanBan (
@@ -819,13 +813,13 @@ DELIMITER ;
 -- Admin/QuanLyTaiKhoan, Admin/QuanLyNhomTaiKhoan, Admin/QuanLyPhanQuyen and DoiThongTin read and
 -- write the accounts of TaiKhoan / TaiKhoan_Nhom (the tables that logging in uses). The staff
 -- records (HoSoNhanSu) live in HR. Permissions are kept per account and per group.
-CREATE TABLE IF NOT EXISTS TaiKhoan_PhanQuyen (
+CREATE TABLE TaiKhoan_PhanQuyen (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     TaiKhoanId INT NOT NULL,
     PhanQuyen TEXT
 );
 
-CREATE TABLE IF NOT EXISTS TaiKhoan_Nhom_PhanQuyen (
+CREATE TABLE TaiKhoan_Nhom_PhanQuyen (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NhomId INT NOT NULL,
     PhanQuyen TEXT
@@ -912,7 +906,7 @@ DELIMITER ;
 -- (DVAIPS.aspx) with their reasons and officers; NhanVien_Luong: the monthly payslips that an employee
 -- looks up (TraCuuLuong/Default.aspx) with the account, the ID card, the birthday (HR's NhanVien)
 -- and the payslip's code.
-CREATE TABLE IF NOT EXISTS KPI_NoiBai (
+CREATE TABLE KPI_NoiBai (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     UserName VARCHAR(100),
     Ngay DATE,
@@ -928,17 +922,17 @@ CREATE TABLE IF NOT EXISTS KPI_NoiBai (
     MAWB_HangDG INT DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS_LyDo (
+CREATE TABLE DVAIPS_LyDo (
     Id INT PRIMARY KEY,
     Ten VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS_CanBo (
+CREATE TABLE DVAIPS_CanBo (
     Id INT PRIMARY KEY,
     Ten VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS (
+CREATE TABLE DVAIPS (
     DVAIPSID INT AUTO_INCREMENT PRIMARY KEY,
     BKS VARCHAR(50),
     ThoiGianYeuCau DATETIME,
@@ -952,7 +946,7 @@ CREATE TABLE IF NOT EXISTS DVAIPS (
 INSERT INTO DVAIPS_LyDo (Id, Ten) VALUES (1, 'Giao hàng'), (2, 'Nhận hàng'), (3, 'Khác');
 INSERT INTO DVAIPS_CanBo (Id, Ten) VALUES (1, 'Cán bộ 1'), (2, 'Cán bộ 2'), (3, 'Cán bộ 3');
 
-CREATE TABLE IF NOT EXISTS NhanVien_Luong (
+CREATE TABLE NhanVien_Luong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Thang INT, Nam INT, NhanVienId INT, HoTen VARCHAR(200), MaBaoMat VARCHAR(50),
     ChucDanhQuyChuan VARCHAR(100), NgayCongChuan DECIMAL(18,2), CongThoiGian DECIMAL(18,2), CongDaoTao DECIMAL(18,2),
@@ -1064,8 +1058,9 @@ DELIMITER ;
 -- for a period; the page builds the Excel file from a template in BAOCAO/TEMP on the file server and
 -- stores it in BAOCAO.
 
--- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao).
-CREATE TABLE IF NOT EXISTS ChiTietVanTai (
+-- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao),
+-- with its arrival at and departure from the loading point and its staff (export report 8).
+CREATE TABLE ChiTietVanTai (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Ngay DATETIME,
     DichVu VARCHAR(50),
@@ -1085,7 +1080,10 @@ CREATE TABLE IF NOT EXISTS ChiTietVanTai (
     TrongLuong VARCHAR(50),
     MaDiaDiemNhan VARCHAR(50),
     NgayGioXeVe DATETIME,
-    DonViVanTai1 VARCHAR(200)
+    DonViVanTai1 VARCHAR(200),
+    NgayGioDenDiemDong DATETIME,
+    NgayGioRoiDiemDong DATETIME,
+    NhanVien VARCHAR(50)
 );
 
 DELIMITER $$
@@ -1111,7 +1109,7 @@ DELIMITER ;
 
 -- Logistics services of a customer (ReLogisticsBaoCao): one row per shipment; each customer's
 -- layout reads its own columns. Table 1 is the public holidays of the period.
-CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
+CREATE TABLE BangKeDichVuLogistics (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1129,7 +1127,7 @@ CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
     LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
 );
 
-CREATE TABLE IF NOT EXISTS NgayLe (
+CREATE TABLE NgayLe (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     Ngay DATE,
     DienGiai VARCHAR(200)
@@ -1152,7 +1150,7 @@ DELIMITER ;
 -- own columns (Gio... are times of day, NgayGio... full date-times); table 1 is the courier rows of
 -- the period (AIRMOBILE sheets) or, for JALTALOR, the customs declarations. KN and KN.LG read the
 -- times of day as date-times.
-CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
+CREATE TABLE BangKeDichVuHangKhong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1188,7 +1186,7 @@ CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
     CD VARCHAR(50), Factory VARCHAR(200), NhaMayLayHang VARCHAR(200), TuyenDuong VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong_Mobile (
+CREATE TABLE BangKeDichVuHangKhong_Mobile (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1880,19 +1878,17 @@ DELIMITER ;
 
 -- Warehouse
 -- Receipts and stock, FM and VSIP warehouses, Excel imports of bookings, locations, label
--- printing, Apple plans and issues, return plans, weighing slips. What other modules' pages also
--- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai) is created only IF NOT EXISTS:
--- a fuller one of another module comes first. The DHL labels read the airline's name from Airlines
--- (the Office block's table) by the MAWB's three-digit prefix.
+-- printing, Apple plans and issues, return plans, weighing slips. The DHL labels read the airline's
+-- name from Airlines (the Office block's table) by the MAWB's three-digit prefix.
 
-CREATE TABLE IF NOT EXISTS Draberex_Input (
+CREATE TABLE Draberex_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
     HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
     VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
 );
 
-CREATE TABLE IF NOT EXISTS Quararia_Input (
+CREATE TABLE Quararia_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     SHIPPER VARCHAR(200), CNEE VARCHAR(200), PALLET VARCHAR(100), Ctn VARCHAR(50), MAWB VARCHAR(50), HAWB VARCHAR(50),
     HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
@@ -2006,7 +2002,7 @@ CREATE TABLE CTPhieuCan (
 
 DELIMITER $$
 
-CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+CREATE PROCEDURE Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
     IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
@@ -2031,7 +2027,7 @@ BEGIN
     END IF;
 END$$
 
-CREATE PROCEDURE IF NOT EXISTS Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
+CREATE PROCEDURE Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
     IN cnee VARCHAR(200), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500), IN ctn VARCHAR(50))
@@ -2427,7 +2423,7 @@ DELIMITER ;
 
 -- Express (CPN) shipments: a plan row per HAWB; MaTheoDoi puts it on a trip, CargoReady marks it
 -- ready, Duyet is set when the trip is approved (complete).
-CREATE TABLE IF NOT EXISTS HN_ChuyenPhatNhanh (
+CREATE TABLE HN_ChuyenPhatNhanh (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     HAWB VARCHAR(50), PCS VARCHAR(20), GW VARCHAR(20), CBM VARCHAR(20), SoTMS VARCHAR(50), SoInvoice VARCHAR(100),
     NCC VARCHAR(200), NgayGioYeuCauTraHang VARCHAR(50), PIC VARCHAR(100), KhoCPN VARCHAR(100), CDNo VARCHAR(50),
@@ -2441,7 +2437,7 @@ CREATE TABLE IF NOT EXISTS HN_ChuyenPhatNhanh (
 );
 
 -- Trucks that deliver with a POD.
-CREATE TABLE IF NOT EXISTS Truck_POD (
+CREATE TABLE Truck_POD (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     BienSoXe VARCHAR(50), LaiXe VARCHAR(200), SoDienThoai VARCHAR(50), SoCMND VARCHAR(50), TaiTrong VARCHAR(50),
     NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
@@ -2449,7 +2445,7 @@ CREATE TABLE IF NOT EXISTS Truck_POD (
 
 -- Documents (DOC) of an export MAWB handed over: received at VSIP, given to a truck, received at
 -- NBA, given to the airline.
-CREATE TABLE IF NOT EXISTS GiaoNhanDOC (
+CREATE TABLE GiaoNhanDOC (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Mawb VARCHAR(20) NOT NULL UNIQUE, Loai VARCHAR(50), flightDateTime VARCHAR(50),
     NVVsipNhanDOC VARCHAR(50), VsipNhanDOC VARCHAR(10) DEFAULT '', ThoiGianNhanDocVsip VARCHAR(50),
@@ -2649,28 +2645,10 @@ END$$
 DELIMITER ;
 
 -- Proof of delivery (POD): delivery lines of import invoices (HangNhap_GiaoHang, the import block's
--- delivery plans) grouped under a POD number with the truck that carries them. The table is made
--- here too when this block loads first; each column that these procedures use is added if missing.
-CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
-    ID INT AUTO_INCREMENT PRIMARY KEY,
-    INVOICE VARCHAR(100) NOT NULL
-);
-ALTER TABLE HangNhap_GiaoHang ADD COLUMN IF NOT EXISTS SoKien INT, ADD COLUMN IF NOT EXISTS NgayGioGiao VARCHAR(30),
-    ADD COLUMN IF NOT EXISTS DiaChiGiaoHang VARCHAR(500), ADD COLUMN IF NOT EXISTS NguoiNhanHang VARCHAR(200),
-    ADD COLUMN IF NOT EXISTS SoDienThoaiNguoiNhan VARCHAR(50), ADD COLUMN IF NOT EXISTS SoBU VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS REMARK VARCHAR(500), ADD COLUMN IF NOT EXISTS DaGiao TINYINT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS NguoiTao VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayTao DATETIME,
-    ADD COLUMN IF NOT EXISTS NguoiSua VARCHAR(20), ADD COLUMN IF NOT EXISTS NgaySua DATETIME,
-    ADD COLUMN IF NOT EXISTS SoTMS VARCHAR(50), ADD COLUMN IF NOT EXISTS SoPOD VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS DonDieuPhoi VARCHAR(100), ADD COLUMN IF NOT EXISTS BKS VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS LaiXe VARCHAR(200), ADD COLUMN IF NOT EXISTS SoCMTND VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS SoDienThoaiLaiXe VARCHAR(50), ADD COLUMN IF NOT EXISTS CBM VARCHAR(20),
-    ADD COLUMN IF NOT EXISTS GW VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayGioBKS DATETIME,
-    ADD COLUMN IF NOT EXISTS TaiTrong VARCHAR(50), ADD COLUMN IF NOT EXISTS PIC VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS SoSeal VARCHAR(50);
+-- delivery plans) grouped under a POD number with the truck that carries them.
 
 -- Delivery addresses of the warehouses that receive the goods.
-CREATE TABLE IF NOT EXISTS ThongTinKho_POD (
+CREATE TABLE ThongTinKho_POD (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     DiaChiGiaoHang VARCHAR(500), NguoiNhan VARCHAR(200), SDT VARCHAR(50), SoBU VARCHAR(50), ThoiGianNhanHang VARCHAR(100),
     NguoiTaoSua VARCHAR(50), NgayTaoSua DATETIME
@@ -2796,7 +2774,7 @@ DELIMITER ;
 
 -- Express (CPN) plans made from the import board: one row per HAWB, under a plan code (MaTheoDoi)
 -- and a customer plan code (MaTheoDoi_KHKH).
-CREATE TABLE IF NOT EXISTS KeHoach_CPN (
+CREATE TABLE KeHoach_CPN (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MaTheoDoi VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoKienTB VARCHAR(20), GM VARCHAR(20), CM VARCHAR(20),
     ChuyenBayTB VARCHAR(20), NgayBayTB VARCHAR(30), GioBayTB VARCHAR(30), NgayNhanTB VARCHAR(30), GioNhanTB VARCHAR(30),
@@ -2861,31 +2839,33 @@ END$$
 DELIMITER ;
 
 -- Billing, payments and invoices
--- ThanhToan (its first two columns are in the files block above): one billing record of a customer
+-- ThanhToan: one billing record of a customer
 -- or partner (makh = ThanhToan_KHDT.id) for a month: its output, value, statement, invoice,
 -- delivery and payment steps. ThanhToan/ThanhToan.aspx lists, adds, changes and deletes them;
 -- ERP.aspx exports one to the ERP as XML.
-ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS makh INT,
-    ADD COLUMN IF NOT EXISTS loaihinh VARCHAR(20), ADD COLUMN IF NOT EXISTS thang INT, ADD COLUMN IF NOT EXISTS nam INT,
-    ADD COLUMN IF NOT EXISTS ky VARCHAR(20), ADD COLUMN IF NOT EXISTS ngay_bd_ky DATETIME, ADD COLUMN IF NOT EXISTS ngay_kt_ky DATETIME,
-    ADD COLUMN IF NOT EXISTS sanluong DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatri DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatrisauthue DECIMAL(18,2),
-    ADD COLUMN IF NOT EXISTS ngaygio_gui_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_gui_bangke VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngaygio_xacnhan_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_xacnhan_bangke VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_chuyen_sl_ketoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyen_sl_ketoan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS sohoadon VARCHAR(50), ADD COLUMN IF NOT EXISTS ngay_phathanh DATETIME, ADD COLUMN IF NOT EXISTS nguoi_phathanh VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_chuyenphat DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyenphat VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_thanhtoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_thanhtoan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ghichu VARCHAR(1000), ADD COLUMN IF NOT EXISTS loai_thanhtoan VARCHAR(10),
-    ADD COLUMN IF NOT EXISTS hienthi INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS hoanthanh INT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_ngaygio DATETIME, ADD COLUMN IF NOT EXISTS danhanhdgoc_sohd VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_loaithanhtoan VARCHAR(50), ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoinhan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoichitra VARCHAR(100), ADD COLUMN IF NOT EXISTS dachuyenhdketoan_ngaygio DATETIME,
-    ADD COLUMN IF NOT EXISTS dachuyenhdketoan_nguoichuyen VARCHAR(100), ADD COLUMN IF NOT EXISTS soso VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS ChiHo VARCHAR(50), ADD COLUMN IF NOT EXISTS nguoitao VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaytao DATETIME,
-    ADD COLUMN IF NOT EXISTS nguoisua VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaysua DATETIME;
+CREATE TABLE ThanhToan (
+    id INT AUTO_INCREMENT PRIMARY KEY, dinhkem INT NOT NULL DEFAULT 0, makh INT,
+    loaihinh VARCHAR(20), thang INT, nam INT,
+    ky VARCHAR(20), ngay_bd_ky DATETIME, ngay_kt_ky DATETIME,
+    sanluong DECIMAL(18,2), giatri DECIMAL(18,2), giatrisauthue DECIMAL(18,2),
+    ngaygio_gui_bangke DATETIME, nguoi_gui_bangke VARCHAR(100),
+    ngaygio_xacnhan_bangke DATETIME, nguoi_xacnhan_bangke VARCHAR(100),
+    ngay_chuyen_sl_ketoan DATETIME, nguoi_chuyen_sl_ketoan VARCHAR(100),
+    sohoadon VARCHAR(50), ngay_phathanh DATETIME, nguoi_phathanh VARCHAR(100),
+    ngay_chuyenphat DATETIME, nguoi_chuyenphat VARCHAR(100),
+    ngay_thanhtoan DATETIME, nguoi_thanhtoan VARCHAR(100),
+    ghichu VARCHAR(1000), loai_thanhtoan VARCHAR(10),
+    hienthi INT NOT NULL DEFAULT 1, hoanthanh INT NOT NULL DEFAULT 0,
+    danhanhdgoc_ngaygio DATETIME, danhanhdgoc_sohd VARCHAR(50),
+    danhanhdgoc_loaithanhtoan VARCHAR(50), danhanhdgoc_nguoinhan VARCHAR(100),
+    danhanhdgoc_nguoichitra VARCHAR(100), dachuyenhdketoan_ngaygio DATETIME,
+    dachuyenhdketoan_nguoichuyen VARCHAR(100), soso VARCHAR(50),
+    ChiHo VARCHAR(50), nguoitao VARCHAR(20), ngaytao DATETIME,
+    nguoisua VARCHAR(20), ngaysua DATETIME
+);
 
 -- Customers (Loai 'KH') and partners (Loai 'DT') of the billing records.
-CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
+CREATE TABLE ThanhToan_KHDT (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Ten VARCHAR(100) NOT NULL,
     Loai VARCHAR(10),
@@ -2896,7 +2876,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
 
 -- Advance payments (chi hộ) made for a customer to a supplier (NCU = ThanhToan_ChiHo_NCC.NCC), with
 -- the supplier's invoice, the customer's invoice and the approval; files under ChiHo/<Id>/.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
+CREATE TABLE ThanhToan_ChiHo (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NCU VARCHAR(50), LoaiHinh VARCHAR(20), NgayCK DATETIME, KhachHang VARCHAR(100), AWBBILL VARCHAR(50),
     KiHieuHD VARCHAR(50), SoHD VARCHAR(50), NgayHD DATETIME, TenNguoiBan VARCHAR(300),
@@ -2908,7 +2888,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
 );
 
 -- The customers of advance payments and their kind of business.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
+CREATE TABLE ThanhToan_ChiHo_KhachHang (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(100) NOT NULL,
     LoaiHinh VARCHAR(20),
@@ -2916,7 +2896,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
 );
 
 -- Suppliers paid in advance: bank account, payee, invoice symbols; Bin is the bank's BIN.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
+CREATE TABLE ThanhToan_ChiHo_NCC (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NCC VARCHAR(50) NOT NULL, TenCty VARCHAR(300), SoTK VARCHAR(50), NganHang VARCHAR(200),
     NguoiHuongThu VARCHAR(200), KiHieuHoaDon1 VARCHAR(50), KiHieuHoaDon2 VARCHAR(50), Bin VARCHAR(20) NOT NULL DEFAULT '',
@@ -2925,7 +2905,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
 
 -- Export HAWBs of a MAWB with flight, SLI (the shipper's letter) time, weight and factory: the
 -- customers' monthly statements (BaoCaoOther.aspx) and the ERP export read them.
-CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
+CREATE TABLE HangXuat_HAWB (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     SoMaWB VARCHAR(20), SoHAWB VARCHAR(50), ChuyenBay VARCHAR(20), NgayBayBK DATE, GioBayBK TIME,
     SoKien INT NOT NULL DEFAULT 0, TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0, NgayLamSLI DATE, GioLamSLI TIME,
@@ -2933,21 +2913,21 @@ CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
 );
 
 -- Container trucking of a customer's shipments (the RALRIDEX statement).
-CREATE TABLE IF NOT EXISTS VanChuyen_Container (
+CREATE TABLE VanChuyen_Container (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoToKhai VARCHAR(50), SoKien INT, DichVu VARCHAR(100),
     GhiChu VARCHAR(500), NgayGioContDenNhaMay DATETIME, BienKiemSoat VARCHAR(20), NhaCungCapVanTai VARCHAR(200), Tuyen VARCHAR(200)
 );
 
 -- Pallets of a delivery note (invoice) with their weight, size (L x W x H cm) and weighing time.
-CREATE TABLE IF NOT EXISTS DNN_Pallet (
+CREATE TABLE DNN_Pallet (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     invoice_no VARCHAR(50) NOT NULL, model VARCHAR(100), pallet_id VARCHAR(50), gw INT NOT NULL DEFAULT 0,
     dim VARCHAR(50), NgayTao DATETIME, fwd VARCHAR(50), NgayGioCanXong DATETIME
 );
 
 -- HAWBs of a PO with their load and delivery code.
-CREATE TABLE IF NOT EXISTS PO_HAWB (
+CREATE TABLE PO_HAWB (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     PO VARCHAR(50) NOT NULL, HAWB VARCHAR(50), TaiTrong VARCHAR(50), MaGiaoHang VARCHAR(50)
 );
@@ -3262,7 +3242,7 @@ DELIMITER ;
 -- Export cargo
 -- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
 -- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
-CREATE TABLE IF NOT EXISTS HangXuat (
+CREATE TABLE HangXuat (
     mawb VARCHAR(20) PRIMARY KEY,
     pcs INT NOT NULL DEFAULT 0,
     gw DECIMAL(12,2) NOT NULL DEFAULT 0,
@@ -3313,7 +3293,7 @@ CREATE TABLE IF NOT EXISTS HangXuat (
 );
 
 -- HangXuat_KeHoach: the booking plan, one row per HAWB.
-CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
+CREATE TABLE HangXuat_KeHoach (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50) NOT NULL,
@@ -3352,7 +3332,7 @@ CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
 );
 
 -- CanDim: the pieces received into the export warehouse, weighed and measured (KichThuoc LxWxH cm).
-CREATE TABLE IF NOT EXISTS CanDim (
+CREATE TABLE CanDim (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     SoMaWB VARCHAR(20),
     SoHAWB VARCHAR(50),
@@ -3370,10 +3350,21 @@ CREATE TABLE IF NOT EXISTS CanDim (
     NgayCanThucTe DATETIME,
     barcode_id VARCHAR(50),
     InTemDRAVARIO VARCHAR(10),
-    MaKho VARCHAR(20)
+    MaKho VARCHAR(20),
+    Model VARCHAR(100),
+    PO VARCHAR(100),
+    BKSXeNhap VARCHAR(20),
+    NgayCanXong DATE,
+    GioCanXong TIME,
+    NgayLamSLI DATE,
+    GioLamSLI TIME,
+    DuyetSLI BIT(1) NOT NULL DEFAULT 0,
+    NgayXuat DATE,
+    GioXuat TIME,
+    WNC VARCHAR(10)
 );
 
-CREATE TABLE IF NOT EXISTS Airline_AWB (
+CREATE TABLE Airline_AWB (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     DauAWB VARCHAR(3) NOT NULL,
     AirlinesName VARCHAR(200),
@@ -3384,14 +3375,14 @@ CREATE TABLE IF NOT EXISTS Airline_AWB (
 );
 
 -- Images of weighing slips and invoices taken for an export MAWB (Loai: the kind of image).
-CREATE TABLE IF NOT EXISTS HangXuat_IMG (
+CREATE TABLE HangXuat_IMG (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20) NOT NULL,
     Loai VARCHAR(50)
 );
 
 -- Handover of goods and documents per MAWB (Control/PopupTTHX.ascx).
-CREATE TABLE IF NOT EXISTS WebStatusTTHX (
+CREATE TABLE WebStatusTTHX (
     MAWB VARCHAR(20) PRIMARY KEY,
     DaGiaoHang TINYINT(1) NOT NULL DEFAULT 0,
     DaGiaoDOC TINYINT(1) NOT NULL DEFAULT 0,
@@ -3402,14 +3393,14 @@ CREATE TABLE IF NOT EXISTS WebStatusTTHX (
 );
 
 -- Stock counts of the warehouse (the latest is shown).
-CREATE TABLE IF NOT EXISTS KiemTon (
+CREATE TABLE KiemTon (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     GioKiem DATETIME NOT NULL,
     GhiChu VARCHAR(100)
 );
 
 -- Notices and reported mistakes shown on the export status board (Loai: 'noti' or 'loi').
-CREATE TABLE IF NOT EXISTS HangXuat_ThongBao (
+CREATE TABLE HangXuat_ThongBao (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NoiDung VARCHAR(1000) NOT NULL,
     Loai VARCHAR(10) NOT NULL DEFAULT 'noti',
@@ -3808,10 +3799,6 @@ END$$
 DELIMITER ;
 
 -- Export cargo: more reports
--- A trucking trip's arrival at and departure from the loading point, and the staff on it
--- (report 8: from the loading point to the warehouse).
-ALTER TABLE ChiTietVanTai ADD COLUMN IF NOT EXISTS NgayGioDenDiemDong DATETIME,
-    ADD COLUMN IF NOT EXISTS NgayGioRoiDiemDong DATETIME, ADD COLUMN IF NOT EXISTS NhanVien VARCHAR(50);
 
 DELIMITER $$
 
@@ -3923,21 +3910,10 @@ END$$
 DELIMITER ;
 
 -- Import cargo and customs
--- CanDim (the Export cargo block's table): the columns the import pages read besides.
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS Model VARCHAR(100);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS PO VARCHAR(100);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS BKSXeNhap VARCHAR(20);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayCanXong DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioCanXong TIME;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayLamSLI DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioLamSLI TIME;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS DuyetSLI BIT(1) NOT NULL DEFAULT 0;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayXuat DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioXuat TIME;
 
 -- HangNhap: one import HAWB, from the arrival notice (TB) through the warehouse (XeVe: the truck
 -- bringing it in) to its delivery out (NgayXuat).
-CREATE TABLE IF NOT EXISTS HangNhap (
+CREATE TABLE HangNhap (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20) NOT NULL,
     HAWB VARCHAR(50),
@@ -3988,7 +3964,7 @@ CREATE TABLE IF NOT EXISTS HangNhap (
 -- the warehouse, 5 in the warehouse, 6 customs cleared, 7 delivering, 8 complete.
 
 -- WebKHVC: the agents' transport plans (NhapDaiLy), one row per HAWB/DNN of a MAWB.
-CREATE TABLE IF NOT EXISTS WebKHVC (
+CREATE TABLE WebKHVC (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4002,7 +3978,7 @@ CREATE TABLE IF NOT EXISTS WebKHVC (
 );
 
 -- WebKSHSC: pieces passed through the X-ray (DNN + the piece's three-digit number).
-CREATE TABLE IF NOT EXISTS WebKSHSC (
+CREATE TABLE WebKSHSC (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     DNN VARCHAR(50) NOT NULL,
     KienSo VARCHAR(20) NOT NULL,
@@ -4011,7 +3987,7 @@ CREATE TABLE IF NOT EXISTS WebKSHSC (
 );
 
 -- WebNgayGioToKhai: the customs declaration date and time of a DNN (NhapGTK).
-CREATE TABLE IF NOT EXISTS WebNgayGioToKhai (
+CREATE TABLE WebNgayGioToKhai (
     TKID INT AUTO_INCREMENT PRIMARY KEY,
     DNN VARCHAR(50) NOT NULL,
     NgayTK DATE,
@@ -4218,12 +4194,6 @@ BEGIN
     ORDER BY t.NgayTK, t.GioTK, t.TKID;
 END$$
 
-DELIMITER ;
-
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS WNC VARCHAR(10);
-
-DELIMITER $$
-
 -- Import HAWB counted by stage: one row for each TrangThai 0..8 (Shipment, Pcs, Kgs), then all.
 CREATE PROCEDURE WebThongKeHangNhap_FWD(IN fwd VARCHAR(50))
 BEGIN
@@ -4275,8 +4245,9 @@ END$$
 
 DELIMITER ;
 
--- Delivery plans of import invoices (QuanLyHangNhap): one row per delivery of an invoice.
-CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
+-- Delivery plans of import invoices (QuanLyHangNhap): one row per delivery of an invoice; from SoTMS
+-- on, its proof of delivery (POD) and truck.
+CREATE TABLE HangNhap_GiaoHang (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     INVOICE VARCHAR(100) NOT NULL,
     SoKien INT,
@@ -4290,11 +4261,24 @@ CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
     NguoiTao VARCHAR(20),
     NgayTao DATETIME,
     NguoiSua VARCHAR(20),
-    NgaySua DATETIME
+    NgaySua DATETIME,
+    SoTMS VARCHAR(50),
+    SoPOD VARCHAR(50),
+    DonDieuPhoi VARCHAR(100),
+    BKS VARCHAR(50),
+    LaiXe VARCHAR(200),
+    SoCMTND VARCHAR(50),
+    SoDienThoaiLaiXe VARCHAR(50),
+    CBM VARCHAR(20),
+    GW VARCHAR(20),
+    NgayGioBKS DATETIME,
+    TaiTrong VARCHAR(50),
+    PIC VARCHAR(100),
+    SoSeal VARCHAR(50)
 );
 
 -- Messages (XML) sent to customs about an import HAWB.
-CREATE TABLE IF NOT EXISTS HangNhap_DienXML (
+CREATE TABLE HangNhap_DienXML (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4305,7 +4289,7 @@ CREATE TABLE IF NOT EXISTS HangNhap_DienXML (
 );
 
 -- Stock counts of the import warehouse, piece by piece, with who counted.
-CREATE TABLE IF NOT EXISTS HangNhap_KiemTon (
+CREATE TABLE HangNhap_KiemTon (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4315,7 +4299,7 @@ CREATE TABLE IF NOT EXISTS HangNhap_KiemTon (
 );
 
 -- Reports of damaged or irregular import pieces (one per MAWB and HAWB).
-CREATE TABLE IF NOT EXISTS HangNhap_BatThuong (
+CREATE TABLE HangNhap_BatThuong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Mawb VARCHAR(20) NOT NULL,
     Hawb VARCHAR(50) NOT NULL,

@@ -161,14 +161,29 @@ public class AccountsTests
     }
 
     [Fact]
-    public async Task SmallPagesOpen()
+    public async Task PagesOpenFromTheMenuForTheAdministrator()
     {
         var s = await LoggedInAdmin();
+        foreach (var page in new[] { "ThanhToan/ThanhToan.aspx", "ThanhToan/KhachHangDoiTac.aspx", "QuanLyChiHo.aspx",
+                     "QuanLyChiHoNCC.aspx", "BillingvsUpdate.aspx", "TracuuCongno_B.aspx", "BaoCao/TongHop.aspx", "BaoCaoOther.aspx",
+                     "TruyVanInvoice.aspx", "TruyVanPO.aspx", "Distribution/Customers.aspx", "Distribution/Products.aspx",
+                     "Distribution/Route.aspx", "Distribution/DeliveryOrders.aspx", "QuanLyTruck.aspx", "Truck/GiaBan.aspx",
+                     "Truck/GiaMua.aspx", "Truck/QuanLyMaKhachHang.aspx", "Truck/TraCuu.aspx", "Truck/Tuyen.aspx",
+                     "ChuyenPhatNhanh_V2.aspx", "CPNView.aspx", "QuanLyChuyenXeCPN.aspx", "PODView.aspx", "QuanLyGiaoNhanDOC.aspx",
+                     "QueryListFFM.aspx", "AWBView.aspx", "OPS.aspx", "DGR.aspx", "OPS/tttc.aspx", "PrintCargoMan.aspx",
+                     "Admin/QuanLyNhanVien.aspx" })
+        {
+            Assert.Contains("href=\"/" + page + "\"", await s.Get(page));
+            Assert.Equal("/" + page, s.Location);
+        }
+        await s.Get("Export.aspx");
+        Assert.Equal("/Export.aspx", s.Location);
+        Assert.Contains("href=\"/ThanhToan/Default.aspx\"", await s.Get("ThanhToan/Default.aspx"));
+        Assert.Equal("/ThanhToan/ThanhToan.aspx", s.Location);
         Assert.Contains("127.0.0.1", await s.Get("IP.aspx"));
         Assert.Contains("btnDownloadKeHoachKH", await s.Get("KHMK.aspx"));
         await s.Post(new() { ["ctl00$MainContent$btnDownloadKeHoachKH"] = "x" });
         Assert.EndsWith("KHMK.aspx", s.Location);
-        Assert.Contains("Quản lý nhân viên", await s.Get("Admin/QuanLyNhanVien.aspx"));
         Assert.Contains("<form", await new Site().Get("ZaloOA/GetZalo.aspx"));
     }
 

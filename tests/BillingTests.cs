@@ -41,23 +41,6 @@ public class BillingTests
     }
 
     [Fact]
-    public async Task PagesOpenFromTheMenuForTheAdministrator()
-    {
-        var site = await LoggedInAdmin();
-        foreach (var page in new[] { "ThanhToan/ThanhToan.aspx", "ThanhToan/KhachHangDoiTac.aspx", "QuanLyChiHo.aspx", "QuanLyChiHoNCC.aspx",
-                     "BillingvsUpdate.aspx", "TracuuCongno_B.aspx", "BaoCao/TongHop.aspx", "BaoCaoOther.aspx",
-                     "TruyVanInvoice.aspx", "TruyVanPO.aspx" })
-        {
-            Assert.Contains("href=\"/" + page + "\"", await site.Get(page));
-            Assert.Equal("/" + page, site.Location);
-        }
-        await site.Get("Export.aspx");
-        Assert.Equal("/Export.aspx", site.Location);
-        Assert.Contains("href=\"/ThanhToan/Default.aspx\"", await site.Get("ThanhToan/Default.aspx"));
-        Assert.Equal("/ThanhToan/ThanhToan.aspx", site.Location);
-    }
-
-    [Fact]
     public async Task AUserOutsideThePagesListsIsSentToTheDefaultPage()
     {
         var site = await User();

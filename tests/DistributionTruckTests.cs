@@ -8,19 +8,6 @@ public class DistributionTruckTests
     static string Id() => Guid.NewGuid().ToString("N")[..8];
 
     [Fact]
-    public async Task PagesOpenFromTheMenuForTheAdministrator()
-    {
-        var site = await LoggedInAdmin();
-        foreach (var page in new[] { "Distribution/Customers.aspx", "Distribution/Products.aspx", "Distribution/Route.aspx",
-                     "Distribution/DeliveryOrders.aspx", "QuanLyTruck.aspx", "Truck/GiaBan.aspx", "Truck/GiaMua.aspx",
-                     "Truck/QuanLyMaKhachHang.aspx", "Truck/TraCuu.aspx", "Truck/Tuyen.aspx" })
-        {
-            Assert.Contains("href=\"/" + page + "\"", await site.Get(page));
-            Assert.Equal("/" + page, site.Location);
-        }
-    }
-
-    [Fact]
     public async Task AUserOutsideTheTruckListIsSentToTheDefaultPage()
     {
         var name = "truck" + Id();

@@ -29,18 +29,6 @@ public class ExpressDeliveryPODTests
     }
 
     [Fact]
-    public async Task PagesOpenFromTheMenuForTheAdministrator()
-    {
-        var site = await LoggedInAdmin();
-        foreach (var page in new[] { "ChuyenPhatNhanh_V2.aspx", "CPNView.aspx", "QuanLyChuyenXeCPN.aspx", "PODView.aspx",
-                     "QuanLyGiaoNhanDOC.aspx", "QueryListFFM.aspx", "AWBView.aspx" })
-        {
-            Assert.Contains("href=\"/" + page + "\"", await site.Get(page));
-            Assert.Equal("/" + page, site.Location);
-        }
-    }
-
-    [Fact]
     public async Task AnExpressPlanIsAddedChangedPutOnATripMadeReadyAndApproved()
     {
         var site = await LoggedInAdmin();

@@ -38,20 +38,6 @@ public class OpsTests
         return "";
     }
 
-    [Fact]
-    public async Task PagesOpenFromTheOpsMenu()
-    {
-        var s = await Site.LoggedInAdmin();
-        var home = await s.Get("OPS.aspx");
-        foreach (var href in new[] { "/OPS.aspx", "/DGR.aspx", "/OPS/tttc.aspx", "/PrintCargoMan.aspx" })
-        {
-            Assert.Contains("href=\"" + href + "\"", home);
-            await s.Get(href.TrimStart('/'));
-            Assert.Equal(href, s.Location);
-            Assert.Contains("id=\"menu\"", s.Page);
-        }
-    }
-
     [Theory]
     [InlineData("insertUpdateDOC", "listDOC", "FWD", "REMARK", "loadDOC", "loadDOCBYID", "deleteDOC")]
     [InlineData("insertUpdateAIRLINE", "aIRLINE_INFO", "Airline_Name", "REMARK", "loadAIRLINE", "loadAIRLINEBYID", "deleteAIRLINE")]

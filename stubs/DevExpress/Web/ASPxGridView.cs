@@ -184,12 +184,6 @@ namespace DevExpress.Web
             BuildDetailRows(true);
         }
 
-        internal object GetListSourceValue(int listSourceRowIndex, string field)
-        {
-            EnsureRows();
-            return listSourceRowIndex >= 0 && listSourceRowIndex < rows.Count ? FieldValue(listSourceRowIndex, field) : null;
-        }
-
         internal void SortBy(GridViewDataColumn column, ColumnSortOrder order)
         {
             string field = FieldOf(column);
@@ -299,7 +293,7 @@ namespace DevExpress.Web
             {
                 var column = columns[field] as GridViewDataColumn;
                 if (column == null) return null;
-                var args = new ASPxGridViewColumnDataEventArgs(this, column, listIndex);
+                var args = new ASPxGridViewColumnDataEventArgs(column);
                 CustomUnboundColumnData?.Invoke(this, args);
                 return args.Value;
             }
@@ -459,7 +453,7 @@ namespace DevExpress.Web
         void RenderCell(HtmlTextWriter writer, GridViewDataColumn column, int visibleIndex, int listIndex)
         {
             object value = string.IsNullOrEmpty(column.FieldName) ? null : FieldValue(listIndex, column.FieldName);
-            var args = new ASPxGridViewColumnDisplayTextEventArgs(this, column, visibleIndex, value, DataRows.Format(value));
+            var args = new ASPxGridViewColumnDisplayTextEventArgs(column, visibleIndex, value, DataRows.Format(value));
             CustomColumnDisplayText?.Invoke(this, args);
             writer.WriteEncodedText(args.DisplayText ?? string.Empty);
         }

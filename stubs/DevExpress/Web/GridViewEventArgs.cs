@@ -30,11 +30,8 @@ namespace DevExpress.Web
     /// <summary>Arguments of ASPxGridView.CustomColumnDisplayText: set DisplayText to change what a cell shows.</summary>
     public class ASPxGridViewColumnDisplayTextEventArgs : EventArgs
     {
-        readonly ASPxGridView grid;
-
-        internal ASPxGridViewColumnDisplayTextEventArgs(ASPxGridView grid, GridViewDataColumn column, int visibleIndex, object value, string displayText)
+        internal ASPxGridViewColumnDisplayTextEventArgs(GridViewDataColumn column, int visibleIndex, object value, string displayText)
         {
-            this.grid = grid;
             Column = column;
             VisibleIndex = visibleIndex;
             Value = value;
@@ -52,34 +49,18 @@ namespace DevExpress.Web
 
         /// <summary>The same as VisibleIndex.</summary>
         public int VisibleRowIndex => VisibleIndex;
-
-        /// <summary>The value of another field of the same row.</summary>
-        public object GetFieldValue(string fieldName) => grid.GetRowValues(VisibleIndex, fieldName);
     }
 
     /// <summary>Arguments of ASPxGridView.CustomUnboundColumnData: set Value to supply an unbound column's value for a row.</summary>
     public class ASPxGridViewColumnDataEventArgs : EventArgs
     {
-        readonly ASPxGridView grid;
-
-        internal ASPxGridViewColumnDataEventArgs(ASPxGridView grid, GridViewDataColumn column, int listSourceRowIndex)
+        internal ASPxGridViewColumnDataEventArgs(GridViewDataColumn column)
         {
-            this.grid = grid;
             Column = column;
-            ListSourceRowIndex = listSourceRowIndex;
         }
 
         public GridViewDataColumn Column { get; }
 
-        /// <summary>The row's index in the bound data, before filtering and sorting.</summary>
-        public int ListSourceRowIndex { get; }
-
-        /// <summary>Always true here: the grid only asks for values.</summary>
-        public bool IsGetData => true;
-
         public object Value { get; set; }
-
-        /// <summary>The value of a field of this row in the bound data.</summary>
-        public object GetListSourceFieldValue(string fieldName) => grid.GetListSourceValue(ListSourceRowIndex, fieldName);
     }
 }
