@@ -395,12 +395,6 @@ DELIMITER ;
 
 -- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
 -- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
-CREATE TABLE IF NOT EXISTS ThanhToan (
-    id INT AUTO_INCREMENT PRIMARY KEY,
-    dinhkem INT NOT NULL DEFAULT 0
-);
-ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS dinhkem INT NOT NULL DEFAULT 0;
-
 DELIMITER $$
 
 CREATE PROCEDURE Web_s_thanhtoan_dinhkem(IN iu VARCHAR(10), IN id VARCHAR(50), IN dinhkem VARCHAR(10))
@@ -438,7 +432,7 @@ CREATE TABLE CongViec_DoiTuong (
     HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
 );
 -- Mailing lists, one group_ a report.
-CREATE TABLE IF NOT EXISTS EmailList (
+CREATE TABLE EmailList (
     id INT AUTO_INCREMENT PRIMARY KEY, email_name VARCHAR(200), email VARCHAR(200), type_ VARCHAR(10),
     active VARCHAR(10) DEFAULT '1', group_ VARCHAR(50), dgr VARCHAR(10), eusu VARCHAR(10)
 );
@@ -463,7 +457,7 @@ CREATE TABLE QuanLyLoi_PheDuyet (
     XacNhanDongSuVu VARCHAR(10), NguoiXacNhanDongSuVu VARCHAR(50), NgayXacNhanDongSuVu DATETIME
 );
 
-CREATE TABLE IF NOT EXISTS Airlines (
+CREATE TABLE Airlines (
     Prefix CHAR(3) PRIMARY KEY, IATADesignator VARCHAR(3), AirlinesName VARCHAR(100)
 );
 CREATE TABLE TrienKhaiVanBan (
@@ -819,13 +813,13 @@ DELIMITER ;
 -- Admin/QuanLyTaiKhoan, Admin/QuanLyNhomTaiKhoan, Admin/QuanLyPhanQuyen and DoiThongTin read and
 -- write the accounts of TaiKhoan / TaiKhoan_Nhom (the tables that logging in uses). The staff
 -- records (HoSoNhanSu) live in HR. Permissions are kept per account and per group.
-CREATE TABLE IF NOT EXISTS TaiKhoan_PhanQuyen (
+CREATE TABLE TaiKhoan_PhanQuyen (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     TaiKhoanId INT NOT NULL,
     PhanQuyen TEXT
 );
 
-CREATE TABLE IF NOT EXISTS TaiKhoan_Nhom_PhanQuyen (
+CREATE TABLE TaiKhoan_Nhom_PhanQuyen (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NhomId INT NOT NULL,
     PhanQuyen TEXT
@@ -912,7 +906,7 @@ DELIMITER ;
 -- (DVAIPS.aspx) with their reasons and officers; NhanVien_Luong: the monthly payslips that an employee
 -- looks up (TraCuuLuong/Default.aspx) with the account, the ID card, the birthday (HR's NhanVien)
 -- and the payslip's code.
-CREATE TABLE IF NOT EXISTS KPI_NoiBai (
+CREATE TABLE KPI_NoiBai (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     UserName VARCHAR(100),
     Ngay DATE,
@@ -928,17 +922,17 @@ CREATE TABLE IF NOT EXISTS KPI_NoiBai (
     MAWB_HangDG INT DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS_LyDo (
+CREATE TABLE DVAIPS_LyDo (
     Id INT PRIMARY KEY,
     Ten VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS_CanBo (
+CREATE TABLE DVAIPS_CanBo (
     Id INT PRIMARY KEY,
     Ten VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS DVAIPS (
+CREATE TABLE DVAIPS (
     DVAIPSID INT AUTO_INCREMENT PRIMARY KEY,
     BKS VARCHAR(50),
     ThoiGianYeuCau DATETIME,
@@ -952,7 +946,7 @@ CREATE TABLE IF NOT EXISTS DVAIPS (
 INSERT INTO DVAIPS_LyDo (Id, Ten) VALUES (1, 'Giao hàng'), (2, 'Nhận hàng'), (3, 'Khác');
 INSERT INTO DVAIPS_CanBo (Id, Ten) VALUES (1, 'Cán bộ 1'), (2, 'Cán bộ 2'), (3, 'Cán bộ 3');
 
-CREATE TABLE IF NOT EXISTS NhanVien_Luong (
+CREATE TABLE NhanVien_Luong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Thang INT, Nam INT, NhanVienId INT, HoTen VARCHAR(200), MaBaoMat VARCHAR(50),
     ChucDanhQuyChuan VARCHAR(100), NgayCongChuan DECIMAL(18,2), CongThoiGian DECIMAL(18,2), CongDaoTao DECIMAL(18,2),
@@ -1064,8 +1058,9 @@ DELIMITER ;
 -- for a period; the page builds the Excel file from a template in BAOCAO/TEMP on the file server and
 -- stores it in BAOCAO.
 
--- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao).
-CREATE TABLE IF NOT EXISTS ChiTietVanTai (
+-- Transport: one row per trip of a carrier (ReVanTaiBaoCao_DonViVanChuyen, ReChiTietVanTaiBaoCao),
+-- with its arrival at and departure from the loading point and its staff (export report 8).
+CREATE TABLE ChiTietVanTai (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Ngay DATETIME,
     DichVu VARCHAR(50),
@@ -1085,7 +1080,10 @@ CREATE TABLE IF NOT EXISTS ChiTietVanTai (
     TrongLuong VARCHAR(50),
     MaDiaDiemNhan VARCHAR(50),
     NgayGioXeVe DATETIME,
-    DonViVanTai1 VARCHAR(200)
+    DonViVanTai1 VARCHAR(200),
+    NgayGioDenDiemDong DATETIME,
+    NgayGioRoiDiemDong DATETIME,
+    NhanVien VARCHAR(50)
 );
 
 DELIMITER $$
@@ -1111,7 +1109,7 @@ DELIMITER ;
 
 -- Logistics services of a customer (ReLogisticsBaoCao): one row per shipment; each customer's
 -- layout reads its own columns. Table 1 is the public holidays of the period.
-CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
+CREATE TABLE BangKeDichVuLogistics (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1129,7 +1127,7 @@ CREATE TABLE IF NOT EXISTS BangKeDichVuLogistics (
     LuongToKhai VARCHAR(50), NgayGioThongQuan DATETIME
 );
 
-CREATE TABLE IF NOT EXISTS NgayLe (
+CREATE TABLE NgayLe (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     Ngay DATE,
     DienGiai VARCHAR(200)
@@ -1152,7 +1150,7 @@ DELIMITER ;
 -- own columns (Gio... are times of day, NgayGio... full date-times); table 1 is the courier rows of
 -- the period (AIRMOBILE sheets) or, for JALTALOR, the customs declarations. KN and KN.LG read the
 -- times of day as date-times.
-CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
+CREATE TABLE BangKeDichVuHangKhong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1188,7 +1186,7 @@ CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong (
     CD VARCHAR(50), Factory VARCHAR(200), NhaMayLayHang VARCHAR(200), TuyenDuong VARCHAR(200)
 );
 
-CREATE TABLE IF NOT EXISTS BangKeDichVuHangKhong_Mobile (
+CREATE TABLE BangKeDichVuHangKhong_Mobile (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50),
     Ngay DATETIME,
@@ -1358,33 +1356,6 @@ CREATE TABLE OPS_CONFIG_SHIPPER_CNEE (
     NOTIFY VARCHAR(500), NOTIFY_Add VARCHAR(1000), COMMODITY VARCHAR(500),
     HienThi VARCHAR(10) DEFAULT '1', NguoiTao VARCHAR(50), NgayTao DATETIME, NguoiSua VARCHAR(50), NgaySua DATETIME
 );
-
--- A line of OPS_HANDLING with what the configuration adds to it: the creator's name, the FWD's
--- default shipper/consignee (the "Phu" columns), the flight's transit point and warehouse, the
--- model's packing instruction, the FWD's documents and the airline of the flight; Stage is where
--- the MAWB stands: 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and
--- weighing slip checked too).
-CREATE VIEW OPS_HANDLING_VIEW AS
-SELECT h.*, u.TenHienThi AS FullName2,
-       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
-       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
-       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
-       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
-       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
-       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
-       p.PORT AS PORT, '' AS cutot, '' AS cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
-       h.SLIDateTime AS SLIDateTime1,
-       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
-            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
-            ELSE 1 END AS Stage
-FROM OPS_HANDLING h
-LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
-LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
-LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1');
 
 -- DGR: one row per line of a dangerous-goods MAWB.
 CREATE TABLE HandlingDGR (
@@ -1607,6 +1578,8 @@ END$$
 -- pre-accept, completed; MAWB filter), 21 the same for one day (NgayTao); 5, 7 a MAWB's lines and
 -- data, 9 labels, 10 manifest, 11 a flight's warehouse, 12 a FWD's shippers/consignees, 14 the
 -- weighing slip, 15-20 lists for the page's choices, 22 the MAWB form, 23 a FWD's MAWBs, 24 all MAWBs.
+-- The MAWB form's CW is the GW or, if more, the lines' volume weight (DIM LxWxH cm x PLT / 6000); its
+-- Country stays empty: no table holds the destination's country.
 CREATE PROCEDURE Web_s_ops_handling(IN iu VARCHAR(10), IN Id VARCHAR(20), IN MAWB VARCHAR(50),
     IN FLTNO VARCHAR(50), IN FLTDATETIME VARCHAR(50), IN DEST_MAWB VARCHAR(50), IN FWD VARCHAR(100),
     IN HAWB VARCHAR(50), IN DEST_HAWB VARCHAR(50), IN DO VARCHAR(200), IN PO VARCHAR(200), IN SR VARCHAR(200),
@@ -1699,9 +1672,10 @@ BEGIN
                v.NOTIFY_Add, v.COMMODITY, v.Warehouse, v.HANDLING_INFO, v.BATTERRY, v.REMARK_SLI, v.PACKAGE, v.DEST,
                v.BOOK, v.HSCODE, v.Airline_Name, v.Airline_Add, v.Airline_Code, v.Airline_Acc_No, v.Airline_IATA_Code,
                v.FLTDATETIME, v.PORT AS CITY, '' AS Country,
-               t.GW, t.PLT, t.GW AS CW
+               t.GW, t.PLT, ROUND(GREATEST(t.GW, IFNULL(t.VW, 0)), 2) AS CW
         FROM OPS_HANDLING_VIEW v
-        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT
+        JOIN (SELECT SUM(x.GW + 0) AS GW, SUM(x.PLT + 0) AS PLT, SUM(SUBSTRING_INDEX(x.DIM, 'x', 1)
+                     * SUBSTRING_INDEX(SUBSTRING_INDEX(x.DIM, 'x', 2), 'x', -1) * SUBSTRING_INDEX(x.DIM, 'x', -1) * x.PLT / 6000) AS VW
               FROM OPS_HANDLING x WHERE x.MAWB = MAWB AND x.HienThi = '1') t
         WHERE v.MAWB = MAWB AND v.HienThi = '1' ORDER BY v.Id LIMIT 1;
         SELECT h.DIM, h.PLT FROM OPS_HANDLING h WHERE h.MAWB = MAWB AND h.HienThi = '1' ORDER BY h.Id;
@@ -1962,19 +1936,17 @@ DELIMITER ;
 
 -- Warehouse
 -- Receipts and stock, FM and VSIP warehouses, Excel imports of bookings, locations, label
--- printing, Apple plans and issues, return plans, weighing slips. What other modules' pages also
--- use (Web_S_Draberex_Input, Web_S_Quararia_Input, WebDemViTriSai) is created only IF NOT EXISTS:
--- a fuller one of another module comes first. The DHL labels read the airline's name from Airlines
--- (the Office block's table) by the MAWB's three-digit prefix.
+-- printing, Apple plans and issues, return plans, weighing slips. The DHL labels read the airline's
+-- name from Airlines (the Office block's table) by the MAWB's three-digit prefix.
 
-CREATE TABLE IF NOT EXISTS Draberex_Input (
+CREATE TABLE Draberex_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     MODELNO VARCHAR(100), CIPL VARCHAR(100), PALLET VARCHAR(100), MAWB VARCHAR(50), HAWB VARCHAR(50),
     HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
     VISIBLE TINYINT NOT NULL DEFAULT 1, USERINPUT VARCHAR(50), TIMEINPUT DATETIME, REMARK VARCHAR(500)
 );
 
-CREATE TABLE IF NOT EXISTS Quararia_Input (
+CREATE TABLE Quararia_Input (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     SHIPPER VARCHAR(200), CNEE VARCHAR(200), PALLET VARCHAR(100), Ctn VARCHAR(50), MAWB VARCHAR(50), HAWB VARCHAR(50),
     HAWBDES VARCHAR(20), FLIGHTNO VARCHAR(20), FLIGHTDATE VARCHAR(20), FLIGHTTIME VARCHAR(20), FLIGHTDES VARCHAR(20),
@@ -2088,19 +2060,19 @@ CREATE TABLE CTPhieuCan (
 
 DELIMITER $$
 
-CREATE PROCEDURE IF NOT EXISTS Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
+CREATE PROCEDURE Web_S_Draberex_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN modelno VARCHAR(100),
     IN cipl VARCHAR(100), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500))
 BEGIN
     IF iu = '0' THEN
-        SELECT d.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
-               MAX(d.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
-               MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
-        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
-               NULL AS NGAYNHAP, NULL AS GIONHAP
-        FROM Draberex_Input d WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
+        SELECT d.MAWB, COUNT(*) AS PCS, MAX(h.gw) AS GW, MAX(d.FLIGHTNO) AS FLIGHTNO, MAX(d.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(d.FLIGHTTIME) AS FLIGHTTIME, MAX(h.cutot) AS CUTOT, MAX(h.cute) AS CUTE, MAX(h.fwd) AS FWD,
+               MAX(h.warehouse) AS WAREHOUSE, MAX(d.FLIGHTDES) AS DEST, MAX(d.REMARK) AS REMARK
+        FROM Draberex_Input d LEFT JOIN HangXuat h ON h.mawb = d.MAWB WHERE d.VISIBLE = 1 GROUP BY d.MAWB ORDER BY d.MAWB;
+        SELECT d.ID, d.MAWB, d.MODELNO, d.CIPL, d.HAWB, d.PALLET, k.SoSHIPMENT AS PALLETID, k.TrongLuong AS GW,
+               k.KichThuoc AS KICHTHUOC, DATE_FORMAT(k.NgayNhap, '%d/%m/%Y') AS NGAYNHAP, k.GioNhap AS GIONHAP
+        FROM Draberex_Input d LEFT JOIN KhoHang k ON k.SoSHIPMENT = d.PALLET WHERE d.VISIBLE = 1 ORDER BY d.MAWB, d.ID;
     ELSEIF iu = '1' THEN
         INSERT INTO Draberex_Input (MODELNO, CIPL, PALLET, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
             FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
@@ -2113,19 +2085,19 @@ BEGIN
     END IF;
 END$$
 
-CREATE PROCEDURE IF NOT EXISTS Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
+CREATE PROCEDURE Web_S_Quararia_Input(IN iu VARCHAR(10), IN id VARCHAR(20), IN shipper VARCHAR(200),
     IN cnee VARCHAR(200), IN pallet VARCHAR(100), IN mawb VARCHAR(50), IN hawb VARCHAR(50), IN hawbdes VARCHAR(20),
     IN flightno VARCHAR(20), IN flightdate VARCHAR(20), IN flighttime VARCHAR(20), IN flightdes VARCHAR(20),
     IN visible VARCHAR(10), IN userinput VARCHAR(50), IN timeinput VARCHAR(50), IN remark VARCHAR(500), IN ctn VARCHAR(50))
 BEGIN
     IF iu = '0' THEN
-        SELECT q.MAWB, COUNT(*) AS PCS, NULL AS GW, MAX(q.FLIGHTNO) AS FLIGHTNO, MAX(q.FLIGHTDATE) AS FLIGHTDATE,
-               MAX(q.FLIGHTTIME) AS FLIGHTTIME, NULL AS CUTOT, NULL AS CUTE, NULL AS FWD, NULL AS WAREHOUSE,
-               MAX(q.FLIGHTDES) AS DEST, MAX(q.REMARK) AS REMARK
-        FROM Quararia_Input q WHERE q.VISIBLE = 1 GROUP BY q.MAWB ORDER BY q.MAWB;
-        SELECT q.ID, q.MAWB, q.CNEE, q.SHIPPER, q.HAWB, q.PALLET, q.Ctn, NULL AS PALLETID, NULL AS GW, NULL AS KICHTHUOC,
-               NULL AS NGAYNHAP, NULL AS GIONHAP
-        FROM Quararia_Input q WHERE q.VISIBLE = 1 ORDER BY q.MAWB, q.ID;
+        SELECT q.MAWB, COUNT(*) AS PCS, MAX(h.gw) AS GW, MAX(q.FLIGHTNO) AS FLIGHTNO, MAX(q.FLIGHTDATE) AS FLIGHTDATE,
+               MAX(q.FLIGHTTIME) AS FLIGHTTIME, MAX(h.cutot) AS CUTOT, MAX(h.cute) AS CUTE, MAX(h.fwd) AS FWD,
+               MAX(h.warehouse) AS WAREHOUSE, MAX(q.FLIGHTDES) AS DEST, MAX(q.REMARK) AS REMARK
+        FROM Quararia_Input q LEFT JOIN HangXuat h ON h.mawb = q.MAWB WHERE q.VISIBLE = 1 GROUP BY q.MAWB ORDER BY q.MAWB;
+        SELECT q.ID, q.MAWB, q.CNEE, q.SHIPPER, q.HAWB, q.PALLET, q.Ctn, k.SoSHIPMENT AS PALLETID, k.TrongLuong AS GW,
+               k.KichThuoc AS KICHTHUOC, DATE_FORMAT(k.NgayNhap, '%d/%m/%Y') AS NGAYNHAP, k.GioNhap AS GIONHAP
+        FROM Quararia_Input q LEFT JOIN KhoHang k ON k.SoSHIPMENT = q.PALLET WHERE q.VISIBLE = 1 ORDER BY q.MAWB, q.ID;
     ELSEIF iu = '1' THEN
         INSERT INTO Quararia_Input (SHIPPER, CNEE, PALLET, Ctn, MAWB, HAWB, HAWBDES, FLIGHTNO, FLIGHTDATE, FLIGHTTIME,
             FLIGHTDES, VISIBLE, USERINPUT, TIMEINPUT, REMARK)
@@ -2213,7 +2185,7 @@ BEGIN
     WHERE b.HAWB = pltId AND b.HienThi = 1 LIMIT 1;
 END$$
 
--- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far; no weight is kept on issue), 2 adds,
+-- Apple plans: iu 0 all, 1 by HAWB (with the cartons issued so far and their share of the plan's GW), 2 adds,
 -- 3 changes, 4 hides.
 CREATE PROCEDURE Web_s_phanphoiapple_kehoach(IN iu VARCHAR(10), IN Id VARCHAR(20), IN HAWB VARCHAR(50),
     IN CONSIGNEE_NAME VARCHAR(200), IN Type VARCHAR(50), IN DN VARCHAR(100), IN ETD VARCHAR(50), IN ETA VARCHAR(50),
@@ -2228,7 +2200,7 @@ BEGIN
                k.DUE_FOR_CUSTOMS_CLEARANCE, k.ACTUAL_CUSTOMS_CLEARANCE, k.ESTIMATE_WH_ARRIVAL_TIME,
                k.DEIVERY_TRUCK_PLATE, k.DRIVER_NAME, k.DRIVER_PHONE, k.CARGO_ASSISTANT_NAME, k.CARGO_ASSISTANT_PHONE,
                (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB) AS CTNTT,
-               NULL AS GWTT
+               ROUND(k.GW / k.CTN * (SELECT COUNT(DISTINCT x.SSCC) FROM PhanPhoiApple_XuatKho x WHERE x.HAWB = k.HAWB), 2) AS GWTT
         FROM PhanPhoiApple_KeHoach k
         WHERE k.HIENTHI = 1 AND (iu = '0' OR k.HAWB = HAWB) ORDER BY k.Id;
     ELSEIF iu = '2' THEN
@@ -2509,7 +2481,7 @@ DELIMITER ;
 
 -- Express (CPN) shipments: a plan row per HAWB; MaTheoDoi puts it on a trip, CargoReady marks it
 -- ready, Duyet is set when the trip is approved (complete).
-CREATE TABLE IF NOT EXISTS HN_ChuyenPhatNhanh (
+CREATE TABLE HN_ChuyenPhatNhanh (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     HAWB VARCHAR(50), PCS VARCHAR(20), GW VARCHAR(20), CBM VARCHAR(20), SoTMS VARCHAR(50), SoInvoice VARCHAR(100),
     NCC VARCHAR(200), NgayGioYeuCauTraHang VARCHAR(50), PIC VARCHAR(100), KhoCPN VARCHAR(100), CDNo VARCHAR(50),
@@ -2523,7 +2495,7 @@ CREATE TABLE IF NOT EXISTS HN_ChuyenPhatNhanh (
 );
 
 -- Trucks that deliver with a POD.
-CREATE TABLE IF NOT EXISTS Truck_POD (
+CREATE TABLE Truck_POD (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     BienSoXe VARCHAR(50), LaiXe VARCHAR(200), SoDienThoai VARCHAR(50), SoCMND VARCHAR(50), TaiTrong VARCHAR(50),
     NguoiTao VARCHAR(50), NgayTao DATETIME DEFAULT NOW(), NguoiSua VARCHAR(50), NgaySua DATETIME
@@ -2531,7 +2503,7 @@ CREATE TABLE IF NOT EXISTS Truck_POD (
 
 -- Documents (DOC) of an export MAWB handed over: received at VSIP, given to a truck, received at
 -- NBA, given to the airline.
-CREATE TABLE IF NOT EXISTS GiaoNhanDOC (
+CREATE TABLE GiaoNhanDOC (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Mawb VARCHAR(20) NOT NULL UNIQUE, Loai VARCHAR(50), flightDateTime VARCHAR(50),
     NVVsipNhanDOC VARCHAR(50), VsipNhanDOC VARCHAR(10) DEFAULT '', ThoiGianNhanDocVsip VARCHAR(50),
@@ -2731,28 +2703,10 @@ END$$
 DELIMITER ;
 
 -- Proof of delivery (POD): delivery lines of import invoices (HangNhap_GiaoHang, the import block's
--- delivery plans) grouped under a POD number with the truck that carries them. The table is made
--- here too when this block loads first; each column that these procedures use is added if missing.
-CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
-    ID INT AUTO_INCREMENT PRIMARY KEY,
-    INVOICE VARCHAR(100) NOT NULL
-);
-ALTER TABLE HangNhap_GiaoHang ADD COLUMN IF NOT EXISTS SoKien INT, ADD COLUMN IF NOT EXISTS NgayGioGiao VARCHAR(30),
-    ADD COLUMN IF NOT EXISTS DiaChiGiaoHang VARCHAR(500), ADD COLUMN IF NOT EXISTS NguoiNhanHang VARCHAR(200),
-    ADD COLUMN IF NOT EXISTS SoDienThoaiNguoiNhan VARCHAR(50), ADD COLUMN IF NOT EXISTS SoBU VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS REMARK VARCHAR(500), ADD COLUMN IF NOT EXISTS DaGiao TINYINT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS NguoiTao VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayTao DATETIME,
-    ADD COLUMN IF NOT EXISTS NguoiSua VARCHAR(20), ADD COLUMN IF NOT EXISTS NgaySua DATETIME,
-    ADD COLUMN IF NOT EXISTS SoTMS VARCHAR(50), ADD COLUMN IF NOT EXISTS SoPOD VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS DonDieuPhoi VARCHAR(100), ADD COLUMN IF NOT EXISTS BKS VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS LaiXe VARCHAR(200), ADD COLUMN IF NOT EXISTS SoCMTND VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS SoDienThoaiLaiXe VARCHAR(50), ADD COLUMN IF NOT EXISTS CBM VARCHAR(20),
-    ADD COLUMN IF NOT EXISTS GW VARCHAR(20), ADD COLUMN IF NOT EXISTS NgayGioBKS DATETIME,
-    ADD COLUMN IF NOT EXISTS TaiTrong VARCHAR(50), ADD COLUMN IF NOT EXISTS PIC VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS SoSeal VARCHAR(50);
+-- delivery plans) grouped under a POD number with the truck that carries them.
 
 -- Delivery addresses of the warehouses that receive the goods.
-CREATE TABLE IF NOT EXISTS ThongTinKho_POD (
+CREATE TABLE ThongTinKho_POD (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     DiaChiGiaoHang VARCHAR(500), NguoiNhan VARCHAR(200), SDT VARCHAR(50), SoBU VARCHAR(50), ThoiGianNhanHang VARCHAR(100),
     NguoiTaoSua VARCHAR(50), NgayTaoSua DATETIME
@@ -2878,7 +2832,7 @@ DELIMITER ;
 
 -- Express (CPN) plans made from the import board: one row per HAWB, under a plan code (MaTheoDoi)
 -- and a customer plan code (MaTheoDoi_KHKH).
-CREATE TABLE IF NOT EXISTS KeHoach_CPN (
+CREATE TABLE KeHoach_CPN (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MaTheoDoi VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoKienTB VARCHAR(20), GM VARCHAR(20), CM VARCHAR(20),
     ChuyenBayTB VARCHAR(20), NgayBayTB VARCHAR(30), GioBayTB VARCHAR(30), NgayNhanTB VARCHAR(30), GioNhanTB VARCHAR(30),
@@ -2943,31 +2897,33 @@ END$$
 DELIMITER ;
 
 -- Billing, payments and invoices
--- ThanhToan (its first two columns are in the files block above): one billing record of a customer
+-- ThanhToan: one billing record of a customer
 -- or partner (makh = ThanhToan_KHDT.id) for a month: its output, value, statement, invoice,
 -- delivery and payment steps. ThanhToan/ThanhToan.aspx lists, adds, changes and deletes them;
 -- ERP.aspx exports one to the ERP as XML.
-ALTER TABLE ThanhToan ADD COLUMN IF NOT EXISTS makh INT,
-    ADD COLUMN IF NOT EXISTS loaihinh VARCHAR(20), ADD COLUMN IF NOT EXISTS thang INT, ADD COLUMN IF NOT EXISTS nam INT,
-    ADD COLUMN IF NOT EXISTS ky VARCHAR(20), ADD COLUMN IF NOT EXISTS ngay_bd_ky DATETIME, ADD COLUMN IF NOT EXISTS ngay_kt_ky DATETIME,
-    ADD COLUMN IF NOT EXISTS sanluong DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatri DECIMAL(18,2), ADD COLUMN IF NOT EXISTS giatrisauthue DECIMAL(18,2),
-    ADD COLUMN IF NOT EXISTS ngaygio_gui_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_gui_bangke VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngaygio_xacnhan_bangke DATETIME, ADD COLUMN IF NOT EXISTS nguoi_xacnhan_bangke VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_chuyen_sl_ketoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyen_sl_ketoan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS sohoadon VARCHAR(50), ADD COLUMN IF NOT EXISTS ngay_phathanh DATETIME, ADD COLUMN IF NOT EXISTS nguoi_phathanh VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_chuyenphat DATETIME, ADD COLUMN IF NOT EXISTS nguoi_chuyenphat VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ngay_thanhtoan DATETIME, ADD COLUMN IF NOT EXISTS nguoi_thanhtoan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS ghichu VARCHAR(1000), ADD COLUMN IF NOT EXISTS loai_thanhtoan VARCHAR(10),
-    ADD COLUMN IF NOT EXISTS hienthi INT NOT NULL DEFAULT 1, ADD COLUMN IF NOT EXISTS hoanthanh INT NOT NULL DEFAULT 0,
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_ngaygio DATETIME, ADD COLUMN IF NOT EXISTS danhanhdgoc_sohd VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_loaithanhtoan VARCHAR(50), ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoinhan VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS danhanhdgoc_nguoichitra VARCHAR(100), ADD COLUMN IF NOT EXISTS dachuyenhdketoan_ngaygio DATETIME,
-    ADD COLUMN IF NOT EXISTS dachuyenhdketoan_nguoichuyen VARCHAR(100), ADD COLUMN IF NOT EXISTS soso VARCHAR(50),
-    ADD COLUMN IF NOT EXISTS ChiHo VARCHAR(50), ADD COLUMN IF NOT EXISTS nguoitao VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaytao DATETIME,
-    ADD COLUMN IF NOT EXISTS nguoisua VARCHAR(20), ADD COLUMN IF NOT EXISTS ngaysua DATETIME;
+CREATE TABLE ThanhToan (
+    id INT AUTO_INCREMENT PRIMARY KEY, dinhkem INT NOT NULL DEFAULT 0, makh INT,
+    loaihinh VARCHAR(20), thang INT, nam INT,
+    ky VARCHAR(20), ngay_bd_ky DATETIME, ngay_kt_ky DATETIME,
+    sanluong DECIMAL(18,2), giatri DECIMAL(18,2), giatrisauthue DECIMAL(18,2),
+    ngaygio_gui_bangke DATETIME, nguoi_gui_bangke VARCHAR(100),
+    ngaygio_xacnhan_bangke DATETIME, nguoi_xacnhan_bangke VARCHAR(100),
+    ngay_chuyen_sl_ketoan DATETIME, nguoi_chuyen_sl_ketoan VARCHAR(100),
+    sohoadon VARCHAR(50), ngay_phathanh DATETIME, nguoi_phathanh VARCHAR(100),
+    ngay_chuyenphat DATETIME, nguoi_chuyenphat VARCHAR(100),
+    ngay_thanhtoan DATETIME, nguoi_thanhtoan VARCHAR(100),
+    ghichu VARCHAR(1000), loai_thanhtoan VARCHAR(10),
+    hienthi INT NOT NULL DEFAULT 1, hoanthanh INT NOT NULL DEFAULT 0,
+    danhanhdgoc_ngaygio DATETIME, danhanhdgoc_sohd VARCHAR(50),
+    danhanhdgoc_loaithanhtoan VARCHAR(50), danhanhdgoc_nguoinhan VARCHAR(100),
+    danhanhdgoc_nguoichitra VARCHAR(100), dachuyenhdketoan_ngaygio DATETIME,
+    dachuyenhdketoan_nguoichuyen VARCHAR(100), soso VARCHAR(50),
+    ChiHo VARCHAR(50), nguoitao VARCHAR(20), ngaytao DATETIME,
+    nguoisua VARCHAR(20), ngaysua DATETIME
+);
 
 -- Customers (Loai 'KH') and partners (Loai 'DT') of the billing records.
-CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
+CREATE TABLE ThanhToan_KHDT (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Ten VARCHAR(100) NOT NULL,
     Loai VARCHAR(10),
@@ -2978,7 +2934,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_KHDT (
 
 -- Advance payments (chi hộ) made for a customer to a supplier (NCU = ThanhToan_ChiHo_NCC.NCC), with
 -- the supplier's invoice, the customer's invoice and the approval; files under ChiHo/<Id>/.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
+CREATE TABLE ThanhToan_ChiHo (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NCU VARCHAR(50), LoaiHinh VARCHAR(20), NgayCK DATETIME, KhachHang VARCHAR(100), AWBBILL VARCHAR(50),
     KiHieuHD VARCHAR(50), SoHD VARCHAR(50), NgayHD DATETIME, TenNguoiBan VARCHAR(300),
@@ -2990,7 +2946,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo (
 );
 
 -- The customers of advance payments and their kind of business.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
+CREATE TABLE ThanhToan_ChiHo_KhachHang (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(100) NOT NULL,
     LoaiHinh VARCHAR(20),
@@ -2998,7 +2954,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_KhachHang (
 );
 
 -- Suppliers paid in advance: bank account, payee, invoice symbols; Bin is the bank's BIN.
-CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
+CREATE TABLE ThanhToan_ChiHo_NCC (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NCC VARCHAR(50) NOT NULL, TenCty VARCHAR(300), SoTK VARCHAR(50), NganHang VARCHAR(200),
     NguoiHuongThu VARCHAR(200), KiHieuHoaDon1 VARCHAR(50), KiHieuHoaDon2 VARCHAR(50), Bin VARCHAR(20) NOT NULL DEFAULT '',
@@ -3007,7 +2963,7 @@ CREATE TABLE IF NOT EXISTS ThanhToan_ChiHo_NCC (
 
 -- Export HAWBs of a MAWB with flight, SLI (the shipper's letter) time, weight and factory: the
 -- customers' monthly statements (BaoCaoOther.aspx) and the ERP export read them.
-CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
+CREATE TABLE HangXuat_HAWB (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     SoMaWB VARCHAR(20), SoHAWB VARCHAR(50), ChuyenBay VARCHAR(20), NgayBayBK DATE, GioBayBK TIME,
     SoKien INT NOT NULL DEFAULT 0, TrongLuong DECIMAL(12,2) NOT NULL DEFAULT 0, NgayLamSLI DATE, GioLamSLI TIME,
@@ -3015,21 +2971,21 @@ CREATE TABLE IF NOT EXISTS HangXuat_HAWB (
 );
 
 -- Container trucking of a customer's shipments (the RALRIDEX statement).
-CREATE TABLE IF NOT EXISTS VanChuyen_Container (
+CREATE TABLE VanChuyen_Container (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     KhachHang VARCHAR(50), MAWB VARCHAR(20), HAWB VARCHAR(50), SoToKhai VARCHAR(50), SoKien INT, DichVu VARCHAR(100),
     GhiChu VARCHAR(500), NgayGioContDenNhaMay DATETIME, BienKiemSoat VARCHAR(20), NhaCungCapVanTai VARCHAR(200), Tuyen VARCHAR(200)
 );
 
 -- Pallets of a delivery note (invoice) with their weight, size (L x W x H cm) and weighing time.
-CREATE TABLE IF NOT EXISTS DNN_Pallet (
+CREATE TABLE DNN_Pallet (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     invoice_no VARCHAR(50) NOT NULL, model VARCHAR(100), pallet_id VARCHAR(50), gw INT NOT NULL DEFAULT 0,
     dim VARCHAR(50), NgayTao DATETIME, fwd VARCHAR(50), NgayGioCanXong DATETIME
 );
 
 -- HAWBs of a PO with their load and delivery code.
-CREATE TABLE IF NOT EXISTS PO_HAWB (
+CREATE TABLE PO_HAWB (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     PO VARCHAR(50) NOT NULL, HAWB VARCHAR(50), TaiTrong VARCHAR(50), MaGiaoHang VARCHAR(50)
 );
@@ -3344,7 +3300,7 @@ DELIMITER ;
 -- Export cargo
 -- HangXuat: one export MAWB and where it stands (TrangThai 0 booking, 1 pre-accepted, 2 accepted,
 -- 3 loading on truck, 4 trucking to NBA, 5 at the airport, 6 complete), with its document checks.
-CREATE TABLE IF NOT EXISTS HangXuat (
+CREATE TABLE HangXuat (
     mawb VARCHAR(20) PRIMARY KEY,
     pcs INT NOT NULL DEFAULT 0,
     gw DECIMAL(12,2) NOT NULL DEFAULT 0,
@@ -3395,7 +3351,7 @@ CREATE TABLE IF NOT EXISTS HangXuat (
 );
 
 -- HangXuat_KeHoach: the booking plan, one row per HAWB.
-CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
+CREATE TABLE HangXuat_KeHoach (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50) NOT NULL,
@@ -3434,7 +3390,7 @@ CREATE TABLE IF NOT EXISTS HangXuat_KeHoach (
 );
 
 -- CanDim: the pieces received into the export warehouse, weighed and measured (KichThuoc LxWxH cm).
-CREATE TABLE IF NOT EXISTS CanDim (
+CREATE TABLE CanDim (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     SoMaWB VARCHAR(20),
     SoHAWB VARCHAR(50),
@@ -3452,10 +3408,21 @@ CREATE TABLE IF NOT EXISTS CanDim (
     NgayCanThucTe DATETIME,
     barcode_id VARCHAR(50),
     InTemDRAVARIO VARCHAR(10),
-    MaKho VARCHAR(20)
+    MaKho VARCHAR(20),
+    Model VARCHAR(100),
+    PO VARCHAR(100),
+    BKSXeNhap VARCHAR(20),
+    NgayCanXong DATE,
+    GioCanXong TIME,
+    NgayLamSLI DATE,
+    GioLamSLI TIME,
+    DuyetSLI BIT(1) NOT NULL DEFAULT 0,
+    NgayXuat DATE,
+    GioXuat TIME,
+    WNC VARCHAR(10)
 );
 
-CREATE TABLE IF NOT EXISTS Airline_AWB (
+CREATE TABLE Airline_AWB (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     DauAWB VARCHAR(3) NOT NULL,
     AirlinesName VARCHAR(200),
@@ -3466,14 +3433,14 @@ CREATE TABLE IF NOT EXISTS Airline_AWB (
 );
 
 -- Images of weighing slips and invoices taken for an export MAWB (Loai: the kind of image).
-CREATE TABLE IF NOT EXISTS HangXuat_IMG (
+CREATE TABLE HangXuat_IMG (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20) NOT NULL,
     Loai VARCHAR(50)
 );
 
 -- Handover of goods and documents per MAWB (Control/PopupTTHX.ascx).
-CREATE TABLE IF NOT EXISTS WebStatusTTHX (
+CREATE TABLE WebStatusTTHX (
     MAWB VARCHAR(20) PRIMARY KEY,
     DaGiaoHang TINYINT(1) NOT NULL DEFAULT 0,
     DaGiaoDOC TINYINT(1) NOT NULL DEFAULT 0,
@@ -3484,19 +3451,47 @@ CREATE TABLE IF NOT EXISTS WebStatusTTHX (
 );
 
 -- Stock counts of the warehouse (the latest is shown).
-CREATE TABLE IF NOT EXISTS KiemTon (
+CREATE TABLE KiemTon (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     GioKiem DATETIME NOT NULL,
     GhiChu VARCHAR(100)
 );
 
 -- Notices and reported mistakes shown on the export status board (Loai: 'noti' or 'loi').
-CREATE TABLE IF NOT EXISTS HangXuat_ThongBao (
+CREATE TABLE HangXuat_ThongBao (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     NoiDung VARCHAR(1000) NOT NULL,
     Loai VARCHAR(10) NOT NULL DEFAULT 'noti',
     NgayTao DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+
+-- A line of OPS_HANDLING (Export operations; made here, after HangXuat) with what the configuration
+-- adds to it: the creator's name, the FWD's default shipper/consignee (the "Phu" columns), the
+-- flight's transit point and warehouse, the model's packing instruction, the FWD's documents, the
+-- airline of the flight and the export MAWB's cut-off times; Stage is where the MAWB stands:
+-- 0 booking (SLI not checked), 1 pre-accept, 2 completed (documents, label and weighing slip checked too).
+CREATE VIEW OPS_HANDLING_VIEW AS
+SELECT h.*, u.TenHienThi AS FullName2,
+       s.SHIPPER AS SHIPPERPhu, s.SHIPPER_Add AS SHIPPER_AddPhu, s.CNEE AS CNEEPhu, s.CNEE_Add AS CNEE_AddPhu,
+       s.NOTIFY AS NOTIFYPhu, s.NOTIFY_Add AS NOTIFY_AddPhu, s.COMMODITY AS COMMODITYPhu,
+       f.DEST AS DEST, f.REMARK AS Warehouse, m.PACKING_INSTRUCTION,
+       d.ISSUE_MAWB, d.FORM_PIN, d.FORM_US, d.FORM_CSD_EU,
+       CONCAT_WS(' ', NULLIF(d.FORM_OTHER_1, ''), NULLIF(d.FORM_OTHER_2, ''), NULLIF(d.FORM_OTHER_3, '')) AS FORM_OTHER,
+       a.Airline_Code AS HANGBAY, a.Airline_Code, a.Airline_Name, a.Airline_Add, a.Airline_Acc_No, a.Airline_IATA_Code,
+       p.PORT AS PORT, e.cutot, e.cute, h.TRUCK_ID AS Truck1, h.TRUCKDATETIME AS TruckDateTime1,
+       h.SLIDateTime AS SLIDateTime1,
+       CASE WHEN IFNULL(h.SLI, '') <> '1' THEN 0
+            WHEN IFNULL(h.DOC, '') = '1' AND IFNULL(h.LABEL, '') = '1' AND IFNULL(h.PHIEUCAN, '') = '1' THEN 2
+            ELSE 1 END AS Stage
+FROM OPS_HANDLING h
+LEFT JOIN TaiKhoan u ON u.Id = h.NguoiTao
+LEFT JOIN OPS_CONFIG_SHIPPER_CNEE s ON s.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_SHIPPER_CNEE x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_FLIGHTNO_DES f ON f.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_FLIGHTNO_DES x WHERE x.FLTNO = h.FLTNO AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_MODEL_PI m ON m.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_MODEL_PI x WHERE x.FWD = h.FWD AND x.MODEL = h.MODEL AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DOC d ON d.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DOC x WHERE x.FWD = h.FWD AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_AIRLINE_INFO a ON a.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_AIRLINE_INFO x WHERE x.Airline_Code = LEFT(h.FLTNO, 2) AND x.HienThi = '1')
+LEFT JOIN OPS_CONFIG_DEST p ON p.Id = (SELECT MIN(x.Id) FROM OPS_CONFIG_DEST x WHERE x.FWD = h.FWD AND x.DESTMAWB = h.DEST_MAWB AND x.HienThi = '1')
+LEFT JOIN HangXuat e ON e.mawb = h.MAWB;
 
 DELIMITER $$
 
@@ -3863,10 +3858,6 @@ END$$
 DELIMITER ;
 
 -- Export cargo: more reports
--- A trucking trip's arrival at and departure from the loading point, and the staff on it
--- (report 8: from the loading point to the warehouse).
-ALTER TABLE ChiTietVanTai ADD COLUMN IF NOT EXISTS NgayGioDenDiemDong DATETIME,
-    ADD COLUMN IF NOT EXISTS NgayGioRoiDiemDong DATETIME, ADD COLUMN IF NOT EXISTS NhanVien VARCHAR(50);
 
 DELIMITER $$
 
@@ -3978,21 +3969,10 @@ END$$
 DELIMITER ;
 
 -- Import cargo and customs
--- CanDim (the Export cargo block's table): the columns the import pages read besides.
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS Model VARCHAR(100);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS PO VARCHAR(100);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS BKSXeNhap VARCHAR(20);
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayCanXong DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioCanXong TIME;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayLamSLI DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioLamSLI TIME;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS DuyetSLI BIT(1) NOT NULL DEFAULT 0;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS NgayXuat DATE;
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS GioXuat TIME;
 
 -- HangNhap: one import HAWB, from the arrival notice (TB) through the warehouse (XeVe: the truck
 -- bringing it in) to its delivery out (NgayXuat).
-CREATE TABLE IF NOT EXISTS HangNhap (
+CREATE TABLE HangNhap (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20) NOT NULL,
     HAWB VARCHAR(50),
@@ -4043,7 +4023,7 @@ CREATE TABLE IF NOT EXISTS HangNhap (
 -- the warehouse, 5 in the warehouse, 6 customs cleared, 7 delivering, 8 complete.
 
 -- WebKHVC: the agents' transport plans (NhapDaiLy), one row per HAWB/DNN of a MAWB.
-CREATE TABLE IF NOT EXISTS WebKHVC (
+CREATE TABLE WebKHVC (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4057,7 +4037,7 @@ CREATE TABLE IF NOT EXISTS WebKHVC (
 );
 
 -- WebKSHSC: pieces passed through the X-ray (DNN + the piece's three-digit number).
-CREATE TABLE IF NOT EXISTS WebKSHSC (
+CREATE TABLE WebKSHSC (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     DNN VARCHAR(50) NOT NULL,
     KienSo VARCHAR(20) NOT NULL,
@@ -4066,7 +4046,7 @@ CREATE TABLE IF NOT EXISTS WebKSHSC (
 );
 
 -- WebNgayGioToKhai: the customs declaration date and time of a DNN (NhapGTK).
-CREATE TABLE IF NOT EXISTS WebNgayGioToKhai (
+CREATE TABLE WebNgayGioToKhai (
     TKID INT AUTO_INCREMENT PRIMARY KEY,
     DNN VARCHAR(50) NOT NULL,
     NgayTK DATE,
@@ -4273,12 +4253,6 @@ BEGIN
     ORDER BY t.NgayTK, t.GioTK, t.TKID;
 END$$
 
-DELIMITER ;
-
-ALTER TABLE CanDim ADD COLUMN IF NOT EXISTS WNC VARCHAR(10);
-
-DELIMITER $$
-
 -- Import HAWB counted by stage: one row for each TrangThai 0..8 (Shipment, Pcs, Kgs), then all.
 CREATE PROCEDURE WebThongKeHangNhap_FWD(IN fwd VARCHAR(50))
 BEGIN
@@ -4330,8 +4304,9 @@ END$$
 
 DELIMITER ;
 
--- Delivery plans of import invoices (QuanLyHangNhap): one row per delivery of an invoice.
-CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
+-- Delivery plans of import invoices (QuanLyHangNhap): one row per delivery of an invoice; from SoTMS
+-- on, its proof of delivery (POD) and truck.
+CREATE TABLE HangNhap_GiaoHang (
     ID INT AUTO_INCREMENT PRIMARY KEY,
     INVOICE VARCHAR(100) NOT NULL,
     SoKien INT,
@@ -4345,11 +4320,24 @@ CREATE TABLE IF NOT EXISTS HangNhap_GiaoHang (
     NguoiTao VARCHAR(20),
     NgayTao DATETIME,
     NguoiSua VARCHAR(20),
-    NgaySua DATETIME
+    NgaySua DATETIME,
+    SoTMS VARCHAR(50),
+    SoPOD VARCHAR(50),
+    DonDieuPhoi VARCHAR(100),
+    BKS VARCHAR(50),
+    LaiXe VARCHAR(200),
+    SoCMTND VARCHAR(50),
+    SoDienThoaiLaiXe VARCHAR(50),
+    CBM VARCHAR(20),
+    GW VARCHAR(20),
+    NgayGioBKS DATETIME,
+    TaiTrong VARCHAR(50),
+    PIC VARCHAR(100),
+    SoSeal VARCHAR(50)
 );
 
 -- Messages (XML) sent to customs about an import HAWB.
-CREATE TABLE IF NOT EXISTS HangNhap_DienXML (
+CREATE TABLE HangNhap_DienXML (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4360,7 +4348,7 @@ CREATE TABLE IF NOT EXISTS HangNhap_DienXML (
 );
 
 -- Stock counts of the import warehouse, piece by piece, with who counted.
-CREATE TABLE IF NOT EXISTS HangNhap_KiemTon (
+CREATE TABLE HangNhap_KiemTon (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     MAWB VARCHAR(20),
     HAWB VARCHAR(50),
@@ -4370,7 +4358,7 @@ CREATE TABLE IF NOT EXISTS HangNhap_KiemTon (
 );
 
 -- Reports of damaged or irregular import pieces (one per MAWB and HAWB).
-CREATE TABLE IF NOT EXISTS HangNhap_BatThuong (
+CREATE TABLE HangNhap_BatThuong (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Mawb VARCHAR(20) NOT NULL,
     Hawb VARCHAR(50) NOT NULL,

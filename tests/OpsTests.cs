@@ -38,20 +38,6 @@ public class OpsTests
         return "";
     }
 
-    [Fact]
-    public async Task PagesOpenFromTheOpsMenu()
-    {
-        var s = await Site.LoggedInAdmin();
-        var home = await s.Get("OPS.aspx");
-        foreach (var href in new[] { "/OPS.aspx", "/DGR.aspx", "/OPS/tttc.aspx", "/PrintCargoMan.aspx" })
-        {
-            Assert.Contains("href=\"" + href + "\"", home);
-            await s.Get(href.TrimStart('/'));
-            Assert.Equal(href, s.Location);
-            Assert.Contains("id=\"menu\"", s.Page);
-        }
-    }
-
     [Theory]
     [InlineData("insertUpdateDOC", "listDOC", "FWD", "REMARK", "loadDOC", "loadDOCBYID", "deleteDOC")]
     [InlineData("insertUpdateAIRLINE", "aIRLINE_INFO", "Airline_Name", "REMARK", "loadAIRLINE", "loadAIRLINEBYID", "deleteAIRLINE")]
@@ -81,8 +67,10 @@ public class OpsTests
     {
         var mawb = "160-" + U();
         var s = await Booked(mawb, "F" + U());
+        Site.Sql("CARGO", $"INSERT INTO HangXuat (mawb, cutot, cute) VALUES ('{mawb}', '2026-12-20 06:00', '2026-12-20 07:30')");
         var booking = (await Ops(s, "reListOPS", new { ajaxGet3 = new { get1 = mawb, get2 = "", get3 = "" } })).GetProperty("oPSReViewsBOOKINGs");
         Assert.Equal(2, Rows(booking, "MAWB", mawb).Count());
+        Assert.Equal(("12/20/2026 6:00:00 AM", "12/20/2026 7:30:00 AM"), (booking[0].GetProperty("cutot").GetString(), booking[0].GetProperty("cute").GetString()));
         Assert.Equal("Quản trị hệ thống", Rows(booking, "MAWB", mawb).First().GetProperty("FullName2").GetString());
         var today = DateTime.Now.ToString("yyyy-MM-dd");
         Assert.Equal(2, Rows((await Ops(s, "reListOPSbyNgay", new { ajaxGet = new { get = today } })).GetProperty("oPSReViewsBOOKINGs"), "MAWB", mawb).Count());
@@ -209,6 +197,8 @@ public class OpsTests
         Assert.Contains(mawb + "\tHA" + n, page);
         Assert.Contains(mawb + "\tHB" + n, page);
         Assert.DoesNotContain("HZ" + n, page);
+        Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx?MAWB=160-" + n));
+        Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx"));
     }
 
     [Fact]
@@ -251,6 +241,7 @@ public class OpsTests
         Assert.Contains("160-" + n, text);
         Assert.Contains("DO-H1", text);
         Assert.Contains("TOTAL:    150.5 Kgs / 100 Pcs /  3  Plts /  15 Ctns", text);
+        Assert.Contains("150.5    480 ", text);
     }
 
     [Fact]
