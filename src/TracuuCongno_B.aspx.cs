@@ -187,6 +187,7 @@ namespace IXROLIX
 
         protected void grid1_CustomButtonCallback(object sender, ASPxGridViewCustomButtonCallbackEventArgs e)
         {
+            getmawb = ((ASPxGridView)sender).GetRowValues(e.VisibleIndex, "mawb");
             if (e.ButtonID == "BtnEdit")
             {
                 ASPxWebControl.RedirectOnCallback("~/NhapDaiLy.aspx?MAWB=" + getmawb);

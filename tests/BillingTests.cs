@@ -377,7 +377,7 @@ public class BillingTests
         var site = await User(fwd);
         var (m1, m2) = ("M" + k, "N" + k);
         Site.Sql("cargo", $"""
-            INSERT INTO HangXuat (mawb, pcs, gw, fwd, TrangThai) VALUES ('{m1}', 3, 12.5, '{fwd}', 0), ('{m2}', 1, 5, 'X{fwd}', 0), ('O{k}', 1, 5, '{fwd}', 6);
+            INSERT INTO HangXuat (mawb, pcs, gw, fwd, TrangThai, flightDateTime) VALUES ('{m1}', 3, 12.5, '{fwd}', 0, NULL), ('{m2}', 1, 5, 'X{fwd}', 0, NULL), ('O{k}', 1, 5, '{fwd}', 6, NOW());
             INSERT INTO HangXuat_HAWB (SoMaWB, SoHAWB, SoKien, TrongLuong) VALUES ('{m1}', 'HX1', 2, 6), ('{m1}', 'HX2', 1, 6.5);
             """);
         var page = await site.Get("TracuuCongno_B.aspx");
@@ -388,7 +388,7 @@ public class BillingTests
         Assert.Contains("<td>2</td><td>HX2</td><td>1</td><td>6.50</td>", page);
         Assert.Contains("id=\"ctl00_MainContent_ASPxLabelPcs\">3</span>", page);
         await site.Post(new() { ["__EVENTTARGET"] = "ctl00$MainContent$grid1", ["__EVENTARGUMENT"] = "BTN|BtnPrint|0" });
-        Assert.StartsWith("/ConsolManifest.aspx?MAWB=", site.Location);
+        Assert.Equal("/ConsolManifest.aspx?MAWB=" + m1, site.Location);
     }
 
     [Fact]
