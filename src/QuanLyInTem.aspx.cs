@@ -145,13 +145,13 @@ namespace IXROLIX
         {
             userId = HttpContext.Current.Session["WebUID"].ToString();
 
-            string iud = "1";
             string realust = "";
 
             try
             {
                 foreach (IntemKuNaGel item in keHoachIntems)
                 {
+                    string iud = "1";
                     if (item.Id != "")
                     {
                         iud = "2";

@@ -223,10 +223,10 @@ public class WarehouseTests
         var labels = D(await site.Call("QuanLyInTem.aspx/reKuenagelByMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}"""));
         Assert.Equal(new[] { "HW1", "HW2" }, All(labels, "HawbNumber"));
 
-        await site.Call("QuanLyInTem.aspx/IUIntem", "{\"keHoachIntems\":[" + item(labels[0].GetProperty("Id").GetString(), "HW1", "S9") + "]}");
+        await site.Call("QuanLyInTem.aspx/IUIntem", "{\"keHoachIntems\":[" + item(labels[0].GetProperty("Id").GetString(), "HW1", "S9") + "," + item("", "HW3", "S3") + "]}");
         Assert.Equal(new[] { "S9" }, All(D(await site.Call("QuanLyInTem.aspx/reKuNaGelsByMawbHawb", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"HW1"}}""")), "SSCC"));
         await site.Call("QuanLyInTem.aspx/DeleteInTem", $$$"""{"ajaxGet2":{"get1":"{{{mawb}}}","get2":"HW1"}}""");
-        Assert.Equal(new[] { "HW2" }, All(D(await site.Call("QuanLyInTem.aspx/reKuenagelByMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""")), "HawbNumber"));
+        Assert.Equal(new[] { "HW2", "HW3" }, All(D(await site.Call("QuanLyInTem.aspx/reKuenagelByMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""")), "HawbNumber"));
     }
 
     [Fact]
