@@ -2540,7 +2540,7 @@ BEGIN
                c.NgayGioGiaoHangXong = NgayGioGiaoHangXong, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
         WHERE c.Id = Id;
     WHEN '8' THEN
-        SELECT CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT c.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+        SELECT CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(c.MaTheoDoi, 10) + 0), 0) + 1, 3, '0')) AS MaTheoDoi
         FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi LIKE CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), '%');
     WHEN '9' THEN
         SELECT c.MaTheoDoi, MAX(c.BKSXe) AS BKSXe, MAX(c.NgayGioThucTe) AS NgayGioThucTe, MAX(c.TaiTrong) AS TaiTrong,
@@ -2856,9 +2856,9 @@ END$$
 -- The next plan code and the next customer plan code of today.
 CREATE PROCEDURE Web_S_NhapKeHoach_CPN_MaTheoDoi(IN iu VARCHAR(10))
 BEGIN
-    SELECT CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+    SELECT CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(k.MaTheoDoi, 9) + 0), 0) + 1, 3, '0')) AS MaTheoDoi
     FROM KeHoach_CPN k WHERE k.MaTheoDoi LIKE CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
-    SELECT CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi_KHKH) + 1, 3, '0')) AS MaTheoDoiKH
+    SELECT CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(k.MaTheoDoi_KHKH, 11) + 0), 0) + 1, 3, '0')) AS MaTheoDoiKH
     FROM KeHoach_CPN k WHERE k.MaTheoDoi_KHKH LIKE CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
 END$$
 

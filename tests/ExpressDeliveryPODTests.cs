@@ -21,7 +21,7 @@ public class ExpressDeliveryPODTests
 
     static async Task<(string id, string hawb, string trip)> PlanOnATrip(Site site)
     {
-        var (hawb, trip) = ("H" + Id(), "CPN" + Id());
+        var (hawb, trip) = ("H" + Id(), D(await site.Call("ChuyenPhatNhanh_V2.aspx/showMatheoDoi", """{"ajaxGet":{"get":""}}""")).GetString());
         await site.Call("ChuyenPhatNhanh_V2.aspx/InsertUpdateCPN", $$$"""{"keHoachCPNs":[{{{Cpn("", hawb)}}}]}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM HN_ChuyenPhatNhanh WHERE HAWB = '{hawb}'").Single();
         await site.Call("ChuyenPhatNhanh_V2.aspx/UpdateHAWBCPNChuyenXe", $$$"""{"keHoachCPNs":[{{{Cpn(id, hawb, OnTrip(trip))}}}]}""");
@@ -75,6 +75,7 @@ public class ExpressDeliveryPODTests
     {
         var site = await LoggedInAdmin();
         var (id, hawb, trip) = await PlanOnATrip(site);
+        var live = (await PlanOnATrip(site)).trip;
         var t = D(await site.Call("QuanLyChuyenXeCPN.aspx/reChuyenXe", """{"ajaxGet":{"get":""}}""")).EnumerateArray().Single(r => r.GetProperty("MaTheoDoi").GetString() == trip);
         Assert.Equal("29C DD Quản trị hệ thống", $"{t.GetProperty("BKSXe")} {t.GetProperty("DonDieuPhoi")} {t.GetProperty("FullName2")}");
 
@@ -87,6 +88,7 @@ public class ExpressDeliveryPODTests
         await site.Call("QuanLyChuyenXeCPN.aspx/DeleteMaTheoDoi", $$$"""{"ajaxGet":{"get":"{{{trip}}}"}}""");
         Assert.Equal(new[] { "chuyenPhatNhanhKeHoach" }, await Stages(site, hawb));
         Assert.Empty(D(await site.Call("CPNView.aspx/reCPNMaTheoDoi", $$$"""{"ajaxGet":{"get":"{{{trip}}}"}}""")).EnumerateArray());
+        Assert.True(string.CompareOrdinal(D(await site.Call("ChuyenPhatNhanh_V2.aspx/showMatheoDoi", """{"ajaxGet":{"get":""}}""")).GetString(), live) > 0);
     }
 
     [Fact]
@@ -213,10 +215,12 @@ public class ExpressDeliveryPODTests
         var site = await LoggedInAdmin();
         var hawb = "HC" + Id();
         Site.Sql("cargo", $"INSERT INTO HangNhap (MAWB, HAWB, SoKienTB, GM, CM, TenHang, FWDS, TrangThai, NgayGioNhanTB) VALUES ('222-{hawb[..4]}', '{hawb}', 2, 5.5, 0.1, 'Docs', 'FWDX', 0, NOW())");
+        var day = DateTime.Now.ToString("yyMMdd");   // a plan made earlier today with a higher code than the count of today's
+        Site.Sql("cargo", $"INSERT INTO KeHoach_CPN (MaTheoDoi, MaTheoDoi_KHKH, HAWB) VALUES ('KH{day}800', 'KHKH{day}800', 'X{hawb}')");
         await site.Call("ChuyenPhatNhanhCPN.aspx/InsertKeHoach", $$$"""{"keHoachCPNs":[{"MAWB":"222-{{{hawb[..4]}}}","HAWB":"{{{hawb}}}","SoKienTB":"2","GM":"5.5","CM":"0.1","FWDS":"FWDX","TenHang":"Docs","Invoice":"I","Pic":"Ms P","DO":"D1","SoTMS":"T","CBM":"0.1"}]}""");
         var arrival = D(await site.Call("ChuyenPhatNhanhCPN.aspx/listAllImport", "{}")).GetProperty("ArrivalNotice").EnumerateArray();
         Assert.Equal("Ms P", arrival.Single(a => a.GetProperty("HawbArrivalNotice").GetString() == hawb).GetProperty("PIC").GetString());
-        Assert.Matches("^KH[0-9]{9}$", Site.Sql("cargo", $"SELECT MaTheoDoi FROM KeHoach_CPN WHERE HAWB = '{hawb}'").Single());
+        Assert.Equal($"KH{day}801 KHKH{day}801", Site.Sql("cargo", $"SELECT CONCAT(MaTheoDoi, ' ', MaTheoDoi_KHKH) FROM KeHoach_CPN WHERE HAWB = '{hawb}'").Single());
     }
     [Fact]
     public async Task ImportInvoicesToDeliverAreFoundByReceiverSupplierAddressDayAndHour()
