@@ -195,8 +195,9 @@ BEGIN
     SELECT k.CCKID, k.CCK FROM ChamCongKhac k ORDER BY k.CCKID;
 END$$
 
--- A month's days by employee: first in, last out, hours by day (06:00-22:00) and by night; then the
--- days clocked wrong (an in without an out, or the other way round).
+-- A month's shifts by employee: each in with the next clocking when that is an out (a night shift ends
+-- the next day), hours by day (06:00-22:00) and by night; then the clockings without their pair (an in
+-- without an out, or the other way round).
 CREATE PROCEDURE CC_BangChamCong(IN nam VARCHAR(10), IN thang VARCHAR(10))
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmpNgayCong;
@@ -207,17 +208,19 @@ BEGIN
                 + GREATEST(0, TIMESTAMPDIFF(MINUTE, g.Vao, LEAST(g.Ra, g.Ngay + INTERVAL 6 HOUR)))) / 60 END AS Dem,
            CASE WHEN g.Vao IS NOT NULL AND g.Ra > g.Vao THEN TIMESTAMPDIFF(MINUTE, g.Vao, g.Ra) / 60 END AS Tong
     FROM (SELECT c.NhanVienId, DATE(c.NgayGioChamCong) AS Ngay,
-                 MIN(CASE WHEN c.LoaiChamCong = 0 THEN c.NgayGioChamCong END) AS Vao,
-                 MAX(CASE WHEN c.LoaiChamCong = 1 THEN c.NgayGioChamCong END) AS Ra
-          FROM ChamCong c
-          WHERE MONTH(c.NgayGioChamCong) = thang AND YEAR(c.NgayGioChamCong) = nam
-          GROUP BY c.NhanVienId, DATE(c.NgayGioChamCong)) g;
+                 CASE WHEN c.LoaiChamCong = 0 THEN c.NgayGioChamCong END AS Vao,
+                 CASE WHEN c.LoaiChamCong = 1 THEN c.NgayGioChamCong WHEN c.LoaiSau = 1 THEN c.Sau END AS Ra
+          FROM (SELECT c.*, LAG(c.LoaiChamCong) OVER w AS LoaiTruoc, LEAD(c.LoaiChamCong) OVER w AS LoaiSau,
+                       LEAD(c.NgayGioChamCong) OVER w AS Sau
+                FROM ChamCong c WINDOW w AS (PARTITION BY c.NhanVienId ORDER BY c.NgayGioChamCong)) c
+          WHERE (c.LoaiChamCong = 0 OR NOT c.LoaiTruoc <=> 0)
+            AND MONTH(c.NgayGioChamCong) = thang AND YEAR(c.NgayGioChamCong) = nam) g;
 
     SELECT t.NhanVienId AS nvid, nv.TenNhanVien AS tennv, DATE_FORMAT(t.Ngay, '%d/%m/%Y') AS ngay,
            DATE_FORMAT(t.Vao, '%H:%i') AS vao, DATE_FORMAT(t.Ra, '%H:%i') AS ra,
            ROUND(t.Tong - t.Dem, 2) AS cangay, ROUND(t.Dem, 2) AS cadem, nv.BoPhan AS bophan, nv.TenDiaDiem AS noilamviec
     FROM tmpNgayCong t LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = t.NhanVienId
-    ORDER BY t.NhanVienId, t.Ngay;
+    ORDER BY t.NhanVienId, IFNULL(t.Vao, t.Ra);
 
     SELECT t.NhanVienId AS nvid, nv.TenNhanVien AS tennv, DATE_FORMAT(t.Ngay, '%d/%m/%Y') AS ngaychamsai,
            DATE_FORMAT(t.Vao, '%H:%i') AS cangay, DATE_FORMAT(t.Ra, '%H:%i') AS cadem,
@@ -225,7 +228,7 @@ BEGIN
            nam AS nam, thang AS thang
     FROM tmpNgayCong t LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = t.NhanVienId
     WHERE t.Tong IS NULL
-    ORDER BY t.NhanVienId, t.Ngay;
+    ORDER BY t.NhanVienId, IFNULL(t.Vao, t.Ra);
     DROP TEMPORARY TABLE tmpNgayCong;
 END$$
 

@@ -100,9 +100,11 @@ public class TimekeepingTests
     public async Task BangChamCongShowsHoursByDayAndNightAndTheDaysClockedWrong()
     {
         var (id, name, _) = Employee();
-        Clock(id, ("2026-10-05 08:00", 0), ("2026-10-05 23:00", 1), ("2026-10-06 08:00", 0));
+        Clock(id, ("2026-10-05 08:00", 0), ("2026-10-05 23:00", 1), ("2026-10-06 08:00", 0), ("2026-10-07 21:00", 0), ("2026-10-08 06:00", 1));
         var site = await LoggedInAdmin();
         var page = await site.Get("BangChamCong.aspx?Nam=2026&Thang=10");
+        Assert.Contains($"<td class=\"tennv\">{name}</td><td class=\"ngay\">07/10/2026</td><td class=\"vao\">21:00</td><td class=\"ra\">06:00</td><td class=\"cangay\">1.00</td><td class=\"cadem\">8.00</td>", page);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(page, $"<td class=\"tennv\" >{name}</td>"));
         Assert.Contains($"<td class=\"tennv\">{name}</td><td class=\"ngay\">05/10/2026</td><td class=\"vao\">08:00</td><td class=\"ra\">23:00</td><td class=\"cangay\">14.00</td><td class=\"cadem\">1.00</td>", page);
         Assert.Contains($"<td class=\"tennv\" >{name}</td><td>06/10/2026</td><td>08:00</td><td></td><td>Không giờ về</td>", page);
         Assert.Contains($"NhanVien.aspx?NVID={id}&UID={id}&Nam=2026&Thang=10&View=1", page);
