@@ -112,7 +112,7 @@ END$$
 
 -- iu: 0 an employee's clockings in a month and the changes made to them, 1 add, 2 change, 3 delete
 -- (each written to ChamCong_Log), 4 one clocking, 5 everyone's clockings of a month (with the day
--- either side), 6 the clockings of a day.
+-- either side), 6 the clockings of a day (or the one clocking of chamcongid).
 CREATE PROCEDURE Cc_chitietcong(IN iu VARCHAR(10), IN thang VARCHAR(10), IN nam VARCHAR(10), IN nvid VARCHAR(20),
     IN chamcongid VARCHAR(20), IN loaichamcong VARCHAR(10), IN ngaygiochamcong VARCHAR(30), IN nguoitaosua VARCHAR(50),
     IN noidung VARCHAR(50), IN lydo VARCHAR(500))
@@ -156,7 +156,7 @@ BEGIN
         SELECT c.ChamCongId AS Id, c.NhanVienId, c.NgayGioChamCong, c.LoaiChamCong, nv.TenNhanVien, nv.TenChucDanh,
                nv.BoPhan AS PhongBan, nv.TenDiaDiem, c.GhiChu
         FROM ChamCong c LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = c.NhanVienId
-        WHERE DATE(c.NgayGioChamCong) = DATE(ngaygiochamcong)
+        WHERE DATE(c.NgayGioChamCong) = DATE(ngaygiochamcong) OR c.ChamCongId = chamcongid
         ORDER BY c.NgayGioChamCong DESC;
     END IF;
 END$$

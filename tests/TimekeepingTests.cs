@@ -130,6 +130,9 @@ public class TimekeepingTests
         var list = await site.Call("ChamCong/BangTin.aspx/ReDanhSachChamCong", "{\"ajaxGet\":{\"get\":\"2026-08-04\"}}");
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(list, name));
         Assert.Contains($"\"TenNhanVien\":\"{name}\",\"TenChucDanh\":\"Nhân viên\",\"PhongBan\":\"Kho\",\"TenDiaDiem\":\"{place}\"", list);
+        var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id} AND NgayGioChamCong = '2026-08-05 07:50'").Single();
+        Assert.Contains($"\"NgayGioChamCong\":\"8/5/2026 7:50:00 AM\",\"LoaiChamCong\":\"0\",\"TenNhanVien\":\"{name}\"",
+            await site.Call("ChamCong/BangTin.aspx/ReChamCongWithId", $"{{\"ajaxGet\":{{\"get\":\"{ccid}\"}}}}"));
     }
 
     [Fact]

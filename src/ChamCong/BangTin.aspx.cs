@@ -51,8 +51,14 @@ namespace IXROLIX.ChamCong
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<ChamCongBangTin> ReDanhSachChamCong(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            return DanhSachChamCong("", ajaxGet.get);
+        }
+
+        // The clockings of a day, or the one clocking of chamCongId.
+        private static List<ChamCongBangTin> DanhSachChamCong(string chamCongId, string ngay)
+        {
             List<ChamCongBangTin> list = new List<ChamCongBangTin>();
-            pr.ChiTietCongParameter("6", "", "", "", "", "", ajaxGet.get, "", "", "");
+            pr.ChiTietCongParameter("6", "", "", "", chamCongId, "", ngay, "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -81,11 +87,8 @@ namespace IXROLIX.ChamCong
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ChamCongBangTin ReChamCongWithId(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            var rs = new ChamCongBangTin
-            {
-
-            };
-            return rs;
+            var rs = DanhSachChamCong(ajaxGet.get, "");
+            return rs.Count > 0 ? rs[0] : new ChamCongBangTin();
         }
         #endregion 
        
