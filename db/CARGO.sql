@@ -583,6 +583,9 @@ CREATE PROCEDURE Web_S_CongViec_ThucHien(IN iu VARCHAR(10), IN Id VARCHAR(50), I
     IN NoiDung TEXT, IN tungay VARCHAR(50), IN denngay VARCHAR(50))
 BEGIN
     CASE iu
+    WHEN '0' THEN   -- the steps of a work item
+        SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
+        FROM CongViec_ThucHien h LEFT JOIN TaiKhoan a ON a.Id = h.UserId WHERE h.BangTinId = BangTinId ORDER BY h.Id;
     WHEN '4' THEN
         SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
         FROM CongViec_ThucHien h LEFT JOIN TaiKhoan a ON a.Id = h.UserId WHERE h.Id = Id;

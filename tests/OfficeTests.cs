@@ -49,6 +49,8 @@ public class OfficeTests
         await site.Call("CongViec/BangTin.aspx/IUBangTin", $$$"""{"cBangTin":{"Id":"","HoanThanh":"0","NgayBatDau":"2026-11-13 07:00","HanKetThuc":"2026-11-14 17:00","UuTien":"Cao","SuaNoiDung":"1","NoiDung":"{{{work}}}","BoPhan":"KHO","CaNhan":"1","PhanLoai":"Kho"}}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM CongViec_BangTin WHERE NoiDung = '{work}'").Single();
         await site.Call("CongViec/BangTin.aspx/IUThucHien", $$$"""{"cThucHien":{"Id":"","BangTinId":"{{{id}}}","NoiDung":"half"}}""");
+        await site.Call("CongViec/BangTin.aspx/IUThucHien", $$$"""{"cThucHien":{"Id":"","BangTinId":"{{{id}}}","NoiDung":"all"}}""");
+        Assert.Equal(new[] { "half", "all" }, D(await site.Call("CongViec/BangTin.aspx/LoadThucHien", $$$"""{"ajaxGet2":{"get1":"0","get2":"{{{id}}}"}}""")).EnumerateArray().Select(s => s.GetProperty("NoiDung").GetString()));
         await site.Call("CongViec/BangTin.aspx/IHoanThanh", $$$"""{"ajaxGet2":{"get1":"{{{id}}}","get2":"100"}}""");
         var board = D(await site.Call("CongViec/BangTin.aspx/LoadBangTin", $$$"""{"ajaxGet3":{"get1":"","get2":"","get3":"{{{id}}}"}}"""));
         Assert.Equal("100", board.GetProperty("listBangTin")[0].GetProperty("HoanThanh").GetString());

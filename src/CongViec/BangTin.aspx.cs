@@ -356,15 +356,16 @@ namespace IXROLIX.CongViec
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_CongViec_ThucHien", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 list1.Add(new CThucHien
                 {
-                    Id = ds.Tables[0].Rows[0]["Id"].ToString(),
-                    BangTinId = ds.Tables[0].Rows[0]["BangTinId"].ToString(),
-                    UserId = ds.Tables[0].Rows[0]["UserId"].ToString(),
-                    FullName = ds.Tables[0].Rows[0]["FullName"].ToString(),
-                    NoiDung = ds.Tables[0].Rows[0]["NoiDung"].ToString(),
-                    NgayTao = ds.Tables[0].Rows[0]["NgayTao"].ToString(),
-                    NgaySua = ds.Tables[0].Rows[0]["NgaySua"].ToString()
+                    Id = ds.Tables[0].Rows[i]["Id"].ToString(),
+                    BangTinId = ds.Tables[0].Rows[i]["BangTinId"].ToString(),
+                    UserId = ds.Tables[0].Rows[i]["UserId"].ToString(),
+                    FullName = ds.Tables[0].Rows[i]["FullName"].ToString(),
+                    NoiDung = ds.Tables[0].Rows[i]["NoiDung"].ToString(),
+                    NgayTao = ds.Tables[0].Rows[i]["NgayTao"].ToString(),
+                    NgaySua = ds.Tables[0].Rows[i]["NgaySua"].ToString()
                 });
             }
             return list1;
