@@ -18,7 +18,7 @@ namespace IXROLIX
         {
             if (Request.QueryString["Date"] == null)
             {
-                Response.Redirect("login.aspx");
+                Response.Redirect("DangNhap.aspx");
             }
         }
     }

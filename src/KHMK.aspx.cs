@@ -19,7 +19,7 @@ namespace IXROLIX
         {
             if (Session["WebUID"] == "")
             {
-                Response.Redirect("login.aspx");
+                Response.Redirect("DangNhap.aspx");
             }
         }
 

@@ -359,6 +359,8 @@ public class WarehouseTests
             await site.Get(p);
             Assert.Equal(p, site.Location.TrimStart('/'));
         }
+        await site.Get("BCONTO.aspx");   // from the menu, with no day: the login page, which sends a logged-in user home
+        Assert.Equal("/Default.aspx", site.Location);
     }
 
     [Fact]
