@@ -800,6 +800,8 @@ BEGIN
     END CASE;
 END$$
 
+-- Made in strict mode, so that an impossible day is refused, as SQL Server refuses it, instead of stored as 0000-00-00.
+SET @sql_mode = @@sql_mode, sql_mode = CONCAT(@@sql_mode, ',STRICT_ALL_TABLES')$$
 CREATE PROCEDURE Web_S_KhaiBaoYTe_KhaiBao(IN iu VARCHAR(10), IN Id VARCHAR(50), IN NgayKhaiBao VARCHAR(50), IN NhanVienId VARCHAR(50),
     IN HoTen VARCHAR(200), IN NamSinh VARCHAR(10), IN GioiTinh VARCHAR(20), IN CongTy VARCHAR(200), IN CMT_HoChieu VARCHAR(50),
     IN QuocTich VARCHAR(100), IN SDT VARCHAR(50), IN DiaChiThuongTru VARCHAR(500), IN DauHieu1 VARCHAR(10), IN DauHieu2 VARCHAR(10),
@@ -815,6 +817,7 @@ BEGIN
         SELECT k.* FROM KhaiBaoYTe_KhaiBao k WHERE k.NgayKhaiBao >= NgayKhaiBao ORDER BY k.NgayKhaiBao DESC, k.Id DESC;
     END IF;
 END$$
+SET sql_mode = @sql_mode$$
 
 DELIMITER ;
 

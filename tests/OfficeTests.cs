@@ -177,7 +177,10 @@ public class OfficeTests
     {
         var site = new Site();
         var name = "Person " + Id();
-        Assert.Equal("OK", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", $$$"""{"khaiBao":{"NgayKhaiBao":"2026-12-13","NhanVienId":"NV","HoTen":"{{{name}}}","NamSinh":"1990","GioiTinh":"Nam","CongTy":"C","CMT_HoChieu":"1","QuocTich":"VN","SDT":"1","DiaChiThuongTru":"HN","DauHieu1":"0","DauHieu2":"0","DauHieu3":"0","DauHieu4":"0","DauHieu5":"0","DauHieu6":"0","TiepXuc1":"0","TiepXuc2":"0","TiepXuc3":"0","TiepXuc4":"0"}}""")).GetString());
+        var form = (string day, string who) => $$$"""{"khaiBao":{"NgayKhaiBao":"{{{day}}}","NhanVienId":"NV","HoTen":"{{{who}}}","NamSinh":"1990","GioiTinh":"Nam","CongTy":"C","CMT_HoChieu":"1","QuocTich":"VN","SDT":"1","DiaChiThuongTru":"HN","DauHieu1":"0","DauHieu2":"0","DauHieu3":"0","DauHieu4":"0","DauHieu5":"0","DauHieu6":"0","TiepXuc1":"0","TiepXuc2":"0","TiepXuc3":"0","TiepXuc4":"0"}}""";
+        Assert.Equal("OK", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", form("2026-12-13", name))).GetString());
+        Assert.Equal("Lỗi", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", form("31/31/2026", "X" + name))).GetString());
+        Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM KhaiBaoYTe_KhaiBao WHERE HoTen = 'X{name}'"));
         Assert.Contains(name, await site.Call("KhaiBaoYTe/QuanLyKhaiBao.aspx/danhSachKhaiBao", """{"ajaxGet":{"get":""}}"""));
     }
 }
