@@ -577,6 +577,9 @@ CREATE PROCEDURE Web_S_CongViec_ThucHien(IN iu VARCHAR(10), IN Id VARCHAR(50), I
     IN NoiDung TEXT, IN tungay VARCHAR(50), IN denngay VARCHAR(50))
 BEGIN
     CASE iu
+    WHEN '0' THEN   -- the steps of a work item
+        SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
+        FROM CongViec_ThucHien h LEFT JOIN TaiKhoan a ON a.Id = h.UserId WHERE h.BangTinId = BangTinId ORDER BY h.Id;
     WHEN '4' THEN
         SELECT h.Id, h.BangTinId, h.UserId, a.TenHienThi AS FullName, h.NoiDung, h.NgayTao, h.NgaySua
         FROM CongViec_ThucHien h LEFT JOIN TaiKhoan a ON a.Id = h.UserId WHERE h.Id = Id;
@@ -791,6 +794,8 @@ BEGIN
     END CASE;
 END$$
 
+-- Made in strict mode, so that an impossible day is refused, as SQL Server refuses it, instead of stored as 0000-00-00.
+SET @sql_mode = @@sql_mode, sql_mode = CONCAT(@@sql_mode, ',STRICT_ALL_TABLES')$$
 CREATE PROCEDURE Web_S_KhaiBaoYTe_KhaiBao(IN iu VARCHAR(10), IN Id VARCHAR(50), IN NgayKhaiBao VARCHAR(50), IN NhanVienId VARCHAR(50),
     IN HoTen VARCHAR(200), IN NamSinh VARCHAR(10), IN GioiTinh VARCHAR(20), IN CongTy VARCHAR(200), IN CMT_HoChieu VARCHAR(50),
     IN QuocTich VARCHAR(100), IN SDT VARCHAR(50), IN DiaChiThuongTru VARCHAR(500), IN DauHieu1 VARCHAR(10), IN DauHieu2 VARCHAR(10),
@@ -806,6 +811,7 @@ BEGIN
         SELECT k.* FROM KhaiBaoYTe_KhaiBao k WHERE k.NgayKhaiBao >= NgayKhaiBao ORDER BY k.NgayKhaiBao DESC, k.Id DESC;
     END IF;
 END$$
+SET sql_mode = @sql_mode$$
 
 DELIMITER ;
 
@@ -2570,7 +2576,7 @@ BEGIN
                c.NgayGioGiaoHangXong = NgayGioGiaoHangXong, c.NguoiSua = NguoiTaoSua, c.NgaySua = NOW()
         WHERE c.Id = Id;
     WHEN '8' THEN
-        SELECT CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT c.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+        SELECT CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(c.MaTheoDoi, 10) + 0), 0) + 1, 3, '0')) AS MaTheoDoi
         FROM HN_ChuyenPhatNhanh c WHERE c.MaTheoDoi LIKE CONCAT('CPN', DATE_FORMAT(NOW(), '%y%m%d'), '%');
     WHEN '9' THEN
         SELECT c.MaTheoDoi, MAX(c.BKSXe) AS BKSXe, MAX(c.NgayGioThucTe) AS NgayGioThucTe, MAX(c.TaiTrong) AS TaiTrong,
@@ -2868,9 +2874,9 @@ END$$
 -- The next plan code and the next customer plan code of today.
 CREATE PROCEDURE Web_S_NhapKeHoach_CPN_MaTheoDoi(IN iu VARCHAR(10))
 BEGIN
-    SELECT CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi) + 1, 3, '0')) AS MaTheoDoi
+    SELECT CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(k.MaTheoDoi, 9) + 0), 0) + 1, 3, '0')) AS MaTheoDoi
     FROM KeHoach_CPN k WHERE k.MaTheoDoi LIKE CONCAT('KH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
-    SELECT CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(COUNT(DISTINCT k.MaTheoDoi_KHKH) + 1, 3, '0')) AS MaTheoDoiKH
+    SELECT CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), LPAD(IFNULL(MAX(SUBSTRING(k.MaTheoDoi_KHKH, 11) + 0), 0) + 1, 3, '0')) AS MaTheoDoiKH
     FROM KeHoach_CPN k WHERE k.MaTheoDoi_KHKH LIKE CONCAT('KHKH', DATE_FORMAT(NOW(), '%y%m%d'), '%');
 END$$
 

@@ -112,7 +112,7 @@ END$$
 
 -- iu: 0 an employee's clockings in a month and the changes made to them, 1 add, 2 change, 3 delete
 -- (each written to ChamCong_Log), 4 one clocking, 5 everyone's clockings of a month (with the day
--- either side), 6 the clockings of a day.
+-- either side), 6 the clockings of a day (or the one clocking of chamcongid).
 CREATE PROCEDURE Cc_chitietcong(IN iu VARCHAR(10), IN thang VARCHAR(10), IN nam VARCHAR(10), IN nvid VARCHAR(20),
     IN chamcongid VARCHAR(20), IN loaichamcong VARCHAR(10), IN ngaygiochamcong VARCHAR(30), IN nguoitaosua VARCHAR(50),
     IN noidung VARCHAR(50), IN lydo VARCHAR(500))
@@ -156,7 +156,7 @@ BEGIN
         SELECT c.ChamCongId AS Id, c.NhanVienId, c.NgayGioChamCong, c.LoaiChamCong, nv.TenNhanVien, nv.TenChucDanh,
                nv.BoPhan AS PhongBan, nv.TenDiaDiem, c.GhiChu
         FROM ChamCong c LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = c.NhanVienId
-        WHERE DATE(c.NgayGioChamCong) = DATE(ngaygiochamcong)
+        WHERE DATE(c.NgayGioChamCong) = DATE(ngaygiochamcong) OR c.ChamCongId = chamcongid
         ORDER BY c.NgayGioChamCong DESC;
     END IF;
 END$$
@@ -195,8 +195,9 @@ BEGIN
     SELECT k.CCKID, k.CCK FROM ChamCongKhac k ORDER BY k.CCKID;
 END$$
 
--- A month's days by employee: first in, last out, hours by day (06:00-22:00) and by night; then the
--- days clocked wrong (an in without an out, or the other way round).
+-- A month's shifts by employee: each in with the next clocking when that is an out (a night shift ends
+-- the next day), hours by day (06:00-22:00) and by night; then the clockings without their pair (an in
+-- without an out, or the other way round).
 CREATE PROCEDURE CC_BangChamCong(IN nam VARCHAR(10), IN thang VARCHAR(10))
 BEGIN
     DROP TEMPORARY TABLE IF EXISTS tmpNgayCong;
@@ -207,17 +208,19 @@ BEGIN
                 + GREATEST(0, TIMESTAMPDIFF(MINUTE, g.Vao, LEAST(g.Ra, g.Ngay + INTERVAL 6 HOUR)))) / 60 END AS Dem,
            CASE WHEN g.Vao IS NOT NULL AND g.Ra > g.Vao THEN TIMESTAMPDIFF(MINUTE, g.Vao, g.Ra) / 60 END AS Tong
     FROM (SELECT c.NhanVienId, DATE(c.NgayGioChamCong) AS Ngay,
-                 MIN(CASE WHEN c.LoaiChamCong = 0 THEN c.NgayGioChamCong END) AS Vao,
-                 MAX(CASE WHEN c.LoaiChamCong = 1 THEN c.NgayGioChamCong END) AS Ra
-          FROM ChamCong c
-          WHERE MONTH(c.NgayGioChamCong) = thang AND YEAR(c.NgayGioChamCong) = nam
-          GROUP BY c.NhanVienId, DATE(c.NgayGioChamCong)) g;
+                 CASE WHEN c.LoaiChamCong = 0 THEN c.NgayGioChamCong END AS Vao,
+                 CASE WHEN c.LoaiChamCong = 1 THEN c.NgayGioChamCong WHEN c.LoaiSau = 1 THEN c.Sau END AS Ra
+          FROM (SELECT c.*, LAG(c.LoaiChamCong) OVER w AS LoaiTruoc, LEAD(c.LoaiChamCong) OVER w AS LoaiSau,
+                       LEAD(c.NgayGioChamCong) OVER w AS Sau
+                FROM ChamCong c WINDOW w AS (PARTITION BY c.NhanVienId ORDER BY c.NgayGioChamCong)) c
+          WHERE (c.LoaiChamCong = 0 OR NOT c.LoaiTruoc <=> 0)
+            AND MONTH(c.NgayGioChamCong) = thang AND YEAR(c.NgayGioChamCong) = nam) g;
 
     SELECT t.NhanVienId AS nvid, nv.TenNhanVien AS tennv, DATE_FORMAT(t.Ngay, '%d/%m/%Y') AS ngay,
            DATE_FORMAT(t.Vao, '%H:%i') AS vao, DATE_FORMAT(t.Ra, '%H:%i') AS ra,
            ROUND(t.Tong - t.Dem, 2) AS cangay, ROUND(t.Dem, 2) AS cadem, nv.BoPhan AS bophan, nv.TenDiaDiem AS noilamviec
     FROM tmpNgayCong t LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = t.NhanVienId
-    ORDER BY t.NhanVienId, t.Ngay;
+    ORDER BY t.NhanVienId, IFNULL(t.Vao, t.Ra);
 
     SELECT t.NhanVienId AS nvid, nv.TenNhanVien AS tennv, DATE_FORMAT(t.Ngay, '%d/%m/%Y') AS ngaychamsai,
            DATE_FORMAT(t.Vao, '%H:%i') AS cangay, DATE_FORMAT(t.Ra, '%H:%i') AS cadem,
@@ -225,7 +228,7 @@ BEGIN
            nam AS nam, thang AS thang
     FROM tmpNgayCong t LEFT JOIN HR.NhanVien nv ON nv.NhanVienID = t.NhanVienId
     WHERE t.Tong IS NULL
-    ORDER BY t.NhanVienId, t.Ngay;
+    ORDER BY t.NhanVienId, IFNULL(t.Vao, t.Ra);
     DROP TEMPORARY TABLE tmpNgayCong;
 END$$
 

@@ -49,6 +49,8 @@ public class OfficeTests
         await site.Call("CongViec/BangTin.aspx/IUBangTin", $$$"""{"cBangTin":{"Id":"","HoanThanh":"0","NgayBatDau":"2026-11-13 07:00","HanKetThuc":"2026-11-14 17:00","UuTien":"Cao","SuaNoiDung":"1","NoiDung":"{{{work}}}","BoPhan":"KHO","CaNhan":"1","PhanLoai":"Kho"}}""");
         var id = Site.Sql("cargo", $"SELECT Id FROM CongViec_BangTin WHERE NoiDung = '{work}'").Single();
         await site.Call("CongViec/BangTin.aspx/IUThucHien", $$$"""{"cThucHien":{"Id":"","BangTinId":"{{{id}}}","NoiDung":"half"}}""");
+        await site.Call("CongViec/BangTin.aspx/IUThucHien", $$$"""{"cThucHien":{"Id":"","BangTinId":"{{{id}}}","NoiDung":"all"}}""");
+        Assert.Equal(new[] { "half", "all" }, D(await site.Call("CongViec/BangTin.aspx/LoadThucHien", $$$"""{"ajaxGet2":{"get1":"0","get2":"{{{id}}}"}}""")).EnumerateArray().Select(s => s.GetProperty("NoiDung").GetString()));
         await site.Call("CongViec/BangTin.aspx/IHoanThanh", $$$"""{"ajaxGet2":{"get1":"{{{id}}}","get2":"100"}}""");
         var board = D(await site.Call("CongViec/BangTin.aspx/LoadBangTin", $$$"""{"ajaxGet3":{"get1":"","get2":"","get3":"{{{id}}}"}}"""));
         Assert.Equal("100", board.GetProperty("listBangTin")[0].GetProperty("HoanThanh").GetString());
@@ -175,7 +177,10 @@ public class OfficeTests
     {
         var site = new Site();
         var name = "Person " + Id();
-        Assert.Equal("OK", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", $$$"""{"khaiBao":{"NgayKhaiBao":"2026-12-13","NhanVienId":"NV","HoTen":"{{{name}}}","NamSinh":"1990","GioiTinh":"Nam","CongTy":"C","CMT_HoChieu":"1","QuocTich":"VN","SDT":"1","DiaChiThuongTru":"HN","DauHieu1":"0","DauHieu2":"0","DauHieu3":"0","DauHieu4":"0","DauHieu5":"0","DauHieu6":"0","TiepXuc1":"0","TiepXuc2":"0","TiepXuc3":"0","TiepXuc4":"0"}}""")).GetString());
+        var form = (string day, string who) => $$$"""{"khaiBao":{"NgayKhaiBao":"{{{day}}}","NhanVienId":"NV","HoTen":"{{{who}}}","NamSinh":"1990","GioiTinh":"Nam","CongTy":"C","CMT_HoChieu":"1","QuocTich":"VN","SDT":"1","DiaChiThuongTru":"HN","DauHieu1":"0","DauHieu2":"0","DauHieu3":"0","DauHieu4":"0","DauHieu5":"0","DauHieu6":"0","TiepXuc1":"0","TiepXuc2":"0","TiepXuc3":"0","TiepXuc4":"0"}}""";
+        Assert.Equal("OK", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", form("2026-12-13", name))).GetString());
+        Assert.Equal("Lỗi", D(await site.Call("KhaiBaoYTe/Default.aspx/IKhaiBao", form("31/31/2026", "X" + name))).GetString());
+        Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM KhaiBaoYTe_KhaiBao WHERE HoTen = 'X{name}'"));
         Assert.Contains(name, await site.Call("KhaiBaoYTe/QuanLyKhaiBao.aspx/danhSachKhaiBao", """{"ajaxGet":{"get":""}}"""));
     }
 }
