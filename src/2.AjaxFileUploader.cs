@@ -29,6 +29,10 @@ namespace IXROLIX
                 {
 
                     id_dinhkem = context.Request.Form["folder"].Trim();
+                    if (id_dinhkem.Contains("\\") || id_dinhkem.Contains("..") || id_dinhkem.Contains("%"))
+                    {
+                        return;
+                    }
                     ftpFolder = id_dinhkem + "/";
 
                     fileName = "";
@@ -48,6 +52,11 @@ namespace IXROLIX
                         else
                         {
                             fileName = fileUpload.FileName;
+                        }
+                        fileName = Path.GetFileName(fileName.Replace('\\', '/'));
+                        if (fileName.Trim().Trim('.') == "" || fileName.Contains("%"))
+                        {
+                            continue;
                         }
 
                         try
