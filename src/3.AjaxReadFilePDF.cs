@@ -21,8 +21,8 @@ namespace IXROLIX
         private static String WebUID = "";
 
 
-        private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
+        private SIUD siud = new SIUD();
+        private Pr pr = new Pr();
         private static DataSet ds = new DataSet();
 
         public void ProcessRequest(HttpContext context)
