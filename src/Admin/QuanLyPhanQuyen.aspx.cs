@@ -66,10 +66,14 @@ namespace IXROLIX.Admin
             return rowCollection;
         }
         //Insert/Update phân quyền
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string IUPhanQuyen(IUPhanQuyenTaiKhoan IUPhanQuyenTaiKhoan)
         {
+            if (HttpContext.Current.Session == null || (HttpContext.Current.Session["WebUID"] as string) != "1")
+            {
+                return "";
+            }
             string zdoP = "";
             string pqCapNhat = IUPhanQuyenTaiKhoan.pqType;
             string pqCapNhatNhomCon = IUPhanQuyenTaiKhoan.pqCapNhatNhomCon;
