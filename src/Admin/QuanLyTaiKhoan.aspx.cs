@@ -36,7 +36,12 @@ namespace IXROLIX.Admin
         public static List<ThongTinTaiKhoan> ReDanhSachTaiKhoanView(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<ThongTinTaiKhoan> rowCollection = new List<ThongTinTaiKhoan>();
+            if (!LaQuanTri())
+            {
+                return rowCollection;
+            }
             DataSet ds = new DataSet();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
 
             pr.TaiKhoanParameter("0", "", "", "", "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TaiKhoan", "swp", pr.pname, pr.pvalue);
@@ -61,8 +66,13 @@ namespace IXROLIX.Admin
         public static ThongTinTaiKhoan ReTaiKhoanView(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             ThongTinTaiKhoan rowCollection = new ThongTinTaiKhoan();
+            if (!LaQuanTri())
+            {
+                return rowCollection;
+            }
 
             DataSet ds = new DataSet();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.TaiKhoanParameter("4", ajaxGet.get, "", "", "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TaiKhoan", "swp", pr.pname, pr.pvalue);
 
@@ -81,6 +91,7 @@ namespace IXROLIX.Admin
         {
             List<ThongTinTaiKhoanNhom> rowCollection = new List<ThongTinTaiKhoanNhom>();
             DataSet ds = new DataSet();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
 
             pr.TaiKhoanNhomParameter("0", "", "", "", "", "", "","");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TaiKhoan_Nhom", "swp", pr.pname, pr.pvalue);
@@ -108,6 +119,7 @@ namespace IXROLIX.Admin
         {
             List<HoSoNhanSu> rowCollection = new List<HoSoNhanSu>();
             DataSet ds = new DataSet();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
 
             pr.HoSoNhanSuParameter("0");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TaiKhoan_HoSoNhanSu", "swp", pr.pname, pr.pvalue);
@@ -129,6 +141,12 @@ namespace IXROLIX.Admin
         public static string IUTaiKhoan(ThongTinTaiKhoan ThongTinTaiKhoan)
         {
             string matKhauCryt = "";
+            string iu;
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            if (!LaQuanTri())
+            {
+                return "";
+            }
 
             if (ThongTinTaiKhoan.Id.Trim() == "")
             {
@@ -164,6 +182,11 @@ namespace IXROLIX.Admin
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DTaiKhoan(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaQuanTri())
+            {
+                return "";
+            }
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.TaiKhoanParameter("3", ajaxGet.get, "", "", "", "", "");
             try
             {
@@ -172,6 +195,12 @@ namespace IXROLIX.Admin
             catch { }
 
             return "";
+        }
+
+        private static bool LaQuanTri()
+        {
+            HttpContext context = HttpContext.Current;
+            return context != null && context.Session != null && (context.Session["WebUID"] as string) == "1";
         }
 
         #region Ma hoa mat khau vao CSDL
