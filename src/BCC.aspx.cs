@@ -38,8 +38,14 @@ namespace IXROLIX
         public static List<ThongTinChamCong> LoadTrangThaiChamCong(HamDungChung.ajaxGet ajaxGet)
         {
             List<ThongTinChamCong> listChamCongs = new List<ThongTinChamCong>();
+            string wuGroup = HttpContext.Current.Session["WUGroup"] as string;
+            if (wuGroup != "1" && wuGroup != "26")
+            {
+                return listChamCongs;
+            }
+            Pr pr = new Pr();
             pr.IUParameter("0");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringChamCong, "Cc_trangthai", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringChamCong, "Cc_trangthai", "swp", pr.pname, pr.pvalue);
 
             foreach (DataRow dataRow in ds.Tables[0].Rows)
             {
@@ -74,8 +80,16 @@ namespace IXROLIX
             TongHopChiTietCong tongHopChiTietCong = new TongHopChiTietCong();
             List<ChiTietCong> listChamCongs = new List<ChiTietCong>();
             List<ChiTietCongLog> listChiTietCongLogs = new List<ChiTietCongLog>();
+            string wuGroup = HttpContext.Current.Session["WUGroup"] as string;
+            if (wuGroup != "1" && wuGroup != "26")
+            {
+                tongHopChiTietCong.chiTietCongs = listChamCongs;
+                tongHopChiTietCong.chiTietCongLogs = listChiTietCongLogs;
+                return tongHopChiTietCong;
+            }
+            Pr pr = new Pr();
             pr.ChiTietCongParameter(ajaxGet4.get4 == "" ? "0" : "4", ajaxGet4.get1, ajaxGet4.get2, ajaxGet4.get3, ajaxGet4.get4, "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -123,7 +137,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string CapNhatChamCong(HamDungChung.ajaxGet6 ajaxGet6)
         {
-            WebUID = HttpContext.Current.Session["WebUID"].ToString();
+            string WebUID = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             string restream = "error";
             string loaiThaotac = "";
             switch (ajaxGet6.get1)
@@ -153,11 +168,17 @@ namespace IXROLIX
         public static List<KPINoiBai> kPINoiBais(HamDungChung.ajaxGet3 ajaxGet3)
         {
             List<KPINoiBai> listKPINoiBais = new List<KPINoiBai>();
+            string wuGroup = HttpContext.Current.Session["WUGroup"] as string;
+            if (wuGroup != "1" && wuGroup != "26")
+            {
+                return listKPINoiBais;
+            }
             WebUID = HttpContext.Current.Session["WebUID"].ToString();
             string restream = "error";
             string html = "";
+            Pr pr = new Pr();
             pr.ThongKeKPIThang("0",ajaxGet3.get1,ajaxGet3.get2,ajaxGet3.get3);
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_KPI", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_KPI", "swp", pr.pname, pr.pvalue);
             
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
