@@ -406,6 +406,11 @@ namespace IXROLIX
                 pvalue.Add(ddlThemCC.SelectedValue);
                 pname.Add("@date");
                 string[] values = txtNgay.Text.Split('/');
+                if (values.Length < 3)
+                {
+                    ClientScript.RegisterStartupScript(this.GetType(), "Lưu ý", "alert('Ngày không hợp lệ!');", true);
+                    return;
+                }
                 cvngaygio = values[2].ToString() + "/" + values[1].ToString() + "/" + values[0].ToString() + " " + txtGio.Text;
                 pvalue.Add(cvngaygio);
 

@@ -231,6 +231,11 @@ public class TimekeepingTests
         Assert.Equal("0", Site.Sql("ChamCong", $"SELECT LoaiChamCong FROM ChamCong WHERE ChamCongId = {added}").Single());
         await site.Post(new() { ["ctl00$MainContent$txtdelGetIOID"] = added, ["ctl00$MainContent$btnXoa"] = "Xóa" });
         Assert.Empty(Site.Sql("ChamCong", $"SELECT 1 FROM ChamCong WHERE ChamCongId = {added}"));
+
+        // A date typed without its slashes is refused, not a crash.
+        await site.Post(new() { ["ctl00$MainContent$ddlThemCC"] = "1", ["ctl00$MainContent$txtNgay"] = "03-06-2026",
+            ["ctl00$MainContent$txtGio"] = "17:30", ["ctl00$MainContent$btnThem"] = "Thêm" });
+        Assert.Contains("alert('Ngày không hợp lệ!')", site.Page);
     }
 
     [Fact]
