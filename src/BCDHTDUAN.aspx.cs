@@ -13,7 +13,7 @@ namespace IXROLIX
     {
         public void Page_Load(object sender, EventArgs e)
         {
-            if (Session["WebUID"] == "")
+            if (string.IsNullOrEmpty(Convert.ToString(Session["WebUID"])))
             {
                 Response.Redirect("DangNhap.aspx");
             }
