@@ -52,7 +52,7 @@ namespace IXROLIX
             {
                 html += "<tr>";
                 html += "<td class=\"nvid\">" + ds.Tables[0].Rows[i][0].ToString() + "</td>";
-                html += "<td class=\"tennv\">" + ds.Tables[0].Rows[i][1].ToString() + "</td>";
+                html += "<td class=\"tennv\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][1].ToString()) + "</td>";
                 html += "<td class=\"ngay\">" + ds.Tables[0].Rows[i][2].ToString() + "</td>";
                 html += "<td class=\"vao\">" + ds.Tables[0].Rows[i][3].ToString() + "</td>";
                 html += "<td class=\"ra\">" + ds.Tables[0].Rows[i][4].ToString() + "</td>";
@@ -72,7 +72,7 @@ namespace IXROLIX
                 {
                     dsnvsaicong += "<tr>";
                     dsnvsaicong += "<td>" + (i + 1) + "</td>";
-                    dsnvsaicong += "<td class=\"tennv\" >" + ds.Tables[1].Rows[i]["tennv"] + "</td>";
+                    dsnvsaicong += "<td class=\"tennv\" >" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i]["tennv"].ToString()) + "</td>";
                     dsnvsaicong += "<td>" + ds.Tables[1].Rows[i]["ngaychamsai"] + "</td>";
                     dsnvsaicong += "<td>" + ds.Tables[1].Rows[i]["cangay"] + "</td>";
                     dsnvsaicong += "<td>" + ds.Tables[1].Rows[i]["cadem"] + "</td>";
