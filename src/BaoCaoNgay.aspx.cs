@@ -22,12 +22,17 @@ namespace IXROLIX
         private static string userGroup = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = Convert.ToString(HttpContext.Current.Session["WUGroup"]);
             List<string> quyen = new List<string>() { "1", "26" };
             if (!quyen.Any(x => x == userGroup))
             {
                 Response.Redirect("/default.aspx");
             }
+        }
+        private static bool CoQuyen()
+        {
+            string group = Convert.ToString(HttpContext.Current.Session["WUGroup"]);
+            return new List<string>() { "1", "26" }.Contains(group);
         }
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
@@ -35,6 +40,7 @@ namespace IXROLIX
         {
             List<CMauBaoCao> cMauBaoCao = new List<CMauBaoCao>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.MauBaoCaoParameter("0", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoNgay_MauBaoCao", "swp", pr.pname, pr.pvalue);
             for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
@@ -49,6 +55,11 @@ namespace IXROLIX
         {
             List<CBaoCao> cBaoCao = new List<CBaoCao>();
             DataSet ds = new DataSet();
+            if (!CoQuyen())
+            {
+                return cBaoCao;
+            }
+            Pr pr = new Pr();
             pr.BaoCaoParameter("0", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoNgay_BaoCao", "swp", pr.pname, pr.pvalue);
             for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
@@ -63,6 +74,7 @@ namespace IXROLIX
         {
             List<string> lsMauBaoCao = new List<string>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.UserBaoCaoParameter("0", "", HttpContext.Current.Session["WebUID"].ToString(), "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoNgay_UserBaoCao", "swp", pr.pname, pr.pvalue);
             for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
@@ -75,6 +87,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string CUBaoCao(CBaoCao cBaoCao)
         {
+            if (!CoQuyen())
+            {
+                return "";
+            }
+            Pr pr = new Pr();
             pr.BaoCaoParameter(cBaoCao.Id == "" ? "1" : "2", cBaoCao.Id, cBaoCao.MauBaoCaoId, cBaoCao.NgayBaoCao, cBaoCao.NoiDungBaoCao, HttpContext.Current.Session["WebUID"].ToString());
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoNgay_BaoCao", "swp", pr.pname, pr.pvalue);
             return cBaoCao.Id == "" ? "Thêm mới" : "Cập nhật";
