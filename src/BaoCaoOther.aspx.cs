@@ -69,8 +69,9 @@ namespace IXROLIX
 
             // Selector "1" makes Web_s_baocaoother return three tables, one for each sheet of the
             // DRAVARIO template, in sheet order.
+            cs.Pr pr = new IXROLIX.cs.Pr();
             pr.HQGSParameter("1", ajaxGet3.get1, ajaxGet3.get2);
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_baocaoother", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_baocaoother", "swp", pr.pname, pr.pvalue);
             // Tables 1 and 2 are read only when table 0 has rows. With an empty table 0, all three
             // sheets are uploaded with no data rows.
             if (ds.Tables[0].Rows.Count > 0)
@@ -332,8 +333,9 @@ namespace IXROLIX
         {
             List<RALRIDEX> Ralridex = new List<IXROLIX.BaoCaoOther.RALRIDEX>();
             // Selector "2" makes the same procedure return the single RALRIDEX table.
+            cs.Pr pr = new IXROLIX.cs.Pr();
             pr.HQGSParameter("2", ajaxGet3.get1, ajaxGet3.get2);
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_baocaoother", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_baocaoother", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
