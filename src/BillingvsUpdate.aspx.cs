@@ -57,12 +57,12 @@ namespace IXROLIX
                 strwhage = wugroupsession;
             }
             // This fills pr.pname and pr.pvalue, the parallel name and value arrays that the next
-            // call sends as procedure parameters. It must run first, or the call sends whatever
-            // the shared pr last held.
+            // call sends as procedure parameters. It must run first, and each call uses its own pr.
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyHangXuatDRAVARIO("0", "");
-            // ds is reassigned on every call. The lists built below are what gets returned, not ds
+            // ds is local to each call. The lists built below are what gets returned, not ds
             // itself.
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_billdingvsupdate", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_billdingvsupdate", "swp", pr.pname, pr.pvalue);
             // The next six blocks read Tables[1] to Tables[6] by position without checking the
             // count again, so the procedure must return all seven result sets in this fixed order:
             // booking, pre-accept, accepted, loading on truck, trucking, airport, complete. A
