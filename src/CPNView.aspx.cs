@@ -51,8 +51,9 @@ namespace IXROLIX
         public static List<CPNMaTheoDoi> reCPNMaTheoDoi(HamDungChung.ajaxGet ajaxGet)
         {
             List<CPNMaTheoDoi> reMaTheoDoi = new List<CPNMaTheoDoi>();
+            Pr pr = new Pr();
             pr.ChuyenPhatNhanhParameter("10", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -92,7 +93,8 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateCPNMaTheoDoi(List<CPNMaTheoDoi> list)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             try
             {
                 foreach (CPNMaTheoDoi CPN in list)
