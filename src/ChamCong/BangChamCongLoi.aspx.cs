@@ -45,6 +45,7 @@ namespace IXROLIX.ChamCong
 
 
             DataSet ds = new DataSet();
+            IXROLIX.cs.Pr pr = new cs.Pr();
             pr.ChamCongLoiParameter("0", ajaxGet2.get1, ajaxGet2.get2);
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringChamCong, "Ccbangchamcongloi", "swp", pr.pname, pr.pvalue);
 
