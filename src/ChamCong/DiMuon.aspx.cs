@@ -47,6 +47,8 @@ namespace IXROLIX.ChamCong
         public static List<CDiMuon> ListNoiLamViec(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<CDiMuon> list = new List<CDiMuon>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return list;
+            Pr pr = new Pr(); SIUD siud = new SIUD(); System.Data.DataSet ds;
             var cm = "5";
             pr.QuanLyChamCong_DiMuon_Parameter(cm, "", "", "", "", "", ajaxGet2.get2, ajaxGet2.get1);
             ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_quanlychamcong_dimuon", "swp", pr.pname, pr.pvalue);
@@ -68,6 +70,8 @@ namespace IXROLIX.ChamCong
         public static List<CDiMuon> LoadDiMuon(HamDungChung.ajaxGet4 ajaxGet4)
         {
             List<CDiMuon> list = new List<CDiMuon>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return list;
+            Pr pr = new Pr(); SIUD siud = new SIUD(); System.Data.DataSet ds;
             var cm = "0";
             if (ajaxGet4.get3 != "0")
             {
@@ -101,7 +105,8 @@ namespace IXROLIX.ChamCong
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string UpdateDiMuon(HamDungChung.ajaxGet4 ajaxGet4)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr(); SIUD siud = new SIUD();
             List<string> list = new List<string>() { "1", "12", "26", "94", "106", "29", "78", "21", "117", "74" };
             if (list.Any(x => x == userid))
             {
