@@ -34,9 +34,15 @@ namespace IXROLIX.ChamCong
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string XuatBangCong(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            string uid = HttpContext.Current?.Session?["WebUID"] as string;
+            if (!new XuatBangChamCong().listIdAdmin.Any(x => x == uid))
+            {
+                return "OK";
+            }
             List<ChiTietCong> list = new List<ChiTietCong>();
+            Pr pr = new Pr();
             pr.ChiTietCongParameter("5", ajaxGet3.get1, ajaxGet3.get2, "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(_connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables.Count > 0)
                 if (ds.Tables[0].Rows.Count > 0)
@@ -130,6 +136,10 @@ namespace IXROLIX.ChamCong
 
 
             string folder = "Template";
+            congNgay = new double[31];
+            congDem = new double[31];
+            tongCongNgay = 0;
+            tongCongDem = 0;
             request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folder + "/BangChamCong_Temp.xlsx";
             try
@@ -360,9 +370,13 @@ namespace IXROLIX.ChamCong
             }
             return output;
         }
+        [ThreadStatic]
         private static double[] congNgay = new double[31];
+        [ThreadStatic]
         private static double[] congDem = new double[31];
+        [ThreadStatic]
         private static double tongCongNgay = 0;
+        [ThreadStatic]
         private static double tongCongDem = 0;
         private static int congDemSau22h = 2;
         private static int congDem0hDen6h = 6;
