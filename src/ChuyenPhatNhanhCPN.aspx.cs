@@ -42,8 +42,10 @@ namespace IXROLIX
             List<DanhSachFWD> danhSachFWD = new List<DanhSachFWD>();
 
 
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
             pr.QuanLyHangNhap("0");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap_CPN", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap_CPN", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables.Count != 0)
             {
@@ -395,8 +397,10 @@ namespace IXROLIX
 
             userId = HttpContext.Current.Session["WebUID"].ToString();
 
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
             pr.IUParameter("0");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_NhapKeHoach_CPN_MaTheoDoi", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_NhapKeHoach_CPN_MaTheoDoi", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 s2 = ds.Tables[0].Rows[0]["MaTheoDoi"].ToString();
