@@ -71,6 +71,9 @@ namespace IXROLIX
         public static ChuyenPhatNhanh reCPNById(HamDungChung.ajaxGet ajaxGet)
         {
             ChuyenPhatNhanh chuyenPhatNhanh = new ChuyenPhatNhanh();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.ChuyenPhatNhanhParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -107,6 +110,9 @@ namespace IXROLIX
         public static List<ChuyenPhatNhanh> reHAWB()
         {
             List<ChuyenPhatNhanh> reHAWB = new List<ChuyenPhatNhanh>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.ChuyenPhatNhanhParameter("6", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -132,6 +138,9 @@ namespace IXROLIX
             List<ChuyenPhatNhanh> chuyenPhatNhanhChuyenXe = new List<ChuyenPhatNhanh>();
             List<ChuyenPhatNhanh> chuyenPhatNhanhCargoready = new List<ChuyenPhatNhanh>();
             List<ChuyenPhatNhanh> chuyenPhatNhanhComplete = new List<ChuyenPhatNhanh>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.ChuyenPhatNhanhParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -281,6 +290,9 @@ namespace IXROLIX
         public static string showMatheoDoi(HamDungChung.ajaxGet ajaxGet)
         {
             string Ma = "";
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.ChuyenPhatNhanhParameter("8", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -293,7 +305,9 @@ namespace IXROLIX
         [WebMethod]
         public static string InsertUpdateCPN(List<ChuyenPhatNhanh> keHoachCPNs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (ChuyenPhatNhanh CPN in keHoachCPNs)
             {
@@ -313,7 +327,9 @@ namespace IXROLIX
         [WebMethod]
         public static string deleteCPN(HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.ChuyenPhatNhanhParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", userId, "", "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -322,7 +338,9 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateHAWBCPN(List<ChuyenPhatNhanh> keHoachCPNs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (ChuyenPhatNhanh CPN in keHoachCPNs)
             {
@@ -337,7 +355,9 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateHAWBCPNChuyenXe(List<ChuyenPhatNhanh> keHoachCPNs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (ChuyenPhatNhanh CPN in keHoachCPNs)
             {
@@ -351,7 +371,9 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateCargoReady(List<ChuyenPhatNhanh> keHoachCPNs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (ChuyenPhatNhanh CPN in keHoachCPNs)
             {
