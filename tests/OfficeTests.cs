@@ -69,6 +69,12 @@ public class OfficeTests
         await site.Call("CongViec/BangTin.aspx/BanGiaoCa", """{"ajaxGet3":{"get1":"Ngày","get2":"A","get3":"B"}}""");
         var mails = Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR"), "new"));
         Assert.Contains(mails, m => File.ReadAllText(m).Contains(to));
+        var done = "done " + Id();
+        Site.Sql("cargo", $"INSERT INTO CongViec_BangTin (HoanThanh, NgayHoanThanh, NgayBatDau, NoiDung) VALUES (100, CURDATE() + INTERVAL 12 HOUR, CURDATE() + INTERVAL 7 HOUR, '{done}')");
+        await site.Call("CongViec/BangTin.aspx/BanGiaoCa", """{"ajaxGet3":{"get1":"Đêm","get2":"A","get3":"B"}}""");
+        var bodies = Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR"), "new")).Select(File.ReadAllText).Where(m => m.Contains(to))
+            .Select(m => System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(m[(m.IndexOf("\n\n") + 2)..].Replace("\n", ""))));
+        Assert.Contains(bodies, b => b.Contains(done));
     }
 
     [Fact]

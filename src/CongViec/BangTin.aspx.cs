@@ -80,7 +80,10 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static CBangTinThucHien LoadBangTin(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            DataSet ds = null;
+            string _iu = "";
             CBangTinThucHien result = new CBangTinThucHien();
 
             _iu = "0";
@@ -147,8 +150,10 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string IUBangTin(CBangTin cBangTin)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
-            _iu = "1";
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            string _iu = "1";
             if (cBangTin.Id != "0" && cBangTin.Id != "")
             {
                 _iu = "2";
@@ -164,7 +169,9 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string IHoanThanh(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
             pr.CongViecBangTinParameter("5", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", userid, "", "", "", "");
             siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_CongViec_BangTin", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -173,7 +180,9 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DBangTin(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
             pr.CongViecBangTinParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", userid, "", "", "", "");
             siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_CongViec_BangTin", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -182,6 +191,8 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string BanGiaoCa(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            DataSet ds = null;
             #region Kiem tra ngày, ca
             DateTime _dtNow = DateTime.Now;
             DateTime _dtNowNegative1 = _dtNow.AddDays(-1);
@@ -200,7 +211,7 @@ namespace IXROLIX.CongViec
             else
             {
                 _from = _current8am;
-                _to = _negative1_18pm;
+                _to = _current18pm;
             }
             // báo cáo bàn giao ca ngày, ca 30/1/2019
             string dayMonthYear = _dtNow.Day.ToString() + "/" + _dtNow.Month.ToString() + "/" + _dtNow.Year.ToString();
@@ -347,7 +358,9 @@ namespace IXROLIX.CongViec
         public static List<CThucHien> LoadThucHien(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<CThucHien> list1 = new List<CThucHien>();
-            _iu = "0";
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            DataSet ds = null;
+            string _iu = "0";
             if (ajaxGet2.get1 != "0")
             {
                 _iu = "4";
@@ -374,8 +387,10 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string IUThucHien(CThucHien cThucHien)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
-            _iu = "1";
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            string _iu = "1";
             if (cThucHien.Id != "0" && cThucHien.Id != "")
             {
                 _iu = "2";
@@ -392,7 +407,9 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DThucHien(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
             pr.CongViecThucHienParameter("3", ajaxGet.get, "", userid, "", "", "");
             siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_CongViec_ThucHien", "swp", pr.pname, pr.pvalue);
 
@@ -423,7 +440,9 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<CDoiTuongSelect> LoadDoiTuong(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new cs.Pr();
+            DataSet ds = null;
             List<CDoiTuongSelect> list = new List<CDoiTuongSelect>();
             pr.CongViecDoiTuongParameter("0", "", "", "", "", "", "", userid);
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_congviec_doituong", "swp", pr.pname, pr.pvalue);
