@@ -18,7 +18,7 @@ namespace IXROLIX
             Report.XtraReportCM a = new Report.XtraReportCM();
             ASPxDocumentViewer1.Report = a;
             ASPxDocumentViewer1.Report.FilterString = null;
-            ASPxDocumentViewer1.Report.FilterString = "[MAWB] = " + mawb;
+            ASPxDocumentViewer1.Report.FilterString = "[MAWB] = '" + (mawb ?? string.Empty).Replace("'", "''") + "'";
             a.CreateDocument();
             ASPxDocumentViewer1.Report = a;
         }

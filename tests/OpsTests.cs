@@ -199,6 +199,9 @@ public class OpsTests
         Assert.DoesNotContain("HZ" + n, page);
         Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx?MAWB=160-" + n));
         Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx"));
+        var dashed = "162-" + n;
+        await Booked(dashed, "FA", Line(dashed, "HD" + n, "FA"));
+        Assert.Contains(dashed + "\tHD" + n, await s.Get("ConsolManifest.aspx?MAWB=" + dashed));
     }
 
     [Fact]
