@@ -29,7 +29,11 @@ namespace IXROLIX
 {
     public partial class DGR : System.Web.UI.Page
     {
-        static string userid = "";
+        static string userid
+        {
+            get { return (string)System.Web.HttpContext.Current.Items["DGR.userid"] ?? ""; }
+            set { System.Web.HttpContext.Current.Items["DGR.userid"] = value; }
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
             if ((string)Session["WUGroup"] != "1")
@@ -37,9 +41,29 @@ namespace IXROLIX
                 Response.Redirect("Default.aspx");
             }
         }
-        static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        static DataSet ds = new DataSet();
+        static IXROLIX.cs.SIUD siud { get { return PerRequest<IXROLIX.cs.SIUD>("DGR.siud"); } }
+        static IXROLIX.cs.Pr pr { get { return PerRequest<IXROLIX.cs.Pr>("DGR.pr"); } }
+        static DataSet ds
+        {
+            get { return PerRequest<DataSet>("DGR.ds"); }
+            set { System.Web.HttpContext.Current.Items["DGR.ds"] = value; }
+        }
+
+        private static T PerRequest<T>(string key) where T : class, new()
+        {
+            var items = System.Web.HttpContext.Current.Items;
+            if (items[key] == null)
+            {
+                items[key] = new T();
+            }
+            return (T)items[key];
+        }
+
+        private static bool IsDGRGroup()
+        {
+            var session = System.Web.HttpContext.Current.Session;
+            return session != null && (string)session["WUGroup"] == "1";
+        }
 
         [WebMethod(EnableSession = true)]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
@@ -93,6 +117,10 @@ namespace IXROLIX
         public static List<HandlingDGR> LoadHDGR(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<HandlingDGR> list_all_HandlingDGR = new List<HandlingDGR>();
+            if (!IsDGRGroup())
+            {
+                return list_all_HandlingDGR;
+            }
             list_all_HandlingDGR = returnHDGR(ajaxGet2.get1, ajaxGet2.get2);
 
             return list_all_HandlingDGR;
@@ -130,6 +158,7 @@ namespace IXROLIX
             string npw = "";
             for (int by = 0; by < ds.Tables[0].Rows.Count; by++)
             {
+                npw = "";
                 if (ds.Tables[0].Rows[by]["ctns"].ToString() != "" && ds.Tables[0].Rows[by]["netweight_ctns"].ToString() != "")
                 {
                     npw = (float.Parse((!Regex.IsMatch(RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString()), @"\d+$")) ? RemoveLastChar(RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString())) : RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString())) * float.Parse(ds.Tables[0].Rows[by]["netweight_ctns"].ToString())).ToString("0.###"); ;
@@ -180,6 +209,10 @@ namespace IXROLIX
         public static string DeleteHDGR(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             string retval = "";
+            if (!IsDGRGroup())
+            {
+                return retval;
+            }
 
             pr.DGRParam("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "delete");
             siud.UpdateSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_HandlingDGR", "swp", pr.pname, pr.pvalue);
@@ -507,7 +540,11 @@ namespace IXROLIX
         static FtpWebRequest ftpRequest = null;
         static FtpWebResponse ftpResponse = null;
         static Stream ftpStream = null;
-        static string folder = "";
+        static string folder
+        {
+            get { return (string)System.Web.HttpContext.Current.Items["DGR.folder"] ?? ""; }
+            set { System.Web.HttpContext.Current.Items["DGR.folder"] = value; }
+        }
         #region returnfileonly
         public static string[] directoryList(string directory)
         {
@@ -913,6 +950,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DeleteFile(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!IsDGRGroup())
+            {
+                return "";
+            }
             string folder = ajaxGet2.get1;
             string file = ajaxGet2.get2;
 

@@ -49,6 +49,10 @@ public class DgrTests
 
         await Dgr(s, "DeleteHDGR", new { ajaxGet = new { get = items[0].GetProperty("id").GetString() } });
         Assert.Equal(JsonValueKind.Undefined, (await Lines(s, mawb)).ValueKind);
+
+        var other = "618" + U();
+        await Dgr(s, "DataInput", new { dataInput = new { items = new[] { Item("", other, "A", "10", "1.5"), Item("", other, "B", "", "") } } });
+        Assert.Equal(new[] { "15", "" }, (await Lines(s, other)).GetProperty("items").EnumerateArray().Select(i => i.GetProperty("netweight_plts").GetString()));
     }
 
     [Fact]
