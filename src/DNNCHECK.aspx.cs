@@ -33,8 +33,8 @@ namespace IXROLIX
                     {
                         html = html + "<tr>";
                         html = html + "<td>" + (i + 1).ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][0].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][2].ToString() + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][0].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][2].ToString()) + "</td>";
                         html = html + "</tr>";
                     }
                 }
@@ -58,12 +58,12 @@ namespace IXROLIX
                     {
                         html = html + "<tr>";
                         html = html + "<td>" + (i + 1).ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i][0].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i][3].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i][1].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i][2].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i]["NgayNhap"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[1].Rows[i]["GioNhap"].ToString() + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][0].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][3].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][1].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][2].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i]["NgayNhap"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i]["GioNhap"].ToString()) + "</td>";
                         html = html + "</tr>";
                     }
                 }
@@ -88,13 +88,13 @@ namespace IXROLIX
                     {
                         html = html + "<tr>";
                         html = html + "<td>" + (i + 1).ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["MAWB"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["HAWB"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["SoKien"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["TrongLuong"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["NgayNhap"].ToString().Split(' ')[0] + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["GioNhap"].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i]["DaiLy"].ToString() + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["MAWB"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["HAWB"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["SoKien"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["TrongLuong"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["NgayNhap"].ToString().Split(' ')[0]) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["GioNhap"].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["DaiLy"].ToString()) + "</td>";
                         html = html + "</tr>";
                     }
                 }
