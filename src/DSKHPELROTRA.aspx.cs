@@ -10,13 +10,13 @@ namespace IXROLIX
 {
     public partial class DSKHPELROTRA : System.Web.UI.Page
     {
-        static string WEBUID = "";
-        static string WUGROUP = "";
-        static string WEBGANH = "";
+        string WEBUID = "";
+        string WUGROUP = "";
+        string WEBGANH = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["WebUID"] == "")
+            if (Convert.ToString(Session["WebUID"]) == "")
             {
 
             }
