@@ -45,7 +45,7 @@ namespace IXROLIX
             #endregion
 
 
-            if (Request.QueryString["Redirect"] != "Thoat")
+            if (!IsPostBack && Request.QueryString["Redirect"] != "Thoat")
             {
                 if (Request.Cookies["UserName_IXROLIXCargo"] != null && Request.Cookies["Password_IXROLIXCargo"] != null)
                 {

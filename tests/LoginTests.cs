@@ -42,6 +42,20 @@ public class LoginTests
     }
 
     [Fact]
+    public async Task AnotherAccountLogsInWhereARememberedOneFails()
+    {
+        string a = "u" + Guid.NewGuid().ToString("N")[..8], b = "u" + Guid.NewGuid().ToString("N")[..8];
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{a}', MD5('pw'), '{a}', 1), ('{b}', MD5('pw'), '{b}', 1)");
+        var site = new Site();
+        await site.Get("DangNhap.aspx");
+        await site.Post(new() { ["taikhoan"] = a, ["matkhau"] = "pw", ["cbRememberMe"] = "on", ["btnDangNhap"] = "Đăng nhập" });
+        await site.Get("Thoat.aspx");
+        Site.Sql("CARGO", $"UPDATE TaiKhoan SET MatKhau = MD5('new') WHERE TaiKhoan = '{a}'");
+        Assert.Contains(b, await site.LogIn(b, "pw"));
+        Assert.Equal("/Default.aspx", site.Location);
+    }
+
+    [Fact]
     public async Task LoggingOutTellsTheAdminChatAndEndsTheSession()
     {
         var site = new Site();
