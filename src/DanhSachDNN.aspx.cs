@@ -67,6 +67,7 @@ namespace IXROLIX
                         thGhiChuDNN.Visible = true;
                         break;
                     case "6":
+                        chuoi = "And [FWD] = 'EI'";
                         chuoix = "EI";
                         break;
                     case "7":
@@ -198,38 +199,42 @@ namespace IXROLIX
                     model = ds.Tables[0].Rows[i][10].ToString();
                     ghichuDnn = ds.Tables[0].Rows[i][15].ToString();
                     kichthuoc_split = kichthuoc.Trim().Replace(" ", "").Split('x');
-                    sokhoi = float.Parse(kichthuoc_split[0]) * float.Parse(kichthuoc_split[1]) * float.Parse(kichthuoc_split[2]) / 1000000;
+                    float kt0, kt1, kt2;
+                    if (kichthuoc_split.Length >= 3 && float.TryParse(kichthuoc_split[0], out kt0) && float.TryParse(kichthuoc_split[1], out kt1) && float.TryParse(kichthuoc_split[2], out kt2))
+                        sokhoi = kt0 * kt1 * kt2 / 1000000;
+                    else
+                        sokhoi = 0;
                     sokhoi_tong = sokhoi_tong + sokhoi;
                     html = html + "<tr>";
                     html = html + "<td>" + (i + 1).ToString() + "</td>";
-                    html = html + "<td>" + soshippment + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(soshippment) + "</td>";
                     if ((wug == "10" || gQS == "PT") || wug == "1")
-                        html = html + "<td>" + model + "</td>";
-                    html = html + "<td>" + sodnn + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(model) + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(sodnn) + "</td>";
                     if (wug != "10" && gQS != "PT")
                     {
-                        html = html + "<td>" + kienso + "</td>";
-                        html = html + "<td>" + sokien + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(kienso) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(sokien) + "</td>";
                     }
-                    html = html + "<td>" + trongluong + "</td>";
-                    html = html + "<td>" + kichthuoc + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(trongluong) + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(kichthuoc) + "</td>";
                     if (wug != "10" && gQS != "PT")
                     {
-                        html = html + "<td>" + vitri + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(vitri) + "</td>";
                     }
                     if (wug == "10" || (listIdAdmin.Any(x => x == uid) && gQS == "PT"))
                     {
                         html = html + "<td>" + string.Format("{0:0.00}", sokhoi) + "</td>";
                     }
                     
-                    html = html + "<td>" + ngaynhap + "</td>";
-                    html = html + "<td>" + gionhap + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(ngaynhap) + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(gionhap) + "</td>";
                     if (wug == "4" || wug == "1")
                     {
                         if ((wug == "4" && fwd == "AGI") || wug == "1")
                         {
-                            html = html + "<td>" + ds.Tables[0].Rows[i]["NgayCanXong"] + "</td>";
-                            html = html + "<td>" +ds.Tables[0].Rows[i]["GioCanXong"]+ "</td>";
+                            html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["NgayCanXong"].ToString()) + "</td>";
+                            html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["GioCanXong"].ToString()) + "</td>";
                         }
                         else
                         {
@@ -238,10 +243,10 @@ namespace IXROLIX
                         }
                         
                     }
-                    html = html + "<td>" + fwd + "</td>";
+                    html = html + "<td>" + HttpUtility.HtmlEncode(fwd) + "</td>";
                     if (wug == "1" || wug == "5")
                     {
-                        html = html + "<td>" + ghichuDnn + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ghichuDnn) + "</td>";
                     }
                     html = html + "</tr>";
                     

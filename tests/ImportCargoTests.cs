@@ -215,6 +215,9 @@ public class ImportCargoTests
         Assert.Contains($"<td>{dnn}</td><td>001</td><td>1</td><td>55.50</td><td>120x100x80</td><td>A1</td>", page);
         var report = await site.Get("DanhSachDNN.aspx?View=1");
         Assert.Contains(dnn, report.Substring(report.IndexOf("ASPxDocumentViewer1")));
+        var ei = await User("EI", "6");
+        report = await ei.Get("DanhSachDNN.aspx?View=1");
+        Assert.DoesNotContain(dnn, report.Substring(report.IndexOf("ASPxDocumentViewer1")));
     }
 
     [Fact]
