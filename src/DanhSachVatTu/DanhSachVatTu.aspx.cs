@@ -44,8 +44,9 @@ namespace IXROLIX.DanhSachVatTu
         public static List<Danhsachvattu> listDanhSachVatTu(HamDungChung.ajaxGet ajaxGet)
         {
             List<Danhsachvattu> list = new List<Danhsachvattu>();
+            Pr pr = new Pr();
             pr.Danhsachvattu("0", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -73,8 +74,9 @@ namespace IXROLIX.DanhSachVatTu
         public static Danhsachvattu GetDanhSachVatTuById(HamDungChung.ajaxGet ajaxGet)
         {
             Danhsachvattu list = new Danhsachvattu();
+            Pr pr = new Pr();
             pr.Danhsachvattu("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 list.Id = int.Parse(ds.Tables[0].Rows[0]["Id"].ToString());
@@ -94,7 +96,8 @@ namespace IXROLIX.DanhSachVatTu
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string insertDanhsachvattu(Danhsachvattu dsVattu)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             pr.Danhsachvattu("1", "", dsVattu.MaVatTu, dsVattu.TenVatTu, "", dsVattu.DonViTinh, dsVattu.TrongLuong, dsVattu.KichThuoc, dsVattu.SoLuong, dsVattu.ThongSoKhac, "", "", "", userId);
             siud.UpdateSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -104,7 +107,8 @@ namespace IXROLIX.DanhSachVatTu
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string updateDanhsachvattu(Danhsachvattu dsVattu)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             pr.Danhsachvattu("2", dsVattu.Id.ToString(), dsVattu.MaVatTu, dsVattu.TenVatTu, "", dsVattu.DonViTinh, dsVattu.TrongLuong, dsVattu.KichThuoc, dsVattu.SoLuong, dsVattu.ThongSoKhac, "", "", "", userId);
             siud.UpdateSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -114,7 +118,8 @@ namespace IXROLIX.DanhSachVatTu
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string deleteDanhsachvattu(HamDungChung.ajaxGet ajaxGet)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             pr.Danhsachvattu("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", userId);
             siud.ScripSIUD(_connectionStringVatTu, "Web_S_QuanLyVatTu", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -124,7 +129,8 @@ namespace IXROLIX.DanhSachVatTu
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string insertvattuExcel(List<Danhsachvattu> danhsachvattus)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             foreach(var item in danhsachvattus)
             {
                 pr.Danhsachvattu("1", "", item.MaVatTu, item.TenVatTu, "", item.DonViTinh, item.TrongLuong, item.KichThuoc, item.SoLuong, item.ThongSoKhac, "", "", "", userId);
