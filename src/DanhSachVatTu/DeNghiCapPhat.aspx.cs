@@ -55,8 +55,9 @@ namespace IXROLIX.DanhSachVatTu
             System.Collections.Generic.List<DeNghiCapPhatChiTiet> deNghiCapPhatChiTiets = new System.Collections.Generic.List<DeNghiCapPhatChiTiet>();
             System.Collections.Generic.List<VatTu> vatTus = new System.Collections.Generic.List<VatTu>();
             DeNghiCapPhat_Class deNghiCapPhat_Class = new DeNghiCapPhat_Class();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.Denghicapphat("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -126,8 +127,9 @@ namespace IXROLIX.DanhSachVatTu
         public static System.Collections.Generic.List<DeNghiCapPhat_Class> ReDeNghiCapPhat(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             System.Collections.Generic.List<DeNghiCapPhat_Class> deNghiCapPhat_Classes = new System.Collections.Generic.List<DeNghiCapPhat_Class>();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.Denghicapphat("0", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -154,14 +156,15 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static returnDeNghiCapPhat insertDeNghiCapPhat(DeNghiCapPhat_Class deNghiCapPhat_Class)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
-            userName = System.Web.HttpContext.Current.Session["WUFullName"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userName = System.Web.HttpContext.Current.Session["WUFullName"].ToString();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             returnDeNghiCapPhat returnDeNghiCapPhat = new returnDeNghiCapPhat();
             DeNghiCapPhat_Class deNghiCapPhat_Class1 = new DeNghiCapPhat_Class();
             System.Collections.Generic.List<VatTu> vatTu = new System.Collections.Generic.List<VatTu>();
 
             pr.Denghicapphat("1", "", userName, deNghiCapPhat_Class.DonViBoPhan, deNghiCapPhat_Class.LoaiCapPhat, deNghiCapPhat_Class.NgayDeNghi, deNghiCapPhat_Class.NguoiDeNghi, deNghiCapPhat_Class.TruongBoPhan, deNghiCapPhat_Class.TruongBoPhanXacNhan, deNghiCapPhat_Class.DaCapVatTu, deNghiCapPhat_Class.NguoiCapVatTu, "", "", userId);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)
@@ -249,7 +252,8 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertDeNghiCapPhatChiTiet(System.Collections.Generic.List<CapPhatVatTuChiTiet> capPhatVatTuChiTiet)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             foreach (var item in capPhatVatTuChiTiet)
             {
                 pr.DeNghiCapPhatChiTiet("1", "", item.DeNghiCapPhatId, item.VatTuId, item.SoLuongYeuCau, item.SoLuongThucTe, item.GhiChu, "", "", userId);
@@ -262,7 +266,8 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateDeNghiCapPhat(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.Denghicapphat("2", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", userId);
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_DeNghiCapPhat", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -271,7 +276,8 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateCapVatTu(System.Collections.Generic.List<CapPhatVatTuChiTiet> capPhatVatTuChiTiet)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             foreach (var item in capPhatVatTuChiTiet)
             {
                 pr.DeNghiCapPhatChiTiet("2", item.Id, item.DeNghiCapPhatId, item.VatTuId, item.SoLuongYeuCau, item.SoLuongThucTe, item.GhiChu, "", item.NgayTaoSua, userId);
@@ -284,7 +290,8 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updategetById(System.Collections.Generic.List<CapPhatVatTuChiTiet> capPhatVatTuChiTiet)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             foreach (var item in capPhatVatTuChiTiet)
             {
                 pr.DeNghiCapPhatChiTiet("3", item.Id, item.DeNghiCapPhatId, item.VatTuId, item.SoLuongYeuCau, item.SoLuongThucTe, item.GhiChu, "", "", userId);
