@@ -42,8 +42,10 @@ namespace IXROLIX.DanhSachVatTu
         public static System.Collections.Generic.List<XuatNhapTon> ReXuatNhapTon(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             System.Collections.Generic.List<XuatNhapTon> xuatNhapTons = new System.Collections.Generic.List<XuatNhapTon>();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("0", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -68,8 +70,10 @@ namespace IXROLIX.DanhSachVatTu
         public static System.Collections.Generic.List<VatTu> ReVatTu(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             System.Collections.Generic.List<VatTu> vatTus = new System.Collections.Generic.List<VatTu>();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("3", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -90,8 +94,10 @@ namespace IXROLIX.DanhSachVatTu
         public static XuatNhapTon ReGetbyIdXNT(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             XuatNhapTon xuatNhapTons = new XuatNhapTon();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("5", ajaxGet.get, "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 xuatNhapTons.Id = ds.Tables[0].Rows[0]["Id"].ToString();
@@ -109,8 +115,10 @@ namespace IXROLIX.DanhSachVatTu
         public static XuatNhapTon ReSoLuongTonKho(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             XuatNhapTon xuatNhapTons = new XuatNhapTon();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("6", ajaxGet.get, "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 xuatNhapTons.SoLuong = ds.Tables[0].Rows[0]["SoLuongTon"].ToString();
@@ -121,11 +129,13 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertNhapVatTu(System.Collections.Generic.List<XuatNhapTon> xuatNhapTons)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             foreach (var item in xuatNhapTons)
             {
                 pr.NhapXuatTon("1", "", "", item.VatTuId, item.SoLuong, "", item.NgayXuatNhapTon, "", "", "", userId);
-                ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+                System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             }
             return "ok";
         }
@@ -133,18 +143,22 @@ namespace IXROLIX.DanhSachVatTu
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateNhapVatTu(XuatNhapTon xuatNhapTons)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("2", xuatNhapTons.Id, "", "", xuatNhapTons.SoLuong, "", xuatNhapTons.NgayXuatNhapTon, "", "", "", userId);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
             return "ok";
         }
         [System.Web.Services.WebMethod]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteNhapVatTu(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet1)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.NhapXuatTon("4", ajaxGet1.get, "", "", "", "", "", "", "", "", userId);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringVatTu, "Web_S_NhapXuatTon", "swp", pr.pname, pr.pvalue);
 
             return "ok";
         }
