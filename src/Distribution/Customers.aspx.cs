@@ -69,11 +69,17 @@ namespace IXROLIX.Distribution
             }
 
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<Customer> LoadCustomers(HamDungChung.ajaxGet ajaxGet)
         {
             List<Customer> customers = new List<Customer>();
+            string uid = (string)HttpContext.Current.Session?["WebUID"];
+            if (!new Customers().listIdAdmin.Contains(uid))
+            {
+                return customers;
+            }
+            Pr pr = new Pr();
             DataSet ds = new DataSet();
             string type = "0";
             if (ajaxGet.get != "")
