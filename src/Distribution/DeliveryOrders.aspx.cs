@@ -34,6 +34,9 @@ namespace IXROLIX.Distribution
         public static List<KeHoachGiaoHang> LoadKeHoachGiaoHang(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<KeHoachGiaoHang> lst = new List<KeHoachGiaoHang>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds = null;
             pr.DistributionDeliveryOrderParameter("0", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
             
@@ -56,6 +59,9 @@ namespace IXROLIX.Distribution
         public static List<KeHoachGiaoHangChiTiet> LoadKeHoachGiaoHangChiTiet(HamDungChung.ajaxGet ajaxGet)
         {
             List<KeHoachGiaoHangChiTiet> lst = new List<KeHoachGiaoHangChiTiet>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds = null;
             pr.DistributionDeliveryOrderParameter("4", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
             
@@ -107,10 +113,19 @@ namespace IXROLIX.Distribution
 
             return lst;
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string DeleteByPlanDateTime(HamDungChung.ajaxGet ajaxGet)
         {
+            var session = System.Web.HttpContext.Current.Session;
+            string uid = session == null ? null : (string)session["WebUID"];
+            if (!new DeliveryOrders().listIdAdmin.Any(x => x == uid))
+            {
+                return "";
+            }
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds = null;
             string nguoitao = "1";
             pr.DistributionDeliveryOrderParameter("3", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", nguoitao, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
@@ -163,6 +178,9 @@ namespace IXROLIX.Distribution
         public static void DocFileKeHoach(string kehoachngay, string folder)
         {
             WebClient client = new WebClient();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds = null;
             string ketqua = "";
             byte[] bytedata = null;
             string[] fileInDirectory = directoryList("DeliveryOrders/" + folder);
@@ -182,7 +200,7 @@ namespace IXROLIX.Distribution
                             OfficeOpenXml.ExcelWorksheet worksheet = excelPackage.Workbook.Worksheets[1];
                             string nguoitao = "1";
                             string j = "";
-                            for (int i = 3; i <= worksheet.Dimension.End.Row; i++)
+                            for (int i = 3; worksheet.Dimension != null && i <= worksheet.Dimension.End.Row; i++)
                             {
                                 j = i.ToString();
                                 if (reString((worksheet.Cells["A" + i.ToString()]).Value) != "")
