@@ -75,8 +75,9 @@ namespace IXROLIX.Distribution
         {
             List<Product> products = new List<Product>();
 
+            Pr pr = new Pr();
             pr.DistributionProductParameter("0", "", "", "", "", "", "", "", "", "", "0", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_distribution_products", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_distribution_products", "swp", pr.pname, pr.pvalue);
 
             if (ds != null)
             {
@@ -113,8 +114,9 @@ namespace IXROLIX.Distribution
         {
             List<DOwProductId> DOwProductIds = new List<DOwProductId>();
 
+            Pr pr = new Pr();
             pr.DistributionProductParameter("4", "", ajaxGet.get, "", "", "", "", "", "", "", "0", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_distribution_products", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_distribution_products", "swp", pr.pname, pr.pvalue);
 
             if (ds != null)
             {
@@ -146,12 +148,17 @@ namespace IXROLIX.Distribution
         public static string UpdateStock(List<HamDungChung.ajaxGet3> listAjaxGet3)
         {
             List<DOwProductId> listStockByCustomerId = new List<DOwProductId>();
-            string uid = HttpContext.Current.Session["WebUID"].ToString();
+            string uid = (string)HttpContext.Current.Session["WebUID"];
+            if (!new Products().listIdAdmin.Contains(uid))
+            {
+                return "";
+            }
 
             foreach (var item in listAjaxGet3)
             {
+                Pr pr = new Pr();
                 pr.DistributionDeliveryOrderParameter("5", "", "", item.get1, "", "", "", "", "", "", "", "", "", "", "", "", "", "",item.get2, item.get3, "", "", "", "", "", uid, "", "", "", "","", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "","");
-                ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
+                DataSet ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
 
             };
             return "ok";
@@ -162,10 +169,15 @@ namespace IXROLIX.Distribution
         public static string UpdateStockZeroByProductId(HamDungChung.ajaxGet ajaxGet)
         {
             List<DOwProductId> listStockByCustomerId = new List<DOwProductId>();
-            string uid = HttpContext.Current.Session["WebUID"].ToString();
+            string uid = (string)HttpContext.Current.Session["WebUID"];
+            if (!new Products().listIdAdmin.Contains(uid))
+            {
+                return "";
+            }
 
+                Pr pr = new Pr();
                 pr.DistributionDeliveryOrderParameter("17", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", uid, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-                ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
+                DataSet ds = siud.ScripSIUD(_connectionStringCARGO, "Web_s_Distribution_deliveryorders", "swp", pr.pname, pr.pvalue);
 
             return "ok";
         }
