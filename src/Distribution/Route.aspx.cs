@@ -182,7 +182,7 @@ namespace IXROLIX.Distribution
             public string NgayNhanPOD { get; set; }
         }
 
-        List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "12", "29","94" });
+        static List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "12", "29","94" });
         protected void Page_Load(object sender, EventArgs e)
         {
             string WUGroup = (string)Session["WUGroup"];
@@ -193,6 +193,12 @@ namespace IXROLIX.Distribution
                 Response.Redirect("../Default.aspx");
             }
         }
+        private static bool LaAdmin()
+        {
+            HttpContext ctx = HttpContext.Current;
+            string uid = (ctx == null || ctx.Session == null) ? null : ctx.Session["WebUID"] as string;
+            return listIdAdmin.Any(x => x == uid);
+        }
         #region Web Method
 
         //Load Data
@@ -200,6 +206,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<cRoute> LoadRoute(cs.HamDungChung.ajaxGet4 ajaxGet4)
         {
+            if (!LaAdmin()) return new List<cRoute>();
+            Pr pr = new Pr();
+            DataSet ds = null;
             List<cRoute> list = new List<cRoute>();
             pr.DistributionRouteParameter(ajaxGet4.get1, ajaxGet4.get2, ajaxGet4.get3, ajaxGet4.get4);
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_distribution_route", "swp", pr.pname, pr.pvalue);
@@ -267,6 +276,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<cRoute> LoadUpdateReceiveDetail(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!LaAdmin()) return new List<cRoute>();
+            Pr pr = new Pr();
+            DataSet ds = null;
             List<cRoute> list = new List<cRoute>();
 
             pr.DistributionDeliveryOrderParameter("11",
@@ -315,6 +327,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static UpdateTruck LoadTruckWithRoute(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!LaAdmin()) return new UpdateTruck();
+            Pr pr = new Pr();
+            DataSet ds = null;
             UpdateTruck list = new UpdateTruck();
             pr.DistributionDeliveryOrderParameter("7",
                 // DO
@@ -349,6 +364,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<cRoute> LoadDOWithRoute(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!LaAdmin()) return new List<cRoute>();
+            Pr pr = new Pr();
+            DataSet ds = null;
             List<cRoute> list = new List<cRoute>();
             pr.DistributionDeliveryOrderParameter("9",
                 // DO
@@ -395,6 +413,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateRoute(List<UpdateRoute> listUpdateRoute)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
 
             foreach(var i in listUpdateRoute)
@@ -419,6 +440,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateReceiveConfirm(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
             pr.DistributionDeliveryOrderParameter("10",
                 // DO
@@ -438,6 +462,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateReceiveConfirmALL(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
             pr.DistributionDeliveryOrderParameter("18",
                 // DO
@@ -459,6 +486,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateReceiveDetail(List<cs.HamDungChung.ajaxGet3> listAjaxGet3)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
             foreach(cs.HamDungChung.ajaxGet3 i in listAjaxGet3)
             {
@@ -482,6 +512,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateReceive(UpdateReceive updateReceive)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
             pr.DistributionDeliveryOrderParameter(updateReceive.UpdateType,
                    // DO
@@ -504,6 +537,9 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveUpdateTruckWithRoute(UpdateTruck updateTruck)
         {
+            if (!LaAdmin()) return "";
+            Pr pr = new Pr();
+            DataSet ds = null;
             string u = HttpContext.Current.Session["WebUID"].ToString();
             pr.DistributionDeliveryOrderParameter("8",
                    // DO
@@ -523,6 +559,7 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveAutoRouteExcel(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaAdmin()) return "";
             WebClient request = new WebClient();
             string url = "";
             byte[] newfileData = null;
@@ -579,6 +616,8 @@ namespace IXROLIX.Distribution
 
         public static Stream CreateExcelFile()
         {
+            Pr pr = new Pr();
+            DataSet ds = null;
             WebClient request = new WebClient();
             string url = "";
             byte[] newfileData = null;
