@@ -17,6 +17,7 @@ namespace IXROLIX
         {
             userid = (string)Session["WebUID"];
             mawb = Request.QueryString["MAWB"];
+            Session["InputExcelMAWB"] = mawb;
         }
 
         [System.Web.Services.WebMethod]
@@ -28,21 +29,21 @@ namespace IXROLIX
             return restream;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<HamDungChung.dataInputDraberex> returnPantoswMawb(HamDungChung.ajaxGet ajaxGet)
         {
             List<HamDungChung.dataInputDraberex> restream = new List<HamDungChung.dataInputDraberex>();
-            restream = HamDungChung.returnPantoswMawb(mawb);
+            restream = HamDungChung.returnPantoswMawb((string)HttpContext.Current.Session["InputExcelMAWB"]);
             return restream;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updatePantoswMawb(HamDungChung.ajaxGet ajaxGet)
         {
             string restream = "";
-            restream = HamDungChung.updatePantoswMawb(mawb);
+            restream = HamDungChung.updatePantoswMawb((string)HttpContext.Current.Session["InputExcelMAWB"]);
             return restream;
         }
     }

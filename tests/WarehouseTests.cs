@@ -75,6 +75,7 @@ public class WarehouseTests
         var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcel.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcel.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         Assert.Equal("Complete", D(await site.Call("InputExcel.aspx/inputDraberex",
             $$$"""{"dataInputDraberex":{"items":[{"model_no":"M1","cipl":"C1","pallet":"P1","mawb":"{{{mawb}}}","hawb":"H1","flight_no":"VN1"}]}}""")).GetString());
         var items = D(await site.Call("InputExcel.aspx/returnPantoswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items");
