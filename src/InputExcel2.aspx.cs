@@ -20,6 +20,7 @@ namespace IXROLIX
         {
             userid = (string)Session["WebUID"];
             mawb = Request.QueryString["MAWB"];
+            Session["InputExcel2_MAWB"] = Request.QueryString["MAWB"];
         }
 
         [System.Web.Services.WebMethod]
@@ -32,23 +33,23 @@ namespace IXROLIX
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         [System.Web.Script.Services.ScriptMethodAttribute(
         ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<HamDungChung.dataInputKwes> returnKweswMawb(HamDungChung.ajaxGet ajaxGet)
         {
             List<HamDungChung.dataInputKwes> result = new List<HamDungChung.dataInputKwes>();
-            result = HamDungChung.returnKweswMawb(mawb);
+            result = HamDungChung.returnKweswMawb((string)HttpContext.Current.Session["InputExcel2_MAWB"]);
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         [System.Web.Script.Services.ScriptMethodAttribute(
         ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateKweswMawb(HamDungChung.ajaxGet ajaxGet)
         {
             string result = "";
-            result = HamDungChung.updateKweswMawb(mawb);
+            result = HamDungChung.updateKweswMawb((string)HttpContext.Current.Session["InputExcel2_MAWB"]);
             return result;
         }
     }

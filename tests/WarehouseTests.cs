@@ -85,6 +85,7 @@ public class WarehouseTests
         Assert.Empty(D(await site.Call("InputExcel.aspx/returnPantoswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items").EnumerateArray());
 
         await site.Get("InputExcel2.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcel2.aspx?MAWB=" + Mawb());
         await site.Call("InputExcel2.aspx/inputKwes", $$$"""{"dataInputKwes":{"items":[{"shipper":"S1","cnee":"C1","pallet":"P1","ctn":"7","mawb":"{{{mawb}}}","hawb":"H1"}]}}""");
         items = D(await site.Call("InputExcel2.aspx/returnKweswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items");
         Assert.Equal(("S1", "C1", "7"), (items[0].GetProperty("shipper").GetString(), items[0].GetProperty("cnee").GetString(), items[0].GetProperty("ctn").GetString()));
