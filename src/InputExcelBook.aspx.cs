@@ -54,6 +54,7 @@ namespace IXROLIX
         protected void Page_Load(object sender, EventArgs e)
         {
             mawb = Request.QueryString["MAWB"];
+            Session["MAWB"] = mawb;
             matheodoi = Request.QueryString["Matheodoi"];
            
         }
@@ -63,8 +64,10 @@ namespace IXROLIX
         {
             List<InputBookings> lst = new List<InputBookings>();
         
+            cs.Pr pr = new cs.Pr();
+            string mawb = System.Web.HttpContext.Current.Session["MAWB"] as string;
             pr.BookingsParameter("2", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 lst.Add(new InputBookings
@@ -107,7 +110,8 @@ namespace IXROLIX
         public static string inputBookings(dataInputBooking dataInputBooks)
         {
             string message = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
 
             foreach (InputBookings item in dataInputBooks.items)
             {
@@ -122,7 +126,8 @@ namespace IXROLIX
         public static string updateBookings(dataInputBooking dataInputBooks)
         {
             string message = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             foreach (InputBookings item in dataInputBooks.items)
             {
                 pr.BookingsParameter("3", item.mawb,item.hawb, item.fltNo, item.Flt_Date, item.Flt_Time, item.destMawb, item.destHawb, item.destTransit, item.estPcs, item.estGw, item.estGwVol, item.doDnn, item.po, item.modelNo, item.cipl, item.shipper, item.cnee, item.commodity, item.atadate, item.fwd, item.remark,"", "", userid,"","","", item.intemdhl);
@@ -137,6 +142,8 @@ namespace IXROLIX
         {
             string message = "";        
                 userid = System.Web.HttpContext.Current.Session["WebUID"].ToString(); 
+                cs.Pr pr = new cs.Pr();
+                string mawb = System.Web.HttpContext.Current.Session["MAWB"] as string;
                 pr.BookingsParameter("4", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
                 siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "s", pr.pname, pr.pvalue);
             return "ok";
@@ -147,7 +154,8 @@ namespace IXROLIX
         public static string deleteBookings(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string message = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             pr.BookingsParameter("1", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", userid, "", "", "", "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "s", pr.pname, pr.pvalue);
             return "ok";

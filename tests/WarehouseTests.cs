@@ -30,6 +30,7 @@ public class WarehouseTests
         var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcelBook.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcelBook.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         Assert.Equal("ok", D(await site.Call("InputExcelBook.aspx/inputBookings",
             $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"H1","fltNo":"VN1","estPcs":"3","fwd":"DHL","intemdhl":"1"},{"mawb":"{{{mawb}}}","hawb":"H2","estPcs":"2"}]}}""")).GetString());
         await site.Call("InputExcelBook.aspx/updateBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"H2","estPcs":"5","remark":"sửa"}]}}""");
