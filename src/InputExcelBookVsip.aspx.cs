@@ -43,6 +43,7 @@ namespace IXROLIX
         protected void Page_Load(object sender, EventArgs e)
         {
             mawb = Request.QueryString["MAWB"];
+            Session["InputExcelBookVsip_MAWB"] = mawb;
             matheodoi = Request.QueryString["Matheodoi"];
         }
 
@@ -51,7 +52,8 @@ namespace IXROLIX
         public static string inputBookings(dataInputBooking dataInputBooks)
         {
             string message = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             int insert = 1;
             int intemdhl = 0;
             string sMessageError = "";
@@ -78,9 +80,11 @@ namespace IXROLIX
         public static List<InputBookings> reInputBookingsByID(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<InputBookings> lst = new List<InputBookings>();
+            string mawb = HttpContext.Current.Session["InputExcelBookVsip_MAWB"] as string;
+            cs.Pr pr = new cs.Pr();
 
             pr.BookingsParameter("2", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_IUD", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 lst.Add(new InputBookings
@@ -114,6 +118,8 @@ namespace IXROLIX
         public static string deleteMaTheoDoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<InputBookings> lst = new List<InputBookings>();
+            string mawb = HttpContext.Current.Session["InputExcelBookVsip_MAWB"] as string;
+            cs.Pr pr = new cs.Pr();
             pr.BookingVsips("4", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", 0, "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_Booking_Vsip_IUD", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -125,8 +131,9 @@ namespace IXROLIX
         {
             string message = "";
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             pr.BookingsParameter("5", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyhangxuat_booking_iud", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyhangxuat_booking_iud", "swp", pr.pname, pr.pvalue);
             try 
             {
                 if (ds != null && ds.Tables.Count >= 1)

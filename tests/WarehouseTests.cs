@@ -55,6 +55,7 @@ public class WarehouseTests
         var mawb = Mawb();
         var hawb = "V" + U();
         await site.Get("InputExcelBookVsip.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcelBookVsip.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         await site.Call("InputExcelBookVsip.aspx/inputBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"{{{hawb}}}","estpcs":"3","nhamay":"NM1","intemdhl":"1"}]}}""");
         await site.Call("InputExcelBookVsip.aspx/inputBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"{{{hawb}}}","estpcs":"4","nhamay":"NM2","intemdhl":"0"}]}}""");
 
