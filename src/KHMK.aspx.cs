@@ -17,7 +17,7 @@ namespace IXROLIX
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["WebUID"] == "")
+            if (Convert.ToString(Session["WebUID"]) == "")
             {
                 Response.Redirect("DangNhap.aspx");
             }
