@@ -137,8 +137,9 @@ namespace IXROLIX
             int port = 9100;
 
             List< IntemLabel> intemlabels = new List<IntemLabel>();
+            Pr pr = new Pr();
             pr.IntemDRAVARIO("0", ajaxGet5.get1, ajaxGet5.get2);
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_intemdhl_capnhatvitri", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_intemdhl_capnhatvitri", "swp", pr.pname, pr.pvalue);
 
             string AirlinesName = "";
             string MAWB = "";
@@ -181,7 +182,7 @@ namespace IXROLIX
                     int item1 = int.Parse(kien1);
                     string item1_str = item1.ToString("D5");
                     int item = int.Parse(kien);
-                    string item_star = item1.ToString("D4");
+                    string item_star = item.ToString("D4");
                     // sau khi get đc dữ liệu, gửi command tới máy in
                     privateCmd =
                             "^XA" +
