@@ -56,6 +56,9 @@ namespace IXROLIX
         {
 
             List<KeHoachLayHang> ltsCA = new List<KeHoachLayHang>();
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
 
             pr.KeHoachLayHang(ajaxGet.get);
             ds = siud.ScripSIUD("CARGOConnectionString", "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
@@ -97,6 +100,9 @@ namespace IXROLIX
         {
 
             List<DanhSachFWD> ltsCA = new List<DanhSachFWD>();
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
 
             pr.KeHoachLayHang("");
             ds = siud.ScripSIUD("CARGOConnectionString", "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
@@ -121,6 +127,11 @@ namespace IXROLIX
         protected void Page_Load(object sender, EventArgs e)
         {
             // Check quyền fwd
+            if (Session["WebUID"] == null)
+            {
+                Response.Redirect("Default.aspx");
+                return;
+            }
             userid = Session["WebUID"].ToString();
             
             string LoaiUser = (string)Session["WUGroup"];
