@@ -32,14 +32,16 @@ namespace IXROLIX.KhaiBaoYTe
         public static List<HamDungChung.KhaiBao> danhSachKhaiBao(HamDungChung.ajaxGet ajaxGet)
         {
             List<HamDungChung.KhaiBao> hh = new List<HamDungChung.KhaiBao>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             pr.KhaiBaoYTeParameter("0", "", "2020-04-01", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            sIUDResult = siud.ScripSIUD(HamDungChung.csCargo, "Web_S_KhaiBaoYTe_KhaiBao", pr.pname, pr.pvalue);
+            SIUD.SIUDResult sIUDResult = siud.ScripSIUD(HamDungChung.csCargo, "Web_S_KhaiBaoYTe_KhaiBao", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess == true)
             {
                 if (sIUDResult.dataSet != null)
                 {
-                    ds = sIUDResult.dataSet;
+                    DataSet ds = sIUDResult.dataSet;
                     if (ds.Tables.Count > 0)
                         if (ds.Tables[0].Rows.Count > 0)
                         {
