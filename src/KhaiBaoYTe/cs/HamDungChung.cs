@@ -80,7 +80,7 @@ namespace IXROLIX.KhaiBaoYTe.cs
             try
             {
                 // Get the object used to communicate with the server.
-                ftpRequest = (FtpWebRequest)FtpWebRequest.Create(directory);
+                FtpWebRequest ftpRequest = (FtpWebRequest)FtpWebRequest.Create(directory);
                 ftpRequest.Credentials = new NetworkCredential(user, pass);
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
@@ -88,8 +88,8 @@ namespace IXROLIX.KhaiBaoYTe.cs
                 ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
 
                 // lấy phản hồi từ FTP
-                ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
-                ftpStream = ftpResponse.GetResponseStream();
+                FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
+                Stream ftpStream = ftpResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(ftpStream);
 
                 string directoryRaw = null;
