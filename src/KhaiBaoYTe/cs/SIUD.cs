@@ -177,7 +177,7 @@ namespace IXROLIX.KhaiBaoYTe.cs
             }
             catch (SqlException)
             {
-
+                throw;
             }
             finally
             {
