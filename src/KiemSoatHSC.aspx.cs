@@ -72,16 +72,16 @@ namespace IXROLIX
                     {
                         html += "<tr>";
                         html = html + "<td>" + (i + 1).ToString() + "</td>";
-                        html = html + "<td class=\"todam-dnn\">" + ds.Tables[0].Rows[i][1].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][2].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][4].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][5].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][6].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][7].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][8].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][9].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][10].ToString() + "</td>";
-                        html = html + "<td>" + ds.Tables[0].Rows[i][11].ToString() + "</td>";
+                        html = html + "<td class=\"todam-dnn\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][1].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][2].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][4].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][5].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][6].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][7].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][8].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][9].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][10].ToString()) + "</td>";
+                        html = html + "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][11].ToString()) + "</td>";
                         html += "</tr>";
                     }
                 }
