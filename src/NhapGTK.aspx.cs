@@ -18,8 +18,8 @@ namespace IXROLIX
         int nx;
         string tkid = "";
         string wugn = "", wug = "";
-        public static string tungay = "";
-        public static string denngay = "";
+        public string tungay = "";
+        public string denngay = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             uid = Session["WebUID"].ToString();
@@ -74,7 +74,7 @@ namespace IXROLIX
                         {
                             html = html + "<tr class=\"rowx" + i.ToString() + "\">";
                             html = html + "<td class=\"stt stt" + i.ToString() + "\">" + (i + 1).ToString() + "</td>";
-                            html = html + "<td class=\"dnn dnn" + i.ToString() + "\">" + dnn + "</td>";
+                            html = html + "<td class=\"dnn dnn" + i.ToString() + "\">" + HttpUtility.HtmlEncode(dnn) + "</td>";
                             html = html + "<td class=\"tongkien tongkien" + i.ToString() + "\">" + tongkien + "</td>";
                             html = html + "<td class=\"bksxenhap bksxenhap" + i.ToString() + "\">" + bksxenhap + "</td>";
                             html = html + "<td class=\"ngaynhap ngaynhap" + i.ToString() + "\">" + ngaynhap + "</td>";
@@ -91,7 +91,7 @@ namespace IXROLIX
                     {
                         html = html + "<tr class=\"rowx" + i.ToString() + "\">";
                         html = html + "<td class=\"stt stt" + i.ToString() + "\">" + (i + 1).ToString() + "</td>";
-                        html = html + "<td class=\"dnn dnn" + i.ToString() + "\">" + dnn + "</td>";
+                        html = html + "<td class=\"dnn dnn" + i.ToString() + "\">" + HttpUtility.HtmlEncode(dnn) + "</td>";
                         html = html + "<td class=\"tongkien tongkien" + i.ToString() + "\">" + tongkien + "</td>";
                         html = html + "<td class=\"bksxenhap bksxenhap" + i.ToString() + "\">" + bksxenhap + "</td>";
                         html = html + "<td class=\"ngaynhap ngaynhap" + i.ToString() + "\">" + ngaynhap + "</td>";
@@ -104,6 +104,7 @@ namespace IXROLIX
                         html += "</tr>";
                     }
                 }
+                myConnection.Close();
                 LiteralTable.Text = html;
             }
             else // tự view ko lưu
@@ -208,7 +209,7 @@ namespace IXROLIX
                         {
                             html = html + "<tr class=\"rowx" + i.ToString() + "\">";
                             html = html + "<td class=\"stt stt" + i.ToString() + "\">" + (i + 1).ToString() + "</td>";
-                            html = html + "<td tkid=\"" + tkid + "\" class=\"dnn dnn" + i.ToString() + "\">" + dnn + "</td>";
+                            html = html + "<td tkid=\"" + HttpUtility.HtmlAttributeEncode(tkid) + "\" class=\"dnn dnn" + i.ToString() + "\">" + HttpUtility.HtmlEncode(dnn) + "</td>";
                             html = html + "<td class=\"tongkien tongkien" + i.ToString() + "\">" + tongkien + "</td>";
                             html = html + "<td class=\"bksxenhap bksxenhap" + i.ToString() + "\">" + bksxenhap + "</td>";
                             html = html + "<td class=\"ngaynhap ngaynhap" + i.ToString() + "\">" + ngaynhap + "</td>";
@@ -224,7 +225,7 @@ namespace IXROLIX
                     {
                         html = html + "<tr class=\"rowx" + i.ToString() + "\">";
                         html = html + "<td class=\"stt stt" + i.ToString() + "\">" + (i + 1).ToString() + "</td>";
-                        html = html + "<td tkid=\"" + tkid + "\" class=\"dnn dnn" + i.ToString() + "\">" + dnn + "</td>";
+                        html = html + "<td tkid=\"" + HttpUtility.HtmlAttributeEncode(tkid) + "\" class=\"dnn dnn" + i.ToString() + "\">" + HttpUtility.HtmlEncode(dnn) + "</td>";
                         html = html + "<td class=\"tongkien tongkien" + i.ToString() + "\">" + tongkien + "</td>";
                         html = html + "<td class=\"bksxenhap bksxenhap" + i.ToString() + "\">" + bksxenhap + "</td>";
                         html = html + "<td class=\"ngaynhap ngaynhap" + i.ToString() + "\">" + ngaynhap + "</td>";
@@ -236,6 +237,7 @@ namespace IXROLIX
                         html += "</tr>";
                     }
                 }
+                myConnection.Close();
                 LiteralTable.Text = html;
                 txtTuNgay.Text = "";
                 txtDenNgay.Text = "";
@@ -309,6 +311,8 @@ namespace IXROLIX
                         }
                         catch (SqlException ex)
                         {
+                            ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Lỗi: Không cập nhật được dữ liệu');", true);
+                            return;
 
 
                         }

@@ -196,6 +196,8 @@ public class ImportCargoTests
         Assert.Contains("alert('Lỗi: Ngày bắt đầu nhỏ hơn ngày kết thúc');", await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" }));
         var log = await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.AddDays(-1).ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" });
         Assert.Contains($"<td tkid=\"{tkid}\" class=\"dnn dnn", log);
+        await site.Post(new() { [Field("txtTuNgay")] = DateTime.Now.AddDays(-10).ToString("dd/MM/yyyy"), [Field("txtDenNgay")] = DateTime.Now.AddDays(-9).ToString("dd/MM/yyyy"), [Field("btnXem")] = "Xem" });
+        Assert.Contains($"<td tkid=\"{tkid}\" class=\"dnn dnn", await site.Get("NhapGTK.aspx?View=1"));
 
         await site.Post(new() { [Field("txtCDID")] = tkid, [Field("txtNgayTK")] = DateTime.Now.ToString("dd/MM/yyyy"), [Field("txtGioTK")] = "11:15", [Field("btnCapNhat")] = "Cập nhật" });
         Assert.Equal("11:15", Site.Sql("CARGO", $"SELECT GioTK FROM WebNgayGioToKhai WHERE TKID = {tkid}").Single());
