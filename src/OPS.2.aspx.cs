@@ -33,7 +33,7 @@ namespace IXROLIX
             if (ds != null)
             {
                 // Only the first table is read here.
-                if (ds.Tables.Count >= 1)
+                if (ds.Tables.Count >= 1 && ds.Tables[0].Rows.Count >= 1)
                 {
                     // Only the first row is used, and any further rows are ignored.
                     // DBNull.ToString() yields an empty string, so null columns come through as ""

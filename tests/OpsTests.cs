@@ -136,6 +136,7 @@ public class OpsTests
 
         var slip = await Ops(s, "RePhieuCan", new { ajaxGet = new { get = mawb } });
         Assert.Equal(("3", "DXB", flt), (slip.GetProperty("PLT").GetString(), slip.GetProperty("DEST").GetString(), slip.GetProperty("FLTNO").GetString()));
+        Assert.Equal(JsonValueKind.Null, (await Ops(s, "RePhieuCan", new { ajaxGet = new { get = "160-" + U() } })).GetProperty("MAWB").ValueKind);
     }
 
     [Fact]
