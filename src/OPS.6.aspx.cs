@@ -186,8 +186,9 @@ namespace IXROLIX
             List<INMAWB> reHawbChuaPin = new List<INMAWB>();
             List<InMNF> inMNFs = new List<InMNF>();
             excel_temp = "Form_MAWB.xlsx";
+            Pr pr = new Pr(); SIUD siud = new SIUD(); string tongHAWB = "";
             pr.OPSParameter("22", "", ajaxGet2.get1, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_HANDLING", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_HANDLING", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
                 reMawb.MAWB = ds.Tables[0].Rows[0]["MAWB"].ToString().Trim();
@@ -482,7 +483,8 @@ namespace IXROLIX
         [WebMethod]
         public static string updateMAWBCheck(ajaxGet3 ajaxGet3)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr(); SIUD siud = new SIUD();
 
             string docTipe = "";
             switch (ajaxGet3.get2)
@@ -547,8 +549,9 @@ namespace IXROLIX
         public static OPSReViewsCheck reOPSCheck(ajaxGet ajaxGet)
         {
             OPSReViewsCheck ls = new OPSReViewsCheck();
+            Pr pr = new Pr(); SIUD siud = new SIUD();
             pr.CheckOPSParameter("100", "", ajaxGet.get, "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_HANDLING_CHECK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_HANDLING_CHECK", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count >= 1)
             {
                 ls.SLI = ds.Tables[0].Rows[0]["SLI"].ToString().Trim();
