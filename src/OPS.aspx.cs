@@ -541,9 +541,8 @@ namespace IXROLIX
             string data = "0";
             pr.OPSParameter("17", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
-            // The guard checks tables but not rows. An empty first table still reaches Rows[0] and
-            // throws instead of returning "0".
-            if (ds != null && ds.Tables.Count >= 1)
+            // The guard checks tables and rows. An empty first table keeps the default "0".
+            if (ds != null && ds.Tables.Count >= 1 && ds.Tables[0].Rows.Count >= 1)
             {
                 data = ds.Tables[0].Rows[0]["DuyetCNEE"].ToString().Trim();
             }
