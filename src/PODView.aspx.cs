@@ -27,6 +27,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<HangNhapPOD> rehangNhapPOD(HamDungChung.ajaxGet ajaxGet)
         {
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
             List<HangNhapPOD> cnl = new List<HangNhapPOD>();
             pr.CapNhatGiaoHangParameter("1", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
@@ -69,6 +72,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<HangNhapPOD> rehangNhapPODTimKiem(HamDungChung.ajaxGet5 ajaxGet5)
         {
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
             List<HangNhapPOD> cnl = new List<HangNhapPOD>();
             pr.PODTimKiem("0", ajaxGet5.get2, ajaxGet5.get3, ajaxGet5.get4, ajaxGet5.get5, ajaxGet5.get1);
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhaptimkiempod", "swp", pr.pname, pr.pvalue);
@@ -111,6 +117,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<TruckPOD> reTruckPOD(HamDungChung.ajaxGet ajaxGet)
         {
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
             List<TruckPOD> cnl = new List<TruckPOD>();
             pr.TruckPODParameter("0", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
@@ -138,6 +147,9 @@ namespace IXROLIX
         [WebMethod]
         public static TruckPOD reTruckPODByID(HamDungChung.ajaxGet ajaxGet)
         {
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
             TruckPOD cnl = new TruckPOD();
             pr.TruckPODParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
@@ -160,6 +172,9 @@ namespace IXROLIX
         [WebMethod]
         public static TruckPOD LoadOrigin(HamDungChung.ajaxGet ajaxGet)
         {
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
             TruckPOD cnl = new TruckPOD();
             pr.TruckPODParameter("2", "", ajaxGet.get, "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
@@ -179,7 +194,10 @@ namespace IXROLIX
         [WebMethod]
         public static string insertTruckPOD(HamDungChung.ajaxGet6 ajaxGet6)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             if(ajaxGet6.get4=="")
             {
                 pr.TruckPODParameter("1", "", ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get3, ajaxGet6.get5, 
@@ -197,7 +215,10 @@ namespace IXROLIX
         [WebMethod]
         public static string deleteTruckPOD(HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            SIUD siud = new SIUD();
+            Pr pr = new Pr();
+            DataSet ds;
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.TruckPODParameter("5", ajaxGet.get, "", "", "", "", "", userId, "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             return "ok";
