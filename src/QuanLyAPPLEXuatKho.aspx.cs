@@ -33,8 +33,10 @@ namespace IXROLIX
         public static List<XuatKhoAppleSub> reXuatKhoSub(HamDungChung.ajaxGet ajaxGet)
         {
             List<XuatKhoAppleSub> cnl = new List<XuatKhoAppleSub>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("7", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 cnl.Add(new XuatKhoAppleSub
@@ -81,8 +83,10 @@ namespace IXROLIX
         public static List<XuatKhoApple> reXuatKho(HamDungChung.ajaxGet ajaxGet)
         {
             List<XuatKhoApple> cnl = new List<XuatKhoApple>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("3", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 cnl.Add(new XuatKhoApple
@@ -101,8 +105,10 @@ namespace IXROLIX
         public static List<XuatKhoApple> reXuatKhoGhepXe(HamDungChung.ajaxGet ajaxGet)
         {
             List<XuatKhoApple> cnl = new List<XuatKhoApple>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get);
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 cnl.Add(new XuatKhoApple
@@ -119,8 +125,10 @@ namespace IXROLIX
         public static List<XuatKhoApple> reXuatKhoPrint(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<XuatKhoApple> cnl = new List<XuatKhoApple>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("6", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 cnl.Add(new XuatKhoApple
@@ -142,7 +150,9 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateXuatApple(List<XuatKhoApple> xuatKhoApples)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             foreach (XuatKhoApple xuatKhoApple in xuatKhoApples)
             {
                 pr.XuatKhoAppleParameter("1", xuatKhoApple.BKSXuat, xuatKhoApple.NgayGioXuat, xuatKhoApple.LaiXe, userId, "", xuatKhoApple.PLT_ID, xuatKhoApple.KienSo, xuatKhoApple.DN, xuatKhoApple.SSCC, xuatKhoApple.HAWB, xuatKhoApple.SoDienThoai, xuatKhoApple.CMND, "");
@@ -154,6 +164,8 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateDuyetXuatApple(HamDungChung.ajaxGet2 ajaxGet2)
         {
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("4", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -161,6 +173,8 @@ namespace IXROLIX
         [WebMethod]
         public static string DeleteXuatApple(HamDungChung.ajaxGet2 ajaxGet2)
         {
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.XuatKhoAppleParameter("5", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_xuatkho", "swp", pr.pname, pr.pvalue);
             return "ok";
