@@ -37,6 +37,7 @@ namespace IXROLIX
         public static List<KhachHangChiHo> reKhachHang(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<KhachHangChiHo> lReturn = new List<KhachHangChiHo>();
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             pr.ChiHoKhachHangParameter("0", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_ChiHo_KhachHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -57,6 +58,7 @@ namespace IXROLIX
         public static List<ChiHo> ReChiHo(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<ChiHo> lReturn = new List<ChiHo>();
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             pr.ChiHoParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_ChiHo", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -98,6 +100,7 @@ namespace IXROLIX
         public static ChiHo reChiHoById(cs.HamDungChung.ajaxGet ajaxGet)
         {
             ChiHo lReturn = new ChiHo();
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             pr.ChiHoParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_ChiHo", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -135,6 +138,7 @@ namespace IXROLIX
             string folderId = ajaxGet2.get1;
             string filename = ajaxGet2.get2;
             string lreturn = "";
+            FtpWebRequest ftpRequest = null; FtpWebResponse ftpResponse = null;
             string str = "";
 
             if (!IsPathSegment(folderId) || !IsPathSegment(filename))
@@ -169,7 +173,8 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateDuyetThanhToan(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             try
             {
                 pr.ChiHoParameter("6", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
@@ -185,8 +190,9 @@ namespace IXROLIX
         [WebMethod]
         public static string InsertChiHoExcel(List<ChiHo> DataInput)
         {
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr();
             string actionId = "1";
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             try
             {
                 foreach (var item in DataInput)
@@ -206,8 +212,9 @@ namespace IXROLIX
         public static string InsertUpdateChiHo(ChiHo chiHo)
         {
             string _result = "0";
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             string actionId = "1";
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             if (chiHo.Id != "")
             {
                 actionId = "2";
@@ -235,6 +242,7 @@ namespace IXROLIX
         [WebMethod]
         public static string DeleteChiHo(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr();
             try
             {
                 pr.ChiHoParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
@@ -250,6 +258,7 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateFileDinhKem(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr();
             try
             {
                 pr.ChiHoParameter("7", ajaxGet2.get1, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet2.get2, "");
@@ -266,6 +275,7 @@ namespace IXROLIX
         public static List<string> getBillAWB(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<string> lreturn = new List<string>();
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             pr.ChiHoParameter("5", "", "", ajaxGet2.get1, "", ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_ChiHo", "swp", pr.pname, pr.pvalue);
             if (ds != null)
@@ -345,7 +355,7 @@ namespace IXROLIX
         {
             List<FileInfo> lreturn = new List<FileInfo>();
 
-            folder = ajaxGet.get.Trim();
+            string folder = ajaxGet.get.Trim();
 
             if (!IsPathSegment(folder))
             {
@@ -398,6 +408,7 @@ namespace IXROLIX
 
         public static string[] directoryList(string directory)
         {
+            FtpWebRequest ftpRequest = null; FtpWebResponse ftpResponse = null; Stream ftpStream = null;
             try
             {
                 ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);
@@ -458,6 +469,7 @@ namespace IXROLIX
         public static string TaiHoaDon(List<Search4> listAwbBill)
         {
             string lreturn = "error";
+            cs.SIUD siud = new cs.SIUD(); cs.Pr pr = new cs.Pr(); System.Data.DataSet ds;
             if (listAwbBill.Count > 0)
             {
                 string allList = string.Join(",", listAwbBill.Select(awb => awb.param1));
@@ -522,7 +534,10 @@ namespace IXROLIX
                     request.Method = WebRequestMethods.Ftp.ListDirectory;
                     request.Credentials = new NetworkCredential(user, pass);
 
-                    using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
+                    FtpWebResponse response;
+                    try { response = (FtpWebResponse)request.GetResponse(); }
+                    catch (WebException) { continue; }
+                    using (response)
                     using (StreamReader sr = new StreamReader(response.GetResponseStream()))
                     {
                         while (!sr.EndOfStream)

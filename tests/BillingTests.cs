@@ -194,6 +194,9 @@ public class BillingTests
         using var zip = new ZipArchive(await res.Content.ReadAsStreamAsync());
         Assert.Equal(new[] { awb1 + "/hd.pdf", awb2 + "/hd.pdf" }.OrderBy(e => e), zip.Entries.Select(e => e.FullName).OrderBy(e => e));
         Assert.Equal("error", D(await site.Call("QuanLyChiHo.aspx/TaiHoaDon", """{"listAwbBill":[]}""")).GetString());
+        var awb3 = "A" + Id();   // its record has no folder on the FTP server
+        await site.Call("QuanLyChiHo.aspx/InsertUpdateChiHo", $$$"""{"chiHo":{{{ChiHo("", awb3, "K")}}}}""");
+        Assert.StartsWith("files_", D(await site.Call("QuanLyChiHo.aspx/TaiHoaDon", $$$"""{"listAwbBill":[{"param1":"{{{awb3}}}"},{"param1":"{{{awb2}}}"}]}""")).GetString());
         Assert.Equal("File not found in cache.", await site.Get("DownloadCacheFile.aspx?FileName=none.zip"));
     }
 
