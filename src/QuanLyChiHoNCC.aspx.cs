@@ -18,10 +18,20 @@ namespace IXROLIX
 {
     public class QuanLyChiHoNCC : System.Web.UI.Page
     {
-        static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userid = "";
+        static SIUD siud { get { return PerRequest<SIUD>("QuanLyChiHoNCC.siud"); } }
+        static Pr pr { get { return PerRequest<Pr>("QuanLyChiHoNCC.pr"); } }
+        static DataSet ds { get { return PerRequest<DataSet>("QuanLyChiHoNCC.ds"); } set { HttpContext.Current.Items["QuanLyChiHoNCC.ds"] = value; } }
+        static string userid { get { return (string)HttpContext.Current.Items["QuanLyChiHoNCC.userid"] ?? ""; } set { HttpContext.Current.Items["QuanLyChiHoNCC.userid"] = value; } }
+
+        private static T PerRequest<T>(string key) where T : new()
+        {
+            var items = HttpContext.Current.Items;
+            if (items[key] == null)
+            {
+                items[key] = new T();
+            }
+            return (T)items[key];
+        }
         protected void Page_Load(object sender, EventArgs e)
         {
 
