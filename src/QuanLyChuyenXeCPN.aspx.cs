@@ -44,11 +44,13 @@ namespace IXROLIX
         public static List<QuanLyChuyenXe> reChuyenXe(HamDungChung.ajaxGet ajaxGet)
         {
             List<QuanLyChuyenXe> danhSach = new List<QuanLyChuyenXe>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             //lay danh sach chuyen xe
             pr.ChuyenPhatNhanhParameter("9", "", "", "", "", "", "", "", "", "", "", "", "",
                                         "", "", "", "", "", "", "", "", "", "", "", "", "",
                                         "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(_connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(_connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
@@ -75,6 +77,8 @@ namespace IXROLIX
         [System.Web.Services.WebMethod]
         public static string DeleteMaTheoDoi(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             //xoa chuyen xe
             pr.ChuyenPhatNhanhParameter("12", "", "", "", "", "", "", "", "", "", "", "", "",
                                         "", "", "", "", "", "", "", "", "", "", "", "", "",
@@ -109,7 +113,9 @@ namespace IXROLIX
         [System.Web.Services.WebMethod]
         public static string UpdateChuyenXe(List<CPNMaTheoDoi> DataInput)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             // update chuyen xe
             try
             {
@@ -137,7 +143,9 @@ namespace IXROLIX
         [System.Web.Services.WebMethod]
         public static string UpdateDuyetChuyenXe(HamDungChung.ajaxGet4 ajaxGet4)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             try
             {
                 pr.ChuyenPhatNhanhParameter("15", "", "", "", "", "", "", "", "", "", "", "", "",
