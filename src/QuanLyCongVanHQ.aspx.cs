@@ -85,6 +85,10 @@ namespace IXROLIX
         public static List<DanhSachView> LDanhSach(HamDungChung.ajaxGet3 ajaxGet3)
         {
             List<DanhSachView> lDanhSach = new List<DanhSachView>();
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            DataSet ds;
             pr.QuanLyCongVanHQ_DanhSachParameter(ajaxGet3.get3 == "" ? "0" : "4", ajaxGet3.get3, "", ajaxGet3.get2 + "/" + ajaxGet3.get1 + "/01", "", "", "", "", "", "");
             sIUDResult = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlycongvanhq_danhsach", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess)
@@ -138,6 +142,10 @@ namespace IXROLIX
             DanhSachTruocThem danhSachTruocThem = new DanhSachTruocThem();
             List<CongVanView> lCongVan = new List<CongVanView>();
             List<KhachHangView> lKhachHang = new List<KhachHangView>();
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            DataSet ds;
             pr.QuanLyCongVanHQ_DanhSachParameter("5", "", "", "", "", "", "", "", "", "");
             sIUDResult = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlycongvanhq_danhsach", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess)
@@ -198,7 +206,15 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string IUDDanhSach(DanhSachParam danhSachParam)
         {
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "Có lỗi xảy ra!";
+            }
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            string iu = "";
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string result = "OK";
             if (danhSachParam.Id == "")
             {
@@ -344,6 +360,10 @@ namespace IXROLIX
         public static List<CongVanView> LCongVan(HamDungChung.ajaxGet ajaxGet)
         {
             List<CongVanView> lCongVan = new List<CongVanView>();
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            DataSet ds;
             pr.QuanLyCongVanHQ_CongVanParameter(ajaxGet.get == "" ? "0" : "4", ajaxGet.get, "", "");
             sIUDResult = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlycongvanhq_CongVan", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess)
@@ -379,7 +399,15 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string IUDCongVan(CongVanParam congVanParam)
         {
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "Có lỗi xảy ra!";
+            }
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            string iu = "";
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string result = "OK";
             if (congVanParam.Id == "")
             {
@@ -424,6 +452,10 @@ namespace IXROLIX
         public static List<KhachHangView> LKhachHang(HamDungChung.ajaxGet ajaxGet)
         {
             List<KhachHangView> lCongVan = new List<KhachHangView>();
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            DataSet ds;
             pr.QuanLyCongVanHQ_KhachHangParameter(ajaxGet.get == "" ? "0" : "4", ajaxGet.get, "", "", "", "");
             sIUDResult = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlycongvanhq_KhachHang", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess)
@@ -461,7 +493,15 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string IUDKhachHang(KhachHangParam khachHangParam)
         {
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "Có lỗi xảy ra!";
+            }
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            string iu = "";
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string result = "OK";
             if (khachHangParam.Id == "")
             {
@@ -504,6 +544,10 @@ namespace IXROLIX
         public static List<KhoView> LKho(HamDungChung.ajaxGet ajaxGet)
         {
             List<KhoView> lCongVan = new List<KhoView>();
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            DataSet ds;
             pr.QuanLyCongVanHQ_KhoParameter(ajaxGet.get == "" ? "0" : "4", ajaxGet.get, "", "", "");
             sIUDResult = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlycongvanhq_Kho", pr.pname, pr.pvalue);
             if (sIUDResult.IsSuccess)
@@ -540,7 +584,15 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string IUDKho(KhoParam khoParam)
         {
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "Có lỗi xảy ra!";
+            }
+            Pr pr = new Pr();
+            SIUD2 siud = new SIUD2();
+            SIUD2.SIUDResult sIUDResult;
+            string iu = "";
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string result = "OK";
             if (khoParam.Id == "")
             {
