@@ -35,6 +35,9 @@ namespace IXROLIX
         public static ListGiaoDoc reTraCuuDoc(HamDungChung.ajaxGet ajaxGet)
         {
             ListGiaoDoc listGiaoDoc = new ListGiaoDoc();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.GiaoNhanDOC(
        "6", ajaxGet.get, "",
        "", "", "", "", "",
@@ -95,6 +98,9 @@ namespace IXROLIX
         public static List<IUGiaoDOC> reMawbByBKS(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<IUGiaoDOC> iUGiaoDOCs = new List<IUGiaoDOC>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.GiaoNhanDOC(
        "3", "", "",
        "", "", ajaxGet2.get1, "", "",
@@ -117,6 +123,9 @@ namespace IXROLIX
         public static List<IUGiaoDOC> listBKSXe(HamDungChung.ajaxGet ajaxGet)
         {
             List<IUGiaoDOC> iUGiaoDOCs = new List<IUGiaoDOC>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.GiaoNhanDOC(
        "2", "", "",
        "", "", "", "", "",
@@ -139,6 +148,9 @@ namespace IXROLIX
         public static List<ListGiaoDoc> reGiaoDoc(HamDungChung.ajaxGet ajaxGet)
         {
             List<ListGiaoDoc> listGiaoDocs = new List<ListGiaoDoc>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
+            DataSet ds;
             pr.IUParameter("0");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlygiaodoc_list", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
@@ -172,7 +184,9 @@ namespace IXROLIX
         [WebMethod]
         public static string UNBANhanDOC(HamDungChung.ajaxGet2 ajaxGet2)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.GiaoNhanDOC(
        "4", "", "",
        "", "", ajaxGet2.get1, "", "",
@@ -183,7 +197,9 @@ namespace IXROLIX
         [WebMethod]
         public static string IUGiaoDocVsip(List<IUGiaoDOC> iUGiaoDOCs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             foreach (var item in iUGiaoDOCs)
             {
                 pr.GiaoNhanDOC(
@@ -197,7 +213,9 @@ namespace IXROLIX
         [WebMethod]
         public static string IUVSIPGiaoXe(List<IUGiaoDOC> iUGiaoDOCs)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             foreach (var item in iUGiaoDOCs)
             {
                 pr.GiaoNhanDOC(
@@ -211,7 +229,9 @@ namespace IXROLIX
         [WebMethod]
         public static string IUGiaoDOCAirLine(HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.GiaoNhanDOC(
         "5", ajaxGet.get, "",
         "", "", "", "", "",
@@ -227,7 +247,7 @@ namespace IXROLIX
             WebClient walet = new WebClient();
             string FullPath = "";
             byte[] file = null;
-            folder = ajaxGet.get.Trim();
+            string folder = ajaxGet.get.Trim();
             if (!IsInFtpBase(ftp + folder + "/"))
             {
                 return fileInfos;
@@ -273,13 +293,13 @@ namespace IXROLIX
             }
             try
             {
-                ftpRequest = (FtpWebRequest)WebRequest.Create(FullPath1);
+                FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(FullPath1);
                 ftpRequest.Credentials = new NetworkCredential(user, pass);
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
                 ftpRequest.KeepAlive = true;
                 ftpRequest.Method = "DELE";
-                ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
+                FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
                 ftpResponse.Close();
                 ftpRequest = null;
                 Nayzay = "Đã xóa thành công!";
@@ -329,14 +349,14 @@ namespace IXROLIX
         {
             try
             {
-                ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);
+                FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);
                 ftpRequest.Credentials = new NetworkCredential(user, pass);
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
                 ftpRequest.KeepAlive = true;
                 ftpRequest.Method = "NLST";
-                ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
-                ftpStream = ftpResponse.GetResponseStream();
+                FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
+                Stream ftpStream = ftpResponse.GetResponseStream();
                 StreamReader directoryNameReader = new StreamReader(ftpStream);
                 String nameOfDirectory = null;
                 try
