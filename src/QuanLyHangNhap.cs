@@ -23,10 +23,10 @@ namespace IXROLIX
     public class QuanLyHangNhap : System.Web.UI.Page
     {
         #region Kế bên dưới là 2 thằng quan trọng load lên để check quyền
-        static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userId = "";
+        static SIUD siud { get { return (SIUD)(HttpContext.Current.Items["QuanLyHangNhap.siud"] ?? (HttpContext.Current.Items["QuanLyHangNhap.siud"] = new SIUD())); } }
+        static Pr pr { get { return (Pr)(HttpContext.Current.Items["QuanLyHangNhap.pr"] ?? (HttpContext.Current.Items["QuanLyHangNhap.pr"] = new Pr())); } }
+        static DataSet ds { get { return (DataSet)HttpContext.Current.Items["QuanLyHangNhap.ds"]; } set { HttpContext.Current.Items["QuanLyHangNhap.ds"] = value; } }
+        static string userId { get { return (string)HttpContext.Current.Items["QuanLyHangNhap.userId"] ?? ""; } set { HttpContext.Current.Items["QuanLyHangNhap.userId"] = value; } }
         static string userGroup = "";
         #endregion
 
@@ -65,6 +65,10 @@ namespace IXROLIX
         public static List<DanhSachLuuKho> reLuuKho(HamDungChung.ajaxGet ajaxGet)
         {
             List<DanhSachLuuKho> sum = new List<DanhSachLuuKho>(0);
+            if (!CheckGroup())
+            {
+                return sum;
+            }
             pr.WebBaoCaoParameter("20", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Webbaocao", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -473,7 +477,6 @@ namespace IXROLIX
         [WebMethod]
         public static GetAllImport listAllImport()
         {
-
             GetAllImport sum = new GetAllImport();
 
             List<HangNhapArrivalNotice> dataRowArrivalNotices = new List<HangNhapArrivalNotice>();
@@ -488,7 +491,7 @@ namespace IXROLIX
             List<DanhSachFWD> dataRowDanhSachFWDs = new List<DanhSachFWD>();
 
             pr.QuanLyHangNhap("0");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap", "swp", pr.pname, pr.pvalue);
+            ds = CheckGroup() ? siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap", "swp", pr.pname, pr.pvalue) : new DataSet();
             if (ds.Tables.Count != 0)
             {
 
@@ -851,6 +854,10 @@ namespace IXROLIX
         public static List<DienXML> reDienXML(HamDungChung.ajaxGet ajaxGet)
         {
             List<DienXML> dienXMLs = new List<DienXML>();
+            if (!CheckGroup())
+            {
+                return dienXMLs;
+            }
             pr.IUParameter("0");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_guidienxml", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -1079,6 +1086,10 @@ namespace IXROLIX
         public static List<HangNhapGTKGTV> rehangNhapGTKGTVs(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<HangNhapGTKGTV> hangNhaps = new List<HangNhapGTKGTV>();
+            if (!CheckGroup())
+            {
+                return hangNhaps;
+            }
             string keyword = "";
             if (ajaxGet2.get1 == "" && ajaxGet2.get2 == "")
             {
@@ -1156,6 +1167,10 @@ namespace IXROLIX
         public static List<HangNhapPOD> rehangNhapPOD(HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapPOD> hangNhaps = new List<HangNhapPOD>();
+            if (!CheckGroup())
+            {
+                return hangNhaps;
+            }
             pr.CapNhatGiaoHangParameter("1", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -1215,6 +1230,10 @@ namespace IXROLIX
         public static List<HangNhapInvoice> reInvoive(HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapInvoice> hangNhaps = new List<HangNhapInvoice>();
+            if (!CheckGroup())
+            {
+                return hangNhaps;
+            }
             pr.HN_GiaoHang_Parameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -1273,6 +1292,10 @@ namespace IXROLIX
         public static List<HangNhapInvoice> reInvoiveKH(HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapInvoice> hangNhaps = new List<HangNhapInvoice>();
+            if (!CheckGroup())
+            {
+                return hangNhaps;
+            }
             pr.HN_GiaoHang_Parameter("1", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -1302,6 +1325,10 @@ namespace IXROLIX
         public static List<GetHQGS> reHQGS(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<GetHQGS> hangNhaps = new List<GetHQGS>();
+            if (!CheckGroup())
+            {
+                return hangNhaps;
+            }
             pr.HQGSParameter("0", ajaxGet2.get1, ajaxGet2.get2);
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_baocaohqgs", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
@@ -1326,6 +1353,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateGiaoHang(List<HangNhapInvoice> DataInputInsert)
         {
+            if (!CheckGroup())
+            {
+                return new OPS.ThongBao { TieuDe = "Thất bại!", NoiDung = "Dữ liệu chưa được cập nhật" };
+            }
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao ok = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -1353,6 +1384,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string CapNhatNgaygGioKeHoach(HamDungChung.ajaxGet6 ajaxGet6)
         {
+            if (!CheckGroup())
+            {
+                return "lỗi";
+            }
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.HN_GiaoHang_Parameter("4", "", "", ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get4, ajaxGet6.get3, ajaxGet6.get5, ajaxGet6.get6,
@@ -1365,6 +1400,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateGiaoHang1(List<HangNhapInvoice> DataInputUpdate)
         {
+            if (!CheckGroup())
+            {
+                return new OPS.ThongBao { TieuDe = "Thất bại!", NoiDung = "Dữ liệu chưa được cập nhật" };
+            }
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao ok = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -1408,11 +1447,15 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string SendEmailGTTvsGTV(HamDungChung.ajaxGet ajaxGet)
         {
+            if (!CheckGroup())
+            {
+                return "lỗi";
+            }
             pr.CapNhatGiaoHangParameter("0", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
 
             string date = DateTime.Now.ToString();
-            DateTime time = DateTime.Parse(date, new System.Globalization.CultureInfo("en-US"));
+            DateTime time = DateTime.Parse(date);
 
             string table = "";
             if (ds.Tables[0].Rows.Count > 0)
@@ -1509,7 +1552,7 @@ namespace IXROLIX
             }
             catch (Exception)
             {
-
+                throw;
             }
             return "ok";
         }
@@ -1520,6 +1563,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static void HaiQuan_Report(HamDungChung.ajaxGet5 ajaxGet5)
         {
+            if (!CheckGroup())
+            {
+                return;
+            }
             List<ReportHQ> reportHQs = new List<ReportHQ>();
 
             List<ReportHQLuuKho> reportHQLuuKhos = new List<ReportHQLuuKho>();
@@ -1734,10 +1781,14 @@ namespace IXROLIX
         public static List<FileInfo> reFileDinhKemDGR(HamDungChung.ajaxGet ajaxGet)
         {
             List<FileInfo> fileinfos = new List<FileInfo>();
+            if (!CheckGroup())
+            {
+                return fileinfos;
+            }
             WebClient ftpClient = new WebClient();
             string ftpFilePath = "";
             byte[] ftpdata = null;
-            folder = ajaxGet.get.Trim();
+            string folder = ajaxGet.get.Trim();
             if (HasParentSegment(folder))
             {
                 return fileinfos;
@@ -1774,6 +1825,10 @@ namespace IXROLIX
         public static string loadKiemTon(HamDungChung.ajaxGet ajaxGet)
         {
             string name = "";
+            if (!CheckGroup())
+            {
+                return name;
+            }
             pr.KiemTonHangNhapParameter("1", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "APP_IMPORT_KiemTon", "swp", pr.pname, pr.pvalue);
             name = ds.Tables[0].Rows[0]["Checker"].ToString();
@@ -1805,9 +1860,13 @@ namespace IXROLIX
         public static BatThuong reBatThuong(HamDungChung.ajaxGet3 ajaxGet3)
         {
             BatThuong result = new BatThuong();
+            if (!CheckGroup())
+            {
+                return result;
+            }
             pr.HangNhapBatThuong("1", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3, "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_HN_BienBanBatThuong", "swp", pr.pname, pr.pvalue);
-            if (ds.Tables.Count > 0)
+            if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 result.MSCA = ds.Tables[0].Rows[0]["MSCA"].ToString();
                 result.Crushed = ds.Tables[0].Rows[0]["Crushed"].ToString();
@@ -1827,6 +1886,10 @@ namespace IXROLIX
         [WebMethod]
         public static string UpdateBatThuong(BatThuong batThuong)
         {
+            if (!CheckGroup())
+            {
+                return "lỗi";
+            }
             userId = HttpContext.Current.Session["WebUID"].ToString();
             string result = "";
             try
@@ -1849,15 +1912,15 @@ namespace IXROLIX
         {
             try
             {
-                ftpRequest = (FtpWebRequest)WebRequest.Create(@ftp + "/" + directory);
+                FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(@ftp + "/" + directory);
                 //Get the credentials ready
                 ftpRequest.Credentials = new NetworkCredential(user, pass);
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
                 ftpRequest.KeepAlive = true;
                 ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
-                ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
-                ftpStream = ftpResponse.GetResponseStream();
+                FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
+                Stream ftpStream = ftpResponse.GetResponseStream();
 
                 StreamReader ftpReader = new StreamReader(ftpStream);
                 string directoryRaw = null;
@@ -1888,6 +1951,12 @@ namespace IXROLIX
             }
             catch (Exception ex) { Console.WriteLine(ex.ToString()); }
             return new string[] { "" };
+        }
+
+        private static bool CheckGroup()
+        {
+            string GROUP = HttpContext.Current.Session["WUGroup"] as string;
+            return GROUP == "1" || GROUP == "26";
         }
 
         private static bool IsPlainName(string name)
