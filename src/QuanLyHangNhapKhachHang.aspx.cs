@@ -389,8 +389,10 @@ namespace IXROLIX
             List<HangNhapComplete> completes = new List<HangNhapComplete>();
             List<DanhSachFWD> danhSachFWDs = new List<DanhSachFWD>();
             string groupName = System.Web.HttpContext.Current.Session["WUGroupName"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.QuanLyHangXuat("0", groupName);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_khachhang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_khachhang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -657,6 +659,8 @@ namespace IXROLIX
             List<WebThongKeHangNhapIxrolixYDayOut> ixrolixYDayOuts = new List<WebThongKeHangNhapIxrolixYDayOut>();
             List<WebThongKeHangNhapIxrolixToDayOut> ixrolixToDayOuts = new List<WebThongKeHangNhapIxrolixToDayOut>();
             string groupName = System.Web.HttpContext.Current.Session["WUGroupName"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             if (groupName == "ADMIN")
             {
                 pr.QuanLyHangNhap_ThongKe("0", "");
@@ -665,7 +669,7 @@ namespace IXROLIX
             {
                 pr.QuanLyHangNhap_ThongKe("1", groupName);
             }
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -814,8 +818,10 @@ namespace IXROLIX
             }
             else
             { strLoiNhuan = "3"; }
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter(strLoiNhuan, ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -854,8 +860,10 @@ namespace IXROLIX
         public static List<HangNhapPOD> rehangNhapPOD(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapPOD> reHangNhap = new List<HangNhapPOD>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter("1", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -894,8 +902,10 @@ namespace IXROLIX
         public static List<HangNhapInvoice> reInvoive(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapInvoice> reHangNhap = new List<HangNhapInvoice>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.HN_GiaoHang_Parameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -916,8 +926,10 @@ namespace IXROLIX
         public static List<HangNhapInvoice> reInvoiveKH(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<HangNhapInvoice> reHangNhap = new List<HangNhapInvoice>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.HN_GiaoHang_Parameter("1", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -940,7 +952,9 @@ namespace IXROLIX
         {
             userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao str = new OPS.ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (HangNhapInvoice i in DataInputInsert)
             {
@@ -965,7 +979,9 @@ namespace IXROLIX
         public static string CapNhatNgaygGioKeHoach(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.HN_GiaoHang_Parameter("4", "", "", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", userId, "", "", "");
             siud.UpdateSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhapcapnhatgiaohang", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -976,7 +992,9 @@ namespace IXROLIX
         {
             userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao str = new OPS.ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (HangNhapInvoice i in DataInputUpdate)
             {
@@ -1000,10 +1018,12 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string SendEmailGTTvsGTV(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter("0","","");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             string dateNow = DateTime.Now.ToString();
-            DateTime dt = DateTime.Parse(dateNow, new System.Globalization.CultureInfo("en-US"));
+            DateTime dt = DateTime.Parse(dateNow);
 
             string data = "";
             if (ds.Tables[0].Rows.Count > 0)
@@ -1100,6 +1120,7 @@ namespace IXROLIX
             }
             catch (Exception e)
             {
+                throw;
             }
             #endregion
 
