@@ -20,9 +20,11 @@ namespace IXROLIX
     public partial class QuanLyHangXuat : System.Web.UI.Page
     {
 
-        static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
+        [ThreadStatic] static SIUD _siud;
+        [ThreadStatic] static Pr _pr;
+        static SIUD siud { get { return _siud ?? (_siud = new SIUD()); } }
+        static Pr pr { get { return _pr ?? (_pr = new Pr()); } }
+        [ThreadStatic] static DataSet ds;
 
         private static string userid = "";
         private static string userGroup = "";
@@ -759,7 +761,10 @@ namespace IXROLIX
         [WebMethod]
         public static string updateMAWBCheck(HamDungChung.ajaxGet3 ajaxGet3)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string group = (string)HttpContext.Current.Session["WUGroup"];
+            if (group != "1" && group != "26")
+                return "lỗi";
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string check = "";
             string stt = "";
             switch (ajaxGet3.get2)
@@ -838,7 +843,10 @@ namespace IXROLIX
         [WebMethod]
         public static string ChangeStatus(completeDetails comde)
         {
-            pr.WebStatus("1", "", comde.mawb, "1", comde.status, userid);
+            string group = (string)HttpContext.Current.Session["WUGroup"];
+            if (group != "1" && group != "26")
+                return "lỗi";
+            pr.WebStatus("1", "", comde.mawb, "1", comde.status, HttpContext.Current.Session["WebUID"].ToString());
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "WebStatus", "swp", pr.pname, pr.pvalue);
             return "Đã cập nhật thành công!";
         }
@@ -1124,6 +1132,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string InputChuyenBay(listAirline_AWB airlineAWWB)
         {
+            string group = (string)HttpContext.Current.Session["WUGroup"];
+            if (group != "1" && group != "26")
+                return "lỗi";
 
             foreach (var item in airlineAWWB.items)
             {
@@ -1138,6 +1149,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteChuyenBay(HamDungChung.ajaxGet ajaxGet)
         {
+            string group = (string)HttpContext.Current.Session["WUGroup"];
+            if (group != "1" && group != "26")
+                return "lỗi";
             pr.AirlineAWBParameter("2", ajaxGet.get, "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Airline_AWB", "swp", pr.pname, pr.pvalue);
 
@@ -1151,6 +1165,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateHAWBBooking(List<updateBooking> DataInput)
         {
+            string group = (string)HttpContext.Current.Session["WUGroup"];
+            if (group != "1" && group != "26")
+                return "lỗi";
             string index = "";
             string check = "";
             foreach (updateBooking item in DataInput)
@@ -1268,7 +1285,7 @@ namespace IXROLIX
                 MemoryStream ms = saveStream as MemoryStream;
                 try
                 {
-                    FtpWebRequest request = (FtpWebRequest)FtpWebRequest.Create(ftp + "BAOCAO/" + filename + ".xlsx");
+                    FtpWebRequest request = (FtpWebRequest)FtpWebRequest.Create(ftp + "BAOCAO/" + Path.GetFileName(filename) + ".xlsx");
                     request.Method = WebRequestMethods.Ftp.UploadFile;
                     request.Credentials = new NetworkCredential(user, pass);
                     request.ContentLength = saveStream.Length;
