@@ -35,40 +35,44 @@ namespace IXROLIX
 
             try
             {
-                SqlConnection con = new SqlConnection(strConnString);
-                SqlCommand cmd = new SqlCommand("WebTongCanKienTTHX_FWD", con);
-                cmd.CommandType = CommandType.StoredProcedure;
-                if (wugn == "SF.MTL")
+                using (SqlConnection con = new SqlConnection(strConnString))
                 {
-                    wugn = "SF";
+                    SqlCommand cmd = new SqlCommand("WebTongCanKienTTHX_FWD", con);
+                    cmd.CommandType = CommandType.StoredProcedure;
+                    if (wugn == "SF.MTL")
+                    {
+                        wugn = "SF";
+                    }
+                    if (wugn == "ENL")
+                    {
+                        wugn = "SF.ENL";
+                    }
+                    cmd.Parameters.AddWithValue("@fwd", wugn);
+                    con.Open();
+                    using (SqlDataReader sqlDataReader = cmd.ExecuteReader())
+                    {
+                        if (sqlDataReader.HasRows)
+                        {
+                            sqlDataReader.Read();
+                            ASPxLabelPcs.Text = sqlDataReader[0].ToString();
+                            ASPxLabelKgs.Text = sqlDataReader[1].ToString();
+                            ASPxLabelSkid.Text = sqlDataReader[2].ToString();
+                            ASPxLabelCarton.Text = sqlDataReader[3].ToString();
+                            ASPxLabelkt.Text = sqlDataReader[4].ToString();
+                            ASPxLabelexppcs.Text = sqlDataReader[5].ToString();
+                            ASPxLabelexpkgs.Text = sqlDataReader[6].ToString();
+                            ASPxLabelMAWBsk.Text = sqlDataReader[7].ToString();
+                            ASPxLabelMAWBtl.Text = sqlDataReader[8].ToString();
+                            ASPxLabelexpYpcs.Text = sqlDataReader[9].ToString();
+                            ASPxLabelexpYkgs.Text = sqlDataReader[10].ToString();
+                            ASPxLabelSK.Text = sqlDataReader[13].ToString();
+                            ASPxLabelTL.Text = sqlDataReader[14].ToString();
+                            ASPxLabelSKY.Text = sqlDataReader[15].ToString();
+                            ASPxLabelTLY.Text = sqlDataReader[16].ToString();
+                        }
+                    }
+                    con.Close();
                 }
-                if (wugn == "ENL")
-                {
-                    wugn = "SF.ENL";
-                }
-                cmd.Parameters.AddWithValue("@fwd", wugn);
-                con.Open();
-                SqlDataReader sqlDataReader = cmd.ExecuteReader();
-                if (sqlDataReader.HasRows)
-                {
-                    sqlDataReader.Read();
-                    ASPxLabelPcs.Text = sqlDataReader[0].ToString();
-                    ASPxLabelKgs.Text = sqlDataReader[1].ToString();
-                    ASPxLabelSkid.Text = sqlDataReader[2].ToString();
-                    ASPxLabelCarton.Text = sqlDataReader[3].ToString();
-                    ASPxLabelkt.Text = sqlDataReader[4].ToString();
-                    ASPxLabelexppcs.Text = sqlDataReader[5].ToString();
-                    ASPxLabelexpkgs.Text = sqlDataReader[6].ToString();
-                    ASPxLabelMAWBsk.Text = sqlDataReader[7].ToString();
-                    ASPxLabelMAWBtl.Text = sqlDataReader[8].ToString();
-                    ASPxLabelexpYpcs.Text = sqlDataReader[9].ToString();
-                    ASPxLabelexpYkgs.Text = sqlDataReader[10].ToString();
-                    ASPxLabelSK.Text = sqlDataReader[13].ToString();
-                    ASPxLabelTL.Text = sqlDataReader[14].ToString();
-                    ASPxLabelSKY.Text = sqlDataReader[15].ToString();
-                    ASPxLabelTLY.Text = sqlDataReader[16].ToString();
-                }
-                con.Close();
             }
             catch (SqlException exMsg)
             {
