@@ -103,8 +103,10 @@ namespace IXROLIX
             List<ReKho11> reKho11s = new List<ReKho11>();
             List<ReKho12> reKho12s = new List<ReKho12>();
             List<ReKho13> reKho13s = new List<ReKho13>();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.IUParameter("0");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_fm_storage", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_fm_storage", "swp", pr.pname, pr.pvalue);
             if (ds != null)
             {
                 if (ds.Tables[1].Rows.Count > 0){
@@ -206,8 +208,10 @@ namespace IXROLIX
         {
             List<ReKho10> reKho10s = new List<ReKho10>();
 
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.searchFMParameter("0", ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_FM_Storage_TimKiem", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_FM_Storage_TimKiem", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow rows in ds.Tables[0].Rows)
