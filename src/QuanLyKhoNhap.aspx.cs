@@ -207,9 +207,11 @@ namespace IXROLIX
 
             string _search4 = ajaxGet4.get4;
 
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.QuanLyKhoHangParameter(show, ajaxGet4.get1, ajaxGet4.get2, ajaxGet4.get3, wugname, _search4);
 
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlykhohang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlykhohang", "swp", pr.pname, pr.pvalue);
 
             if (ds != null)
                 if (ds.Tables.Count > 0)
@@ -248,9 +250,11 @@ namespace IXROLIX
             List<KhoHangXuat> KhoHangXuats = new List<KhoHangXuat>();
             List<KhoHangTon> KhoHangTons = new List<KhoHangTon>();
 
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.QuanLyKhoHangParameter("1", "", ajaxGet4.get1, ajaxGet4.get2, "", "");
 
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlykhohang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlykhohang", "swp", pr.pname, pr.pvalue);
 
             if (ds != null)
                 if (ds.Tables.Count > 0)
@@ -527,7 +531,9 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string insertProductCode(List<ProductCodeClass> DataInput)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
 
             foreach (ProductCodeClass v in DataInput)
             {
