@@ -59,29 +59,29 @@ namespace IXROLIX
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringChamCong, "Web_QuanLyLichLamViec", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
-                html = html + "<tr class=\"nvid-" + ds.Tables[0].Rows[i][0].ToString() + "\">";
-                html = html + "<td class=\"dimuon-ngay\">" + ds.Tables[0].Rows[i][1].ToString() + "</td>";
-                html = html + "<td class=\"dimuon-gio\">" + ds.Tables[0].Rows[i][2].ToString() + "</td>";
-                html = html + "<td class=\"dimuon-thang\">" + ds.Tables[0].Rows[i][3].ToString() + "</td>"; 
+                html = html + "<tr class=\"nvid-" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][0].ToString()) + "\">";
+                html = html + "<td class=\"dimuon-ngay\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][1].ToString()) + "</td>";
+                html = html + "<td class=\"dimuon-gio\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][2].ToString()) + "</td>";
+                html = html + "<td class=\"dimuon-thang\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][3].ToString()) + "</td>"; 
                 html = html + "</tr>";
             }
             for (int i = 0; i < ds.Tables[1].Rows.Count; i++)
             {
-                htmlcount = htmlcount + "<tr class=\"tr-dimuon-count  nvid-" + ds.Tables[1].Rows[i][0].ToString() + "\" nvid=\"" + ds.Tables[1].Rows[i][0].ToString() + "\">";
+                htmlcount = htmlcount + "<tr class=\"tr-dimuon-count  nvid-" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][0].ToString()) + "\" nvid=\"" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][0].ToString()) + "\">";
                 htmlcount = htmlcount + "<td>"+(i+1).ToString()+"</td>";
-                htmlcount = htmlcount + "<td class=\"td-dimuon-ten\" >" + ds.Tables[1].Rows[i][1].ToString() + "</td>";
-                htmlcount = htmlcount + "<td class=\"td-dimuon-solan\">" + ds.Tables[1].Rows[i][2].ToString() + "</td>";
+                htmlcount = htmlcount + "<td class=\"td-dimuon-ten\" >" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][1].ToString()) + "</td>";
+                htmlcount = htmlcount + "<td class=\"td-dimuon-solan\">" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][2].ToString()) + "</td>";
                 htmlcount = htmlcount + "<td class=\"td-dimuon-tongngay\"></td>";
                 htmlcount = htmlcount + "<td class=\"td-dimuon-tyle\"></td>";
-                htmlcount = htmlcount + "<td class=\"td-dimuon-bophan\">" + ds.Tables[1].Rows[i][3].ToString() + "</td>";
-                htmlcount = htmlcount + "<td class=\"td-dimuon-noilamviec\">" + ds.Tables[1].Rows[i][4].ToString() + "</td>"; 
+                htmlcount = htmlcount + "<td class=\"td-dimuon-bophan\">" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][3].ToString()) + "</td>";
+                htmlcount = htmlcount + "<td class=\"td-dimuon-noilamviec\">" + HttpUtility.HtmlEncode(ds.Tables[1].Rows[i][4].ToString()) + "</td>"; 
                 htmlcount = htmlcount + "</tr>";
 
             }
             for (int i = 0; i < ds.Tables[2].Rows.Count; i++)
             {
-                htmltongngay = htmltongngay + "<tr nvid=\"" + ds.Tables[2].Rows[i][0].ToString() + "\">";
-                htmltongngay = htmltongngay + "<td class=\"tongngay\">" + ds.Tables[2].Rows[i][1].ToString() + "</td>"; 
+                htmltongngay = htmltongngay + "<tr nvid=\"" + HttpUtility.HtmlEncode(ds.Tables[2].Rows[i][0].ToString()) + "\">";
+                htmltongngay = htmltongngay + "<td class=\"tongngay\">" + HttpUtility.HtmlEncode(ds.Tables[2].Rows[i][1].ToString()) + "</td>"; 
                 htmltongngay = htmltongngay + "</tr>";
 
             }
