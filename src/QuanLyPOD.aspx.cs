@@ -23,10 +23,17 @@ namespace IXROLIX
 {
     public partial class QuanLyPOD : System.Web.UI.Page
     {
-        private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
+        [ThreadStatic]
+        private static SIUD threadSiud;
+        [ThreadStatic]
+        private static Pr threadPr;
+        [ThreadStatic]
+        private static DataSet ds;
+        private static SIUD siud { get { return threadSiud ?? (threadSiud = new SIUD()); } }
+        private static Pr pr { get { return threadPr ?? (threadPr = new Pr()); } }
+        [ThreadStatic]
         private static string userId = "";
+        [ThreadStatic]
         private static string userGroup = "";
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
@@ -923,7 +930,7 @@ namespace IXROLIX
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message);
+                System.Diagnostics.Trace.TraceError(e.Message);
                 kq = e.Message;
             }
             return kq;
