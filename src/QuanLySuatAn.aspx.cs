@@ -19,7 +19,7 @@ namespace IXROLIX
     public class QuanLySuatAn : System.Web.UI.Page
     {
         private string io = "";
-        private List<string> listIdAdmin = new List<string>(new string[] { "1", "117", "192", "130", "21", "29", "74", "78" });
+        private static readonly List<string> listIdAdmin = new List<string>(new string[] { "1", "117", "192", "130", "21", "29", "74", "78" });
         private static cs.SIUD siud = new cs.SIUD();
         private static cs.Pr pr = new cs.Pr();
         private static DataSet ds = new DataSet();
@@ -36,6 +36,7 @@ namespace IXROLIX
         private static int[] buaAnDem = new int[31];
         private static string maNV = "";
         private static int tongSuatan = 0;
+        private static readonly object baoCaoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -44,6 +45,12 @@ namespace IXROLIX
             {
                 Response.Redirect("Default.aspx");
             }
+        }
+
+        private static bool LaAdmin()
+        {
+            var uid = HttpContext.Current.Session["WebUID"] as string;
+            return listIdAdmin.Any(x => x == uid);
         }
 
 
@@ -108,6 +115,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<QL_SuatAn> reSuatan(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!LaAdmin()) return new List<QL_SuatAn>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             List<QL_SuatAn> lstItem = new List<QL_SuatAn>();
             pr.SuatAnParameter("0", "", "", "", "", "", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -138,6 +148,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<NhanVien> reNhanVien(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaAdmin()) return new List<NhanVien>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             List<NhanVien> lstItem = new List<NhanVien>();
             pr.SuatAnParameter("4", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -163,6 +176,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<ThongKeSuatAn> reThongKeSuatAn(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaAdmin()) return new List<ThongKeSuatAn>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             List<ThongKeSuatAn> lstItem = new List<ThongKeSuatAn>();
             pr.SuatAnParameter("8", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -181,6 +197,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<NhanVien> reNhanVienTheoCongTy(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!LaAdmin()) return new List<NhanVien>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             List<NhanVien> lstItem = new List<NhanVien>();
             pr.SuatAnParameter("7", "", "", ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -206,6 +225,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<NhanVien> reBoPhan(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaAdmin()) return new List<NhanVien>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             List<NhanVien> lstItem = new List<NhanVien>();
             pr.SuatAnParameter("6", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -225,6 +247,9 @@ namespace IXROLIX
         [WebMethod]
         public static QL_SuatAn reSuatAnByID(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (!LaAdmin()) return new QL_SuatAn();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             QL_SuatAn lstItem = new QL_SuatAn();
             pr.SuatAnParameter("5", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
@@ -240,8 +265,11 @@ namespace IXROLIX
         [WebMethod]
         public static List<CheckDangKySuatAn> CheckSuatAn(List<QL_SuatAn> nhanvienItem)
         {
+            if (!LaAdmin()) return new List<CheckDangKySuatAn>();
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             string reMessage = "ok";
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             List<CheckDangKySuatAn> lstItemCheckDangKySuatAn = new List<CheckDangKySuatAn>();
             try
             {
@@ -271,8 +299,11 @@ namespace IXROLIX
         [WebMethod]
         public static string InsertSuatAn(List<QL_SuatAn> nhanvienItem)
         {
+            if (!LaAdmin()) return "lỗi";
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             string reMessage = "ok";
-            userId = HttpContext.Current.Session["WNVID"].ToString();
+            string userId = HttpContext.Current.Session["WNVID"].ToString();
             try
             {
                 foreach (QL_SuatAn nv in nhanvienItem)
@@ -290,7 +321,10 @@ namespace IXROLIX
         [WebMethod]
         public static string updateSuatAn(cs.HamDungChung.ajaxGet5 ajaxGet5)
         {
-            userId = HttpContext.Current.Session["WNVID"].ToString();
+            if (!LaAdmin()) return "lỗi";
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
+            string userId = HttpContext.Current.Session["WNVID"].ToString();
             pr.SuatAnParameter("2", ajaxGet5.get5, "", "", "", ajaxGet5.get1, ajaxGet5.get3, ajaxGet5.get2, "", ajaxGet5.get4, "", "", "", userId, "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -298,7 +332,10 @@ namespace IXROLIX
         [WebMethod]
         public static string deleteSuatAn(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            if (!LaAdmin()) return "lỗi";
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.SuatAnParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", userId, "", "");
             ds = siud.ScripSIUD("HRConnectionString", "QL_SuatAn_DangKi", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -308,6 +345,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string XuatSuatAnDangKi(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if (!LaAdmin()) return "lỗi";
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             string reMessage = "";
             List<QL_SuatAn_Excel> lstItem = new List<QL_SuatAn_Excel>();
             pr.BaoCaoSuatAnParameter("1", ajaxGet3.get1, ajaxGet3.get2);
@@ -391,6 +431,7 @@ namespace IXROLIX
             catch (WebException)
             {
             }
+            lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
             {
                 //Add some properties to the workbook
@@ -537,6 +578,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string XuatSuatAn(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if (!LaAdmin()) return "lỗi";
+            cs.Pr pr = new cs.Pr();
+            DataSet ds;
             string reMessage = "";
             List<QL_SuatAn_Excel> lstItem = new List<QL_SuatAn_Excel>();
             pr.BaoCaoSuatAnParameter("0", ajaxGet3.get1, ajaxGet3.get2);
@@ -620,6 +664,7 @@ namespace IXROLIX
             catch (WebException)
             {
             }
+            lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
             {
                 //Add some properties to the workbook
