@@ -81,15 +81,15 @@ namespace IXROLIX
                     {
                         html += "<tr>";
                         html += "<td>" + ((i + 1)).ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][0].ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][8].ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][2].ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][1].ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][3].ToString() + "</td>";
-                        html += "<td>" + ds.Tables[0].Rows[i][4].ToString() + "</td>";
-                        html += "<td class=\"r-ngaynhap\">" + ds.Tables[0].Rows[i][5].ToString() + "</td>";
-                        html += "<td class=\"r-ngayxuat\">" + ds.Tables[0].Rows[i][6].ToString() + "</td>";
-                        html += "<td class=\"r-daily\">" + ds.Tables[0].Rows[i][7].ToString() + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][0].ToString()) + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][8].ToString()) + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][2].ToString()) + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][1].ToString()) + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][3].ToString()) + "</td>";
+                        html += "<td>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][4].ToString()) + "</td>";
+                        html += "<td class=\"r-ngaynhap\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][5].ToString()) + "</td>";
+                        html += "<td class=\"r-ngayxuat\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][6].ToString()) + "</td>";
+                        html += "<td class=\"r-daily\">" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][7].ToString()) + "</td>";
                         html += "</tr>";
                     }
                     html += "</tbody>";
