@@ -36,6 +36,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<KhoThuong> LoadData(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr();
+            DataSet ds;
             string nhomND = "";
             string groupuser = HttpContext.Current.Session["WUGroupName"].ToString();
             string proc = "Web_s_quanlyhangthuong";
@@ -114,6 +116,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<LHangTonKho> LoadDataStorageEXP(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr();
+            DataSet ds;
             List<LHangTonKho> LHTKs = new List<LHangTonKho>();
 
             List<HangTonKho> HTKs = new List<HangTonKho>();
@@ -178,6 +182,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<LHangTonKho> LoadDataStorageProjectEXP(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr();
+            DataSet ds;
             List<LHangTonKho> LHTKs = new List<LHangTonKho>();
 
             List<HangTonKho> HTKs = new List<HangTonKho>();
@@ -293,6 +299,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<Customer> LoadCustomers(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<Customer> cs = new List<Customer>();
 
             string groupuser = HttpContext.Current.Session["WUGroupName"].ToString();
@@ -326,6 +333,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<Customers> LoadKhachHangCustomers(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<Customers> cs = new List<Customers>();
 
             string groupuser = HttpContext.Current.Session["WUGroupName"].ToString();
