@@ -64,9 +64,10 @@ namespace IXROLIX
 
 
             //tham bien
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiParameter(u, key, "", "", "", "", "", "", "", "", "", ajaxGet3.get1, ajaxGet3.get2);
             //thuc thi store
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhSach", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhSach", "swp", pr.pname, pr.pvalue);
 
 
 
@@ -192,7 +193,8 @@ namespace IXROLIX
         public static string IUQuanLyLoi(ImportQLL ImportQLL)
         {
 
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return "";
+            String userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             String u = "1";
             if (ImportQLL.dsloi.Id != "0")
@@ -200,8 +202,9 @@ namespace IXROLIX
                 u = "2";
             }
 
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiParameter(u, ImportQLL.dsloi.Id, ImportQLL.dsloi.MaSo, ImportQLL.dsloi.BoPhan, ImportQLL.dsloi.NgayPhatSinh, ImportQLL.dsloi.NoiDung, ImportQLL.dsloi.ViTriPhatSinh, ImportQLL.dsloi.NguyenNhan, ImportQLL.dsloi.XuLy, ImportQLL.dsloi.CaNhanDonViNhanBaoCao, userid, "", "");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhSach", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhSach", "swp", pr.pname, pr.pvalue);
 
             string LastInsertId = ds.Tables[0].Rows[0]["SCOPE_IDENTITY"].ToString();
             pr.QuanLyLoiDanhSachNhanVienParameter("3", "", LastInsertId, "", "", "");
@@ -224,9 +227,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DQuanLyLoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return "";
+            String userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
 
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", userid, "", "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhSach", "swp", pr.pname, pr.pvalue);
             return "deleted";
@@ -242,9 +247,10 @@ namespace IXROLIX
             List<CDanhMucHuongDan> ListCDanhMucHuongDan = new List<CDanhMucHuongDan>();
 
             //tham bien
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiViPhamParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             //thuc thi store
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhMucHuongDan", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhMucHuongDan", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; ++i)
             {
                 ListCDanhMucHuongDan.Add(new CDanhMucHuongDan()
@@ -279,9 +285,10 @@ namespace IXROLIX
             List<NhanVien> ListNhanVien = new List<NhanVien>();
 
             //tham bien
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiDanhSachNhanVienParameter("5", "", "", "", "", "");
             //thuc thi store
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyloi_danhsachNhanVien", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyloi_danhsachNhanVien", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; ++i)
             {
                 ListNhanVien.Add(new NhanVien()
@@ -329,6 +336,7 @@ namespace IXROLIX
 
             DataSet dsdmhuongdan = new DataSet();
             //tham bien
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiViPhamParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             //thuc thi store
             dsdmhuongdan = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_DanhMucHuongDan", "swp", pr.pname, pr.pvalue);
@@ -379,7 +387,8 @@ namespace IXROLIX
         public static string IUPheDuyet(PheDuyet PheDuyet)
         {
             string u = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return "";
+            String userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             u = "1";
             if (PheDuyet.KiemTraXacNhan != "" && PheDuyet.Id != "")
@@ -391,6 +400,7 @@ namespace IXROLIX
                 u = "3";
             }
 
+            cs.Pr pr = new cs.Pr();
             pr.QuanLyLoiPheDuyetParameter(u, PheDuyet.Id, PheDuyet.DanhSachId, PheDuyet.PhuongAnXuLy, PheDuyet.LyDo, PheDuyet.NgayYeuCauXuLyXong, userid, PheDuyet.KiemTraXacNhan, PheDuyet.BienPhapTiepTheo, PheDuyet.NgayKiemTra, userid, userid, "", "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_QuanLyLoi_PheDuyet", "swp", pr.pname, pr.pvalue);
 
