@@ -90,10 +90,10 @@ public class BaoCaoTests
     public async Task AirReportStoresTheShipmentsAndCourierRowsOfThePeriod()
     {
         var id = Id();
-        Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, HAWB, ChuyenBayTT, NgayBayTT, GioBayTT, NgayXuat, GioXuat, SoKienThuc, SoCanThuc, Code, TachBill)
-            VALUES ('SF.MTL', '2026-09-03', 'A{id}', 'H1', 'VN1', '2026-09-02', '22:00', '2026-09-03', '09:00', 4, 55.5, 'GEN', 'yes'),
-                   ('SF.MTL', '2026-09-04', 'B{id}', 'H2', 'VN1', '2026-09-03', '22:00', '2026-09-04', '09:00', 1, 2, 'EXP1', 'no'),
-                   ('SF.MTL', '2026-10-04', 'C{id}', 'H3', 'VN1', '2026-10-03', '22:00', '2026-10-04', '09:00', 1, 2, 'GEN', 'no');
+        Site.Sql("CARGO", $@"INSERT INTO BangKeDichVuHangKhong (KhachHang, Ngay, MAWB, HAWB, ChuyenBayTT, NgayBayTT, GioBayTT, NgayXuat, GioXuat, SoKienThuc, SoCanThuc, Code, TachBill, Facility)
+            VALUES ('SF.MTL', '2026-09-03', 'A{id}', 'H1', 'VN1', '2026-09-02', '22:00', '2026-09-03', '09:00', 4, 55.5, 'GEN', 'yes', 100),
+                   ('SF.MTL', '2026-09-04', 'B{id}', 'H2', 'VN1', '2026-09-03', '22:00', '2026-09-04', '09:00', 1, 2, 'EXP1', 'no', 50),
+                   ('SF.MTL', '2026-10-04', 'C{id}', 'H3', 'VN1', '2026-10-03', '22:00', '2026-10-04', '09:00', 1, 2, 'GEN', 'no', 7);
             INSERT INTO BangKeDichVuHangKhong_Mobile (KhachHang, Ngay, _Type, NgayXuatKho, InvoiceNo, MAWB, PKGS, Air_G_KG, Air_C_KG)
             VALUES ('SF.MTL', '2026-09-03', 'AIR', '2026-09-03', 'I{id}', 'M{id}', 2, 10, 12)");
         var site = await Site.LoggedInAdmin();
@@ -103,6 +103,7 @@ public class BaoCaoTests
         var imp = Sheet("air" + id);
         Assert.Equal(new[] { "1", "A" + id, "55.5", "YES", "2", "B" + id }, new[] { imp["A16"], imp["B16"], imp["L16"], imp["O16"], imp["A17"], imp["B17"] });
         Assert.Equal("Cộng/ Total:", imp["B18"]);
+        Assert.Equal("150", imp["W18"]); // the Total row adds up the Facility column above it
         var mobile = Sheet("air" + id, 2);
         Assert.Equal(new[] { "1", "AIR", "I" + id, "M" + id }, new[] { mobile["A4"], mobile["B4"], mobile["F4"], mobile["G4"] });
     }

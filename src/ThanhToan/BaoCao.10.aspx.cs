@@ -177,13 +177,13 @@ namespace IXROLIX.ThanhToan
 
                 // Column totals run from row 16 down to the last data row. They are placed in the
                 // first row after the data.
-                cre_Excel_SFMTL_Sheet.Cells["U" + write_beginrow + ""].Formula = "SUM(T16:T" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["V" + write_beginrow + ""].Formula = "SUM(U16:U" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["W" + write_beginrow + ""].Formula = "SUM(V16:V" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["X" + write_beginrow + ""].Formula = "SUM(W16:W" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["Y" + write_beginrow + ""].Formula = "SUM(X16:X" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["Z" + write_beginrow + ""].Formula = "SUM(Y16:Y" + write_rowString + ")";
-                cre_Excel_SFMTL_Sheet.Cells["AA" + write_beginrow + ""].Formula = "SUM(Z16:Z" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["U" + write_beginrow + ""].Formula = "SUM(U16:U" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["V" + write_beginrow + ""].Formula = "SUM(V16:V" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["W" + write_beginrow + ""].Formula = "SUM(W16:W" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["X" + write_beginrow + ""].Formula = "SUM(X16:X" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["Y" + write_beginrow + ""].Formula = "SUM(Y16:Y" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["Z" + write_beginrow + ""].Formula = "SUM(Z16:Z" + write_rowString + ")";
+                cre_Excel_SFMTL_Sheet.Cells["AA" + write_beginrow + ""].Formula = "SUM(AA16:AA" + write_rowString + ")";
 
                 // VAT row: 10% of the Total row above. A total of 1,000,000 gives 100,000.
                 cre_Excel_SFMTL_Sheet.Cells["U" + (write_beginrow + 1) + ""].Formula = "U" + write_beginrow + "*10%";
