@@ -106,6 +106,12 @@ public class BaoCaoTests
         Assert.Equal("150", imp["W18"]); // the Total row adds up the Facility column above it
         var mobile = Sheet("air" + id, 2);
         Assert.Equal(new[] { "1", "AIR", "I" + id, "M" + id }, new[] { mobile["A4"], mobile["B4"], mobile["F4"], mobile["G4"] });
+
+        Site.Sql("CARGO", $@"UPDATE BangKeDichVuHangKhong SET KhachHang = 'JD.FS' WHERE MAWB IN ('A{id}', 'B{id}');
+            UPDATE BangKeDichVuHangKhong_Mobile SET KhachHang = 'JD.FS' WHERE MAWB = 'M{id}'"); // JD.FS: the same layout
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"JD.FS\",\"get4\":\"jd{id}\"}}}}"));
+        Assert.Equal("150", Sheet("jd" + id)["W18"]);
     }
 
     [Fact]

@@ -206,15 +206,15 @@ namespace IXROLIX.ThanhToan
                 calc_wsheet.Cells["E" + (cur_pos + 1).ToString()].Value = "10%";
                 calc_wsheet.Cells["B" + (cur_pos + 2).ToString()].Value = "Tổng cộng/ Total amount:";
 
-                // Each footer SUM reads the column one to its left (U sums T, V sums U, and so
-                // on), so each total sits one column right of the data it adds up.
-                calc_wsheet.Cells["U" + cur_pos.ToString()].Formula = "SUM(T16:T" + cur_pos_stg + ")";
-                calc_wsheet.Cells["V" + cur_pos.ToString()].Formula = "SUM(U16:U" + cur_pos_stg + ")";
-                calc_wsheet.Cells["W" + cur_pos.ToString()].Formula = "SUM(V16:V" + cur_pos_stg + ")";
-                calc_wsheet.Cells["X" + cur_pos.ToString()].Formula = "SUM(W16:W" + cur_pos_stg + ")";
-                calc_wsheet.Cells["Y" + cur_pos.ToString()].Formula = "SUM(X16:X" + cur_pos_stg + ")";
-                calc_wsheet.Cells["Z" + cur_pos.ToString()].Formula = "SUM(Y16:Y" + cur_pos_stg + ")";
-                calc_wsheet.Cells["AA" + cur_pos.ToString()].Formula = "SUM(Z16:Z" + cur_pos_stg + ")";
+                // Each footer SUM reads its own column (U sums U, V sums V, and so on), so each
+                // total sits directly under the data it adds up.
+                calc_wsheet.Cells["U" + cur_pos.ToString()].Formula = "SUM(U16:U" + cur_pos_stg + ")";
+                calc_wsheet.Cells["V" + cur_pos.ToString()].Formula = "SUM(V16:V" + cur_pos_stg + ")";
+                calc_wsheet.Cells["W" + cur_pos.ToString()].Formula = "SUM(W16:W" + cur_pos_stg + ")";
+                calc_wsheet.Cells["X" + cur_pos.ToString()].Formula = "SUM(X16:X" + cur_pos_stg + ")";
+                calc_wsheet.Cells["Y" + cur_pos.ToString()].Formula = "SUM(Y16:Y" + cur_pos_stg + ")";
+                calc_wsheet.Cells["Z" + cur_pos.ToString()].Formula = "SUM(Z16:Z" + cur_pos_stg + ")";
+                calc_wsheet.Cells["AA" + cur_pos.ToString()].Formula = "SUM(AA16:AA" + cur_pos_stg + ")";
 
                 calc_wsheet.Cells["U" + (cur_pos + 1).ToString()].Formula = "U" + cur_pos.ToString() + "*10%";
                 calc_wsheet.Cells["V" + (cur_pos + 1).ToString()].Formula = "V" + cur_pos.ToString() + "*10%";
