@@ -173,13 +173,13 @@ namespace IXROLIX.ThanhToan
                 // Stored as text for display. Changing the rate means editing the *10% formulas.
                 sheet.Cells["E" + (tQ1 + 1).ToString()].Value = ("10%");
                 sheet.Cells["B" + (tQ1 + 2).ToString()].Value = ("Tổng cộng/ Total amount:");
-                sheet.Cells["U" + tQ1.ToString()].Formula = "SUM(T16:T" + tQ0 + ")";
-                sheet.Cells["V" + tQ1.ToString()].Formula = "SUM(U16:U" + tQ0 + ")";
-                sheet.Cells["W" + tQ1.ToString()].Formula = "SUM(V16:V" + tQ0 + ")";
-                sheet.Cells["X" + tQ1.ToString()].Formula = "SUM(W16:W" + tQ0 + ")";
-                sheet.Cells["Y" + tQ1.ToString()].Formula = "SUM(X16:X" + tQ0 + ")";
-                sheet.Cells["Z" + tQ1.ToString()].Formula = "SUM(Y16:Y" + tQ0 + ")";
-                sheet.Cells["AA" + tQ1.ToString()].Formula = "SUM(Z16:Z" + tQ0 + ")";
+                sheet.Cells["U" + tQ1.ToString()].Formula = "SUM(U16:U" + tQ0 + ")";
+                sheet.Cells["V" + tQ1.ToString()].Formula = "SUM(V16:V" + tQ0 + ")";
+                sheet.Cells["W" + tQ1.ToString()].Formula = "SUM(W16:W" + tQ0 + ")";
+                sheet.Cells["X" + tQ1.ToString()].Formula = "SUM(X16:X" + tQ0 + ")";
+                sheet.Cells["Y" + tQ1.ToString()].Formula = "SUM(Y16:Y" + tQ0 + ")";
+                sheet.Cells["Z" + tQ1.ToString()].Formula = "SUM(Z16:Z" + tQ0 + ")";
+                sheet.Cells["AA" + tQ1.ToString()].Formula = "SUM(AA16:AA" + tQ0 + ")";
                 // The VAT row holds 10% of the total above it, and the next row adds the two. For
                 // example, a total of 1,000,000 gives VAT of 100,000 and a grand total of
                 // 1,100,000. The 10% text in column E is only a label and is not used by these
