@@ -155,13 +155,13 @@ namespace IXROLIX.ThanhToan
                 wks.Cells["B" + (row + 1).ToString()].Value = "Thuế GTGT/ VAT Tax:";
                 wks.Cells["E" + (row + 1).ToString()].Value = "10%";
                 wks.Cells["B" + (row + 2).ToString()].Value = "Tổng cộng/ Total amount:";
-                wks.Cells["U" + row.ToString()].Formula = "SUM(T16:T" + row_str + ")";
-                wks.Cells["V" + row.ToString()].Formula = "SUM(U16:U" + row_str + ")";
-                wks.Cells["W" + row.ToString()].Formula = "SUM(V16:V" + row_str + ")";
-                wks.Cells["X" + row.ToString()].Formula = "SUM(W16:W" + row_str + ")";
-                wks.Cells["Y" + row.ToString()].Formula = "SUM(X16:X" + row_str + ")";
-                wks.Cells["Z" + row.ToString()].Formula = "SUM(Y16:Y" + row_str + ")";
-                wks.Cells["AA" + row.ToString()].Formula = "SUM(Z16:Z" + row_str + ")";
+                wks.Cells["U" + row.ToString()].Formula = "SUM(U16:U" + row_str + ")";
+                wks.Cells["V" + row.ToString()].Formula = "SUM(V16:V" + row_str + ")";
+                wks.Cells["W" + row.ToString()].Formula = "SUM(W16:W" + row_str + ")";
+                wks.Cells["X" + row.ToString()].Formula = "SUM(X16:X" + row_str + ")";
+                wks.Cells["Y" + row.ToString()].Formula = "SUM(Y16:Y" + row_str + ")";
+                wks.Cells["Z" + row.ToString()].Formula = "SUM(Z16:Z" + row_str + ")";
+                wks.Cells["AA" + row.ToString()].Formula = "SUM(AA16:AA" + row_str + ")";
                 // The VAT row applies 10% to the totals row. The grand total row then adds the
                 // two, so a total of 1,000,000 gives 100,000 VAT and 1,100,000 overall.
                 wks.Cells["U" + (row + 1).ToString()].Formula = "U" + row.ToString() + "*10%";
