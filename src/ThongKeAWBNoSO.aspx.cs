@@ -16,7 +16,7 @@ namespace IXROLIX
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["WebUID"] == "")
+            if (string.IsNullOrEmpty(Convert.ToString(Session["WebUID"])))
             {
                 Response.Redirect("DangNhap.aspx");
             }
