@@ -17,7 +17,7 @@ namespace IXROLIX.cs
                 dem = ds.Tables[0].Rows.Count;
                 for (int i = 0; i < dem; i++)
                 {
-                    html += "<tr><td>" + (i + 1).ToString() + "</td><td>" + ds.Tables[0].Rows[i]["SoDNN"].ToString() + "</td><td>" + ds.Tables[0].Rows[i]["ViTri"].ToString() + "</td></tr>";
+                    html += "<tr><td>" + (i + 1).ToString() + "</td><td>" + System.Web.HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["SoDNN"].ToString()) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(ds.Tables[0].Rows[i]["ViTri"].ToString()) + "</td></tr>";
                 }
             }
             return new string[] { html, dem.ToString() };
