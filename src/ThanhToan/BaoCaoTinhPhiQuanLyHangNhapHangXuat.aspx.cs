@@ -184,13 +184,13 @@ namespace IXROLIX.ThanhToan
 
                 // Each total sums from row 16 to the last data row (sCurRow), so the summary rows
                 // never include themselves.
-                worksheet.Cells["U" + CurRow.ToString()].Formula = "SUM(T16:T" + sCurRow + ")";
-                worksheet.Cells["V" + CurRow.ToString()].Formula = "SUM(U16:U" + sCurRow + ")";
-                worksheet.Cells["W" + CurRow.ToString()].Formula = "SUM(V16:V" + sCurRow + ")";
-                worksheet.Cells["X" + CurRow.ToString()].Formula = "SUM(W16:W" + sCurRow + ")";
-                worksheet.Cells["Y" + CurRow.ToString()].Formula = "SUM(X16:X" + sCurRow + ")";
-                worksheet.Cells["Z" + CurRow.ToString()].Formula = "SUM(Y16:Y" + sCurRow + ")";
-                worksheet.Cells["AA" + CurRow.ToString()].Formula = "SUM(Z16:Z" + sCurRow + ")";
+                worksheet.Cells["U" + CurRow.ToString()].Formula = "SUM(U16:U" + sCurRow + ")";
+                worksheet.Cells["V" + CurRow.ToString()].Formula = "SUM(V16:V" + sCurRow + ")";
+                worksheet.Cells["W" + CurRow.ToString()].Formula = "SUM(W16:W" + sCurRow + ")";
+                worksheet.Cells["X" + CurRow.ToString()].Formula = "SUM(X16:X" + sCurRow + ")";
+                worksheet.Cells["Y" + CurRow.ToString()].Formula = "SUM(Y16:Y" + sCurRow + ")";
+                worksheet.Cells["Z" + CurRow.ToString()].Formula = "SUM(Z16:Z" + sCurRow + ")";
+                worksheet.Cells["AA" + CurRow.ToString()].Formula = "SUM(AA16:AA" + sCurRow + ")";
 
                 // VAT is 10% of the total row. A total of 1,000,000 gives 100,000.
                 worksheet.Cells["U" + (CurRow + 1).ToString()].Formula = "U" + CurRow.ToString() + "*10%";
