@@ -178,17 +178,16 @@ namespace IXROLIX.ThanhToan
                 hss1.Cells["E" + (currentRowHss0 + 1)].Value = "10%";
                 hss1.Cells["B" + (currentRowHss0 + 2)].Value = "Tổng cộng/ Total amount:";
 
-                // Each total sums the column one to its left: the U total adds T, V adds U, and so
-                // on up to AA adding Z. rowHss0 still holds the last data row as a string. With an
-                // empty list it is still "", which produces an unfinished reference such as
-                // "T16:T".
-                hss1.Cells["U" + currentRowHss0].Formula = string.Concat("SUM(T16:T", rowHss0, ")");
-                hss1.Cells["V" + currentRowHss0].Formula = string.Concat("SUM(U16:U", rowHss0, ")");
-                hss1.Cells["W" + currentRowHss0].Formula = string.Concat("SUM(V16:V", rowHss0, ")");
-                hss1.Cells["X" + currentRowHss0].Formula = string.Concat("SUM(W16:W", rowHss0, ")");
-                hss1.Cells["Y" + currentRowHss0].Formula = string.Concat("SUM(X16:X", rowHss0, ")");
-                hss1.Cells["Z" + currentRowHss0].Formula = string.Concat("SUM(Y16:Y", rowHss0, ")");
-                hss1.Cells["AA" + currentRowHss0].Formula = string.Concat("SUM(Z16:Z", rowHss0, ")");
+                // Each total sums its own column, U to AA. rowHss0 still holds the last data row as
+                // a string. With an empty list it is still "", which produces an unfinished
+                // reference such as "U16:U".
+                hss1.Cells["U" + currentRowHss0].Formula = string.Concat("SUM(U16:U", rowHss0, ")");
+                hss1.Cells["V" + currentRowHss0].Formula = string.Concat("SUM(V16:V", rowHss0, ")");
+                hss1.Cells["W" + currentRowHss0].Formula = string.Concat("SUM(W16:W", rowHss0, ")");
+                hss1.Cells["X" + currentRowHss0].Formula = string.Concat("SUM(X16:X", rowHss0, ")");
+                hss1.Cells["Y" + currentRowHss0].Formula = string.Concat("SUM(Y16:Y", rowHss0, ")");
+                hss1.Cells["Z" + currentRowHss0].Formula = string.Concat("SUM(Z16:Z", rowHss0, ")");
+                hss1.Cells["AA" + currentRowHss0].Formula = string.Concat("SUM(AA16:AA", rowHss0, ")");
 
                 // VAT is a fixed 10% of each total. The grand total row adds the total and VAT
                 // rows. For example, a total of 1,000,000 gives VAT 100,000 and a grand total of
