@@ -58,8 +58,9 @@ namespace IXROLIX.ChamCong
         private static List<ChamCongBangTin> DanhSachChamCong(string chamCongId, string ngay)
         {
             List<ChamCongBangTin> list = new List<ChamCongBangTin>();
+            IXROLIX.cs.Pr pr = new cs.Pr();
             pr.ChiTietCongParameter("6", "", "", "", chamCongId, "", ngay, "", "", "");
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringChamCong, "Cc_chitietcong", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow r in ds.Tables[0].Rows)
