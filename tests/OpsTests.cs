@@ -136,6 +136,7 @@ public class OpsTests
 
         var slip = await Ops(s, "RePhieuCan", new { ajaxGet = new { get = mawb } });
         Assert.Equal(("3", "DXB", flt), (slip.GetProperty("PLT").GetString(), slip.GetProperty("DEST").GetString(), slip.GetProperty("FLTNO").GetString()));
+        Assert.Equal(JsonValueKind.Null, (await Ops(s, "RePhieuCan", new { ajaxGet = new { get = "160-" + U() } })).GetProperty("MAWB").ValueKind);
     }
 
     [Fact]
@@ -199,6 +200,9 @@ public class OpsTests
         Assert.DoesNotContain("HZ" + n, page);
         Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx?MAWB=160-" + n));
         Assert.DoesNotContain("HA" + n, await s.Get("ConsolManifest.aspx"));
+        var dashed = "162-" + n;
+        await Booked(dashed, "FA", Line(dashed, "HD" + n, "FA"));
+        Assert.Contains(dashed + "\tHD" + n, await s.Get("ConsolManifest.aspx?MAWB=" + dashed));
     }
 
     [Fact]

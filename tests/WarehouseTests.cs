@@ -30,6 +30,7 @@ public class WarehouseTests
         var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcelBook.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcelBook.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         Assert.Equal("ok", D(await site.Call("InputExcelBook.aspx/inputBookings",
             $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"H1","fltNo":"VN1","estPcs":"3","fwd":"DHL","intemdhl":"1"},{"mawb":"{{{mawb}}}","hawb":"H2","estPcs":"2"}]}}""")).GetString());
         await site.Call("InputExcelBook.aspx/updateBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"H2","estPcs":"5","remark":"sửa"}]}}""");
@@ -54,6 +55,7 @@ public class WarehouseTests
         var mawb = Mawb();
         var hawb = "V" + U();
         await site.Get("InputExcelBookVsip.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcelBookVsip.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         await site.Call("InputExcelBookVsip.aspx/inputBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"{{{hawb}}}","estpcs":"3","nhamay":"NM1","intemdhl":"1"}]}}""");
         await site.Call("InputExcelBookVsip.aspx/inputBookings", $$$"""{"dataInputBooks":{"items":[{"mawb":"{{{mawb}}}","hawb":"{{{hawb}}}","estpcs":"4","nhamay":"NM2","intemdhl":"0"}]}}""");
 
@@ -75,6 +77,7 @@ public class WarehouseTests
         var site = await LoggedInAdmin();
         var mawb = Mawb();
         await site.Get("InputExcel.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcel.aspx?MAWB=" + Mawb());   // another user opens another MAWB
         Assert.Equal("Complete", D(await site.Call("InputExcel.aspx/inputDraberex",
             $$$"""{"dataInputDraberex":{"items":[{"model_no":"M1","cipl":"C1","pallet":"P1","mawb":"{{{mawb}}}","hawb":"H1","flight_no":"VN1"}]}}""")).GetString());
         var items = D(await site.Call("InputExcel.aspx/returnPantoswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items");
@@ -84,6 +87,7 @@ public class WarehouseTests
         Assert.Empty(D(await site.Call("InputExcel.aspx/returnPantoswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items").EnumerateArray());
 
         await site.Get("InputExcel2.aspx?MAWB=" + mawb);
+        await (await LoggedInAdmin()).Get("InputExcel2.aspx?MAWB=" + Mawb());
         await site.Call("InputExcel2.aspx/inputKwes", $$$"""{"dataInputKwes":{"items":[{"shipper":"S1","cnee":"C1","pallet":"P1","ctn":"7","mawb":"{{{mawb}}}","hawb":"H1"}]}}""");
         items = D(await site.Call("InputExcel2.aspx/returnKweswMawb", """{"ajaxGet":{"get":""}}"""))[0].GetProperty("items");
         Assert.Equal(("S1", "C1", "7"), (items[0].GetProperty("shipper").GetString(), items[0].GetProperty("cnee").GetString(), items[0].GetProperty("ctn").GetString()));
