@@ -133,7 +133,7 @@ namespace IXROLIX.ThanhToan
                 int OTLimit_LCL = 4;
                 int OTLimit_GCR = 12;
 
-                var containerTypes = new List<string>() { "GCR", "FLC", "LCL" };
+                var containerTypes = new List<string>() { "GCR", "FCL", "LCL" };
 
                 foreach (var item in l_LOGISTICS_MAPLE)
                 {
@@ -217,7 +217,7 @@ namespace IXROLIX.ThanhToan
                             }
                         }
                     }
-                    ws.Cells["P" + index.ToString()].Value = Cell_Q;
+                    ws.Cells["Q" + index.ToString()].Value = Cell_Q;
 
                     if (item.Service.Length > 2 && containerTypes.Any(x => x == item.Service.Substring(0, 3)))
                     {
@@ -235,10 +235,11 @@ namespace IXROLIX.ThanhToan
 
                     TimeSpan? dt = item.NgayGioGiaoHang - item.NgayGioDenNhaMay;
                     Cell_T_1 = dt;
+                    Cell_U = 0;
                     if (Cell_T_1 != null)
                     {
                         Cell_T = (TimeSpan)Cell_T_1;
-                        Cell_U = AlwayRoundUp((decimal)Cell_T.Hours);
+                        Cell_U = AlwayRoundUp((decimal)Cell_T.TotalHours);
                     }
 
                     if (item.MethodOfTrans == "AIR")
@@ -400,6 +401,32 @@ namespace IXROLIX.ThanhToan
                     s_SoVanDon = item.SoVanDon;
                     ws.Cells["AK" + index.ToString()].Value = item.DonViVanChuyen;
                     ws.Cells["AL" + index.ToString()].Value = item.Tuyen;
+                }
+
+                if (i_No != 0)
+                {
+                    for (int j = 1; j <= quantity_Bill; j++)
+                    {
+                        if (container.Count == ToKhai.Count || j == 1)
+                        {
+                            Cell_P = DonGia_CombineUp_HC;
+                        }
+                        else
+                        {
+                            if (container.Count > ToKhai.Count)
+                            {
+                                Cell_P = DonGia_CombineUp;
+                            }
+                            else
+                            {
+                                Cell_P = DonGia_CombineUp_GP;
+                            }
+                        }
+                        if (NgayThongQuans[j - 1] != null)
+                        {
+                            ws.Cells["P" + (index - quantity_Bill + j).ToString()].Value = Cell_P;
+                        }
+                    }
                 }
 
                 ws.Cells["T14:T" + index.ToString()].Calculate();
