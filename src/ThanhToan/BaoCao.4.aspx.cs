@@ -38,6 +38,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException webex)
             {
+                throw;
             }
 
             // The downloaded bytes are edited in memory, so the template stored on the server
@@ -79,9 +80,9 @@ namespace IXROLIX.ThanhToan
                     excelWorksheet.Cells["S" + rowvalue].Value = l.NgayGioDongHangXong;
                     row++;
                 }
-                // This applies the date-time format to columns E and F, from row 14 down to the
+                // This applies the date-time format to columns R and S, from row 14 down to the
                 // last data row.
-                excelWorksheet.Cells["E14:F" + rowvalue].Style.Numberformat.Format = "dd/MM/yyyy hh:mm";
+                excelWorksheet.Cells["R14:S" + rowvalue].Style.Numberformat.Format = "dd/MM/yyyy hh:mm";
                 // Dong tien
                 excelWorksheet.Cells["A" + (row + 1).ToString()].Value = "Cộng tiền hàng (Total amount)";
                 // The three total lines always sit at row+1 to row+3, where row is one past the
@@ -198,6 +199,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException webex)
             {
+                throw;
             }
 
             using (OfficeOpenXml.ExcelPackage excelPackage = new OfficeOpenXml.ExcelPackage(new MemoryStream(templatefile)))
@@ -329,6 +331,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException webex)
             {
+                throw;
             }
 
             using (OfficeOpenXml.ExcelPackage excelPackage = new OfficeOpenXml.ExcelPackage(new MemoryStream(templatefile)))
@@ -460,6 +463,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException webex)
             {
+                throw;
             }
 
             using (OfficeOpenXml.ExcelPackage excelPackage = new OfficeOpenXml.ExcelPackage(new MemoryStream(templatefile)))
