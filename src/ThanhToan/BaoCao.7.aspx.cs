@@ -27,6 +27,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
             using (ExcelPackage package = new ExcelPackage(new System.IO.MemoryStream(objData)))
             {
@@ -127,7 +128,7 @@ namespace IXROLIX.ThanhToan
                 {
                     // The server's status text replaces the WebException so the caller sees the
                     // FTP reply message.
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -148,6 +149,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
             // The package reads the downloaded template bytes and saves into that same memory
             // stream, which is what gets returned.
@@ -216,13 +218,13 @@ namespace IXROLIX.ThanhToan
                     else
                     {
                         SoToKhai++;
-                        // Each further declaration for the same HAWB is appended after a carriage
-                        // return, so one cell lists all of them; wrap text on S..W makes them show
+                        // Each further declaration for the same HAWB is appended after a line
+                        // feed, so one cell lists all of them; wrap text on S..W makes them show
                         // as separate lines.
-                        ToKhai = ToKhai + '\r' + air_carg.SoToKhai + "/" + air_carg.LoaiHinhToKhai;
-                        Luong = Luong + '\r' + air_carg.LuongToKhai;
-                        NgayThongQuan = NgayThongQuan + '\r' + air_carg.NgayThongQuan;
-                        GioThongQuan = GioThongQuan + '\r' + air_carg.GioThongQuan;
+                        ToKhai = ToKhai + '\n' + air_carg.SoToKhai + "/" + air_carg.LoaiHinhToKhai;
+                        Luong = Luong + '\n' + air_carg.LuongToKhai;
+                        NgayThongQuan = NgayThongQuan + '\n' + air_carg.NgayThongQuan;
+                        GioThongQuan = GioThongQuan + '\n' + air_carg.GioThongQuan;
                         HAWB = air_carg.HAWB;
                     }
                     // These columns are written for every record, so when several records share a
@@ -241,12 +243,12 @@ namespace IXROLIX.ThanhToan
                     // Sunday and 7 for Saturday); otherwise SUMPRODUCT picks the BF2:BF5 rate
                     // whose BD..BE bounds contain the time in K.
                     worksheet.Cells["AT" + rowIndex.ToString()].Formula = "IF(OR(COUNTIF($BC$9:$BE$14,J" + rowIndex.ToString() + ")=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=7),30%,SUMPRODUCT(($BD$2:$BD$5<=K" + rowIndex.ToString() + ")*($BE$2:$BE$5>=K" + rowIndex.ToString() + ")*($BF$2:$BF$5))" + ")"; //BU HANG
-                    // Same day test as AT, on J, giving 0.5; on other days 0.3 applies only when K
-                    // exceeds the plain number 1630, so the result depends on how K is stored.
-                    worksheet.Cells["AW" + rowIndex.ToString()].Formula = "IF(OR(COUNTIF($BC$9:$BE$14,J" + rowIndex.ToString() + ")=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=7),0.5,IF(K" + rowIndex.ToString() + ">1630,0.3,0))"; //BU DOI
-                    // Same rule as AW, but tested on the clearance date in V and the clearance
-                    // value in U.
-                    worksheet.Cells["AX" + rowIndex.ToString()].Formula = "IF(OR(COUNTIF($BC$9:$BE$14,V" + rowIndex.ToString() + ")=1,WEEKDAY(V" + rowIndex.ToString() + ",1)=1,WEEKDAY(V" + rowIndex.ToString() + ",1)=7),0.5,IF(U" + rowIndex.ToString() + ">1630,0.3,0))"; //BU THONG QUAN
+                    // Same day test as AT, on J, giving 0.5; on other days 0.3 applies only when the
+                    // time of day in K is after 16:30.
+                    worksheet.Cells["AW" + rowIndex.ToString()].Formula = "IF(OR(COUNTIF($BC$9:$BE$14,J" + rowIndex.ToString() + ")=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=1,WEEKDAY(J" + rowIndex.ToString() + ",1)=7),0.5,IF(MOD(K" + rowIndex.ToString() + ",1)>TIME(16,30,0),0.3,0))"; //BU DOI
+                    // Same rule as AW, but tested on the clearance date in W and the clearance
+                    // time in V.
+                    worksheet.Cells["AX" + rowIndex.ToString()].Formula = "IF(OR(COUNTIF($BC$9:$BE$14,W" + rowIndex.ToString() + ")=1,WEEKDAY(W" + rowIndex.ToString() + ",1)=1,WEEKDAY(W" + rowIndex.ToString() + ",1)=7),0.5,IF(MOD(V" + rowIndex.ToString() + ",1)>TIME(16,30,0),0.3,0))"; //BU THONG QUAN
                     worksheet.Cells["BF" + rowIndex.ToString()].Formula = "AJ" + rowIndex.ToString(); //GW
                     // Charge is each count in AY..BD multiplied by the matching rate held in row
                     // 14 of that column.
@@ -296,10 +298,10 @@ namespace IXROLIX.ThanhToan
                     else
                     {
                         SoToKhai++;
-                        ToKhai = ToKhai + '\r' + air_ToKh.SoToKhai + "/" + air_ToKh.LoaiHinhToKhai;
-                        Luong = Luong + '\r' + air_ToKh.LuongToKhai;
-                        NgayThongQuan = NgayThongQuan + '\r' + air_ToKh.NgayThongQuan;
-                        GioThongQuan = GioThongQuan + '\r' + air_ToKh.GioThongQuan;
+                        ToKhai = ToKhai + '\n' + air_ToKh.SoToKhai + "/" + air_ToKh.LoaiHinhToKhai;
+                        Luong = Luong + '\n' + air_ToKh.LuongToKhai;
+                        NgayThongQuan = NgayThongQuan + '\n' + air_ToKh.NgayThongQuan;
+                        GioThongQuan = GioThongQuan + '\n' + air_ToKh.GioThongQuan;
                         HAWB = air_ToKh.SoHoaDon;
                     }
 
@@ -344,10 +346,10 @@ namespace IXROLIX.ThanhToan
                 worksheet.Cells["AS17:AS" + rowIndex.ToString()].Calculate();
                 worksheet.Cells["AS17:AS" + rowIndex.ToString()].Style.Numberformat.Format = "HH:mm";
                 worksheet.Cells["AT17:AT" + rowIndex.ToString()].Calculate();
-                worksheet.Cells["AT17:AT" + rowIndex.ToString()].Style.Numberformat.Format = "#,##0";
+                worksheet.Cells["AT17:AT" + rowIndex.ToString()].Style.Numberformat.Format = "0%";
                 worksheet.Cells["AW17:AW" + rowIndex.ToString()].Calculate();
                 worksheet.Cells["AX17:AX" + rowIndex.ToString()].Calculate();
-                worksheet.Cells["AW17:AX" + rowIndex.ToString()].Style.Numberformat.Format = "#,##0";
+                worksheet.Cells["AW17:AX" + rowIndex.ToString()].Style.Numberformat.Format = "0%";
                 worksheet.Cells["BF17:BF" + rowIndex.ToString()].Calculate();
                 worksheet.Cells["BG17:BG" + rowIndex.ToString()].Calculate();
                 worksheet.Cells["BH17:BH" + rowIndex.ToString()].Calculate();
@@ -400,7 +402,7 @@ namespace IXROLIX.ThanhToan
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
