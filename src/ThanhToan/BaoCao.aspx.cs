@@ -50,11 +50,12 @@ namespace IXROLIX.ThanhToan
 
             // This fills pr.pname and pr.pvalue, which the next call reads, so it must run first.
             // The customer key get3 goes to the procedure and also drives the switch below.
+            Pr pr = new Pr();
             pr.THANHTOAN_BAOCAO_CUSTOMER(ajaxGet4.get3, ajaxGet4.get1, ajaxGet4.get2);
 
             // Table 0 holds the service rows. For the MPL layout, table 1 may hold the public
             // holidays.
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "BANG_KE_DICH_VU_LOGISTICS", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "BANG_KE_DICH_VU_LOGISTICS", "swp", pr.pname, pr.pvalue);
 
             // If the procedure returns no tables, no file is built or uploaded, yet the method
             // still returns "OK".
@@ -270,7 +271,7 @@ namespace IXROLIX.ThanhToan
                     case "JALTALOR":
                         // These values carry state across rows. s_HAWB_CH holds the HAWB of the
                         // current group, and the other two hold the values being appended to.
-                        string s_HAWB_CH = "", s_CD = "", s_LuongToKhai = "";
+                        string s_HAWB_CH = null, s_CD = "", s_LuongToKhai = "";
 
                         // Rows are merged only when equal HAWB values are adjacent, so the
                         // procedure must return them grouped by HAWB. If the same HAWB appears
@@ -322,9 +323,9 @@ namespace IXROLIX.ThanhToan
                             else
                             {
                                 // At this point the list cannot be empty, because this branch runs
-                                // only after a matching HAWB has already created an entry. An
-                                // empty HAWB on the very first row is the exception: it equals the
-                                // initial "" and would reach here with an empty list.
+                                // only after a matching HAWB has already created an entry. The
+                                // initial null never equals a row's HAWB, so the first row always
+                                // creates an entry.
                                 s_CD = l_LOGISTICS_JALTALOR[l_LOGISTICS_JALTALOR.Count - 1].CD2;
                                 s_LuongToKhai = l_LOGISTICS_JALTALOR[l_LOGISTICS_JALTALOR.Count - 1].LuongToKhai2;
 
@@ -537,7 +538,7 @@ namespace IXROLIX.ThanhToan
                 {
                     // The FTP server's status text becomes the exception message, so the caller
                     // sees the server's reason, such as a permission or path error.
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
