@@ -42,6 +42,7 @@ namespace IXROLIX.ThanhToan
             catch (WebException e2)
             {
 
+                throw;
             }
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -180,8 +181,8 @@ namespace IXROLIX.ThanhToan
                     WorksheetIMP.Cells["L16:L" + i.ToString()].Style.Numberformat.Format = "_(* #,##0.0_);_(* (#,##0.0);_(* \"-\"??_);_(@_)";
                     WorksheetIMP.Cells["P16:R" + i.ToString()].Style.Numberformat.Format = "0";
 
-                    WorksheetIMP.Cells["AB16:AB" + rowCount1].Style.Numberformat.Format = "d hh:mm";
-                    WorksheetIMP.Cells["AC16:AC" + rowCount1].Style.Numberformat.Format = "0%";
+                    WorksheetIMP.Cells["AC16:AC" + rowCount1].Style.Numberformat.Format = "d hh:mm";
+                    WorksheetIMP.Cells["AD16:AD" + rowCount1].Style.Numberformat.Format = "0%";
 
 
 
@@ -204,13 +205,13 @@ namespace IXROLIX.ThanhToan
 
 
                     //SUM FORMULAR
-                    WorksheetIMP.Cells["V" + (i).ToString()].Formula = "SUM(T16:T" + count + ")";
-                    WorksheetIMP.Cells["W" + (i).ToString()].Formula = "SUM(U16:U" + count + ")";
-                    WorksheetIMP.Cells["X" + (i).ToString()].Formula = "SUM(V16:V" + count + ")";
-                    WorksheetIMP.Cells["Y" + (i).ToString()].Formula = "SUM(W16:W" + count + ")";
-                    WorksheetIMP.Cells["Z" + (i).ToString()].Formula = "SUM(X16:X" + count + ")";
-                    WorksheetIMP.Cells["AA" + (i).ToString()].Formula = "SUM(Y16:Y" + count + ")";
-                    WorksheetIMP.Cells["AB" + (i).ToString()].Formula = "SUM(Z16:Z" + count + ")";
+                    WorksheetIMP.Cells["V" + (i).ToString()].Formula = "SUM(V16:V" + count + ")";
+                    WorksheetIMP.Cells["W" + (i).ToString()].Formula = "SUM(W16:W" + count + ")";
+                    WorksheetIMP.Cells["X" + (i).ToString()].Formula = "SUM(X16:X" + count + ")";
+                    WorksheetIMP.Cells["Y" + (i).ToString()].Formula = "SUM(Y16:Y" + count + ")";
+                    WorksheetIMP.Cells["Z" + (i).ToString()].Formula = "SUM(Z16:Z" + count + ")";
+                    WorksheetIMP.Cells["AA" + (i).ToString()].Formula = "SUM(AA16:AA" + count + ")";
+                    WorksheetIMP.Cells["AB" + (i).ToString()].Formula = "SUM(AB16:AB" + count + ")";
 
 
 
@@ -228,13 +229,13 @@ namespace IXROLIX.ThanhToan
 
 
 
-                    WorksheetIMP.Cells["V" + (i + 2).ToString()].Formula = "V" + i.ToString() + "+U" + (i + 1).ToString();
-                    WorksheetIMP.Cells["W" + (i + 2).ToString()].Formula = "W" + i.ToString() + "+V" + (i + 1).ToString();
-                    WorksheetIMP.Cells["X" + (i + 2).ToString()].Formula = "X" + i.ToString() + "+W" + (i + 1).ToString();
-                    WorksheetIMP.Cells["Y" + (i + 2).ToString()].Formula = "Y" + i.ToString() + "+X" + (i + 1).ToString();
-                    WorksheetIMP.Cells["Z" + (i + 2).ToString()].Formula = "Z" + i.ToString() + "+Y" + (i + 1).ToString();
-                    WorksheetIMP.Cells["AA" + (i + 2).ToString()].Formula = "AA" + i.ToString() + "+Z" + (i + 1).ToString();
-                    WorksheetIMP.Cells["AB" + (i + 2).ToString()].Formula = "AB" + i.ToString() + "+AA" + (i + 1).ToString();
+                    WorksheetIMP.Cells["V" + (i + 2).ToString()].Formula = "V" + i.ToString() + "+V" + (i + 1).ToString();
+                    WorksheetIMP.Cells["W" + (i + 2).ToString()].Formula = "W" + i.ToString() + "+W" + (i + 1).ToString();
+                    WorksheetIMP.Cells["X" + (i + 2).ToString()].Formula = "X" + i.ToString() + "+X" + (i + 1).ToString();
+                    WorksheetIMP.Cells["Y" + (i + 2).ToString()].Formula = "Y" + i.ToString() + "+Y" + (i + 1).ToString();
+                    WorksheetIMP.Cells["Z" + (i + 2).ToString()].Formula = "Z" + i.ToString() + "+Z" + (i + 1).ToString();
+                    WorksheetIMP.Cells["AA" + (i + 2).ToString()].Formula = "AA" + i.ToString() + "+AA" + (i + 1).ToString();
+                    WorksheetIMP.Cells["AB" + (i + 2).ToString()].Formula = "AB" + i.ToString() + "+AB" + (i + 1).ToString();
 
 
 
