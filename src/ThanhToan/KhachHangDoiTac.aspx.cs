@@ -16,7 +16,7 @@ using IXROLIX.cs;
 
 namespace IXROLIX.ThanhToan {
     public partial class KhachHangDoiTac : System.Web.UI.Page {
-        List<String> listIdAdmin = new List<string>( new[] { "1", "8", "9", "20", "80", "83", "84", "103", "134", "186" } );
+        static List<String> listIdAdmin = new List<string>( new[] { "1", "8", "9", "20", "80", "83", "84", "103", "134", "186" } );
         protected void Page_Load( object sender, EventArgs e ) {
             String uid = (String)Session["WebUID"];
             if( !listIdAdmin.Any( x => x == uid ) )
@@ -26,6 +26,11 @@ namespace IXROLIX.ThanhToan {
         static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
         static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
         static DataSet ds = new DataSet();
+
+        private static bool CoQuyen() {
+            String uid = (String)HttpContext.Current.Session["WebUID"];
+            return listIdAdmin.Any( x => x == uid );
+        }
 
         public class KHDT {
             public int Id { get; set; }
@@ -40,6 +45,10 @@ namespace IXROLIX.ThanhToan {
         [System.Web.Script.Services.ScriptMethod( ResponseFormat = System.Web.Script.Services.ResponseFormat.Json )]
         public static List<KHDT> ReKHDT( HamDungChung.ajaxGet ajaxGet ) {
             List<KHDT> khdt = new List<KHDT>();
+            if( !CoQuyen() ) return khdt;
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            DataSet ds;
             pr.KHDTParameter( "4", "", "", "", "", "", "" );
             ds = siud.ScripSIUD( HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_KHDT", "swp", pr.pname, pr.pvalue );
             if( ds.Tables.Count > 0 ) {
@@ -63,6 +72,10 @@ namespace IXROLIX.ThanhToan {
         [System.Web.Script.Services.ScriptMethod( ResponseFormat = System.Web.Script.Services.ResponseFormat.Json )]
         public static KHDT ReKHDTById( HamDungChung.ajaxGet ajaxGet ) {
             KHDT khdt = new KHDT();
+            if( !CoQuyen() ) return khdt;
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            DataSet ds;
             pr.KHDTParameter( "5", ajaxGet.get, "", "", "", "", "" );
             ds = siud.ScripSIUD( HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_KHDT", "swp", pr.pname, pr.pvalue );
             if( ds.Tables.Count > 0 ) {
@@ -85,6 +98,10 @@ namespace IXROLIX.ThanhToan {
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod( ResponseFormat = System.Web.Script.Services.ResponseFormat.Json )]
         public static String SaveKHDT( HamDungChung.ajaxGet6 ajaxGet6 ) { 
+            if( !CoQuyen() ) return "";
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            DataSet ds;
             String KHDM = string.Empty;
             if( ajaxGet6.get1 != "") {
                 KHDM = "2";
@@ -98,6 +115,9 @@ namespace IXROLIX.ThanhToan {
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod( ResponseFormat = System.Web.Script.Services.ResponseFormat.Json )]
         public static String DelKHDTById( HamDungChung.ajaxGet ajaxGet ) {
+            if( !CoQuyen() ) return "";
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.KHDTParameter( "3", ajaxGet.get, "", "", "", "", "" );
             siud.UpdateSIUD( HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_KHDT", "swp", pr.pname, pr.pvalue );
             return "ok";
