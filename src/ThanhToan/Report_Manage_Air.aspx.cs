@@ -91,9 +91,9 @@ namespace IXROLIX.ThanhToan
                         // set has more than one table.
                         if (ds.Tables.Count > 1)
                         {
-                            // The guard is Rows.Count > 1, so this table is mapped only when it
-                            // has at least two rows. A single-row table leaves bList empty.
-                            if (ds.Tables[1].Rows.Count > 1)
+                            // The guard is Rows.Count != 0, so this table is mapped whenever it
+                            // has at least one row. An empty table leaves bList empty.
+                            if (ds.Tables[1].Rows.Count != 0)
                             {
                                 foreach (DataRow row in ds.Tables[1].Rows)
                                 {
