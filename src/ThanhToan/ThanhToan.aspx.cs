@@ -24,17 +24,27 @@ namespace IXROLIX.ThanhToan
     {
         private List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "83", "84", "103", "12", "111", "122", "94", "130", "186", "195","203","204","209" });
 
-        private static string userid = "";
-        private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static FtpWebRequest ftpRequest = null;
-        private static FtpWebResponse ftpResponse = null;
-        private static Stream ftpStream = null;
+        private static string userid { get { return PerRequest("ThanhToan.userid", () => ""); } set { HttpContext.Current.Items["ThanhToan.userid"] = value; } }
+        private static SIUD siud { get { return PerRequest("ThanhToan.siud", () => new SIUD()); } }
+        private static Pr pr { get { return PerRequest("ThanhToan.pr", () => new Pr()); } }
+        private static DataSet ds { get { return PerRequest("ThanhToan.ds", () => new DataSet()); } set { HttpContext.Current.Items["ThanhToan.ds"] = value; } }
+        private static FtpWebRequest ftpRequest { get { return PerRequest<FtpWebRequest>("ThanhToan.ftpRequest", () => null); } set { HttpContext.Current.Items["ThanhToan.ftpRequest"] = value; } }
+        private static FtpWebResponse ftpResponse { get { return PerRequest<FtpWebResponse>("ThanhToan.ftpResponse", () => null); } set { HttpContext.Current.Items["ThanhToan.ftpResponse"] = value; } }
+        private static Stream ftpStream { get { return PerRequest<Stream>("ThanhToan.ftpStream", () => null); } set { HttpContext.Current.Items["ThanhToan.ftpStream"] = value; } }
+
+        private static T PerRequest<T>(string key, Func<T> create)
+        {
+            System.Collections.IDictionary items = HttpContext.Current.Items;
+            if (!items.Contains(key))
+            {
+                items[key] = create();
+            }
+            return (T)items[key];
+        }
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
-        private static string folder = "";
+        private static string folder { get { return PerRequest("ThanhToan.folder", () => ""); } set { HttpContext.Current.Items["ThanhToan.folder"] = value; } }
         private static List<string> listIdAdminThongKe = new List<string>(new string[] { "1", "8", "9", "20", "83", "84", "111", "94" });
 
         protected void Page_Load(object sender, EventArgs e)
