@@ -55,8 +55,10 @@ namespace IXROLIX.Tool
         public static List<CTruyVan> LoadTruyVan(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<CTruyVan> model = new List<CTruyVan>();
+            cs.SIUD siud = new cs.SIUD();
+            cs.Pr pr = new cs.Pr();
             pr.TruyVanDNNParameter(ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Webtruyvandnn", "swp", pr.pname,
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Webtruyvandnn", "swp", pr.pname,
                 pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
@@ -109,8 +111,10 @@ namespace IXROLIX.Tool
         public static List<CTruyVanChiTiet> LoadTruyVanChiTiet(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<CTruyVanChiTiet> model = new List<CTruyVanChiTiet>();
+            cs.SIUD siud = new cs.SIUD();
+            cs.Pr pr = new cs.Pr();
             pr.TruyVanDNNParameter(ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Webtruyvandnn", "swp", pr.pname,
+            DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Webtruyvandnn", "swp", pr.pname,
                 pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
