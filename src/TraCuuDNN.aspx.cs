@@ -31,8 +31,10 @@ namespace IXROLIX
         {
             
             List<ReDNN> hang = new List<ReDNN>();
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
             pr.reDNNParameter("0", ajaxGet.get);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TraCuuHAWB", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TraCuuHAWB", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count>0)
             {
                 for(int i = 0; i < ds.Tables[0].Rows.Count; i++)
