@@ -29,8 +29,9 @@ namespace IXROLIX.TraCuuLuong
         public static NhanVienLuong TraCuu(ajaxGet5 ajaxGet5)
         {
             NhanVienLuong nhanVienLuong = new NhanVienLuong();
+            Pr pr = new Pr();
             pr.NhanVienLuongTraCuuParameter(ajaxGet5.get1, ajaxGet5.get2, ajaxGet5.get3, ajaxGet5.get4, ajaxGet5.get5);
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_nhanvien_luong_tracuu", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_nhanvien_luong_tracuu", "swp", pr.pname, pr.pvalue);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0)
