@@ -316,7 +316,7 @@ namespace IXROLIX
             SIUD timkiem = new SIUD();
             Pr p = new Pr();
             object webUid = HttpContext.Current.Session["WebUID"];
-            p.WebStatus("1", "", comde.mawb, "1", comde.status, webUid != null ? webUid.ToString() : userid);
+            p.WebStatus("1", "", comde.mawb, "1", comde.status, webUid != null ? webUid.ToString() : "");
             timkiem.UpdateSIUD(HamDungChung._connectionStringCARGO, "WebStatus", "swp", p.pname, p.pvalue);
 
             return "Đã cập nhật thành công!";
