@@ -72,6 +72,8 @@ namespace IXROLIX
         {
             List<BaoCaoHangXuat> baoCaoHangXuat = new List<BaoCaoHangXuat>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
+            SIUD siud = new SIUD();
             pr.BaoCaoHangXuat_Parameter("0", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoHangXuatASG", "swp", pr.pname, pr.pvalue);
             for (int k = 0; k < ds.Tables[0].Rows.Count; k++)
