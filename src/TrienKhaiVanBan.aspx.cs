@@ -36,6 +36,8 @@ namespace IXROLIX
         public static List<HangHangKhong> reHangHangKhong(HamDungChung.ajaxGet ajaxGet)
         {
             List<HangHangKhong> hangHangKhong = new List<HangHangKhong>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TrienKhaiVanBan("5","","","","","","","","","","","","","","");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_trienkhaivanban", "swp", pr.pname, pr.pvalue);
             if (ds != null)
@@ -57,7 +59,9 @@ namespace IXROLIX
         [WebMethod]
         public static List<VanBan> reVanBan(HamDungChung.ajaxGet ajaxGet)
         {
-            _iu = "0";
+            string _iu = "0";
+            Pr pr = new Pr();
+            DataSet ds;
             if (ajaxGet.get != "") _iu = "4";
             List<VanBan> vanBan = new List<VanBan>();
             pr.TrienKhaiVanBan(_iu, ajaxGet.get,"","","", "", "", "", "", "", "", "", "", "", "");
@@ -95,8 +99,10 @@ namespace IXROLIX
         [WebMethod]
         public static string IUVanBan(VanBan vanBan)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
-            _iu = "1";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            string _iu = "1";
+            Pr pr = new Pr();
+            DataSet ds;
             if (vanBan.Id != "0" && vanBan.Id != "") _iu = "2";
             if (vanBan.NoiDung != "" && vanBan.NoiDungChiTiet != "")
             {
@@ -110,7 +116,9 @@ namespace IXROLIX
         [WebMethod]
         public static string DeleteVanBan(HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            DataSet ds;
             if (ajaxGet.get != "")
             {
                 pr.TrienKhaiVanBan("3", ajaxGet.get,"", "", "", "","", "","", "", "", "", "", userid, "");
@@ -153,7 +161,7 @@ namespace IXROLIX
             System.Net.WebClient request = new System.Net.WebClient();
             string source = "";
             byte[] bytedata = null;
-            folder = ajaxGet.get.Trim();
+            string folder = ajaxGet.get.Trim();
             if (!IsWithinFtpFolder(folder)) return fileinfo;
             string[] Filelst = directoryList(folder);
             request.Credentials = new NetworkCredential(user, pass);
@@ -187,6 +195,8 @@ namespace IXROLIX
             string file = ajaxGet2.get2;
 
             string result = "";
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
             string source = ftp +  ten + "/" + file;
 
             try
@@ -214,6 +224,9 @@ namespace IXROLIX
 
         public static string[] directoryList(string directory)
         {
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
+            Stream ftpStream = null;
             try
             {
                 ftpRequest = (FtpWebRequest)FtpWebRequest.Create(ftp + "/" + directory);
