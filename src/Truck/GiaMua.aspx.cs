@@ -17,7 +17,7 @@ namespace IXROLIX.Truck
 {
     public partial class GiaMua : System.Web.UI.Page
     {
-        List<string> listtruckGiaMuaBan = new List<string> { "1", "8", "20", "94" };
+        static List<string> listtruckGiaMuaBan = new List<string> { "1", "8", "20", "94" };
         private static string userid = "";
         private static cs.SIUD siud = new cs.SIUD();
         private static cs.Pr pr = new cs.Pr();
@@ -32,6 +32,12 @@ namespace IXROLIX.Truck
             {
                 Response.Redirect("../Default.aspx");
             }
+        }
+
+        private static string KiemTraQuyen()
+        {
+            string uid = HttpContext.Current.Session["WebUID"] as string;
+            return listtruckGiaMuaBan.Contains(uid) ? uid : null;
         }
 
         public class CGiaMua
@@ -73,6 +79,7 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<CGiaMua> LoadGiaMua(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if (KiemTraQuyen() == null) return new List<CGiaMua>();
             string idgiamua = ajaxGet.get;
             string sua = "0";
             if (ajaxGet.get != "")
@@ -80,8 +87,9 @@ namespace IXROLIX.Truck
                 sua = "4";
             }
             List<CGiaMua> model = new List<CGiaMua>();
+            cs.Pr pr = new cs.Pr();
             pr.TruckGiaMuaParameter(sua, idgiamua, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_GiaMua", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_GiaMua", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -129,7 +137,9 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string ThemGiaMua(List<CGiaMua> dataInput)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = KiemTraQuyen();
+            if (userid == null) return "";
+            cs.Pr pr = new cs.Pr();
             if (dataInput.Count > 0)
             {
                 foreach (var result in dataInput)
@@ -145,7 +155,9 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string SuaGiaMua(List<CGiaMua> dataInput)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = KiemTraQuyen();
+            if (userid == null) return "";
+            cs.Pr pr = new cs.Pr();
             pr.TruckGiaMuaParameter("2", dataInput[0].Id, dataInput[0].Tuyen, dataInput[0].Sub, dataInput[0].Mode, dataInput[0].ServiceType, dataInput[0].Origin, dataInput[0].OriginCity, dataInput[0].Destination, dataInput[0].DestinationCity, dataInput[0].ServiceGroup, dataInput[0].EquipmentType, dataInput[0].LeadTime, dataInput[0].TheTich, dataInput[0].TaiTrong, dataInput[0].KichThuoc_Dai, dataInput[0].KichThuoc_Rong, dataInput[0].KichThuoc_Cao, dataInput[0].MaNhaCungCap, dataInput[0].TruckingCost, dataInput[0].FreeDetention, dataInput[0].DetentionCost, dataInput[0].MaximumDentionCost, dataInput[0].HandlingCost, dataInput[0].CustomsSuperviseCost, dataInput[0].CustomsSuperviseCost_RedCD, dataInput[0].LoadingUnloadingCost, dataInput[0].Remark, userid);
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_GiaMua", "swp", pr.pname, pr.pvalue);
             return "ok";
@@ -155,7 +167,9 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string XoaGiaMua(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            string userid = KiemTraQuyen();
+            if (userid == null) return "";
+            cs.Pr pr = new cs.Pr();
             pr.TruckGiaMuaParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", userid);
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_GiaMua", "swp", pr.pname, pr.pvalue);
             return "ok";
