@@ -49,8 +49,9 @@ namespace IXROLIX.Truck
             {
                 sua = "4";
             }
+            cs.Pr pr = new cs.Pr();
             pr.TruckKhachHangParameter(sua, ajaxGet.get,"","","","","","");
-            ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_KhachHang", "swp", pr.pname, pr.pvalue);
+            System.Data.DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_KhachHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -77,7 +78,12 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string ThemSuaKhachHang(CKhachHang cKhachHang)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "";
+            }
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             string them = "1";
             if (cKhachHang.Id != "" && cKhachHang.Id != "0")
             {
@@ -91,7 +97,12 @@ namespace IXROLIX.Truck
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string XoaKhachHang(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1")
+            {
+                return "";
+            }
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            cs.Pr pr = new cs.Pr();
             pr.TruckKhachHangParameter("3", ajaxGet.get, "", "", "", "", "", userid);
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_Truck_KhachHang", "swp", pr.pname, pr.pvalue);
             return "";
