@@ -21,7 +21,7 @@ namespace IXROLIX.Truck
 {
     public class TraCuu : System.Web.UI.Page
     {
-        List<string> listtruck = new List<string>(new string[] {
+        static List<string> listtruck = new List<string>(new string[] {
             "1","8","20","94"
         });
         protected void Page_Load(object sender, EventArgs e)
@@ -41,6 +41,8 @@ namespace IXROLIX.Truck
         public static List<string> LoadOriginCity(ajaxGet ajaxGet)
         {
             List<string> lst = new List<string>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckTuyenParameter("5", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -57,6 +59,8 @@ namespace IXROLIX.Truck
         public static List<string> LoadOrigin(ajaxGet ajaxGet)
         {
             List<string> lst = new List<string>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckTuyenParameter("6", "", "", "", ajaxGet.get, "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -73,6 +77,8 @@ namespace IXROLIX.Truck
         public static List<string> LoadDestinationCity(ajaxGet2 ajaxGet2)
         {
             List<string> lst = new List<string>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckTuyenParameter("7", "", "", ajaxGet2.get2, ajaxGet2.get1, "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -89,6 +95,8 @@ namespace IXROLIX.Truck
         public static List<string> LoadDestination(ajaxGet3 ajaxGet3)
         {
             List<string> lst = new List<string>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckTuyenParameter("8", "", "", ajaxGet3.get2, ajaxGet3.get1, "", ajaxGet3.get3, "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -109,6 +117,8 @@ namespace IXROLIX.Truck
             List<string> TaiTrong = new List<string>();
             List<string> TheTich = new List<string>();
             List<string> DonViVanTai = new List<string>();
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckGiaMuaParameter("5", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_GiaMua", "swp", pr.pname, pr.pvalue);
             if (ds != null)
@@ -153,7 +163,13 @@ namespace IXROLIX.Truck
         public static IEnumerable<TraCuuResult> LoadTraCuu(TraCuuParamter TraCuuParamter)
         {
             List<TraCuuResult> list = new List<TraCuuResult>();
+            if (HttpContext.Current.Session == null || !listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"]))
+            {
+                return list;
+            }
             string gTuyen = "";
+            Pr pr = new Pr();
+            DataSet ds;
             pr.TruckTuyenParameter("9", "", "", TraCuuParamter.Origin, TraCuuParamter.OriginCity, TraCuuParamter.Destination, TraCuuParamter.DestinationCity, "", "");
             DataSet ds1 = new DataSet();
             ds1 = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
