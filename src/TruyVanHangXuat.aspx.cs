@@ -108,7 +108,8 @@ namespace IXROLIX
             string somawb = ASPxtxtSoMaWB.Text;
             ASPxGridViewTVHX.DataSource = SqlDataSourceTVHX;
             ASPxGridViewTVHX.DataBind();
-            SqlConnection cnn = new SqlConnection(strConnString);
+            using (SqlConnection cnn = new SqlConnection(strConnString))
+            {
             SqlCommand sqlComm = new SqlCommand();
             sqlComm.Connection = cnn;
             sqlComm.CommandType = CommandType.StoredProcedure;
@@ -162,6 +163,7 @@ namespace IXROLIX
                 ASPxTextBox30.Text = reader[26].ToString();
                 ASPxTextBox31.Text = reader[27].ToString();
             }
+            }
         }
         protected void ASPxGridViewTVHX_CustomCallback(object sender, DevExpress.Web.ASPxGridViewCustomCallbackEventArgs e)
         {
@@ -171,8 +173,9 @@ namespace IXROLIX
         public static string reFileExcel(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<TaifileExcel> taifileExceList = new List<TaifileExcel>() { };
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             pr.MAWBParameter("0", ajaxGet.get);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebCTTruyVanHangXuat_TaiFile",
+            DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebCTTruyVanHangXuat_TaiFile",
                           "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0)
             {
@@ -224,7 +227,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -241,7 +244,7 @@ namespace IXROLIX
             {
                 bytes = web.DownloadData(urlTEMP);
             }
-            catch (WebException) { }
+            catch (WebException) { throw; }
             using (ExcelPackage pck = new ExcelPackage(new MemoryStream(bytes)))
             {
                 pck.Workbook.Properties.Author = "ReportWriter";
