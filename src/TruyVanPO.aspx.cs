@@ -31,8 +31,9 @@ namespace IXROLIX
         public static List<TruyVanPo> LoadTruyVan(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<TruyVanPo> list = new List<TruyVanPo>();
+            Pr pr = new Pr();
             pr.TruyVanPOParameter(ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_truyvanpo", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_truyvanpo", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
