@@ -27,6 +27,7 @@ namespace IXROLIX
             string aw = ""; 
             try
             {
+                Pr pr = new Pr();
                 pr.UpdateFWDParameter("0", ajaxGet2.get1, ajaxGet2.get2);
                 siud.UpdateSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_UpdateFWD", "swp", pr.pname, pr.pvalue);
                 aw = "ok";
