@@ -25,7 +25,8 @@ namespace IXROLIX
                 Response.Redirect("/default.aspx");
             }
 
-            SqlConnection myConn = new SqlConnection(IXROLIXConnectionString);
+            using (SqlConnection myConn = new SqlConnection(IXROLIXConnectionString))
+            {
             SqlCommand myCmd = new SqlCommand();
             SqlDataAdapter myAdapter = new SqlDataAdapter();
             myCmd.Connection = myConn;
@@ -52,7 +53,7 @@ namespace IXROLIX
                             pre = myDataSet.Tables[0].Rows[i][0].ToString();
                             cur = myDataSet.Tables[0].Rows[i][1].ToString();
                             pal = myDataSet.Tables[0].Rows[i][2].ToString();
-                            builder1 = "<td>" + pre + "</td><td>" + cur + "</td><td>" + pal + "</td>";
+                            builder1 = "<td>" + HttpUtility.HtmlEncode(pre) + "</td><td>" + HttpUtility.HtmlEncode(cur) + "</td><td>" + HttpUtility.HtmlEncode(pal) + "</td>";
                         }
                         else
                         {
@@ -67,7 +68,7 @@ namespace IXROLIX
                                     cur = myDataSet.Tables[0].Rows[i][1].ToString();
                                     pal = myDataSet.Tables[0].Rows[i][2].ToString();
                                     builder = builder + "<tr>";
-                                    builder = builder + "<td>" + pre + "</td><td>" + cur + "</td><td>" + pal + "</td>";
+                                    builder = builder + "<td>" + HttpUtility.HtmlEncode(pre) + "</td><td>" + HttpUtility.HtmlEncode(cur) + "</td><td>" + HttpUtility.HtmlEncode(pal) + "</td>";
                                     builder = builder + "</tr>";
                                     num = num + 1;
                                 }
@@ -78,7 +79,7 @@ namespace IXROLIX
                                     cur = myDataSet.Tables[0].Rows[i][1].ToString();
                                     pal = myDataSet.Tables[0].Rows[i][2].ToString();
                                     builder = builder + "<tr>";
-                                    builder = builder + "<td>" + pre + "</td><td>" + cur + "</td><td>" + pal + "</td>";
+                                    builder = builder + "<td>" + HttpUtility.HtmlEncode(pre) + "</td><td>" + HttpUtility.HtmlEncode(cur) + "</td><td>" + HttpUtility.HtmlEncode(pal) + "</td>";
                                     builder = builder + "</tr>";                                
                                 }
                             }
@@ -88,7 +89,7 @@ namespace IXROLIX
                                 pre = myDataSet.Tables[0].Rows[i][0].ToString();
                                 cur = myDataSet.Tables[0].Rows[i][1].ToString();
                                 pal = myDataSet.Tables[0].Rows[i][2].ToString();
-                                builder1 = "<td>" + pre + "</td><td>" + cur + "</td><td>" + pal + "</td>";
+                                builder1 = "<td>" + HttpUtility.HtmlEncode(pre) + "</td><td>" + HttpUtility.HtmlEncode(cur) + "</td><td>" + HttpUtility.HtmlEncode(pal) + "</td>";
                             }
                         }
                     }
@@ -150,6 +151,7 @@ namespace IXROLIX
                         this.ASPxLabelViTri.Text = "Số kiện chưa có vị trí mới: "+ myReader1[0].ToString();
                     }
                 }
+            }
         }
 
         public static string ConvertDataTableToHTML(DataSet ds)
