@@ -31,7 +31,7 @@ namespace IXROLIX
                 for (int i = 0; i < c; i++)
                 {
                     string[] arr = hawbList[i].Substring(hawbList[i].IndexOf((i + 1) + "|") + ((i + 1) + "|").Length).Split('|');
-                    if (arr.Length == 7)
+                    if (arr.Length == 7 && arr[4].Length >= 4)
                     {
                         SIUD siud = new SIUD();
                         Pr pr = new Pr();
