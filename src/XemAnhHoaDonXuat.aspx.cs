@@ -41,9 +41,12 @@ namespace IXROLIX
         public static List<XemAnh_Data> reData(ajaxGet ajaxGet)
         {
             List<XemAnh_Data> datas = new List<XemAnh_Data>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1")
+                return datas;
 
+            Pr pr = new Pr();
             pr.XemAnhHoaDonParameter("0", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "APP_S_QuanLyHangXuat_IMG", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "APP_S_QuanLyHangXuat_IMG", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -86,7 +89,9 @@ namespace IXROLIX
             string fileurl = "";
 
             byte[] myByte = null;
-            folder = ajaxGet.get.Trim();
+            string folder = ajaxGet.get.Trim();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1")
+                return ListFiles;
             string[] fileName = directoryList(folder);
 
             wc.Credentials = new NetworkCredential(user, pass);
@@ -126,7 +131,7 @@ namespace IXROLIX
             try
             {
                 // Get the object used to communicate with the server.
-                ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);
+                FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);
                 ftpRequest.Credentials = new NetworkCredential(user, pass);
 
                 ftpRequest.UseBinary = true;
@@ -135,9 +140,9 @@ namespace IXROLIX
 
                 ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
 
-                ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
+                FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
 
-                ftpStream = ftpResponse.GetResponseStream();
+                Stream ftpStream = ftpResponse.GetResponseStream();
                 StreamReader ftpReader = new StreamReader(ftpStream);
                 string directoryRaw = null;
 
