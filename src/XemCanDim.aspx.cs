@@ -81,6 +81,7 @@ namespace IXROLIX
 
             DataSet ds = new DataSet();
 
+            Pr pr = new Pr();
             pr.CanDIM("0", ajaxGet2.get1, "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -110,6 +111,7 @@ namespace IXROLIX
             List<dim> dims = new List<dim>();
             List<listHawb> listHawbs = new List<listHawb>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.CanDIM("1", "", ajaxGet2.get2);
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -148,6 +150,7 @@ namespace IXROLIX
 
 
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.CanDIM("2", ajaxGet2.get1, ajaxGet2.get2);
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
 
@@ -182,6 +185,7 @@ namespace IXROLIX
             kienSo kienSo = new kienSo();
             List<dim> dims = new List<dim>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.CanDIM("10", ajaxGet2.get1, ajaxGet2.get2);
             ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
 
@@ -210,6 +214,7 @@ namespace IXROLIX
             List<listCanDimExcel> listCanDimExcels = new List<listCanDimExcel>();
             DataSet ds = new DataSet();
 
+            Pr pr = new Pr();
             pr.XemDimExcelParameter("", ajaxGet2.get1, "");
             ds = siud.ScripSIUD("CARGOConnectionString", "Xem_s_candim_excel", "swp", pr.pname, pr.pvalue);
 
@@ -235,7 +240,7 @@ namespace IXROLIX
                 try
                 {
                     //tạo kết nối
-                    FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "BAOCAO/" + filename + ".xlsx");
+                    FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "BAOCAO/" + Path.GetFileName(filename) + ".xlsx");
                     //method
                     ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
                     //thông tin đăng nhập
@@ -286,6 +291,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
 
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(myByte)))
