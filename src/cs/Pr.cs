@@ -259,8 +259,12 @@ namespace IXROLIX.cs
             pvalue.Add(id);
             pname.Add("@email");
             pname.Add("@type");
+            pname.Add("@group_");
+            pname.Add("@active");
             pvalue.Add(email);
             pvalue.Add(type);
+            pvalue.Add(group_);
+            pvalue.Add(active);
         }
         /// <summary>
         /// Method to tranfer paramaters from Data Record to "pname", "pvalue" lists using in Document Control System - DGREmailLog
