@@ -103,6 +103,7 @@ namespace IXROLIX.cs
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
+                errorMessages.Clear();
                 for (int i = 0; i < ex.Errors.Count; i++)
                 {
                     errorMessages.Append("Index #" + i + "\n" +
@@ -112,6 +113,7 @@ namespace IXROLIX.cs
                         "Procedure: " + ex.Errors[i].Procedure + "\n");
                 }
                 Console.WriteLine(errorMessages.ToString());
+                throw;
             }
             finally
             {
@@ -215,6 +217,7 @@ namespace IXROLIX.cs
             }
             catch (System.Data.SqlClient.SqlException)
             {
+                throw;
             }
             finally
             {
