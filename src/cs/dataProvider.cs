@@ -64,12 +64,11 @@ namespace IXROLIX.cs
             {
                 this.strErrorMessage = ex.Message;
                 this.intErrorNumber = ex.Number;
+                throw;
             }
             finally
             {
-                if (sqlCn.State == System.Data.ConnectionState.Open)
-                    sqlCn.Close();
-                sqlCn.Dispose();
+                DongKetNoi(sqlCn);
             }
             return tbl;
         }
