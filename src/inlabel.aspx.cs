@@ -96,7 +96,13 @@ namespace IXROLIX
         {
             // Define bitmap size according to printer's paper width and height
             int width = 600;  // Example width
-            int height = 200; // Example height
+            int height;
+            using (System.Drawing.Bitmap measureBitmap = new System.Drawing.Bitmap(1, 1))
+            using (System.Drawing.Graphics measureGraphics = System.Drawing.Graphics.FromImage(measureBitmap))
+            {
+                // Height follows the measured text plus the drawing offset above and below
+                height = (int)Math.Ceiling(measureGraphics.MeasureString(text, font).Height) + 20;
+            }
 
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height);
 
@@ -131,19 +137,20 @@ namespace IXROLIX
                 }
 
                 // Write ESC/POS commands to load bitmap image
-                byte[] bitmapCommand = new byte[] { 0x1D, 0x76, 0x30, 0x00 };
+                int widthBytes = (monochromeBitmap.Width + 7) / 8;
+                byte[] bitmapCommand = new byte[] { 0x1D, 0x76, 0x30, 0x00, (byte)(widthBytes & 0xFF), (byte)(widthBytes >> 8), (byte)(monochromeBitmap.Height & 0xFF), (byte)(monochromeBitmap.Height >> 8) };
                 ms.Write(bitmapCommand, 0, bitmapCommand.Length);
 
-                for (int y = 0; y < monochromeBitmap.Height; y += 8)
+                for (int y = 0; y < monochromeBitmap.Height; y++)
                 {
-                    for (int x = 0; x < monochromeBitmap.Width; x++)
+                    for (int x = 0; x < monochromeBitmap.Width; x += 8)
                     {
                         byte b = 0x00;
                         for (int bit = 0; bit < 8; bit++)
                         {
-                            if (y + bit < monochromeBitmap.Height)
+                            if (x + bit < monochromeBitmap.Width)
                             {
-                                if (monochromeBitmap.GetPixel(x, y + bit).R == 0) // Check for black pixels
+                                if (monochromeBitmap.GetPixel(x + bit, y).R == 0) // Check for black pixels
                                 {
                                     b |= (byte)(0x80 >> bit);
                                 }
