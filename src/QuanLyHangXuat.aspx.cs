@@ -1308,7 +1308,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
