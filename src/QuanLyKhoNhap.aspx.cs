@@ -372,7 +372,7 @@ namespace IXROLIX
 
                     response.Close();
                 }
-                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse).StatusDescription); }
+                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex); }
             }
         }
 
@@ -601,7 +601,7 @@ namespace IXROLIX
 
                     response.Close();
                 }
-                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse).StatusDescription); }
+                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex); }
             }
         }
 
