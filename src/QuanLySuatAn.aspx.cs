@@ -410,7 +410,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -643,7 +643,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
