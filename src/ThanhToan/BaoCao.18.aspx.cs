@@ -72,7 +72,7 @@ namespace IXROLIX.ThanhToan
                     // Only the FTP status text is kept, and the original exception and stack are
                     // dropped. If there is no FtpWebResponse, as with a connection failure, the
                     // cast gives null and this line throws a NullReferenceException instead.
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -265,7 +265,7 @@ namespace IXROLIX.ThanhToan
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -437,7 +437,7 @@ namespace IXROLIX.ThanhToan
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
