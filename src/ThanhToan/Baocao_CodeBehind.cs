@@ -383,7 +383,7 @@ namespace IXROLIX.ThanhToan
                     // The WebException is replaced by a plain Exception that carries the FTP
                     // server's status text. The caller sees the server message, but not the
                     // original exception type or stack.
-                    string status = (ex.Response as FtpWebResponse).StatusDescription;
+                    string status = (ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message;
                     throw new System.Exception(status);
                 }
                 
