@@ -234,6 +234,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
 
             // Excel export to file
@@ -438,6 +439,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
 
             // Excel export to file
