@@ -148,6 +148,7 @@ namespace IXROLIX.ChamCong
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(data)))
                 {
