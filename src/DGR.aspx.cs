@@ -872,6 +872,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
