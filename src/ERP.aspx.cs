@@ -196,6 +196,7 @@ namespace IXROLIX
             catch (WebException)
             {
 
+                throw;
             }
 
             XMLBASE.XmlResolver = null;
