@@ -116,6 +116,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
 
             using (var p = new ExcelPackage(new MemoryStream(newFileData)))
