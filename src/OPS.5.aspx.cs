@@ -240,6 +240,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -378,6 +379,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -459,6 +461,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -541,6 +544,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -625,6 +629,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
@@ -710,6 +715,7 @@ namespace IXROLIX
             }
             catch (WebException e)
             {
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(newFileData)))
             {
