@@ -360,6 +360,7 @@ namespace IXROLIX
             catch (WebException ewb)
             {
 
+                throw;
             }
 
             using (var package = new ExcelPackage(new MemoryStream(currentContents)))
