@@ -297,6 +297,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             using (ExcelPackage excelTemp = new ExcelPackage(new MemoryStream(result)))
             {
