@@ -1345,6 +1345,7 @@ namespace IXROLIX
             {
 
 
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(m_file)))
             {
