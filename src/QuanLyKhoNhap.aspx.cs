@@ -387,7 +387,7 @@ namespace IXROLIX
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))
             using (ExcelPackage package = new ExcelPackage(stream))
@@ -616,7 +616,7 @@ namespace IXROLIX
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG_BANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))
             using (ExcelPackage package = new ExcelPackage(stream))
