@@ -615,6 +615,7 @@ namespace IXROLIX
             catch (WebException)
             {
 
+                throw;
             }
             using (var xlPackage = new ExcelPackage(new MemoryStream(data)))
             {
@@ -771,6 +772,7 @@ namespace IXROLIX
             catch (WebException)
             {
 
+                throw;
             }
             using (var xlPackage = new ExcelPackage(new MemoryStream(data)))
             {
