@@ -430,6 +430,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
@@ -663,6 +664,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
