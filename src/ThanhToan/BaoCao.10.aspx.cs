@@ -32,7 +32,7 @@ namespace IXROLIX.ThanhToan
             {
                 newFileData = request.DownloadData(url);
             }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             // The template is opened from its downloaded bytes, so the file on the server is never
             // modified.
