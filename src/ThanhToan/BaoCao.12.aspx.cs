@@ -48,6 +48,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException ex)
             {
+                throw;
             }
             /*#END 01 ===== DOWNLOAD DATA FROM FTP PATH =====*/
 
