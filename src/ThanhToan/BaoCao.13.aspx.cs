@@ -57,7 +57,7 @@ namespace IXROLIX.ThanhToan
             webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             URL = ftp + folder + "/Bang_KN" + ".xlsx";
             try { data = webClient.DownloadData(URL); }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             using (var pck = new OfficeOpenXml.ExcelPackage(new MemoryStream(data)))
             {
