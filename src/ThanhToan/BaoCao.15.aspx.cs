@@ -34,6 +34,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             // Everything is built in memory over the downloaded template. No file is written on
