@@ -65,6 +65,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             //create excel
@@ -140,6 +141,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             //create excel
