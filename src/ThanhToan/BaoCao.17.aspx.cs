@@ -39,7 +39,7 @@ namespace IXROLIX.ThanhToan
                 data = client.DownloadData(FileNameBase);
             }
             catch (WebException)
-            { }
+            { throw; }
 
             using (var package = new OfficeOpenXml.ExcelPackage(new System.IO.MemoryStream(data)))
             {
