@@ -95,6 +95,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException ex)
             {
+                throw;
             }
 
             // If the download above failed, bytes stays null and the MemoryStream constructor
@@ -287,6 +288,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException ex)
             {
+                throw;
             }
 
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(bytes)))
