@@ -38,6 +38,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException Ex)
             {
+                throw;
             }
             using (var package = new ExcelPackage(new MemoryStream(arrayRes)))
             {
@@ -197,6 +198,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException Ex)
             {
+                throw;
             }
             using (var package = new ExcelPackage(new MemoryStream(arrayRes)))
             {
