@@ -38,6 +38,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             // The workbook is built in memory from the downloaded template bytes, and the template
@@ -135,6 +136,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(Bytes)))
@@ -268,6 +270,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(Bytes)))
@@ -384,6 +387,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(Bytes)))
