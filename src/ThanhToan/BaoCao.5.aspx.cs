@@ -168,6 +168,7 @@ namespace IXROLIX.ThanhToan
             catch (WebException)
             {
 
+                throw;
             }
             using (ExcelPackage p = new ExcelPackage(new MemoryStream(newFileData)))
             {
