@@ -82,7 +82,7 @@ namespace IXROLIX.ThanhToan
                 dataExcel = webClient.DownloadData(@filename);
             }
             catch (WebException e)
-            { }
+            { throw; }
 
             var stream = new MemoryStream(dataExcel);
             using (ExcelPackage excel = new ExcelPackage(stream))
@@ -232,7 +232,7 @@ namespace IXROLIX.ThanhToan
                 dataExcel = webClient.DownloadData(@filename);
             }
             catch (WebException e)
-            { }
+            { throw; }
 
             var stream = new MemoryStream(dataExcel);
             using (ExcelPackage excel = new ExcelPackage(stream))
@@ -351,6 +351,7 @@ namespace IXROLIX.ThanhToan
             catch (WebException e)
             {
 
+                throw;
             }
 
             var stream = new MemoryStream(dataExcel);
