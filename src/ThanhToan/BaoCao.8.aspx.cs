@@ -47,6 +47,7 @@ namespace IXROLIX.ThanhToan
             }
             catch (WebException)
             {
+                throw;
             }
 
             #endregion Download
