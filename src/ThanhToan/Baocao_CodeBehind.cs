@@ -430,7 +430,7 @@ namespace IXROLIX.ThanhToan
                 fileBytes = wr.DownloadData(url);
             }
             catch (WebException)
-            { }
+            { throw; }
 
             using (ExcelPackage p = new ExcelPackage(new MemoryStream(fileBytes)))
             {
