@@ -79,6 +79,7 @@ namespace IXROLIX.ThanhToan
             catch (WebException ex)
             {
 
+                throw;
             }
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(temp_Bytes)))
             {
@@ -206,6 +207,7 @@ namespace IXROLIX.ThanhToan
             catch (WebException ex)
             {
 
+                throw;
             }
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(temp_Bytes)))
             {
