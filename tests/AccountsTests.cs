@@ -157,6 +157,10 @@ public class AccountsTests
             Sql("NBAGET", $"SELECT CONCAT_WS(' ', MawbId, FlightNo, FliDate, Pcs, Weight) FROM Get_NBA WHERE AwbId = '{m}' ORDER BY Id"));
 
         Assert.Contains("Dữ liệu đầu vào sai định dạng", await s.Post(new() { ["txtInp"] = "| 1 | a | b |\r\n", ["btnInp"] = "x" }));
+        // A flight time of fewer than four digits is the wrong format too, and saves nothing.
+        string m2 = "739" + new Random().Next(10000000, 99999999);
+        Assert.Contains("Dữ liệu đầu vào sai định dạng", await s.Post(new() { ["txtInp"] = "+-----+\r\n| 1 | " + m2 + " | 3 | 10.5 | VN123 | 930 | 13/12/2026 | H1" + m2 + " |\r\n+-----+\r\n", ["btnInp"] = "x" }));
+        Assert.Empty(Sql("NBAGET", $"SELECT Id FROM Get_NBA WHERE AwbId = '{m2}'"));
         Assert.Contains("Không có dữ liệu", await s.Post(new() { ["txtInp"] = " ", ["btnInp"] = "x" }));
     }
 

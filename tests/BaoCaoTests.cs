@@ -70,6 +70,8 @@ public class BaoCaoTests
         Assert.Equal(new[] { "1", "A" + id, "2", "B" + id }, new[] { ws["A14"], ws["B14"], ws["A15"], ws["B15"] });
         Assert.False(ws.ContainsKey("B16"));
         Assert.Equal("1200", ws["H14"]);
+        // Each bill gets the combine-up charge in P, the last one too, and its release charge in Q.
+        Assert.Equal(new[] { "600000", "600000", "150000", "80000" }, new[] { ws["P14"], ws["P15"], ws["Q14"], ws["Q15"] });
     }
 
     [Fact]
@@ -112,6 +114,16 @@ public class BaoCaoTests
         Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"JD.FS\",\"get4\":\"jd{id}\"}}}}"));
         Assert.Equal("150", Sheet("jd" + id)["W18"]);
+
+        // JALTALOR: table 1 holds the customs declarations; a single one still gets its own row.
+        Site.Sql("CARGO", $@"UPDATE BangKeDichVuHangKhong SET KhachHang = 'JALTALOR', NgayGioBayTT = '2026-09-02 22:00',
+            NgayGioYeuCauTraHang = '2026-09-03 08:00', NgayGioXuat = '2026-09-03 09:00', NgayGioThongQuan = '2026-09-03 08:00' WHERE MAWB = 'A{id}';
+            INSERT INTO BangKeDichVuHangKhong_Mobile (KhachHang, Ngay, SoContainer, SoHoaDon, SoToKhai, LoaiHinhToKhai, LuongToKhai, NgayGioThongQuan)
+            VALUES ('JALTALOR', '2026-09-03', 'C{id}', 'D{id}', '101', 'A11', 'X', '2026-09-03 10:00')");
+        Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
+            $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"JALTALOR\",\"get4\":\"jal{id}\"}}}}"));
+        var jal = Sheet("jal" + id);
+        Assert.Equal(new[] { "A" + id, "C" + id, "101/A11" }, new[] { jal["C17"], jal["B18"], jal["T18"] });
     }
 
     [Fact]

@@ -49,6 +49,11 @@ public class BillingTests
             await site.Get(page);
             Assert.Equal("/Default.aspx", site.Location, ignoreCase: true);
         }
+        // The partners page's methods refuse that user too: nothing is listed or deleted.
+        var id = await Customer(await LoggedInAdmin());
+        Assert.Empty(D(await site.Call("ThanhToan/KhachHangDoiTac.aspx/ReKHDT", """{"ajaxGet":{"get":""}}""")).EnumerateArray());
+        await site.Call("ThanhToan/KhachHangDoiTac.aspx/DelKHDTById", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
+        Assert.Single(Site.Sql("cargo", $"SELECT Id FROM ThanhToan_KHDT WHERE Id = {id}"));
     }
 
     [Fact]

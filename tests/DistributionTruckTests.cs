@@ -16,6 +16,9 @@ public class DistributionTruckTests
         await site.LogIn(name, "pw");
         await site.Get("Truck/GiaMua.aspx");
         Assert.Equal("/Default.aspx", site.Location);
+        // Its page methods refuse that user as well: no buying price is added.
+        await site.Call("Truck/GiaMua.aspx/ThemGiaMua", $$$"""{"dataInput":[{"Tuyen":"{{{name}}}","EquipmentType":"Van","TaiTrong":"2T","MaNhaCungCap":"N1","TruckingCost":"100"}]}""");
+        Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM Truck_GiaMua WHERE Tuyen = '{name}'"));
     }
 
     [Fact]
