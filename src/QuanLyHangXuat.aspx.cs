@@ -1308,7 +1308,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -1345,6 +1345,7 @@ namespace IXROLIX
             {
 
 
+                throw;
             }
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(m_file)))
             {

@@ -372,7 +372,7 @@ namespace IXROLIX
 
                     response.Close();
                 }
-                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse).StatusDescription); }
+                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex); }
             }
         }
 
@@ -387,7 +387,7 @@ namespace IXROLIX
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))
             using (ExcelPackage package = new ExcelPackage(stream))
@@ -601,7 +601,7 @@ namespace IXROLIX
 
                     response.Close();
                 }
-                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse).StatusDescription); }
+                catch (WebException ex) { throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex); }
             }
         }
 
@@ -616,7 +616,7 @@ namespace IXROLIX
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             jsonUrl = ftp + subPatch + "/KHO_HANG_BANG.xlsx";
             try { outputFileContent = wc.DownloadData(jsonUrl); }
-            catch (WebException) { }
+            catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))
             using (ExcelPackage package = new ExcelPackage(stream))

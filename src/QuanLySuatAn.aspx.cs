@@ -410,7 +410,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -430,6 +430,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
@@ -643,7 +644,7 @@ namespace IXROLIX
                 }
                 catch (WebException ex)
                 {
-                    throw new Exception((ex.Response as FtpWebResponse).StatusDescription);
+                    throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
         }
@@ -663,6 +664,7 @@ namespace IXROLIX
             }
             catch (WebException)
             {
+                throw;
             }
             lock (baoCaoLock)
             using (ExcelPackage package = new ExcelPackage(new MemoryStream(newFileData)))
