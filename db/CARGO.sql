@@ -393,7 +393,7 @@ END$$
 
 DELIMITER ;
 
--- Files: attachments of a payment record (2.AjaxFileUploader.cs stores them on the FTP server under
+-- Files: attachments of a payment record (AjaxFileUploader.ashx.cs stores them on the FTP server under
 -- ThanhToan/<id>/ and marks the record; ThanhToan.aspx clears the mark when its last file is deleted).
 DELIMITER $$
 
