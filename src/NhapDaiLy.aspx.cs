@@ -98,7 +98,7 @@ namespace IXROLIX
                     {
                         con.Open();
                         int rows = myCommand.ExecuteNonQuery();
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                     }
                     catch (SqlException ex)
                     {
@@ -125,7 +125,7 @@ namespace IXROLIX
                     {
                         con.Open();
                         int rows = myCommand.ExecuteNonQuery();
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         Response.Redirect("~/QuanLyKHVC.aspx");
                     }
                     catch (SqlException ex)
@@ -161,7 +161,7 @@ namespace IXROLIX
                         myCommand.Parameters.Clear();
                         myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
                         int rows = myCommand.ExecuteNonQuery();
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         Response.Redirect("~/QuanLyKHVC.aspx");
                     }
                     catch (SqlException ex)

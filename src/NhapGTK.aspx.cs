@@ -244,7 +244,7 @@ namespace IXROLIX
             }
             else
             {
-                ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Lỗi: Ngày bắt đầu nhỏ hơn ngày kết thúc');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Lỗi: Ngày bắt đầu nhỏ hơn ngày kết thúc');", true);
                 txtTuNgay.Text = "";
                 txtDenNgay.Text = "";
             }
@@ -263,7 +263,7 @@ namespace IXROLIX
                     {
                         con.Open();
                         int rows = myCommand.ExecuteNonQuery();
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         txt2.Text = "";
                     }
                     catch (SqlException ex)
@@ -307,11 +307,11 @@ namespace IXROLIX
                         {
                             con.Open();
                             int rows = myCommand.ExecuteNonQuery();
-                            ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
+                            ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         }
                         catch (SqlException ex)
                         {
-                            ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Lỗi: Không cập nhật được dữ liệu');", true);
+                            ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Lỗi: Không cập nhật được dữ liệu');", true);
                             return;
 
 
@@ -342,7 +342,7 @@ namespace IXROLIX
                         {
                             con.Open();
                             int rows = myCommand.ExecuteNonQuery();
-                            ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "redirectMe", "alert('Đã Xóa Thành Công');", true);
+                            ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Xóa Thành Công');", true);
                         }
                         catch (SqlException ex)
                         {

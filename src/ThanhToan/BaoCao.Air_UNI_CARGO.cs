@@ -51,7 +51,7 @@ namespace IXROLIX.ThanhToan
                     worksheet.Cells["F" + rowIndex.ToString()].Value = air_carg.GioBayBK; //Gio DAP
                     worksheet.Cells["G" + rowIndex.ToString()].Value = air_carg.SoKien; //PC
                     worksheet.Cells["H" + rowIndex.ToString()].Value = air_carg.TotalWeight; //CN Nhập
-                    if ((decimal)air_carg.TotalWeight > air_carg.KichThuocTinhGW)
+                    if (air_carg.TotalWeight > air_carg.KichThuocTinhGW)
                     {
                         worksheet.Cells["I" + rowIndex.ToString()].Value = air_carg.TotalWeight;
                     }

@@ -208,12 +208,12 @@ namespace IXROLIX.ThanhToan
                             if (item.Type == "EXP")
                             {
                                 //PHÍ ĐÓNG HÀNG HÀNG RỜI AIR EXP (50k/1 đơn vị hàng / 1đơn vị hàng = 500kg, phí tối thiểu 120k)
-                                Cell_Q = Math.Max(AlwayRoundUp((decimal)item.TrongLuong / DonGia_CombineRoute_HaNoi) * DonGia_CombineRoute_BacNinh, DonGia_CombineRoute_Other);
+                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CombineRoute_HaNoi) * DonGia_CombineRoute_BacNinh, DonGia_CombineRoute_Other);
                             }
                             if (item.Type == "IMP")
                             {
                                 //PHÍ DADA NHẬN HÀNG AIR IMP (50k/1 đơn vị hàng / 1đơn vị hàng = 500kg, phí tối thiểu 80k)
-                                Cell_Q = Math.Max(AlwayRoundUp((decimal)item.TrongLuong / DonGia_CostRelease_External) * DonGia_CostRelease_Minimum, DonGia_CostRelease_HC);
+                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CostRelease_External) * DonGia_CostRelease_Minimum, DonGia_CostRelease_HC);
                             }
                         }
                     }

@@ -499,7 +499,7 @@ namespace IXROLIX.ThanhToan
             MemoryStream m_Create_LOGISTICS_MAPLE_BaoCaoExcelFile = Create_LOGISTICS_MAPLE_BaoCaoExcelFile(l_LOGISTICS_MAPLE, ngayLes) as MemoryStream;
 
             // The using block disposes the workbook stream once the upload has finished or failed.
-            using (Stream stream = m_Create_LOGISTICS_MAPLE_BaoCaoExcelFile as MemoryStream)
+            using (Stream stream = m_Create_LOGISTICS_MAPLE_BaoCaoExcelFile)
             {
                 MemoryStream memoryStream = stream as MemoryStream;
 

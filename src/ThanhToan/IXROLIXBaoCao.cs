@@ -34,9 +34,9 @@ namespace IXROLIX.ThanhToan
                         nhap_duan = ds.Tables[0].Rows[i]["nhap_duan"].ToString().Trim(),
                         nhap_tenhang = ds.Tables[0].Rows[i]["nhap_tenhang"].ToString().Trim(),
                         nhap_sokien = int.Parse(ds.Tables[0].Rows[i]["nhap_sokien"].ToString().Trim()),
-                        nhap_dai = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_dai"].ToString().Trim()),
-                        nhap_rong = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_rong"].ToString().Trim()),
-                        nhap_cao = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_cao"].ToString().Trim()),
+                        nhap_dai = int.Parse(ds.Tables[0].Rows[i]["nhap_dai"].ToString().Trim()),
+                        nhap_rong = int.Parse(ds.Tables[0].Rows[i]["nhap_rong"].ToString().Trim()),
+                        nhap_cao = int.Parse(ds.Tables[0].Rows[i]["nhap_cao"].ToString().Trim()),
                         nhap_bksxe = ds.Tables[0].Rows[i]["nhap_bksxe"].ToString().Trim(),
                         nhap_ghichu = ds.Tables[0].Rows[i]["nhap_ghichu"].ToString().Trim()
                     });
@@ -54,9 +54,9 @@ namespace IXROLIX.ThanhToan
                         xuat_duan = ds.Tables[1].Rows[j]["xuat_duan"].ToString().Trim(),
                         xuat_tenhang = ds.Tables[1].Rows[j]["xuat_tenhang"].ToString().Trim(),
                         xuat_sokien = int.Parse(ds.Tables[1].Rows[j]["xuat_sokien"].ToString().Trim()),
-                        xuat_dai = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_dai"].ToString().Trim()),
-                        xuat_rong = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_rong"].ToString().Trim()),
-                        xuat_cao = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_cao"].ToString().Trim()),
+                        xuat_dai = int.Parse(ds.Tables[1].Rows[j]["xuat_dai"].ToString().Trim()),
+                        xuat_rong = int.Parse(ds.Tables[1].Rows[j]["xuat_rong"].ToString().Trim()),
+                        xuat_cao = int.Parse(ds.Tables[1].Rows[j]["xuat_cao"].ToString().Trim()),
                         xuat_bksxe = ds.Tables[1].Rows[j]["xuat_bksxe"].ToString().Trim(),
                         xuat_ghichu = ds.Tables[1].Rows[j]["xuat_ghichu"].ToString().Trim()
                     });
@@ -96,9 +96,9 @@ namespace IXROLIX.ThanhToan
                         nhap_tenhang = ds.Tables[0].Rows[i]["nhap_tenhang"].ToString().Trim(),
                         nhap_mahang = ds.Tables[0].Rows[i]["nhap_mahang"].ToString().Trim(),
                         nhap_sokien = int.Parse(ds.Tables[0].Rows[i]["nhap_sokien"].ToString().Trim()),
-                        nhap_dai = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_dai"].ToString().Trim()),
-                        nhap_rong = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_rong"].ToString().Trim()),
-                        nhap_cao = (decimal)int.Parse(ds.Tables[0].Rows[i]["nhap_cao"].ToString().Trim()),
+                        nhap_dai = int.Parse(ds.Tables[0].Rows[i]["nhap_dai"].ToString().Trim()),
+                        nhap_rong = int.Parse(ds.Tables[0].Rows[i]["nhap_rong"].ToString().Trim()),
+                        nhap_cao = int.Parse(ds.Tables[0].Rows[i]["nhap_cao"].ToString().Trim()),
                         nhap_bksxe = ds.Tables[0].Rows[i]["nhap_bksxe"].ToString().Trim(),
                         nhap_ghichu = ds.Tables[0].Rows[i]["nhap_ghichu"].ToString().Trim()
                     });
@@ -117,9 +117,9 @@ namespace IXROLIX.ThanhToan
                         xuat_tenhang = ds.Tables[1].Rows[j]["xuat_tenhang"].ToString().Trim(),
                         xuat_mahang = ds.Tables[1].Rows[j]["xuat_mahang"].ToString().Trim(),
                         xuat_sokien = int.Parse(ds.Tables[1].Rows[j]["xuat_sokien"].ToString().Trim()),
-                        xuat_dai = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_dai"].ToString().Trim()),
-                        xuat_rong = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_rong"].ToString().Trim()),
-                        xuat_cao = (decimal)int.Parse(ds.Tables[1].Rows[j]["xuat_cao"].ToString().Trim()),
+                        xuat_dai = int.Parse(ds.Tables[1].Rows[j]["xuat_dai"].ToString().Trim()),
+                        xuat_rong = int.Parse(ds.Tables[1].Rows[j]["xuat_rong"].ToString().Trim()),
+                        xuat_cao = int.Parse(ds.Tables[1].Rows[j]["xuat_cao"].ToString().Trim()),
                         xuat_bksxe = ds.Tables[1].Rows[j]["xuat_bksxe"].ToString().Trim(),
                         xuat_ghichu = ds.Tables[1].Rows[j]["xuat_ghichu"].ToString().Trim()
                     });
