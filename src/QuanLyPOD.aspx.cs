@@ -651,8 +651,8 @@ namespace IXROLIX
                     jx++;
                 }
 
-                ws.Cells["K7:K" + jx.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                ws.Cells["L7:L" + jx.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                ws.Cells["K7:K" + jx.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                ws.Cells["L7:L" + jx.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
 
                 using (ExcelRange r = ws.Cells["A7:P" + jx])
                 {
@@ -813,8 +813,8 @@ namespace IXROLIX
                     jx++;
                 }
 
-                ws.Cells["C2:C" + jx.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                ws.Cells["L2:L" + jx.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                ws.Cells["C2:C" + jx.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                ws.Cells["L2:L" + jx.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
 
                 using (ExcelRange r = ws.Cells["A2:R" + jx])
                 {

@@ -146,18 +146,18 @@ namespace IXROLIX.ThanhToan
                 #endregion
 
                 // Format ngày tháng
-                worksheet.Cells["G16:G" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["G16:G" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
                 // These ranges run to index, which is one row past the data, so one blank row
                 // below the table is also styled. With an empty list only row 16 is styled. The
                 // date format only affects values stored as DateTime; strings show as they are.
-                worksheet.Cells["K16:K" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["M16:M" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["P16:P" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["Q16:Q" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["K16:K" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["M16:M" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["P16:P" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["Q16:Q" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
                 // With no AM/PM marker, Excel shows hh as 24-hour time, so 14:05 stays 14:05.
-                worksheet.Cells["L16:L" + index.ToString().ToString()].Style.Numberformat.Format = "hh:mm";
-                worksheet.Cells["N16:N" + index.ToString().ToString()].Style.Numberformat.Format = "hh:mm";
-                worksheet.Cells["O16:O" + index.ToString().ToString()].Style.Numberformat.Format = "hh:mm";
+                worksheet.Cells["L16:L" + index.ToString()].Style.Numberformat.Format = "hh:mm";
+                worksheet.Cells["N16:N" + index.ToString()].Style.Numberformat.Format = "hh:mm";
+                worksheet.Cells["O16:O" + index.ToString()].Style.Numberformat.Format = "hh:mm";
                 // Border bảng
                 using (ExcelRange rangebody = worksheet.Cells["A16:AD" + index.ToString()])
                 {
@@ -278,7 +278,7 @@ namespace IXROLIX.ThanhToan
 
                 // Format ngày tháng
                 worksheet.Cells["I16:I" + index.ToString()].Style.Numberformat.Format = "#,##0.000";
-                worksheet.Cells["J16:J" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["J16:J" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
 
                 // Border bảng
                 using (ExcelRange rangebody = worksheet.Cells["A16:Z" + index.ToString()])
@@ -398,7 +398,7 @@ namespace IXROLIX.ThanhToan
 
                 // Format ngày tháng
                 worksheet.Cells["I16:I" + index.ToString()].Style.Numberformat.Format = "#,##0.000";
-                worksheet.Cells["J16:J" + index.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["J16:J" + index.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
 
                 // Border bảng
                 using (ExcelRange rangebody = worksheet.Cells["A16:Z" + index.ToString()])

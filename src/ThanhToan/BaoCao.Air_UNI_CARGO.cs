@@ -78,7 +78,7 @@ namespace IXROLIX.ThanhToan
                     TT++;
                 }
                 worksheet.Cells["I16:I" + rowIndex.ToString()].Style.Numberformat.Format = "#,##0.000";
-                worksheet.Cells["J16:J" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["J16:J" + rowIndex.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
                 using (var range = worksheet.Cells["A16:Z" + rowIndex.ToString()])
                 {
                     range.Style.Border.Top.Style = OfficeOpenXml.Style.ExcelBorderStyle.Dashed;
@@ -318,18 +318,18 @@ namespace IXROLIX.ThanhToan
                 worksheet.Cells["V17:V" + rowIndex.ToString()].Style.WrapText = true;
                 worksheet.Cells["W17:W" + rowIndex.ToString()].Style.WrapText = true;
 
-                worksheet.Cells["F17:F" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["G17:G" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "HH:mm";
-                worksheet.Cells["H17:H" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["I17:I" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "HH:mm";
-                worksheet.Cells["J17:J" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
-                worksheet.Cells["K17:K" + rowIndex.ToString().ToString()].Style.Numberformat.Format = "HH:mm";
+                worksheet.Cells["F17:F" + rowIndex.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["G17:G" + rowIndex.ToString()].Style.Numberformat.Format = "HH:mm";
+                worksheet.Cells["H17:H" + rowIndex.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["I17:I" + rowIndex.ToString()].Style.Numberformat.Format = "HH:mm";
+                worksheet.Cells["J17:J" + rowIndex.ToString()].Style.Numberformat.Format = "dd/MM/yyyy";
+                worksheet.Cells["K17:K" + rowIndex.ToString()].Style.Numberformat.Format = "HH:mm";
                 worksheet.Cells["S17:S" + rowIndex.ToString()].Style.Numberformat.Format = "#,##0";
                 worksheet.Cells["AF17:AH" + rowIndex.ToString()].Style.Numberformat.Format = "#,##0";
                 // Totals cover rows 17 through the last data row, so they grow with the number of
                 // rows written.
-                worksheet.Cells["L14"].Formula = "SUM(L17: L" + rowIndex.ToString().ToString() + ")";
-                worksheet.Cells["M14"].Formula = "SUM(M17: M" + rowIndex.ToString().ToString() + ")";
+                worksheet.Cells["L14"].Formula = "SUM(L17: L" + rowIndex.ToString() + ")";
+                worksheet.Cells["M14"].Formula = "SUM(M17: M" + rowIndex.ToString() + ")";
                 // Calculate stores computed values in the cells so the saved file shows results
                 // even in readers that do not recalculate.
                 worksheet.Cells["L14"].Calculate();
