@@ -298,7 +298,7 @@ namespace IXROLIX
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
                 ftpRequest.KeepAlive = true;
-                ftpRequest.Method = "DELE";
+                ftpRequest.Method = WebRequestMethods.Ftp.DeleteFile;
                 FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
                 ftpResponse.Close();
                 ftpRequest = null;
@@ -354,7 +354,7 @@ namespace IXROLIX
                 ftpRequest.UseBinary = true;
                 ftpRequest.UsePassive = true;
                 ftpRequest.KeepAlive = true;
-                ftpRequest.Method = "NLST";
+                ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
                 FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
                 Stream ftpStream = ftpResponse.GetResponseStream();
                 StreamReader directoryNameReader = new StreamReader(ftpStream);

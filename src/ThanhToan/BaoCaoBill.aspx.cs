@@ -21,7 +21,7 @@ namespace IXROLIX.ThanhToan
                 try
                 {
                     FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "BAOCAO/" + filename + ".xlsx");
-                    ftpRequest.Method = "STOR";
+                    ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
                     ftpRequest.Credentials = new NetworkCredential(user, pass);
                     ftpRequest.ContentLength = stream.Length;
                     ftpRequest.UsePassive = true;

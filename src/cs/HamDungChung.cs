@@ -819,7 +819,7 @@ namespace IXROLIX.cs
             try
             {
                 FtpWebRequest request = (FtpWebRequest)WebRequest.Create(new Uri(ftp + directory));
-                request.Method = "MKD";
+                request.Method = WebRequestMethods.Ftp.MakeDirectory;
                 request.Credentials = new NetworkCredential(user, pass);
                 request.UsePassive = true;
                 request.UseBinary = true;
