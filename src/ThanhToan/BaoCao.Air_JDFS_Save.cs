@@ -7,7 +7,7 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
-        public static void SaveAirJDFSCaoExcelToFTP(string filename, List<AIR_JDFS_IMP> save_AIR_JDFS_IMPs, List<AIR_JDFS_AIRMOBILE> save_AIR_JDFS_AIRMOBILEs)
+        public static void SaveAirJDFSBaoCaoExcelToFTP(string filename, List<AIR_JDFS_IMP> save_AIR_JDFS_IMPs, List<AIR_JDFS_AIRMOBILE> save_AIR_JDFS_AIRMOBILEs)
         {
             using (Stream stream = Create_AirJDFSBaoCaoExcelFile(save_AIR_JDFS_IMPs, save_AIR_JDFS_AIRMOBILEs))
             {

@@ -15,7 +15,7 @@ namespace IXROLIX.ThanhToan
     public partial class BaoCao : System.Web.UI.Page
     {
         #region "Write excel file")
-        public static void SaveAirKNCaoExcelToFTP(string filename, List<KN> save_KN)
+        public static void SaveAirKNBaoCaoExcelToFTP(string filename, List<KN> save_KN)
         {
             using (var outputStream = Create_AirKNBaoCaoExcelFile(save_KN))
             {

@@ -1280,7 +1280,7 @@ namespace IXROLIX.ThanhToan
                     }
                 }
                 // Writes both sheets.
-                SaveAirJDFSCaoExcelToFTP(ajaxGet4.get4, aList, bList);
+                SaveAirJDFSBaoCaoExcelToFTP(ajaxGet4.get4, aList, bList);
             }
             #endregion
 
@@ -1340,7 +1340,7 @@ namespace IXROLIX.ThanhToan
                 }
 
                 // Writes the single-sheet report.
-                SaveAirKNCaoExcelToFTP(ajaxGet4.get4, aList);
+                SaveAirKNBaoCaoExcelToFTP(ajaxGet4.get4, aList);
             }
             #endregion
 
