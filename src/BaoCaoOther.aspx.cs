@@ -201,7 +201,6 @@ namespace IXROLIX
                         // The whole workbook is copied into one array and written in a single
                         // call, matching the ContentLength set above.
                         byte[] bffer = ms.ToArray();
-                        int length = bffer.Length;
                         strea.Write(bffer, 0, bffer.Length);
                         strea.Close();
                     }
@@ -406,7 +405,6 @@ namespace IXROLIX
                     using (Stream strea = request.GetRequestStream())
                     {
                         byte[] bffer = ms.ToArray();
-                        int length = bffer.Length;
                         strea.Write(bffer, 0, bffer.Length);
                         strea.Close();
                     }

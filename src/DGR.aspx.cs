@@ -631,7 +631,6 @@ namespace IXROLIX
                     using (Stream ftpStream = reqFTP8.GetRequestStream())
                     {
                         byte[] data = mss.ToArray();
-                        int TotalByteRead = data.Length;
 
                         ftpStream.Write(data, 0, data.Length);
                         ftpStream.Close();
@@ -839,7 +838,6 @@ namespace IXROLIX
                     using (Stream ftpStream = reqFTP8.GetRequestStream())
                     {
                         byte[] data = mss.ToArray();
-                        int TotalByteRead = data.Length;
 
                         ftpStream.Write(data, 0, data.Length);
                         ftpStream.Close();

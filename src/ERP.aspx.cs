@@ -412,7 +412,6 @@ namespace IXROLIX
                 using (Stream requestStream = request.GetRequestStream())
                 {
                     var iii = FORITEM_SO.ToArray();
-                    int aa = iii.Length;
                     requestStream.Write(iii, 0, iii.Length);
                     requestStream.Close();
                 }

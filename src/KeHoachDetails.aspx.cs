@@ -87,7 +87,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] rqStream = ms.ToArray();
-                        int tt = rqStream.Length;
                         requestStream.Write(rqStream, 0, rqStream.Length);
                         requestStream.Close();
                     }

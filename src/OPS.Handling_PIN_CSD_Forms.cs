@@ -200,7 +200,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }
@@ -348,7 +347,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }
@@ -430,7 +428,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }
@@ -513,7 +510,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }
@@ -598,7 +594,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }
@@ -684,7 +679,6 @@ namespace IXROLIX
                     using (Stream fs = _fileinfo.GetRequestStream())
                     {
                         byte[] dataa = data.ToArray();
-                        int File_Size = dataa.Length;
                         fs.Write(dataa, 0, dataa.Length);
                         fs.Close();
                     }

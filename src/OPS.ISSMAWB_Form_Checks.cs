@@ -328,7 +328,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         var ba = aa.ToArray();
-                        int iLength = ba.Length;
                         requestStream.Write(ba, 0, ba.Length);
                         requestStream.Close();
                     }

@@ -263,7 +263,6 @@ namespace IXROLIX
                         using (Stream requestStream = ftpWebRequest.GetRequestStream())
                         {
                             var arr = memoryStream.ToArray();
-                            int len = arr.Length;
                             requestStream.Write(arr, 0, arr.Length);
                             requestStream.Close();
                         }

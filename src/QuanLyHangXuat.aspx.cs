@@ -1298,7 +1298,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] bytes = ms.ToArray();
-                        int n = bytes.Length;
 
                         requestStream.Write(bytes, 0, bytes.Length);
                         requestStream.Close();

@@ -362,7 +362,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] chunk = memoryStream.ToArray();
-                        int contentlength = chunk.Length;
 
                         requestStream.Write(chunk, 0, chunk.Length);
                         requestStream.Close();
@@ -591,7 +590,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] chunk = memoryStream.ToArray();
-                        int contentlength = chunk.Length;
 
                         requestStream.Write(chunk, 0, chunk.Length);
                         requestStream.Close();

@@ -218,7 +218,6 @@ namespace IXROLIX
                     using (Stream requestStream = ftpClient.GetRequestStream())
                     {
                         Byte[] buffer = MStream.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }

@@ -258,7 +258,6 @@ namespace IXROLIX
                     using (Stream requestStream = ftpRequest.GetRequestStream())
                     {
                         byte[] mybyte = ms.ToArray();
-                        int myint = mybyte.Length;
                         requestStream.Write(mybyte, 0, mybyte.Length);
                         requestStream.Close();
                     }

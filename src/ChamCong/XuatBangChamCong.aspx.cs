@@ -107,7 +107,6 @@ namespace IXROLIX.ChamCong
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] fileBytes = exceldata.ToArray();
-                        int aa = fileBytes.Length;
                         requestStream.Write(fileBytes, 0, fileBytes.Length);
                         requestStream.Close();
                     }

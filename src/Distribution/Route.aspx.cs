@@ -589,7 +589,6 @@ namespace IXROLIX.Distribution
                             using (Stream requestStream = ftpRequest.GetRequestStream())
                             {
                                 byte[] buffer = m.ToArray();
-                                int bytesAvailable = buffer.Length;
                                 requestStream.Write(buffer, 0, buffer.Length);
                                 requestStream.Close();
                             }

@@ -35,7 +35,6 @@ namespace IXROLIX.ThanhToan
                     {
 
                         byte[] fileContents = userStream.ToArray();
-                        int length = fileContents.Length;
                         ftpStream.Write(fileContents, 0, fileContents.Length);
 
                         // Close the Streams

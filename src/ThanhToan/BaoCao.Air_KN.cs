@@ -33,7 +33,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = ftpRequest.GetRequestStream())
                     {
                         var byteArray = stream.ToArray();
-                        int length = byteArray.Length;
                         requestStream.Write(byteArray, 0, byteArray.Length);
                         requestStream.Close();
                     }
@@ -92,7 +91,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = ftpRequest.GetRequestStream())
                     {
                         var byteArray = stream.ToArray();
-                        int length = byteArray.Length;
                         requestStream.Write(byteArray, 0, byteArray.Length);
                         requestStream.Close();
                     }

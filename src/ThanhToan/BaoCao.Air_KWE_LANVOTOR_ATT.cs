@@ -32,7 +32,6 @@ namespace IXROLIX.ThanhToan
                     using (var requestStream = request.GetRequestStream())
                     {
                         var buffer = save_MemoryStream.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
@@ -106,7 +105,6 @@ namespace IXROLIX.ThanhToan
                     using (var requestStream = request.GetRequestStream())
                     {
                         var buffer = save_MemoryStream.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
@@ -355,7 +353,6 @@ namespace IXROLIX.ThanhToan
                     using (var requestStream = request.GetRequestStream())
                     {
                         var buffer = save_MemoryStream.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }

@@ -45,7 +45,6 @@ namespace IXROLIX.ThanhToan
                         // ToArray copies the whole buffer whatever the stream's Position is, so
                         // the stream does not need rewinding after package.Save().
                         byte[] data = memStream.ToArray();
-                        int a = data.Length;
                         s.Write(data, 0x00, data.Length);
                         s.Close();
                     }
@@ -175,7 +174,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream s = ftp_req.GetRequestStream())
                     {
                         byte[] data = memStream.ToArray();
-                        int a = data.Length;
                         s.Write(data, 0x00, data.Length);
                         s.Close();
                     }
@@ -270,7 +268,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream s = ftp_req.GetRequestStream())
                     {
                         byte[] data = memStream.ToArray();
-                        int a = data.Length;
                         s.Write(data, 0x00, data.Length);
                         s.Close();
                     }

@@ -132,7 +132,6 @@ namespace IXROLIX.ThanhToan
                         // ToArray copies the whole buffer whatever the stream position is after
                         // saving, so no rewind is needed before writing.
                         byte[] buffer = str.ToArray();
-                        int total = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }

@@ -163,7 +163,6 @@ namespace IXROLIX.ThanhToan
                         // ToArray copies the whole buffer no matter where the stream is
                         // positioned, so this matches the ContentLength set above.
                         byte[] bytes = MStream.ToArray();
-                        int length = bytes.Length;
                         stream.Write(bytes, 0, bytes.Length);
                         stream.Close();
                     }
@@ -327,7 +326,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream stream = Ftp.GetRequestStream())
                     {
                         byte[] bytes = MStream.ToArray();
-                        int length = bytes.Length;
                         stream.Write(bytes, 0, bytes.Length);
                         stream.Close();
                     }

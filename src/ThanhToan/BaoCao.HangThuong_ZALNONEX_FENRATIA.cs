@@ -53,7 +53,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = FTPRequest.GetRequestStream())
                     {
                         byte[] contents = ms.ToArray();
-                        int len = contents.Length;
 
                         // The whole workbook is sent in one Write, and its byte count matches the
                         // ContentLength set above.
@@ -253,7 +252,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = FTPRequest.GetRequestStream())
                     {
                         byte[] contents = ms.ToArray();
-                        int len = contents.Length;
 
                         requestStream.Write(contents, 0, contents.Length);
                         requestStream.Close();
@@ -426,7 +424,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = FTPRequest.GetRequestStream())
                     {
                         byte[] contents = ms.ToArray();
-                        int len = contents.Length;
 
                         requestStream.Write(contents, 0, contents.Length);
                         requestStream.Close();

@@ -163,7 +163,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream stream = ftpWebRequest.GetRequestStream())
                     {
                         var storebytes = byteStream.ToArray();
-                        int dataLength = storebytes.Length;
                         stream.Write(storebytes, 0, storebytes.Length);
                         stream.Close();
                     }
@@ -299,7 +298,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream stream = ftpWebRequest.GetRequestStream())
                     {
                         var storebytes = byteStream.ToArray();
-                        int dataLength = storebytes.Length;
                         stream.Write(storebytes, 0, storebytes.Length);
                         stream.Close();
                     }
@@ -427,7 +425,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream stream = ftpWebRequest.GetRequestStream())
                     {
                         var storebytes = byteStream.ToArray();
-                        int dataLength = storebytes.Length;
                         stream.Write(storebytes, 0, storebytes.Length);
                         stream.Close();
                     }

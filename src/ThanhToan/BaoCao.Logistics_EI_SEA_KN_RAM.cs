@@ -100,7 +100,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = s.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
@@ -239,7 +238,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = s.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
@@ -356,7 +354,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = s.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
@@ -479,7 +476,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = s.ToArray();
-                        int length = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }

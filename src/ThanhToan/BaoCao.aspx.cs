@@ -523,7 +523,6 @@ namespace IXROLIX.ThanhToan
                         // ToArray copies the whole stream regardless of its position, so the write
                         // does not depend on where the workbook writer left the stream.
                         byte[] buffer = memoryStream.ToArray();
-                        int len = buffer.Length;
                         s.Write(buffer, 0, buffer.Length);
                         s.Close();
                     }

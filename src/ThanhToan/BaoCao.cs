@@ -32,7 +32,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = ftpWebRequest.GetRequestStream())
                     {
                         byte[] buffer = stream1.ToArray();
-                        int i = buffer.Length;
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }

@@ -42,7 +42,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream strm = request.GetRequestStream())
                     {
                         byte[] bytes = outStream.ToArray();
-                        int dataLength = bytes.Length;
                         // Write Contents To The Request Stream.
                         strm.Write(bytes, 0, bytes.Length);
                         strm.Close();
