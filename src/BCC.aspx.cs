@@ -175,7 +175,6 @@ namespace IXROLIX
             }
             WebUID = HttpContext.Current.Session["WebUID"].ToString();
             string restream = "error";
-            string html = "";
             Pr pr = new Pr();
             pr.ThongKeKPIThang("0",ajaxGet3.get1,ajaxGet3.get2,ajaxGet3.get3);
             DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_KPI", "swp", pr.pname, pr.pvalue);

@@ -176,7 +176,6 @@ namespace IXROLIX
             WebClient client = new WebClient();
             XmlDocument XMLBASE = new XmlDocument();
             XmlDocument ITEMXML = new XmlDocument();
-            MemoryStream FORBASE = new MemoryStream();
             MemoryStream FORITEM_SO = new MemoryStream();
             string BASE = "";
             string BASEITEM = "";

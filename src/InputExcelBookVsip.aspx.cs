@@ -56,8 +56,6 @@ namespace IXROLIX
             cs.Pr pr = new cs.Pr();
             int insert = 1;
             int intemdhl = 0;
-            string sMessageError = "";
-            string sMessage = "";
         
             foreach (InputBookings item in dataInputBooks.items)
             {

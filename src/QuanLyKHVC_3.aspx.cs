@@ -100,8 +100,6 @@ namespace IXROLIX
         protected void ASPxGridView2_BeforePerformDataSelect(object sender, EventArgs e)
         {
             Session["CTMAWB"] = (string)(sender as ASPxGridView).GetMasterRowKeyValue();
-            string key = (string)Session["CTMAWB"];
-            string mawb = (string)Session["CTMAWB"];
         }
 
         protected void ASPxGridView2_CustomUnboundColumnData(object sender, ASPxGridViewColumnDataEventArgs e)

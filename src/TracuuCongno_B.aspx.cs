@@ -173,8 +173,6 @@ namespace IXROLIX
         protected void ASPxGridView2_BeforePerformDataSelect(object sender, EventArgs e)
         {
             Session["CTMAWB"] = (string)(sender as ASPxGridView).GetMasterRowKeyValue();
-            string Mawb = (string)Session["CTMAWB"]; 
-            string mawb1s = (string)Session["CTMAWB"];
         }
 
         protected void ASPxGridView2_CustomUnboundColumnData(object sender, ASPxGridViewColumnDataEventArgs e)

@@ -226,8 +226,6 @@ namespace IXROLIX
         protected void ASPxGridViewCTKHVC_BeforePerformDataSelect(object sender, EventArgs e)
         {
             Session["CTMAWB"] = (string)((ASPxGridView)sender).GetMasterRowKeyValue();
-            string mykq = (string)Session["CTMAWB"];
-            string y = (string)Session["CTMAWB"];
         }
 
         protected void ASPxGridViewCTKHVC_CustomUnboundColumnData(object sender, ASPxGridViewColumnDataEventArgs e)

@@ -305,7 +305,6 @@ namespace IXROLIX
                 string MAWB = "";
 
                 int row = 0;
-                string duma = "";
                 string[] listsoLuong;
                 float lngLenth, lngWidth, lngHeight;
                 double lngLenthchia, lngWidthchia, lngHeightchia;

@@ -383,7 +383,6 @@ namespace IXROLIX.ChamCong
         private static int congFullNgay = 16;
         public static void GetCongNgayDem(DateTime startDate, DateTime endDate)
         {
-            NgayDem ngayDem = new NgayDem();
             
             //bien khoang gio
             int nam = startDate.Year;
@@ -399,8 +398,6 @@ namespace IXROLIX.ChamCong
             //lam sang qua ngay 2
             DateTime startTime01 = startTime.AddDays(1);
             DateTime startTime22h = endTime2Tieng.AddDays(1);
-            DateTime startTime02 = endTime4Buoi3Gio.AddDays(1);
-            DateTime startTime13h30 = startTime0h30.AddDays(1);
             DateTime endTime7h30 = endTime7h3h.AddHours(1);
             DateTime startTime23h = endTimeToi.AddDays(1);
             DateTime startTimeLanDem01 = endTime7h3h.AddDays(1);

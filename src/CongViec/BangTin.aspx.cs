@@ -288,8 +288,6 @@ namespace IXROLIX.CongViec
                         mm.Body = checkMail;
                         mm.IsBodyHtml = true;
 
-                        WebClient wcLocalIp = new WebClient();
-                        string pub_mail = "";
                         string listemail = "";
                         string email;
                         string email_name;
@@ -337,7 +335,6 @@ namespace IXROLIX.CongViec
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = NetworkCred;
                         smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
-                        string str_result = "0";
                         if (ds != null && ds.Tables[0].Rows.Count > 0)
                         {
                             smtp.Send(mm);

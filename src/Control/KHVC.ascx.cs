@@ -45,7 +45,6 @@ namespace IXROLIX.Control
         {
             Session["CTMAWB"] = (string)(sender as ASPxGridView).GetMasterRowKeyValue();
             string MAWB = (string)Session["CTMAWB"];
-            string temp = (string)Session["CTMAWB"];
         }
 
         protected void ASPxGridView2_CustomUnboundColumnData(object sender, DevExpress.Web.ASPxGridViewColumnDataEventArgs e)

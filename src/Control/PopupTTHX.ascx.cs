@@ -115,7 +115,7 @@ namespace IXROLIX.Control
                         try
                         {
                             sqlCon.Open();
-                            int count = sqlCmd.ExecuteNonQuery();
+                            sqlCmd.ExecuteNonQuery();
 
                         }
                         catch (SqlException ex)

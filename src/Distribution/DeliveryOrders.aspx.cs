@@ -16,7 +16,6 @@ namespace IXROLIX.Distribution
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            var s = (string)Session["WUGroup"];
             string uid = (string)Session["WebUID"];
             if (!listIdAdmin.Any(x => x == uid))
             {

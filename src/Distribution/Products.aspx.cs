@@ -61,7 +61,6 @@ namespace IXROLIX.Distribution
         static string folder = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            string WUGroup = (string)Session["WUGroup"];
             string Uid = (string)Session["WebUID"];
             if (!listIdAdmin.Any(m => m == Uid))
             {

@@ -185,7 +185,6 @@ namespace IXROLIX.Distribution
         static List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "12", "29","94" });
         protected void Page_Load(object sender, EventArgs e)
         {
-            string WUGroup = (string)Session["WUGroup"];
             string uid = (string)Session["WebUID"];
             //Thêm quyền Distribution Route 
             if(!listIdAdmin.Any(x=>x == uid))

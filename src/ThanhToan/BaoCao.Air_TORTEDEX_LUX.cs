@@ -228,11 +228,6 @@ namespace IXROLIX.ThanhToan
                 string finalRowAM = (cre_AIR_LUX_AIRMOBILEs.Count + 3).ToString();
                 int start_row = 16;
                 string row = string.Empty;
-                string nguoimuahang = "Người mua hàng/ Customer";
-                string nguoibanhang = "Người bán hàng/ Seller";
-                string tonggiamdoc = "Thủ trưởng đơn vị/ Director";
-                string ngaythang = "Bắc Ninh, ngày    tháng    năm 2019";
-                string nguoiky = "Trần Văn An";
                 foreach (AIR_LUX_IMP save_AIR_LUX_IMP in cre_AIR_LUX_IMPs)
                 {
                     start_row++;

@@ -131,7 +131,6 @@ namespace IXROLIX.ThanhToan
                 decimal DonGia_PalletGCR_PerUnit = 200;
 
                 int OTLimit_LCL = 4;
-                int OTLimit_GCR = 12;
 
                 var containerTypes = new List<string>() { "GCR", "FCL", "LCL" };
 

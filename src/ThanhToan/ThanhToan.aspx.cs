@@ -49,7 +49,6 @@ namespace IXROLIX.ThanhToan
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string k = (string)Session["WUGroup"];
             string uid = (string)Session["WebUID"];
             if (!listIdAdmin.Any(x => x == uid))
             {

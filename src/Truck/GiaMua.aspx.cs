@@ -25,7 +25,6 @@ namespace IXROLIX.Truck
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string WUGroup = (string)Session["WUGroup"];
             userid = (string)Session["WebUID"];
 
             if (!listtruckGiaMuaBan.Any(x => x == userid))
