@@ -410,8 +410,8 @@ namespace IXROLIX
 
                 using (Stream requestStream = request.GetRequestStream())
                 {
-                    var iii = FORITEM_SO.ToArray();
-                    requestStream.Write(iii, 0, iii.Length);
+                    var data = FORITEM_SO.ToArray();
+                    requestStream.Write(data, 0, data.Length);
                     requestStream.Close();
                 }
 

@@ -369,7 +369,7 @@ namespace IXROLIX
                 package.Workbook.Properties.Comments = "";
 
                 ExcelWorksheet addWs = package.Workbook.Worksheets[1];
-                ExcelWorksheet heet = package.Workbook.Worksheets[3];
+                ExcelWorksheet sheet = package.Workbook.Worksheets[3];
 
                 addWs.Cells["C2"].Value = listISSMAWB.reMAWB.MAWB;
                 addWs.Cells["C3"].Value = listISSMAWB.reMAWB.SHIPPER;
@@ -432,23 +432,23 @@ namespace IXROLIX
 
                 foreach (var v in listISSMAWB.inMNFs)
                 {
-                    heet.Cells["A" + ccLd11.ToString()].Value = ccLd12.ToString();
-                    heet.Cells["B" + ccLd11.ToString()].Value = "";
-                    heet.Cells["C" + ccLd11.ToString()].Value = v.HAWB;
-                    heet.Cells["D" + ccLd11.ToString()].Value = v.DO;
-                    heet.Cells["E" + ccLd11.ToString()].Value = v.MODEL;
-                    heet.Cells["F" + ccLd11.ToString()].Value = v.GW;
-                    heet.Cells["G" + ccLd11.ToString()].Value = v.DIM;
-                    heet.Cells["H" + ccLd11.ToString()].Value = v.QTY;
-                    heet.Cells["I" + ccLd11.ToString()].Value = v.PLT;
-                    heet.Cells["J" + ccLd11.ToString()].Value = v.CTN;
-                    heet.Cells["K" + ccLd11.ToString()].Value = v.PO;
-                    heet.Cells["L" + ccLd11.ToString()].Value = v.SR;
-                    heet.Cells["M" + ccLd11.ToString()].Value = v.REMARK_MIX;
-                    heet.Cells["N" + ccLd11.ToString()].Value = v.ICT;
-                    heet.Cells["O" + ccLd11.ToString()].Value = v.SOP;
-                    heet.Cells["P" + ccLd11.ToString()].Value = v.SITE;
-                    heet.Cells["Q" + ccLd11.ToString()].Value = "";
+                    sheet.Cells["A" + ccLd11.ToString()].Value = ccLd12.ToString();
+                    sheet.Cells["B" + ccLd11.ToString()].Value = "";
+                    sheet.Cells["C" + ccLd11.ToString()].Value = v.HAWB;
+                    sheet.Cells["D" + ccLd11.ToString()].Value = v.DO;
+                    sheet.Cells["E" + ccLd11.ToString()].Value = v.MODEL;
+                    sheet.Cells["F" + ccLd11.ToString()].Value = v.GW;
+                    sheet.Cells["G" + ccLd11.ToString()].Value = v.DIM;
+                    sheet.Cells["H" + ccLd11.ToString()].Value = v.QTY;
+                    sheet.Cells["I" + ccLd11.ToString()].Value = v.PLT;
+                    sheet.Cells["J" + ccLd11.ToString()].Value = v.CTN;
+                    sheet.Cells["K" + ccLd11.ToString()].Value = v.PO;
+                    sheet.Cells["L" + ccLd11.ToString()].Value = v.SR;
+                    sheet.Cells["M" + ccLd11.ToString()].Value = v.REMARK_MIX;
+                    sheet.Cells["N" + ccLd11.ToString()].Value = v.ICT;
+                    sheet.Cells["O" + ccLd11.ToString()].Value = v.SOP;
+                    sheet.Cells["P" + ccLd11.ToString()].Value = v.SITE;
+                    sheet.Cells["Q" + ccLd11.ToString()].Value = "";
 
                     ccLd11++;
                     ccLd12++;
@@ -461,16 +461,16 @@ namespace IXROLIX
                     tongCTN = tongCTN + int.Parse(v.CTN);
                 }
 
-                heet.Cells["C2"].Value = catchu(MAWB);
-                heet.Cells["C3"].Value = FLTNO + " / " + convertDateUS(FLTDATETIME);
-                heet.Cells["C4"].Value = DEST_MAWB + "/" + DEST_HAWB;
-                heet.Cells["G2"].Value = COMMODITY;
-                heet.Cells["G3"].Value = "HAN - " + DEST + " - " + DEST_MAWB;
-                heet.Cells["L3"].Value = BATTERRY;
-                heet.Cells["O4"].Value = Warehouse;
-                heet.Cells["O1"].Value = convertDateUS(FLTDATETIME);
+                sheet.Cells["C2"].Value = catchu(MAWB);
+                sheet.Cells["C3"].Value = FLTNO + " / " + convertDateUS(FLTDATETIME);
+                sheet.Cells["C4"].Value = DEST_MAWB + "/" + DEST_HAWB;
+                sheet.Cells["G2"].Value = COMMODITY;
+                sheet.Cells["G3"].Value = "HAN - " + DEST + " - " + DEST_MAWB;
+                sheet.Cells["L3"].Value = BATTERRY;
+                sheet.Cells["O4"].Value = Warehouse;
+                sheet.Cells["O1"].Value = convertDateUS(FLTDATETIME);
 
-                heet.Cells["G6"].Value = "TOTAL:    " + tongGW.ToString() + " Kgs / " + tongQty.ToString() + " Pcs /  " + tongPlt.ToString() + "  Plts /  " + tongCTN.ToString() + " Ctns";
+                sheet.Cells["G6"].Value = "TOTAL:    " + tongGW.ToString() + " Kgs / " + tongQty.ToString() + " Pcs /  " + tongPlt.ToString() + "  Plts /  " + tongCTN.ToString() + " Ctns";
 
                 package.Save();
 

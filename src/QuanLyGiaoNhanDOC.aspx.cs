@@ -244,7 +244,7 @@ namespace IXROLIX
         public static List<FileInfo> reFileDinhKemDOC(HamDungChung.ajaxGet ajaxGet)
         {
             List<FileInfo> fileInfos = new List<FileInfo>();
-            WebClient walet = new WebClient();
+            WebClient webClient = new WebClient();
             string FullPath = "";
             byte[] file = null;
             string folder = ajaxGet.get.Trim();
@@ -253,7 +253,7 @@ namespace IXROLIX
                 return fileInfos;
             }
             string[] mang = directoryList(folder);
-            walet.Credentials = new NetworkCredential(user, pass);
+            webClient.Credentials = new NetworkCredential(user, pass);
 
             foreach (string result in mang)
             {
@@ -262,7 +262,7 @@ namespace IXROLIX
                     FullPath = ftp + folder + "/" + result;
                     try
                     {
-                        file = walet.DownloadData(FullPath);
+                        file = webClient.DownloadData(FullPath);
                         fileInfos.Add(new FileInfo
                         {
                             filename = result,
@@ -284,7 +284,7 @@ namespace IXROLIX
         {
             string convert = ajaxGet2.get1;
             string Filename = ajaxGet2.get2;
-            string Nayzay = "";
+            string retval = "";
             string FullPath1 = "";
             FullPath1 = ftp + convert + "/" + Filename;
             if (!IsInFtpBase(FullPath1))
@@ -302,13 +302,13 @@ namespace IXROLIX
                 FtpWebResponse ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
                 ftpResponse.Close();
                 ftpRequest = null;
-                Nayzay = "Đã xóa thành công!";
+                retval = "Đã xóa thành công!";
             }
             catch (Exception er)
             {
-                Nayzay = er.ToString();
+                retval = er.ToString();
             }
-            return Nayzay;
+            return retval;
         }
 
         //Up ảnh chứng từ                   

@@ -651,7 +651,7 @@ namespace IXROLIX
             List<WebThongKeHangNhapArrival> arrivals = new List<WebThongKeHangNhapArrival>();
             List<WebThongKeHangNhapPlan> plans = new List<WebThongKeHangNhapPlan>();
             List<WebThongKeHangNhapPlanToDay> planToDays = new List<WebThongKeHangNhapPlanToDay>();
-            List<WebThongKeHangNhapIxrolix> alses = new List<WebThongKeHangNhapIxrolix>();
+            List<WebThongKeHangNhapIxrolix> ixrolixs = new List<WebThongKeHangNhapIxrolix>();
             List<WebThongKeHangNhapClear> clears = new List<WebThongKeHangNhapClear>();
             List<WebThongKeHangNhapDelivering> deliverings = new List<WebThongKeHangNhapDelivering>();
             List<WebThongKeHangNhapIxrolixYDayIn> ixrolixYDayIns = new List<WebThongKeHangNhapIxrolixYDayIn>();
@@ -712,7 +712,7 @@ namespace IXROLIX
                 {
                     foreach (DataRow dr in ds.Tables[3].Rows)
                     {
-                        alses.Add(new WebThongKeHangNhapIxrolix
+                        ixrolixs.Add(new WebThongKeHangNhapIxrolix
                         {
                             ShptIxrolix = dr["ShptIxrolix"].ToString(),
                             PcsIxrolix = dr["PcsIxrolix"].ToString(),
@@ -796,7 +796,7 @@ namespace IXROLIX
             thongKe.Arrivals = arrivals;
             thongKe.Plan = plans;
             thongKe.PlanToDay = planToDays;
-            thongKe.Ixrolix = alses;
+            thongKe.Ixrolix = ixrolixs;
             thongKe.Clear = clears;
             thongKe.Delivering = deliverings;
             thongKe.IxrolixYDayIn = ixrolixYDayIns;

@@ -145,7 +145,7 @@ namespace IXROLIX
         {
             userId = HttpContext.Current.Session["WebUID"].ToString();
 
-            string realust = "";
+            string result = "";
 
             try
             {
@@ -161,14 +161,14 @@ namespace IXROLIX
                     siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
                 }
 
-                realust = "ok";
+                result = "ok";
             }
             catch (Exception)
             {
-                realust = "lỗi";
+                result = "lỗi";
             }
 
-            return realust;
+            return result;
         }
 
         [WebMethod]
@@ -176,21 +176,21 @@ namespace IXROLIX
         {
             userId = HttpContext.Current.Session["WebUID"].ToString();
 
-            string realust = "";
+            string result = "";
 
             try
             {
                 pr.QuanLyInTemParameter("4", "", "", ajaxGet2.get1, "", "", "", ajaxGet2.get2, "", "", "", userId, "");
                 siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
 
-                realust = "ok";
+                result = "ok";
             }
             catch (Exception)
             {
-                realust = "lỗi";
+                result = "lỗi";
             }
 
-            return realust;
+            return result;
         }
         #endregion
 

@@ -74,7 +74,7 @@ namespace IXROLIX.Admin
             {
                 return "";
             }
-            string zdoP = "";
+            string iuThem = "";
             string pqCapNhat = IUPhanQuyenTaiKhoan.pqType;
             string pqCapNhatNhomCon = IUPhanQuyenTaiKhoan.pqCapNhatNhomCon;
             string pqCapNhatTaiKhoan = IUPhanQuyenTaiKhoan.pqCapNhatTaiKhoan;
@@ -84,18 +84,18 @@ namespace IXROLIX.Admin
 
             if (pqCapNhat == "taikhoan")
             {
-                zdoP = "1";
+                iuThem = "1";
             }
             else
             {
-                zdoP = "5";
+                iuThem = "5";
             }
 
             foreach (PhanQuyenTaiKhoan pq in IUPhanQuyenTaiKhoan.pq)
             {
                 if (pq.Id != "")
                 {
-                    if (zdoP == "1")
+                    if (iuThem == "1")
                     {
                         iu = "2";
                     }
@@ -106,7 +106,7 @@ namespace IXROLIX.Admin
                 }
                 else
                 {
-                    iu = zdoP;
+                    iu = iuThem;
                 }
                 pr.PhanQuyenParameter(iu, pq.Id, pq.TaiKhoanId, pq.PhanQuyen);
                 siud.UpdateSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_TaiKhoan_PhanQuyen", "swp", pr.pname, pr.pvalue);

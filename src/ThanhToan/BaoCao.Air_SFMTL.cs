@@ -62,8 +62,8 @@ namespace IXROLIX.ThanhToan
                 string write_rowAString = "Thủ trưởng đơn vị/ Director";
                 // The day and month are left blank so they can be filled in by hand after
                 // printing.
-                string abc = "Bắc Ninh, ngày    tháng    năm 2019";
-                string abc1 = "Lê Văn An";
+                string ngaythang = "Bắc Ninh, ngày    tháng    năm 2019";
+                string nguoiky = "Lê Văn An";
 
                 // Last IMP/BK data row. Rows start at 16, so 3 shipments fill rows 16, 17 and 18
                 // and this gives "18". Every range ending in this string covers exactly the data
@@ -217,14 +217,14 @@ namespace IXROLIX.ThanhToan
                 cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 5) + ":U" + (write_beginrow + 5) + ""].Merge = true;
                 cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 5) + ""].Value = write_rowSTring;
                 cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 4) + ":Z" + (write_beginrow + 4) + ""].Merge = true;
-                cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 4) + ""].Value = abc;
+                cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 4) + ""].Value = ngaythang;
                 cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 4) + ""].Style.Font.Italic = true;
                 cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 5) + ":Z" + (write_beginrow + 5) + ""].Merge = true;
                 cre_Excel_SFMTL_Sheet.Cells["V" + (write_beginrow + 5) + ""].Value = write_rowAString;
                 // Centres the whole signature area, from the date line down to the name row.
                 cre_Excel_SFMTL_Sheet.Cells["B" + (write_beginrow + 4) + ":Z" + (write_beginrow + 10) + ""].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                 cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 10) + ":U" + (write_beginrow + 10) + ""].Merge = true;
-                cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 10) + ""].Value = abc1;
+                cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 10) + ""].Value = nguoiky;
                 cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 10) + ""].Style.Font.Size = 11;
                 cre_Excel_SFMTL_Sheet.Cells["J" + (write_beginrow + 10) + ""].Style.Font.Italic = true;
 
@@ -298,13 +298,13 @@ namespace IXROLIX.ThanhToan
                 cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 5) + ":J" + (write_beginrow + 5) + ""].Merge = true;
                 cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 5) + ""].Value = write_rowSTring;
                 cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 4) + ":M" + (write_beginrow + 4) + ""].Merge = true;
-                cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 4) + ""].Value = abc;
+                cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 4) + ""].Value = ngaythang;
                 cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 4) + ""].Style.Font.Italic = true;
                 cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 5) + ":M" + (write_beginrow + 5) + ""].Merge = true;
                 cre_Excel_SFMTL_Sheet_BK.Cells["K" + (write_beginrow + 5) + ""].Value = write_rowAString;
                 cre_Excel_SFMTL_Sheet_BK.Cells["B" + (write_beginrow + 4) + ":M" + (write_beginrow + 10) + ""].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                 cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 10) + ":J" + (write_beginrow + 10) + ""].Merge = true;
-                cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 10) + ""].Value = abc1;
+                cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 10) + ""].Value = nguoiky;
                 cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 10) + ""].Style.Font.Size = 11;
                 cre_Excel_SFMTL_Sheet_BK.Cells["F" + (write_beginrow + 10) + ""].Style.Font.Italic = true;
 

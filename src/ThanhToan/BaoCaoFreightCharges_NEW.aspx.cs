@@ -80,7 +80,7 @@ namespace IXROLIX.ThanhToan
                 string seller = "Người bán hàng/ Seller";
                 string director = "Thủ trưởng đơn vị/ Director";
                 string dateSign = "Bắc Ninh, ngày    tháng    năm 2019";
-                string papa = "Trần Minh Anh";
+                string nguoiky = "Trần Minh Anh";
 
 
 
@@ -276,7 +276,7 @@ namespace IXROLIX.ThanhToan
                     WorksheetIMP.Cells["B" + (i + 4).ToString() + ":AA" + (i + 10).ToString()].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
 
                     WorksheetIMP.Cells["J" + (i + 10).ToString() + ":V" + (i + 10).ToString()].Merge = true;
-                    WorksheetIMP.Cells["J" + (i + 10).ToString()].Value = papa;
+                    WorksheetIMP.Cells["J" + (i + 10).ToString()].Value = nguoiky;
                     WorksheetIMP.Cells["J" + (i + 10).ToString()].Style.Font.Size = 11;
                     WorksheetIMP.Cells["J" + (i + 10).ToString()].Style.Font.Italic = true;
 
@@ -392,7 +392,7 @@ namespace IXROLIX.ThanhToan
                     WorksheetBillENG.Cells["B" + (i + 4).ToString() + ":M" + (i + 10).ToString()].Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
 
                     WorksheetBillENG.Cells["F" + (i + 10).ToString() + ":J" + (i + 10).ToString()].Merge = true;
-                    WorksheetBillENG.Cells["F" + (i + 10).ToString()].Value = papa;
+                    WorksheetBillENG.Cells["F" + (i + 10).ToString()].Value = nguoiky;
                     WorksheetBillENG.Cells["F" + (i + 10).ToString()].Style.Font.Size = 11;
                     WorksheetBillENG.Cells["F" + (i + 10).ToString()].Style.Font.Italic = true;
 
