@@ -75,7 +75,7 @@ namespace IXROLIX
             
 
             p.BCCwUParameter(thang, nam, nvid);
-            ds = sd.ScripSIUD("ChamCongConnectionString", "CCwU", "swp", p.pname, p.pvalue);
+            ds = sd.ScripSIUD(HamDungChung._connectionStringChamCong, "CCwU", "swp", p.pname, p.pvalue);
 
             LoadData();
             
@@ -354,7 +354,7 @@ namespace IXROLIX
                 pname.Add("@getioid");
                 pvalue.Add(txtdelGetIOID.Text);
                 SIUD siud = new SIUD();
-                siud.UpdateSIUD("ChamCongConnectionString", "CCDelete", "u", pname, pvalue);
+                siud.UpdateSIUD(HamDungChung._connectionStringChamCong, "CCDelete", "u", pname, pvalue);
                 popupdelete.ShowOnPageLoad = false;
                 Response.Redirect(Request.RawUrl);
             }
@@ -381,7 +381,7 @@ namespace IXROLIX
                 pname.Add("@io");
                 pvalue.Add(ddlIO.SelectedValue);
                 SIUD siud = new SIUD();
-                siud.UpdateSIUD("ChamCongConnectionString", "CCUpdate", "u", pname, pvalue);
+                siud.UpdateSIUD(HamDungChung._connectionStringChamCong, "CCUpdate", "u", pname, pvalue);
                 popupdelete.ShowOnPageLoad = false;
                 Response.Redirect(Request.RawUrl);
             }
@@ -415,7 +415,7 @@ namespace IXROLIX
                 pvalue.Add(cvngaygio);
 
                 SIUD siud = new SIUD();
-                siud.UpdateSIUD("ChamCongConnectionString", "CCInsert", "i", pname, pvalue);
+                siud.UpdateSIUD(HamDungChung._connectionStringChamCong, "CCInsert", "i", pname, pvalue);
                 popupthemcc.ShowOnPageLoad = false;
                 Response.Redirect(Request.RawUrl);
             }
@@ -445,7 +445,7 @@ namespace IXROLIX
             DataSet ds = new DataSet();
             SIUD siud = new SIUD();
 
-            ds = siud.ScripSIUD("ChamCongConnectionString", "Web_ChamCongKhac", "s", pname, pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringChamCong, "Web_ChamCongKhac", "s", pname, pvalue);
 
             ddlDSCCKhac.DataSource = ds.Tables[0];
             ddlDSCCKhac.DataTextField = "CCK";

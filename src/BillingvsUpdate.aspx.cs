@@ -62,7 +62,7 @@ namespace IXROLIX
             pr.QuanLyHangXuatDRAVARIO("0", "");
             // ds is local to each call. The lists built below are what gets returned, not ds
             // itself.
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_billdingvsupdate", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_billdingvsupdate", "swp", pr.pname, pr.pvalue);
             // The next six blocks read Tables[1] to Tables[6] by position without checking the
             // count again, so the procedure must return all seven result sets in this fixed order:
             // booking, pre-accept, accepted, loading on truck, trucking, airport, complete. A

@@ -45,7 +45,7 @@ namespace IXROLIX
             SIUD siud = new SIUD();
             Pr pr = new Pr();
             pr.QuanLyHangNhap("0");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap_CPN", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhap_CPN", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables.Count != 0)
             {

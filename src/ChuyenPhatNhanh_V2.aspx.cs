@@ -294,7 +294,7 @@ namespace IXROLIX
             SIUD siud = new SIUD();
             DataSet ds;
             pr.ChuyenPhatNhanhParameter("8", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_ChuyenPhatNhanh", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 Ma = ds.Tables[0].Rows[0]["MaTheoDoi"].ToString();

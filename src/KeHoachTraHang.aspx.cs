@@ -61,7 +61,7 @@ namespace IXROLIX
             DataSet ds;
 
             pr.KeHoachLayHang(ajaxGet.get);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)
@@ -105,7 +105,7 @@ namespace IXROLIX
             DataSet ds;
 
             pr.KeHoachLayHang("");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Webkehoachtrahang", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)

@@ -41,7 +41,7 @@ namespace IXROLIX
             // The result sets are read by position, so the procedure must return the rack summary
             // first and then the four zone lists in this order. Reordering its SELECTs would shift
             // every list.
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_warehouse_vsip2", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_warehouse_vsip2", "swp", pr.pname, pr.pvalue);
             // Only the table count is checked against zero. Once any table exists, indexes 1 to 4
             // are read directly, so the procedure must then return at least five result sets or
             // the call throws.

@@ -507,7 +507,7 @@ namespace IXROLIX
             ThongBao tb = new ThongBao();
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
-            using (SqlConnection cn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["CARGOConnectionString"].ConnectionString))
+            using (SqlConnection cn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings[HamDungChung._connectionStringCARGO].ConnectionString))
             {
                 string sqlIN = "INSERT INTO [dbo].[OPS_HANDLING] (MAWB,FLTNO,FLTDATETIME,DEST_MAWB, FWD,HAWB,DEST_HAWB, DO,PO,SR,PLT,CTN,QTY, GW,DIM,MODEL,REMARK_MAWB,REMARK_DO,SLIDateTime,SLI,LABEL,DOC,TRUCK_ID,TRUCKDATETIME,SITE,SOP,ICT,PICKUP_DATETIME,HienThi,NguoiTao,NgayTao,PLANDATETIME,REMARK_MIX) VALUES "
                     + "(@MAWB ,@FLTNO ,@FLTDATETIME ,@DEST_MAWB ,@FWD ,@HAWB ,@DEST_HAWB ,@DO ,@PO ,@SR ,@PLT ,@CTN ,@QTY ,@GW ,@DIM ,@MODEL ,@REMARK_MAWB ,@REMARK_DO ,@SLIDateTime ,@SLI ,@LABEL ,@DOC ,@TRUCK_ID ,@TRUCKDATETIME ,@SITE , @SOP ,@ICT ,@PICKUP_DATETIME,'1',@NguoiTao,'',@PLANDATETIME,@REMARK_MIX)";

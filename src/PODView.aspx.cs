@@ -32,7 +32,7 @@ namespace IXROLIX
             DataSet ds;
             List<HangNhapPOD> cnl = new List<HangNhapPOD>();
             pr.CapNhatGiaoHangParameter("1", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -77,7 +77,7 @@ namespace IXROLIX
             DataSet ds;
             List<HangNhapPOD> cnl = new List<HangNhapPOD>();
             pr.PODTimKiem("0", ajaxGet5.get2, ajaxGet5.get3, ajaxGet5.get4, ajaxGet5.get5, ajaxGet5.get1);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhaptimkiempod", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhaptimkiempod", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -122,7 +122,7 @@ namespace IXROLIX
             DataSet ds;
             List<TruckPOD> cnl = new List<TruckPOD>();
             pr.TruckPODParameter("0", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -152,7 +152,7 @@ namespace IXROLIX
             DataSet ds;
             TruckPOD cnl = new TruckPOD();
             pr.TruckPODParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -177,7 +177,7 @@ namespace IXROLIX
             DataSet ds;
             TruckPOD cnl = new TruckPOD();
             pr.TruckPODParameter("2", "", ajaxGet.get, "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -202,13 +202,13 @@ namespace IXROLIX
             {
                 pr.TruckPODParameter("1", "", ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get3, ajaxGet6.get5, 
                     ajaxGet6.get6, userId, "", "", "");
-                ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+                ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             }
             else
             {
                 pr.TruckPODParameter("4", ajaxGet6.get4, ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get3, ajaxGet6.get5, 
                     ajaxGet6.get6, "", "", userId, "");
-                ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+                ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             }
             return "ok";
         }
@@ -220,7 +220,7 @@ namespace IXROLIX
             DataSet ds;
             string userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.TruckPODParameter("5", ajaxGet.get, "", "", "", "", "", userId, "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_POD", "swp", pr.pname, pr.pvalue);
             return "ok";
         }
     }

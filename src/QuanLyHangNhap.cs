@@ -491,7 +491,7 @@ namespace IXROLIX
             List<DanhSachFWD> dataRowDanhSachFWDs = new List<DanhSachFWD>();
 
             pr.QuanLyHangNhap("0");
-            ds = CheckGroup() ? siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhap", "swp", pr.pname, pr.pvalue) : new DataSet();
+            ds = CheckGroup() ? siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhap", "swp", pr.pname, pr.pvalue) : new DataSet();
             if (ds.Tables.Count != 0)
             {
 
@@ -859,7 +859,7 @@ namespace IXROLIX
                 return dienXMLs;
             }
             pr.IUParameter("0");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_guidienxml", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhap_guidienxml", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -910,7 +910,7 @@ namespace IXROLIX
                 pr.QuanLyHangNhap_ThongKe("1",group);
             }
            
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -1101,7 +1101,7 @@ namespace IXROLIX
             }
 
             pr.CapNhatGiaoHangParameter(keyword, ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1172,7 +1172,7 @@ namespace IXROLIX
                 return hangNhaps;
             }
             pr.CapNhatGiaoHangParameter("1", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1235,7 +1235,7 @@ namespace IXROLIX
                 return hangNhaps;
             }
             pr.HN_GiaoHang_Parameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1266,7 +1266,7 @@ namespace IXROLIX
         {
             List<invoiceShowByInvoive> hangNhaps = new List<invoiceShowByInvoive>();
             pr.HN_GiaoHang_Parameter("5", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1297,7 +1297,7 @@ namespace IXROLIX
                 return hangNhaps;
             }
             pr.HN_GiaoHang_Parameter("1", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1330,7 +1330,7 @@ namespace IXROLIX
                 return hangNhaps;
             }
             pr.HQGSParameter("0", ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_baocaohqgs", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_baocaohqgs", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
 
@@ -1452,7 +1452,7 @@ namespace IXROLIX
                 return "lỗi";
             }
             pr.CapNhatGiaoHangParameter("0", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
 
             string date = DateTime.Now.ToString();
             DateTime time = DateTime.Parse(date);
@@ -1830,7 +1830,7 @@ namespace IXROLIX
                 return name;
             }
             pr.KiemTonHangNhapParameter("1", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "APP_IMPORT_KiemTon", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "APP_IMPORT_KiemTon", "swp", pr.pname, pr.pvalue);
             name = ds.Tables[0].Rows[0]["Checker"].ToString();
             return name;
         }
@@ -1865,7 +1865,7 @@ namespace IXROLIX
                 return result;
             }
             pr.HangNhapBatThuong("1", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3, "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_HN_BienBanBatThuong", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_BienBanBatThuong", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
                 result.MSCA = ds.Tables[0].Rows[0]["MSCA"].ToString();
@@ -1897,7 +1897,7 @@ namespace IXROLIX
                 pr.HangNhapBatThuong("0", batThuong.Mawb, batThuong.Hawb, batThuong.SoKien, batThuong.MSCA, batThuong.Crushed,
                     batThuong.Wet, batThuong.FDCA, batThuong.Torn, batThuong.Broken, batThuong.OVCD, batThuong.Others,
                     batThuong.Witchoutlabel, batThuong.GhiChu, "", userId, batThuong.TrangThai);
-                siud.UpdateSIUD("CARGOConnectionString", "Web_S_HN_BienBanBatThuong", "swp", pr.pname, pr.pvalue);
+                siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_S_HN_BienBanBatThuong", "swp", pr.pname, pr.pvalue);
                 result = "ok";
             }
             catch

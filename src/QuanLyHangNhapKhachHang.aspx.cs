@@ -392,7 +392,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.QuanLyHangXuat("0", groupName);
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_khachhang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhap_khachhang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -669,7 +669,7 @@ namespace IXROLIX
             {
                 pr.QuanLyHangNhap_ThongKe("1", groupName);
             }
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyhangnhap_thongke", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -821,7 +821,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter(strLoiNhuan, ajaxGet2.get1, ajaxGet2.get2);
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -863,7 +863,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter("1", "", "");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -905,7 +905,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.HN_GiaoHang_Parameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -929,7 +929,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.HN_GiaoHang_Parameter("1", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapCapNhatGiaoHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -1021,7 +1021,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.CapNhatGiaoHangParameter("0","","");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             string dateNow = DateTime.Now.ToString();
             DateTime dt = DateTime.Parse(dateNow);
 

@@ -54,7 +54,7 @@ namespace IXROLIX
 
             pr.QuanLyHangXuat(status, ajaxGet.get);
 
-            DataSet dataSet = siud.ScripSIUD("CARGOConnectionString", "Web_s_kehoach_list", "swp", pr.pname, pr.pvalue);
+            DataSet dataSet = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_kehoach_list", "swp", pr.pname, pr.pvalue);
 
             if (dataSet.Tables.Count != 0)
             {
@@ -98,7 +98,7 @@ namespace IXROLIX
             List<ChiTietMAWB> ds = new List<ChiTietMAWB>();
             pr.CanDIM("11", ajaxGet.get, "");
 
-            DataSet dataSet = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
+            DataSet dataSet = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
 
             if (dataSet.Tables.Count != 0)
             {
@@ -153,7 +153,7 @@ namespace IXROLIX
 
             pr.QuanLyHangXuat("0", status);
 
-            ds = siud.ScripSIUD("CARGOConnectionString", "WEB_S_QuanLyHangXuat", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_QuanLyHangXuat", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables.Count != 0)
             {

@@ -122,7 +122,7 @@ namespace IXROLIX
             String WUGroupNames = HttpContext.Current.Session["WUGroupName"].ToString();
             WUGroupName = WUGroupNames;
             pr.QuanLyHangXuat("0", WUGroupName);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyHangXuat_KhachHang", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_KhachHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)

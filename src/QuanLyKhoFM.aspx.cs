@@ -106,7 +106,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.IUParameter("0");
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_fm_storage", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_fm_storage", "swp", pr.pname, pr.pvalue);
             if (ds != null)
             {
                 if (ds.Tables[1].Rows.Count > 0){
@@ -211,7 +211,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             pr.searchFMParameter("0", ajaxGet2.get1, ajaxGet2.get2);
-            DataSet ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_FM_Storage_TimKiem", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_FM_Storage_TimKiem", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow rows in ds.Tables[0].Rows)

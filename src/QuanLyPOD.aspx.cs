@@ -52,7 +52,7 @@ namespace IXROLIX
         {
             ThongTinKho item = new ThongTinKho();
             pr.ThongTinKho_POD("4", ajaxGet.get, "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 item.Id = ds.Tables[0].Rows[0]["Id"].ToString();
@@ -68,7 +68,7 @@ namespace IXROLIX
         {
             List<ThongTinKho> item = new List<ThongTinKho>();
             pr.ThongTinKho_POD("0", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 foreach (DataRow r in ds.Tables[0].Rows)
@@ -91,7 +91,7 @@ namespace IXROLIX
         {
             string so = "";
             pr.QuanLyPODParameter("9", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 so = ds.Tables[0].Rows[0]["soPOD"].ToString();
@@ -191,7 +191,7 @@ namespace IXROLIX
             }
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter(condition, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -222,7 +222,7 @@ namespace IXROLIX
         {
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("5", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -264,7 +264,7 @@ namespace IXROLIX
         {
             List<HangNhapPOD> item = new List<HangNhapPOD>();
             pr.QuanLyPODParameter("7", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -312,7 +312,7 @@ namespace IXROLIX
         {
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("8", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -333,7 +333,7 @@ namespace IXROLIX
         {
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("14", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -675,7 +675,7 @@ namespace IXROLIX
         {
             List<ExcelPODThang> excelPODs = new List<ExcelPODThang>();
             pr.QuanLyPODParameter("12", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)
@@ -942,7 +942,7 @@ namespace IXROLIX
         {
             List<ExcelPODThang> excelPODThangs = new List<ExcelPODThang>();
             pr.QuanLyPODParameter("12", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {
                 if (ds.Tables[0].Rows.Count != 0)

@@ -147,7 +147,7 @@ namespace IXROLIX
             //Đếm số người
             DataSet ds2 = new DataSet();
             SIUD siud2 = new SIUD();
-            ds2 = siud2.ScripSIUD("ChamCongConnectionString", "CCStatus", "s", pname, pvalue);
+            ds2 = siud2.ScripSIUD(HamDungChung._connectionStringChamCong, "CCStatus", "s", pname, pvalue);
             if (ds2 != null)
             {
                 if (ds2.Tables.Count > 0)

@@ -83,7 +83,7 @@ namespace IXROLIX
 
             Pr pr = new Pr();
             pr.CanDIM("0", ajaxGet2.get1, "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 dims.Add(new dim()
@@ -113,7 +113,7 @@ namespace IXROLIX
             DataSet ds = new DataSet();
             Pr pr = new Pr();
             pr.CanDIM("1", "", ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 dims.Add(new dim()
@@ -152,7 +152,7 @@ namespace IXROLIX
             DataSet ds = new DataSet();
             Pr pr = new Pr();
             pr.CanDIM("2", ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
 
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
@@ -187,7 +187,7 @@ namespace IXROLIX
             DataSet ds = new DataSet();
             Pr pr = new Pr();
             pr.CanDIM("10", ajaxGet2.get1, ajaxGet2.get2);
-            ds = siud.ScripSIUD("CARGOConnectionString", "Web_s_candim", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
 
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
@@ -216,7 +216,7 @@ namespace IXROLIX
 
             Pr pr = new Pr();
             pr.XemDimExcelParameter("", ajaxGet2.get1, "");
-            ds = siud.ScripSIUD("CARGOConnectionString", "Xem_s_candim_excel", "swp", pr.pname, pr.pvalue);
+            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Xem_s_candim_excel", "swp", pr.pname, pr.pvalue);
 
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {

@@ -31,7 +31,7 @@ namespace IXROLIX.UC
         {
             System.Data.DataSet ds2 = new System.Data.DataSet();
             cs.SIUD siud2 = new cs.SIUD();
-            ds2 = siud2.ScripSIUD("ChamCongConnectionString", "CCStatus", "s", pname, pvalue);
+            ds2 = siud2.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringChamCong, "CCStatus", "s", pname, pvalue);
 
             for (int i = 0; i < ds2.Tables[0].Rows.Count; i++)
             {
