@@ -484,7 +484,7 @@ namespace IXROLIX
                         {
                             Thang = ds.Tables[1].Rows[i]["Thang"].ToString().Trim(),
                             Tong = ds.Tables[1].Rows[i]["Tong"].ToString().Trim(),
-                            FullName = ds.Tables[1].Rows[i]["FullName"].ToString().Trim().Trim()
+                            FullName = ds.Tables[1].Rows[i]["FullName"].ToString().Trim()
                         });
                     }
                 }

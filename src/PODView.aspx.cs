@@ -132,11 +132,11 @@ namespace IXROLIX
                         cnl.Add(new TruckPOD
                         {
                             ID = dr["ID"].ToString().Trim(),
-                            BienSoXe = dr["BienSoXe"].ToString().Trim().Trim(),
-                            LaiXe = dr["LaiXe"].ToString().Trim().Trim(),
-                            SoDienThoai = dr["SoDienThoai"].ToString().Trim().Trim(),
-                            SoCMND = dr["SoCMND"].ToString().Trim().Trim(),
-                            TaiTrong = dr["TaiTrong"].ToString().Trim().Trim(),
+                            BienSoXe = dr["BienSoXe"].ToString().Trim(),
+                            LaiXe = dr["LaiXe"].ToString().Trim(),
+                            SoDienThoai = dr["SoDienThoai"].ToString().Trim(),
+                            SoCMND = dr["SoCMND"].ToString().Trim(),
+                            TaiTrong = dr["TaiTrong"].ToString().Trim(),
                         });
                     }
                 }
