@@ -108,11 +108,11 @@ namespace IXROLIX.ThanhToan
 
                     // Codes EXP1 and EXP2 take the rate in $AD$4, and every other code takes
                     // $AD$3.
-                    hss1.Cells["U" + rowHss0].Formula = string.Concat("IF(OR(M", rowHss0, "=\"EXP1\",M", rowHss0, "=\"EXP2\"),$AD$4,$AD$3)");
+                    hss1.Cells["U" + rowHss0].Formula = "IF(OR(M" + rowHss0 + "=\"EXP1\",M" + rowHss0 + "=\"EXP2\"),$AD$4,$AD$3)";
                     // The expanding range $Q$16:Qn counts how often this storage-day value has
                     // appeared so far. The lookup fee is charged only on its first occurrence and
                     // repeats get 0. Row order therefore changes which row carries the fee.
-                    hss1.Cells["V" + rowHss0].Formula = string.Concat("IF(COUNTIF($Q$16:Q", rowHss0, ",Q", rowHss0, ")=1,HLOOKUP(Q", rowHss0, ",$AS$12:$AX$13,2,0),0)");
+                    hss1.Cells["V" + rowHss0].Formula = "IF(COUNTIF($Q$16:Q" + rowHss0 + ",Q" + rowHss0 + ")=1,HLOOKUP(Q" + rowHss0 + ",$AS$12:$AX$13,2,0),0)";
                     hss1.Cells["W" + rowHss0].Value = ite.Facility;
                     hss1.Cells["X" + rowHss0].Value = ite.SplitHAWB;
                     hss1.Cells["Y" + rowHss0].Value = ite.StorageCharge;
@@ -122,34 +122,34 @@ namespace IXROLIX.ThanhToan
                     // adds nothing to the AA total.
                     hss1.Cells["Z" + rowHss0].Value = "0";
 
-                    hss1.Cells["AA" + rowHss0].Formula = string.Concat("SUM(T", rowHss0, ":Y", rowHss0, ")");
+                    hss1.Cells["AA" + rowHss0].Formula = "SUM(T" + rowHss0 + ":Y" + rowHss0 + ")";
                     // Subtracts the arrival date and time (G+H) from the release date and time
                     // (I+J), giving elapsed days as a serial value. For example, 2.25 displays as
                     // "2 06:00" with the "d hh:mm" format set below.
-                    hss1.Cells["AB" + rowHss0].Formula = string.Concat("I", rowHss0, "+ J", rowHss0, "-G", rowHss0, "-H", rowHss0);
+                    hss1.Cells["AB" + rowHss0].Formula = "I" + rowHss0 + "+ J" + rowHss0 + "-G" + rowHss0 + "-H" + rowHss0;
                     // Saturday and Sunday (WEEKDAY type 1 returns 1 or 7), and any date listed in
                     // $BB$10:$BD$13, get a flat 30%. Otherwise the surcharge is the $BE value
                     // whose $BC/$BD bounds strictly enclose the release time. A time that falls
                     // exactly on a bound matches no band and yields 0.
-                    hss1.Cells["AC" + rowHss0].Formula = string.Concat("IF(OR(WEEKDAY(I", rowHss0, ",1)=1,WEEKDAY(I", rowHss0, ",1)=7,COUNTIF($BB$10:$BD$13,I", rowHss0, ")=1),30%,SUMPRODUCT(($BC$2:$BC$5<J", rowHss0, ")*($BD$2:$BD$5>J", rowHss0, ")*($BE$2:$BE$5)))");
+                    hss1.Cells["AC" + rowHss0].Formula = "IF(OR(WEEKDAY(I" + rowHss0 + ",1)=1,WEEKDAY(I" + rowHss0 + ",1)=7,COUNTIF($BB$10:$BD$13,I" + rowHss0 + ")=1),30%,SUMPRODUCT(($BC$2:$BC$5<J" + rowHss0 + ")*($BD$2:$BD$5>J" + rowHss0 + ")*($BE$2:$BE$5)))";
 
                     hss1.Row(currentRowHss0).Height = 20;//row height
 
-                    hss3.Cells["A" + rowHss0].Formula = string.Concat("IMP!A", rowHss0);
-                    hss3.Cells["B" + rowHss0].Formula = string.Concat("IMP!B", rowHss0);
-                    hss3.Cells["C" + rowHss0].Formula = string.Concat("IMP!C", rowHss0);
-                    hss3.Cells["D" + rowHss0].Formula = string.Concat("IMP!G", rowHss0);
-                    hss3.Cells["E" + rowHss0].Formula = string.Concat("IMP!H", rowHss0);
-                    hss3.Cells["F" + rowHss0].Formula = string.Concat("IMP!I", rowHss0);
-                    hss3.Cells["G" + rowHss0].Formula = string.Concat("IMP!J", rowHss0);
-                    hss3.Cells["H" + rowHss0].Formula = string.Concat("IMP!K", rowHss0);
-                    hss3.Cells["I" + rowHss0].Formula = string.Concat("IMP!S", rowHss0);
-                    hss3.Cells["J" + rowHss0].Formula = string.Concat("IMP!T", rowHss0);
-                    hss3.Cells["K" + rowHss0].Formula = string.Concat("IMP!T", rowHss0);
+                    hss3.Cells["A" + rowHss0].Formula = "IMP!A" + rowHss0;
+                    hss3.Cells["B" + rowHss0].Formula = "IMP!B" + rowHss0;
+                    hss3.Cells["C" + rowHss0].Formula = "IMP!C" + rowHss0;
+                    hss3.Cells["D" + rowHss0].Formula = "IMP!G" + rowHss0;
+                    hss3.Cells["E" + rowHss0].Formula = "IMP!H" + rowHss0;
+                    hss3.Cells["F" + rowHss0].Formula = "IMP!I" + rowHss0;
+                    hss3.Cells["G" + rowHss0].Formula = "IMP!J" + rowHss0;
+                    hss3.Cells["H" + rowHss0].Formula = "IMP!K" + rowHss0;
+                    hss3.Cells["I" + rowHss0].Formula = "IMP!S" + rowHss0;
+                    hss3.Cells["J" + rowHss0].Formula = "IMP!T" + rowHss0;
+                    hss3.Cells["K" + rowHss0].Formula = "IMP!T" + rowHss0;
                     // The range U:W is qualified only on its first end. In Excel, IMP!U16:W16
                     // applies the sheet name to the whole range.
-                    hss3.Cells["L" + rowHss0].Formula = string.Concat("SUM(IMP!U", rowHss0, ":W", rowHss0, ")");
-                    hss3.Cells["M" + rowHss0].Formula = string.Concat("SUM(I", rowHss0, ":L", rowHss0, ")");
+                    hss3.Cells["L" + rowHss0].Formula = "SUM(IMP!U" + rowHss0 + ":W" + rowHss0 + ")";
+                    hss3.Cells["M" + rowHss0].Formula = "SUM(I" + rowHss0 + ":L" + rowHss0 + ")";
                     currentRowHss0++;
                 }
 
@@ -181,32 +181,32 @@ namespace IXROLIX.ThanhToan
                 // Each total sums its own column, U to AA. rowHss0 still holds the last data row as
                 // a string. With an empty list it is still "", which produces an unfinished
                 // reference such as "U16:U".
-                hss1.Cells["U" + currentRowHss0].Formula = string.Concat("SUM(U16:U", rowHss0, ")");
-                hss1.Cells["V" + currentRowHss0].Formula = string.Concat("SUM(V16:V", rowHss0, ")");
-                hss1.Cells["W" + currentRowHss0].Formula = string.Concat("SUM(W16:W", rowHss0, ")");
-                hss1.Cells["X" + currentRowHss0].Formula = string.Concat("SUM(X16:X", rowHss0, ")");
-                hss1.Cells["Y" + currentRowHss0].Formula = string.Concat("SUM(Y16:Y", rowHss0, ")");
-                hss1.Cells["Z" + currentRowHss0].Formula = string.Concat("SUM(Z16:Z", rowHss0, ")");
-                hss1.Cells["AA" + currentRowHss0].Formula = string.Concat("SUM(AA16:AA", rowHss0, ")");
+                hss1.Cells["U" + currentRowHss0].Formula = "SUM(U16:U" + rowHss0 + ")";
+                hss1.Cells["V" + currentRowHss0].Formula = "SUM(V16:V" + rowHss0 + ")";
+                hss1.Cells["W" + currentRowHss0].Formula = "SUM(W16:W" + rowHss0 + ")";
+                hss1.Cells["X" + currentRowHss0].Formula = "SUM(X16:X" + rowHss0 + ")";
+                hss1.Cells["Y" + currentRowHss0].Formula = "SUM(Y16:Y" + rowHss0 + ")";
+                hss1.Cells["Z" + currentRowHss0].Formula = "SUM(Z16:Z" + rowHss0 + ")";
+                hss1.Cells["AA" + currentRowHss0].Formula = "SUM(AA16:AA" + rowHss0 + ")";
 
                 // VAT is a fixed 10% of each total. The grand total row adds the total and VAT
                 // rows. For example, a total of 1,000,000 gives VAT 100,000 and a grand total of
                 // 1,100,000.
-                hss1.Cells["U" + (currentRowHss0 + 1)].Formula = string.Concat("U", currentRowHss0, "*10%");
-                hss1.Cells["V" + (currentRowHss0 + 1)].Formula = string.Concat("V", currentRowHss0, "*10%");
-                hss1.Cells["W" + (currentRowHss0 + 1)].Formula = string.Concat("W", currentRowHss0, "*10%");
-                hss1.Cells["X" + (currentRowHss0 + 1)].Formula = string.Concat("X", currentRowHss0, "*10%");
-                hss1.Cells["Y" + (currentRowHss0 + 1)].Formula = string.Concat("Y", currentRowHss0, "*10%");
-                hss1.Cells["Z" + (currentRowHss0 + 1)].Formula = string.Concat("Z", currentRowHss0, "*10%");
-                hss1.Cells["AA" + (currentRowHss0 + 1)].Formula = string.Concat("AA", currentRowHss0, "*10%");
+                hss1.Cells["U" + (currentRowHss0 + 1)].Formula = "U" + currentRowHss0 + "*10%";
+                hss1.Cells["V" + (currentRowHss0 + 1)].Formula = "V" + currentRowHss0 + "*10%";
+                hss1.Cells["W" + (currentRowHss0 + 1)].Formula = "W" + currentRowHss0 + "*10%";
+                hss1.Cells["X" + (currentRowHss0 + 1)].Formula = "X" + currentRowHss0 + "*10%";
+                hss1.Cells["Y" + (currentRowHss0 + 1)].Formula = "Y" + currentRowHss0 + "*10%";
+                hss1.Cells["Z" + (currentRowHss0 + 1)].Formula = "Z" + currentRowHss0 + "*10%";
+                hss1.Cells["AA" + (currentRowHss0 + 1)].Formula = "AA" + currentRowHss0 + "*10%";
 
-                hss1.Cells["U" + (currentRowHss0 + 2)].Formula = string.Concat("U", currentRowHss0, "+U", currentRowHss0 + 1);
-                hss1.Cells["V" + (currentRowHss0 + 2)].Formula = string.Concat("V", currentRowHss0, "+V", currentRowHss0 + 1);
-                hss1.Cells["W" + (currentRowHss0 + 2)].Formula = string.Concat("W", currentRowHss0, "+W", currentRowHss0 + 1);
-                hss1.Cells["X" + (currentRowHss0 + 2)].Formula = string.Concat("X", currentRowHss0, "+X", currentRowHss0 + 1);
-                hss1.Cells["Y" + (currentRowHss0 + 2)].Formula = string.Concat("Y", currentRowHss0, "+Y", currentRowHss0 + 1);
-                hss1.Cells["Z" + (currentRowHss0 + 2)].Formula = string.Concat("Z", currentRowHss0, "+Z", currentRowHss0 + 1);
-                hss1.Cells["AA" + (currentRowHss0 + 2)].Formula = string.Concat("AA", currentRowHss0, "+AA", currentRowHss0 + 1);
+                hss1.Cells["U" + (currentRowHss0 + 2)].Formula = "U" + currentRowHss0 + "+U" + (currentRowHss0 + 1);
+                hss1.Cells["V" + (currentRowHss0 + 2)].Formula = "V" + currentRowHss0 + "+V" + (currentRowHss0 + 1);
+                hss1.Cells["W" + (currentRowHss0 + 2)].Formula = "W" + currentRowHss0 + "+W" + (currentRowHss0 + 1);
+                hss1.Cells["X" + (currentRowHss0 + 2)].Formula = "X" + currentRowHss0 + "+X" + (currentRowHss0 + 1);
+                hss1.Cells["Y" + (currentRowHss0 + 2)].Formula = "Y" + currentRowHss0 + "+Y" + (currentRowHss0 + 1);
+                hss1.Cells["Z" + (currentRowHss0 + 2)].Formula = "Z" + currentRowHss0 + "+Z" + (currentRowHss0 + 1);
+                hss1.Cells["AA" + (currentRowHss0 + 2)].Formula = "AA" + currentRowHss0 + "+AA" + (currentRowHss0 + 1);
 
                 // Bolding runs through +5 so that the signature titles are included. Rows +3 and
                 // +4 are part of this range too.
@@ -281,23 +281,23 @@ namespace IXROLIX.ThanhToan
                 // The totals reuse rowHss0 from the first loop, which is still the last shipment
                 // row at this point. This is the case only because the second loop resets the
                 // value afterward.
-                hss3.Cells["I" + currentRowHss0].Formula = string.Concat("SUM(I16:I", rowHss0, ")");
-                hss3.Cells["J" + currentRowHss0].Formula = string.Concat("SUM(J16:J", rowHss0, ")");
-                hss3.Cells["K" + currentRowHss0].Formula = string.Concat("SUM(K16:K", rowHss0, ")");
-                hss3.Cells["L" + currentRowHss0].Formula = string.Concat("SUM(L16:L", rowHss0, ")");
-                hss3.Cells["M" + currentRowHss0].Formula = string.Concat("SUM(M16:M", rowHss0, ")");
+                hss3.Cells["I" + currentRowHss0].Formula = "SUM(I16:I" + rowHss0 + ")";
+                hss3.Cells["J" + currentRowHss0].Formula = "SUM(J16:J" + rowHss0 + ")";
+                hss3.Cells["K" + currentRowHss0].Formula = "SUM(K16:K" + rowHss0 + ")";
+                hss3.Cells["L" + currentRowHss0].Formula = "SUM(L16:L" + rowHss0 + ")";
+                hss3.Cells["M" + currentRowHss0].Formula = "SUM(M16:M" + rowHss0 + ")";
 
-                hss3.Cells["I" + (currentRowHss0 + 1)].Formula = string.Concat("I", currentRowHss0, "*10%");
-                hss3.Cells["J" + (currentRowHss0 + 1)].Formula = string.Concat("J", currentRowHss0, "*10%");
-                hss3.Cells["K" + (currentRowHss0 + 1)].Formula = string.Concat("K", currentRowHss0, "*10%");
-                hss3.Cells["L" + (currentRowHss0 + 1)].Formula = string.Concat("L", currentRowHss0, "*10%");
-                hss3.Cells["M" + (currentRowHss0 + 1)].Formula = string.Concat("M", currentRowHss0, "*10%");
+                hss3.Cells["I" + (currentRowHss0 + 1)].Formula = "I" + currentRowHss0 + "*10%";
+                hss3.Cells["J" + (currentRowHss0 + 1)].Formula = "J" + currentRowHss0 + "*10%";
+                hss3.Cells["K" + (currentRowHss0 + 1)].Formula = "K" + currentRowHss0 + "*10%";
+                hss3.Cells["L" + (currentRowHss0 + 1)].Formula = "L" + currentRowHss0 + "*10%";
+                hss3.Cells["M" + (currentRowHss0 + 1)].Formula = "M" + currentRowHss0 + "*10%";
 
-                hss3.Cells["I" + (currentRowHss0 + 2)].Formula = string.Concat("I", currentRowHss0, "+I", currentRowHss0 + 1);
-                hss3.Cells["J" + (currentRowHss0 + 2)].Formula = string.Concat("J", currentRowHss0, "+J", currentRowHss0 + 1);
-                hss3.Cells["K" + (currentRowHss0 + 2)].Formula = string.Concat("K", currentRowHss0, "+K", currentRowHss0 + 1);
-                hss3.Cells["L" + (currentRowHss0 + 2)].Formula = string.Concat("L", currentRowHss0, "+L", currentRowHss0 + 1);
-                hss3.Cells["M" + (currentRowHss0 + 2)].Formula = string.Concat("M", currentRowHss0, "+M", currentRowHss0 + 1);
+                hss3.Cells["I" + (currentRowHss0 + 2)].Formula = "I" + currentRowHss0 + "+I" + (currentRowHss0 + 1);
+                hss3.Cells["J" + (currentRowHss0 + 2)].Formula = "J" + currentRowHss0 + "+J" + (currentRowHss0 + 1);
+                hss3.Cells["K" + (currentRowHss0 + 2)].Formula = "K" + currentRowHss0 + "+K" + (currentRowHss0 + 1);
+                hss3.Cells["L" + (currentRowHss0 + 2)].Formula = "L" + currentRowHss0 + "+L" + (currentRowHss0 + 1);
+                hss3.Cells["M" + (currentRowHss0 + 2)].Formula = "M" + currentRowHss0 + "+M" + (currentRowHss0 + 1);
 
                 hss3.Cells["B" + currentRowHss0 + ":" + "M" + (currentRowHss0 + 5)].Style.Font.Bold = true;
 
@@ -344,7 +344,7 @@ namespace IXROLIX.ThanhToan
                 foreach (var ite in cre_AIR_APLITM_AIRMOBILEs)
                 {
                     rowHss0 = currentRowHss0.ToString();
-                    hss2.Cells["Y" + rowHss0].Formula = string.Concat("U", rowHss0);
+                    hss2.Cells["Y" + rowHss0].Formula = "U" + rowHss0;
                     hss2.Cells["AA" + rowHss0].Value = "0";
                     hss2.Cells["AC" + rowHss0].Formula = "VLOOKUP(H" + rowHss0 + ",BK!$C$16:$M$" + lastRow_hss1 + ",9,0)";
                     hss2.Cells["AL" + rowHss0].Formula = "VLOOKUP(H" + rowHss0 + ",BK!$C$16:$M$" + lastRow_hss1 + ",7,0)";
@@ -366,14 +366,14 @@ namespace IXROLIX.ThanhToan
                 hss2.Cells["D:D" + rowHss0].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
                 // The total row for sheet 2 is the row just after the last mobile row. It is
                 // filled yellow below.
-                hss2.Cells["Y" + currentRowHss0].Formula = string.Concat("SUM(Y4:Y", rowHss0, ")");
-                hss2.Cells["AC" + currentRowHss0].Formula = string.Concat("SUM(AC4:AC", rowHss0, ")");
-                hss2.Cells["AL" + currentRowHss0].Formula = string.Concat("SUM(AL4:AL", rowHss0, ")");
-                hss2.Cells["AN" + currentRowHss0].Formula = string.Concat("SUM(AN4:AN", rowHss0, ")");
-                hss2.Cells["AZ" + currentRowHss0].Formula = string.Concat("SUM(AZ4:AZ", rowHss0, ")");
-                hss2.Cells["BA" + currentRowHss0].Formula = string.Concat("SUM(BA4:BA", rowHss0, ")");
-                hss2.Cells["BB" + currentRowHss0].Formula = string.Concat("SUM(BB4:BB", rowHss0, ")");
-                hss2.Cells["BC" + currentRowHss0].Formula = string.Concat("SUM(BC4:BC", rowHss0, ")");
+                hss2.Cells["Y" + currentRowHss0].Formula = "SUM(Y4:Y" + rowHss0 + ")";
+                hss2.Cells["AC" + currentRowHss0].Formula = "SUM(AC4:AC" + rowHss0 + ")";
+                hss2.Cells["AL" + currentRowHss0].Formula = "SUM(AL4:AL" + rowHss0 + ")";
+                hss2.Cells["AN" + currentRowHss0].Formula = "SUM(AN4:AN" + rowHss0 + ")";
+                hss2.Cells["AZ" + currentRowHss0].Formula = "SUM(AZ4:AZ" + rowHss0 + ")";
+                hss2.Cells["BA" + currentRowHss0].Formula = "SUM(BA4:BA" + rowHss0 + ")";
+                hss2.Cells["BB" + currentRowHss0].Formula = "SUM(BB4:BB" + rowHss0 + ")";
+                hss2.Cells["BC" + currentRowHss0].Formula = "SUM(BC4:BC" + rowHss0 + ")";
 
                 hss2.Cells["G4:G" + rowHss0].Style.Numberformat.Format = "000\"-\"0000 0000";
                 hss2.Cells["L4:N" + currentRowHss0].Style.Numberformat.Format = "0.0";
