@@ -87,7 +87,7 @@ namespace IXROLIX.ThanhToan
                 decimal DonGia_TallyInOut_GCR = 250000;
 
                 decimal DonGia_OTLCLPerHour = 140;
-                decimal DonGia_OTLCLPerHour_LANNOTOR = (140 + 42);
+                decimal DonGia_OTLCLPerHour_LANNOTOR = DonGia_OTLCLPerHour + 42;
 
                 decimal DonGia_Shuttle_LCL_1_25 = 1220000;
                 decimal DonGia_Shuttle_LCL_2_5 = 1910000;
