@@ -341,7 +341,6 @@ public class ExportCargoTests
         var site = await LoggedInAdmin();
         AddMawb(NewMawb(), "AGI", 6, "BN", 3, "33");
         var page = await site.Get("DoThiXuatHang.aspx");
-        string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
         Assert.Contains("Số kiện", page);
         string total = Site.Sql("CARGO", "SELECT SUM(pcs) FROM HangXuat WHERE DATE(exportDateTime) = CURDATE()").Single();
         Assert.Contains(">" + total + "<", page);

@@ -113,14 +113,14 @@ namespace DevExpress.Web
         public DateTime Date
         {
             get { return Value is DateTime d ? d : DateTime.MinValue; }
-            set { Value = value == DateTime.MinValue ? (object)null : value; }
+            set { Value = value == DateTime.MinValue ? null : value; }
         }
 
         /// <summary>The date as an object: a DateTime, or null when the box is empty or unreadable.</summary>
         [Bindable(true)]
         public object Value
         {
-            get { return DataRows.TryParseDate(Text, out DateTime d) ? (object)d : null; }
+            get { return DataRows.TryParseDate(Text, out DateTime d) ? d : null; }
             set
             {
                 if (value == null || value is DBNull) Text = string.Empty;
