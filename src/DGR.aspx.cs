@@ -156,45 +156,45 @@ namespace IXROLIX
             pr.DGRParam(st, "", _mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_HandlingDGR", "swp", pr.pname, pr.pvalue);
             string npw = "";
-            for (int by = 0; by < ds.Tables[0].Rows.Count; by++)
+            for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 npw = "";
-                if (ds.Tables[0].Rows[by]["ctns"].ToString() != "" && ds.Tables[0].Rows[by]["netweight_ctns"].ToString() != "")
+                if (ds.Tables[0].Rows[i]["ctns"].ToString() != "" && ds.Tables[0].Rows[i]["netweight_ctns"].ToString() != "")
                 {
-                    npw = (float.Parse((!Regex.IsMatch(RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString()), @"\d+$")) ? RemoveLastChar(RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString())) : RemoveLastChar(ds.Tables[0].Rows[by]["ctns"].ToString())) * float.Parse(ds.Tables[0].Rows[by]["netweight_ctns"].ToString())).ToString("0.###"); ;
+                    npw = (float.Parse((!Regex.IsMatch(RemoveLastChar(ds.Tables[0].Rows[i]["ctns"].ToString()), @"\d+$")) ? RemoveLastChar(RemoveLastChar(ds.Tables[0].Rows[i]["ctns"].ToString())) : RemoveLastChar(ds.Tables[0].Rows[i]["ctns"].ToString())) * float.Parse(ds.Tables[0].Rows[i]["netweight_ctns"].ToString())).ToString("0.###"); ;
                 }
 
                 listitemHDGR.Add(new itemHandlingDGR
                 {
-                    id = ds.Tables[0].Rows[by]["id"].ToString(),
-                    mawb = ds.Tables[0].Rows[by]["mawb"].ToString(),
-                    fltno = ds.Tables[0].Rows[by]["fltno"].ToString(),
-                    fltdate = ds.Tables[0].Rows[by]["fltdate"].ToString(),
-                    flttime = ds.Tables[0].Rows[by]["flttime"].ToString(),
-                    dest = ds.Tables[0].Rows[by]["dest"].ToString(),
-                    fwd = ds.Tables[0].Rows[by]["fwd"].ToString(),
-                    d_o = ds.Tables[0].Rows[by]["do"].ToString(),
-                    model = ds.Tables[0].Rows[by]["model"].ToString(),
-                    overpack = ds.Tables[0].Rows[by]["overpack"].ToString(),
-                    pallet = ds.Tables[0].Rows[by]["pallet"].ToString(),
-                    ctns = ds.Tables[0].Rows[by]["ctns"].ToString(),
-                    netweight_ctns = ds.Tables[0].Rows[by]["netweight_ctns"].ToString(),
+                    id = ds.Tables[0].Rows[i]["id"].ToString(),
+                    mawb = ds.Tables[0].Rows[i]["mawb"].ToString(),
+                    fltno = ds.Tables[0].Rows[i]["fltno"].ToString(),
+                    fltdate = ds.Tables[0].Rows[i]["fltdate"].ToString(),
+                    flttime = ds.Tables[0].Rows[i]["flttime"].ToString(),
+                    dest = ds.Tables[0].Rows[i]["dest"].ToString(),
+                    fwd = ds.Tables[0].Rows[i]["fwd"].ToString(),
+                    d_o = ds.Tables[0].Rows[i]["do"].ToString(),
+                    model = ds.Tables[0].Rows[i]["model"].ToString(),
+                    overpack = ds.Tables[0].Rows[i]["overpack"].ToString(),
+                    pallet = ds.Tables[0].Rows[i]["pallet"].ToString(),
+                    ctns = ds.Tables[0].Rows[i]["ctns"].ToString(),
+                    netweight_ctns = ds.Tables[0].Rows[i]["netweight_ctns"].ToString(),
                     netweight_plts = npw,
-                    remark = ds.Tables[0].Rows[by]["remark"].ToString(),
-                    rqst_rcv = ds.Tables[0].Rows[by]["rqst_rcv"].ToString(),
-                    chk_done = ds.Tables[0].Rows[by]["chk_done"].ToString(),
-                    truckout = ds.Tables[0].Rows[by]["truckout"].ToString(),
-                    truckid = ds.Tables[0].Rows[by]["truckid"].ToString(),
-                    nba_rcv = ds.Tables[0].Rows[by]["nba_rcv"].ToString(),
-                    accepted = ds.Tables[0].Rows[by]["accepted"].ToString(),
-                    doc = ds.Tables[0].Rows[by]["doc"].ToString(),
-                    invoice = ds.Tables[0].Rows[by]["invoice"].ToString(),
-                    watt_hour = ds.Tables[0].Rows[by]["watt_hour"].ToString(),
-                    material_code = ds.Tables[0].Rows[by]["material_code"].ToString(),
-                    cutnba = ds.Tables[0].Rows[by]["cutnba"].ToString(),
-                    cutalsb = ds.Tables[0].Rows[by]["cutalsb"].ToString(),
-                    pcs = ds.Tables[0].Rows[by]["pcs"].ToString(),
-                    gw = ds.Tables[0].Rows[by]["gw"].ToString()
+                    remark = ds.Tables[0].Rows[i]["remark"].ToString(),
+                    rqst_rcv = ds.Tables[0].Rows[i]["rqst_rcv"].ToString(),
+                    chk_done = ds.Tables[0].Rows[i]["chk_done"].ToString(),
+                    truckout = ds.Tables[0].Rows[i]["truckout"].ToString(),
+                    truckid = ds.Tables[0].Rows[i]["truckid"].ToString(),
+                    nba_rcv = ds.Tables[0].Rows[i]["nba_rcv"].ToString(),
+                    accepted = ds.Tables[0].Rows[i]["accepted"].ToString(),
+                    doc = ds.Tables[0].Rows[i]["doc"].ToString(),
+                    invoice = ds.Tables[0].Rows[i]["invoice"].ToString(),
+                    watt_hour = ds.Tables[0].Rows[i]["watt_hour"].ToString(),
+                    material_code = ds.Tables[0].Rows[i]["material_code"].ToString(),
+                    cutnba = ds.Tables[0].Rows[i]["cutnba"].ToString(),
+                    cutalsb = ds.Tables[0].Rows[i]["cutalsb"].ToString(),
+                    pcs = ds.Tables[0].Rows[i]["pcs"].ToString(),
+                    gw = ds.Tables[0].Rows[i]["gw"].ToString()
 
                 });
 
@@ -1371,14 +1371,14 @@ namespace IXROLIX
                     smtp.Credentials = NetworkCred;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
 
-                    string du10 = "0";
+                    string daGui = "0";
                     if (bse.list_emailid.Count > 0)
                     {
-                        du10 = "1";
+                        daGui = "1";
                         smtp.Send(mailMsg);
                         retVal = "Đã gửi email!\n";
                     }
-                    SendEmailLog(bse.mawb, userid, Emaillist,du10,bse.check_done);
+                    SendEmailLog(bse.mawb, userid, Emaillist,daGui,bse.check_done);
                     if (bse.check_done=="1") {
                         retVal += "Đã check done!";
                     }

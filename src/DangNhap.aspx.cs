@@ -114,9 +114,9 @@ namespace IXROLIX
 
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] res;
-            System.Text.UTF8Encoding subd = new System.Text.UTF8Encoding();
+            System.Text.UTF8Encoding encoder = new System.Text.UTF8Encoding();
 
-            res = md5.ComputeHash(subd.GetBytes(data));
+            res = md5.ComputeHash(encoder.GetBytes(data));
             return res;
         }
         public static string md5(string data)

@@ -451,7 +451,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<KhachHangView> LKhachHang(HamDungChung.ajaxGet ajaxGet)
         {
-            List<KhachHangView> lCongVan = new List<KhachHangView>();
+            List<KhachHangView> lKhachHang = new List<KhachHangView>();
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -469,7 +469,7 @@ namespace IXROLIX
                         {
                             foreach (DataRow r in ds.Tables[0].Rows)
                             {
-                                lCongVan.Add(
+                                lKhachHang.Add(
                                     new KhachHangView
                                     {
                                         Id = r["Id"].ToString(),
@@ -487,7 +487,7 @@ namespace IXROLIX
                     }
                 }
             }
-            return lCongVan;
+            return lKhachHang;
         }
         [System.Web.Services.WebMethod]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
@@ -543,7 +543,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<KhoView> LKho(HamDungChung.ajaxGet ajaxGet)
         {
-            List<KhoView> lCongVan = new List<KhoView>();
+            List<KhoView> lKho = new List<KhoView>();
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -561,7 +561,7 @@ namespace IXROLIX
                         {
                             foreach (DataRow r in ds.Tables[0].Rows)
                             {
-                                lCongVan.Add(
+                                lKho.Add(
                                     new KhoView
                                     {
                                         Id = r["Id"].ToString(),
@@ -578,7 +578,7 @@ namespace IXROLIX
                     }
                 }
             }
-            return lCongVan;
+            return lKho;
         }
         [System.Web.Services.WebMethod]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]

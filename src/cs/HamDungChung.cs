@@ -196,7 +196,7 @@ namespace IXROLIX.cs
         }
         public static List<draberex> reDraberex()
         {
-            List<draberex> alok = new List<draberex>();
+            List<draberex> result = new List<draberex>();
 
             List<draberexSelect> se = new List<draberexSelect>();
             List<draberexDetailSelect> dese = new List<draberexDetailSelect>();
@@ -244,10 +244,10 @@ namespace IXROLIX.cs
 
             if (wug == "10" || wug == "1" || wug == "38")
             {
-                alok.Add(new draberex { se = se, dese = dese });
+                result.Add(new draberex { se = se, dese = dese });
             }
 
-            return alok;
+            return result;
         }
         public class dataInputDraberex
         {
@@ -356,7 +356,7 @@ namespace IXROLIX.cs
         }
         public static List<kwes> reKwes()
         {
-            List<kwes> alok = new List<kwes>();
+            List<kwes> result = new List<kwes>();
 
             List<kwesSelect> sekwe = new List<kwesSelect>();
             List<kwesDetailSelect> desekwe = new List<kwesDetailSelect>();
@@ -405,10 +405,10 @@ namespace IXROLIX.cs
 
             if (wug == "10" || wug == "1" || wug == "38" || wug == "37")
             {
-                alok.Add(new kwes { sekwe = sekwe, desekwe = desekwe });
+                result.Add(new kwes { sekwe = sekwe, desekwe = desekwe });
             }
 
-            return alok;
+            return result;
         }
         public class dataInputKwes
         {
@@ -627,7 +627,7 @@ namespace IXROLIX.cs
         }
         public static List<export> reExport()
         {
-            List<export> alok = new List<export>();
+            List<export> result = new List<export>();
             List<exportBooking> b = new List<exportBooking>();
             List<exportPreAccept> pa = new List<exportPreAccept>();
             List<exportAccepted> a = new List<exportAccepted>();
@@ -792,9 +792,9 @@ namespace IXROLIX.cs
                 });
             }
 
-            alok.Add(new export { exportBooking = b, exportPreAccept = pa, exportAccepted = a, exportLoadingOnTruck = lot, exportTruckingToNBA = to, exportAirPort = ap, exportComplete = c });
+            result.Add(new export { exportBooking = b, exportPreAccept = pa, exportAccepted = a, exportLoadingOnTruck = lot, exportTruckingToNBA = to, exportAirPort = ap, exportComplete = c });
 
-            return alok;
+            return result;
         }
         #endregion
 
@@ -803,10 +803,10 @@ namespace IXROLIX.cs
         {
             string result = "";
 
-            string[] array = fileName.Split('.');
-            if (array.Length > 0)
+            string[] parts = fileName.Split('.');
+            if (parts.Length > 0)
             {
-                result = MimeTypes.MimeTypeMap.GetMimeType(array[array.Length - 1]);
+                result = MimeTypes.MimeTypeMap.GetMimeType(parts[parts.Length - 1]);
             }
 
             return result;
