@@ -24,7 +24,7 @@ namespace IXROLIX.ThanhToan
         /// follow the last data row, and the signature block sits below them. The AIR sheet starts
         /// at row 4, with one totals row after its data.
         /// </summary>
-        private static Stream Create_AirSMKHPBaoCaoExcelFile(List<AIR_SMKHP_IMP> cre_AIR_SFWNC_IMPs, List<AIR_SMKHP_AIRMOBILE> cre_AIR_SFWNC_AIRMOBILEs)
+        private static Stream Create_AirSMKHPBaoCaoExcelFile(List<AIR_SMKHP_IMP> cre_AIR_SMKHP_IMPs, List<AIR_SMKHP_AIRMOBILE> cre_AIR_SMKHP_AIRMOBILEs)
         {
             WebClient request1 = new WebClient();
             string url1 = "";
@@ -61,15 +61,15 @@ namespace IXROLIX.ThanhToan
                 // PrintHeaders is false, so item 1 lands on row 4 with one column per property in
                 // declaration order. The AIR formulas below assume this start row and column
                 // layout.
-                WorksheetAIR.Cells["A4"].LoadFromCollection(cre_AIR_SFWNC_AIRMOBILEs, false);
+                WorksheetAIR.Cells["A4"].LoadFromCollection(cre_AIR_SMKHP_AIRMOBILEs, false);
 
 
                 // Last IMP data row. Rows start at 16, so N items end at row N+15; for example, 10
                 // items end at row 25. Borders and most number formats stop here.
-                string rowCount1 = (cre_AIR_SFWNC_IMPs.Count + 15).ToString();
+                string rowCount1 = (cre_AIR_SMKHP_IMPs.Count + 15).ToString();
                 // Last AIR data row. Rows start at 4, so N items end at row N+3; for example, 5
                 // items end at row 8.
-                string rowCount = (cre_AIR_SFWNC_AIRMOBILEs.Count + 3).ToString();
+                string rowCount = (cre_AIR_SMKHP_AIRMOBILEs.Count + 3).ToString();
 
                 // First IMP data row. After the loop, i is the row just past the data, which
                 // becomes the Total row.
@@ -85,7 +85,7 @@ namespace IXROLIX.ThanhToan
 
 
 
-                    foreach (var item in cre_AIR_SFWNC_IMPs)
+                    foreach (var item in cre_AIR_SMKHP_IMPs)
                     {
                         count = i.ToString();
                         WorksheetIMP.Cells["A" + count].Value = item.No;//0
@@ -282,7 +282,7 @@ namespace IXROLIX.ThanhToan
 
 
 
-                    package.Workbook.Worksheets[1].Calculate();
+                    WorksheetIMP.Calculate();
 
                     // Set after Calculate, across the whole used area, including the signature
                     // rows down to i+10.
@@ -426,7 +426,7 @@ namespace IXROLIX.ThanhToan
                     // this loop, i is the AIR Total row.
                     i = 4;
 
-                    foreach (var item in cre_AIR_SFWNC_AIRMOBILEs)
+                    foreach (var item in cre_AIR_SMKHP_AIRMOBILEs)
                     {
                         count = i.ToString();
 
@@ -505,7 +505,7 @@ namespace IXROLIX.ThanhToan
 
                     // Highlights the AIR Total row in yellow.
                     WorksheetAIR.Cells["A" + i.ToString() + ":BC" + i.ToString()].Style.Fill.BackgroundColor.SetColor(Color.Yellow);
-                    package.Workbook.Worksheets[3].Calculate();
+                    WorksheetBillENG.Calculate();
                     package.Save();
                     // Save writes the workbook into the package's underlying stream, which is
                     // returned to the caller.
