@@ -109,7 +109,6 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string inputBookings(dataInputBooking dataInputBooks)
         {
-            string message = "";
             string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             cs.Pr pr = new cs.Pr();
 
@@ -125,7 +124,6 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateBookings(dataInputBooking dataInputBooks)
         {
-            string message = "";
             string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             cs.Pr pr = new cs.Pr();
             foreach (InputBookings item in dataInputBooks.items)
@@ -140,7 +138,6 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteMaTheoDoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            string message = "";        
                 userid = System.Web.HttpContext.Current.Session["WebUID"].ToString(); 
                 cs.Pr pr = new cs.Pr();
                 string mawb = System.Web.HttpContext.Current.Session["MAWB"] as string;
@@ -153,7 +150,6 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteBookings(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            string message = "";
             string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             cs.Pr pr = new cs.Pr();
             pr.BookingsParameter("1", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", userid, "", "", "", "");

@@ -140,7 +140,6 @@ namespace IXROLIX
         public static string deleteDOC(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.DOCParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", userId, "", userId, "");
@@ -184,7 +183,6 @@ namespace IXROLIX
         public static string deleteAIRLINE(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
 
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
@@ -229,7 +227,6 @@ namespace IXROLIX
         public static string deleteFLIGHTNO(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.FLIGHTNO_DESParameter("3", ajaxGet.get, "", "", "", "", userId, "", userId, "");
@@ -273,7 +270,6 @@ namespace IXROLIX
         public static string deleteCOMMODITY(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
 
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
@@ -318,7 +314,6 @@ namespace IXROLIX
         public static string deleteMODEL(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
 
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
@@ -363,7 +358,6 @@ namespace IXROLIX
         public static string deleteDEST(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
 
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
@@ -385,7 +379,6 @@ namespace IXROLIX
         public static string deleteCNEE(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string status = "";
-            string id = "";
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.CNEESHIPPERParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
@@ -453,7 +446,6 @@ namespace IXROLIX
             ThongBao tb = new ThongBao();
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
-            string sp = "";
             foreach (OPS.OPSReViews item in DataInput)
             {
                 pr.UpdateDuyetCNEEParameter("0", "", item.SHIPPER, item.SHIPPER_Add, "", item.CNEE, item.CNEE_Add, "", item.NOTIFY, item.NOTIFY_Add, item.COMMODITY, item.MAWB, "", item.HANDLING_INFO, item.PACKAGE, item.BATTERRY, item.REMARK_SLI, item.MaSoThue, item.BOOK, item.HSCODE, item.REMARK_MAWB);
@@ -482,7 +474,6 @@ namespace IXROLIX
             ThongBao tb = new ThongBao();
             userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
-            string sp = "";
             pr.UpdateDuyetCNEEParameter("1", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "");
 
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling_update_cnee", "swp", pr.pname, pr.pvalue);

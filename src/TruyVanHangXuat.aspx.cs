@@ -221,8 +221,8 @@ namespace IXROLIX
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
-                    FtpWebResponse FtpWebResponse = (FtpWebResponse)ftpClient.GetResponse();
-                    FtpWebResponse.Close();
+                    FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpClient.GetResponse();
+                    ftpWebResponse.Close();
                 }
                 catch (WebException ex)
                 {
@@ -233,7 +233,7 @@ namespace IXROLIX
         private static Stream Create_TaifileExcelFile(List<TaifileExcel> list)
         {
             WebClient web = new WebClient();
-            string urlTEMP = "", destFile = "";
+            string urlTEMP = "";
             Byte[] bytes = null;
 
             string path = "BAOCAO/TEMP";

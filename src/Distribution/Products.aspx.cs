@@ -146,7 +146,6 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string UpdateStock(List<HamDungChung.ajaxGet3> listAjaxGet3)
         {
-            List<DOwProductId> listStockByCustomerId = new List<DOwProductId>();
             string uid = (string)HttpContext.Current.Session["WebUID"];
             if (!new Products().listIdAdmin.Contains(uid))
             {
@@ -167,7 +166,6 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string UpdateStockZeroByProductId(HamDungChung.ajaxGet ajaxGet)
         {
-            List<DOwProductId> listStockByCustomerId = new List<DOwProductId>();
             string uid = (string)HttpContext.Current.Session["WebUID"];
             if (!new Products().listIdAdmin.Contains(uid))
             {
