@@ -151,13 +151,13 @@ namespace IXROLIX
                 Console.WriteLine("SQL Error" + ex.Message.ToString());
             }
             
-            ASPxGridView6.AutoFilterByColumn((ASPxGridView6).Columns["FWD"], strDaiLy); 
-            ASPxGridView5.AutoFilterByColumn((ASPxGridView5).Columns["FWD"], strDaiLy); 
-            ASPxGridView7.AutoFilterByColumn((ASPxGridView7).Columns["FWD"], strDaiLy); 
-            ASPxGridView21.AutoFilterByColumn((ASPxGridView21).Columns["FWD"], strDaiLy); 
-            ASPxGridView31.AutoFilterByColumn((ASPxGridView31).Columns["FWD"], strDaiLy); 
-            ASPxGridView41.AutoFilterByColumn((ASPxGridView41).Columns["FWD"], strDaiLy); 
-            ASPxGridView51.AutoFilterByColumn((ASPxGridView51).Columns["FWD"], strDaiLy);
+            ASPxGridView6.AutoFilterByColumn(ASPxGridView6.Columns["FWD"], strDaiLy); 
+            ASPxGridView5.AutoFilterByColumn(ASPxGridView5.Columns["FWD"], strDaiLy); 
+            ASPxGridView7.AutoFilterByColumn(ASPxGridView7.Columns["FWD"], strDaiLy); 
+            ASPxGridView21.AutoFilterByColumn(ASPxGridView21.Columns["FWD"], strDaiLy); 
+            ASPxGridView31.AutoFilterByColumn(ASPxGridView31.Columns["FWD"], strDaiLy); 
+            ASPxGridView41.AutoFilterByColumn(ASPxGridView41.Columns["FWD"], strDaiLy); 
+            ASPxGridView51.AutoFilterByColumn(ASPxGridView51.Columns["FWD"], strDaiLy);
         }
         public void GenScriptPageLoad(System.Web.UI.Control c, string js)
         {
