@@ -20,13 +20,13 @@ namespace IXROLIX
         private void LoadTable()
         {
             DataSet ds = new DataSet();
-            IXROLIX.cs.SIUD _thanhtoancuoc = new IXROLIX.cs.SIUD();
+            IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
             pname.Clear();
             pvalue.Clear();
             if (Request.QueryString["Tab"] == "SaiSoKien")
             {
                 ltrTieuDe.Text = "<p>SaiKienSo</p>";
-                ds = _thanhtoancuoc.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebDNNDS", "s", pname, pvalue);
+                ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebDNNDS", "s", pname, pvalue);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -42,7 +42,7 @@ namespace IXROLIX
             else if (Request.QueryString["Tab"] == "ChuaCoViTri")
             {
                 ltrTieuDe.Text = "<p>Chưa có vị trí</p>";
-                ds = _thanhtoancuoc.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebDemViTriSai", "s", pname, pvalue);
+                ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebDemViTriSai", "s", pname, pvalue);
                 if (ds.Tables[1].Rows.Count > 0)
                 {
                     html = html + "<tr>";
@@ -71,7 +71,7 @@ namespace IXROLIX
             else if (Request.QueryString["Tab"] == "KiemTonHangNhap")
             {
                 ltrTieuDe.Text = "<p>Chưa kiểm tồn</p>";
-                ds = _thanhtoancuoc.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebKiemTonHangNhap", "s", pname, pvalue);
+                ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "WebKiemTonHangNhap", "s", pname, pvalue);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     html = html + "<tr>";

@@ -153,7 +153,7 @@ namespace IXROLIX
         public void LoadTable()
         {
             DataSet ds = new DataSet();
-            IXROLIX.cs.ConnReturnDSwP _thanhtoancuoc = new IXROLIX.cs.ConnReturnDSwP();
+            IXROLIX.cs.ConnReturnDSwP conn = new IXROLIX.cs.ConnReturnDSwP();
             List<string> para = new List<string>();
             List<string> paravalue = new List<string>();
             para.Add("@fwd");
@@ -173,7 +173,7 @@ namespace IXROLIX
                 else
                 paravalue.Add("1");
             }
-            ds = _thanhtoancuoc.ReturnDswP("WebDanhSachDNN", para, paravalue);
+            ds = conn.ReturnDswP("WebDanhSachDNN", para, paravalue);
             if (ds.Tables[0].Rows.Count != 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

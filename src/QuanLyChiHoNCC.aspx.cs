@@ -144,16 +144,16 @@ namespace IXROLIX
         [System.Web.Services.WebMethod]
         public static string InsertUpdateNCC(ChiHo_NCC chiHo_NCC)
         {
-            var ngay = "1";
+            var iu = "1";
             // nếu id có dữ liệu
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (chiHo_NCC.Id != "")
             {
-                ngay = "2";
+                iu = "2";
             }
             try
             {
-                pr.ChiHoNCCPrameter(ngay, chiHo_NCC.Id, chiHo_NCC.NCC, chiHo_NCC.TenCty, chiHo_NCC.SoTK, chiHo_NCC.NganHang, chiHo_NCC.NguoiHuongThu, chiHo_NCC.KiHieuHoaDon1, chiHo_NCC.KiHieuHoaDon2, userid, "");
+                pr.ChiHoNCCPrameter(iu, chiHo_NCC.Id, chiHo_NCC.NCC, chiHo_NCC.TenCty, chiHo_NCC.SoTK, chiHo_NCC.NganHang, chiHo_NCC.NguoiHuongThu, chiHo_NCC.KiHieuHoaDon1, chiHo_NCC.KiHieuHoaDon2, userid, "");
                 siud.ScripSIUD(_connectionStringCARGO, "Web_S_ThanhToan_ChiHo_NCC", "swp", pr.pname, pr.pvalue);
             }
             catch (Exception)

@@ -282,11 +282,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DeleteFile(HamDungChung.ajaxGet2 ajaxGet2)
         {
-            string convert = ajaxGet2.get1;
+            string folderName = ajaxGet2.get1;
             string Filename = ajaxGet2.get2;
             string retval = "";
             string FullPath1 = "";
-            FullPath1 = ftp + convert + "/" + Filename;
+            FullPath1 = ftp + folderName + "/" + Filename;
             if (!IsInFtpBase(FullPath1))
             {
                 return "Đường dẫn không hợp lệ!";

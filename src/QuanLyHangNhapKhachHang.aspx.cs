@@ -381,7 +381,7 @@ namespace IXROLIX
             GetAllImport allImport = new GetAllImport();
             List<HangNhapArrivalNotice> arrivalNotices = new List<HangNhapArrivalNotice>();
             List<HangNhapDelyveryPlan> delyveryPlans = new List<HangNhapDelyveryPlan>();
-            List<HangNhapTruckingIxrolix> truckingAlses = new List<HangNhapTruckingIxrolix>();
+            List<HangNhapTruckingIxrolix> truckingIxrolixs = new List<HangNhapTruckingIxrolix>();
             List<HangNhapLoadingOnTruck> loadingOnTrucks = new List<HangNhapLoadingOnTruck>();
             List<HangNhapIxrolixWarehouse> ixrolixWarehouses = new List<HangNhapIxrolixWarehouse>();
             List<HangNhapClearCustom> clearCustoms = new List<HangNhapClearCustom>();
@@ -459,7 +459,7 @@ namespace IXROLIX
                 {
                     foreach (DataRow dr in ds.Tables[2].Rows)
                     {
-                        truckingAlses.Add(new HangNhapTruckingIxrolix
+                        truckingIxrolixs.Add(new HangNhapTruckingIxrolix
                         {
                             MawbTruckingIxrolix = dr["MAWB"].ToString().Trim(),
                             HawbTruckingIxrolix = dr["HAWB"].ToString().Trim(),
@@ -635,7 +635,7 @@ namespace IXROLIX
             allImport.ArrivalNotice = arrivalNotices;
             allImport.DelyveryPlan = delyveryPlans;
             allImport.LoadingOnTruck = loadingOnTrucks;
-            allImport.TruckingIxrolix = truckingAlses;
+            allImport.TruckingIxrolix = truckingIxrolixs;
             allImport.IxrolixWarehouse = ixrolixWarehouses;
             allImport.ClearCustom = clearCustoms;
             allImport.Delyvering = delyverings;
@@ -811,16 +811,16 @@ namespace IXROLIX
         public static List<HangNhapGTKGTV> rehangNhapGTKGTVs(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<HangNhapGTKGTV> reHangNhap = new List<HangNhapGTKGTV>();
-            string strLoiNhuan = "";
+            string iu = "";
             if (ajaxGet2.get1 == "" && ajaxGet2.get2 == "")
             {
-                strLoiNhuan = "0";
+                iu = "0";
             }
             else
-            { strLoiNhuan = "3"; }
+            { iu = "3"; }
             Pr pr = new Pr();
             SIUD siud = new SIUD();
-            pr.CapNhatGiaoHangParameter(strLoiNhuan, ajaxGet2.get1, ajaxGet2.get2);
+            pr.CapNhatGiaoHangParameter(iu, ajaxGet2.get1, ajaxGet2.get2);
             DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangNhapGTK", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)
             {

@@ -379,13 +379,13 @@ namespace IXROLIX
         {
             WebClient wc = new WebClient();
 
-            string jsonUrl = "";
+            string url = "";
             byte[] outputFileContent = null;
 
             string subPatch = "BAOCAO/TEMP";
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
-            jsonUrl = ftp + subPatch + "/KHO_HANG.xlsx";
-            try { outputFileContent = wc.DownloadData(jsonUrl); }
+            url = ftp + subPatch + "/KHO_HANG.xlsx";
+            try { outputFileContent = wc.DownloadData(url); }
             catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))
@@ -607,13 +607,13 @@ namespace IXROLIX
         {
             WebClient wc = new WebClient();
 
-            string jsonUrl = "";
+            string url = "";
             byte[] outputFileContent = null;
 
             string subPatch = "BAOCAO/TEMP";
             wc.Credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
-            jsonUrl = ftp + subPatch + "/KHO_HANG_BANG.xlsx";
-            try { outputFileContent = wc.DownloadData(jsonUrl); }
+            url = ftp + subPatch + "/KHO_HANG_BANG.xlsx";
+            try { outputFileContent = wc.DownloadData(url); }
             catch (WebException) { throw; }
 
             using (var stream = new MemoryStream(outputFileContent))

@@ -24,19 +24,19 @@ namespace IXROLIX
         [System.Web.Services.WebMethod]
         public static string UpdateFWDByHawb(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
-            string aw = ""; 
+            string result = ""; 
             try
             {
                 Pr pr = new Pr();
                 pr.UpdateFWDParameter("0", ajaxGet2.get1, ajaxGet2.get2);
                 siud.UpdateSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_UpdateFWD", "swp", pr.pname, pr.pvalue);
-                aw = "ok";
+                result = "ok";
             }
             catch
             {
-                aw = "lỗi";
+                result = "lỗi";
             }
-            return aw;
+            return result;
         }
     }
 }

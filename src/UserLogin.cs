@@ -13,13 +13,13 @@ namespace IXROLIX
         }
         public DataTable DangNhap_Check(string LoginName, string Pwd)
         {
-            SqlParameter[] milarParams = new SqlParameter[] { 
+            SqlParameter[] sqlParams = new SqlParameter[] { 
                     new SqlParameter("@Name",SqlDbType.VarChar),
                     new SqlParameter("@Pwd",SqlDbType.VarChar)
                    };
-            milarParams[0].Value = LoginName;
-            milarParams[1].Value = Pwd;
-            return StoreTraVeBang("DangNhap_WebCheck", milarParams);
+            sqlParams[0].Value = LoginName;
+            sqlParams[1].Value = Pwd;
+            return StoreTraVeBang("DangNhap_WebCheck", sqlParams);
         }
     }
 }

@@ -13,17 +13,17 @@ namespace IXROLIX.ThanhToan
         private static System.IO.Stream Create_AirUNIBaoCaoExcelFile(List<AIR_UNI> aIR_UNIs)
         {
             WebClient request = new WebClient();
-            string localfile = "";
+            string url = "";
             byte[] objData = null;
             string templatepath = "BAOCAO/TEMP";
 
             request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
-            localfile = ftp + templatepath + "/HCS_IXROLIX_UNIQUE.xlsx";
+            url = ftp + templatepath + "/HCS_IXROLIX_UNIQUE.xlsx";
             try
             {
                 // The template is fetched from the server's template folder each time, so edits to
                 // the template change every report.
-                objData = request.DownloadData(localfile);
+                objData = request.DownloadData(url);
             }
             catch (WebException)
             {
@@ -137,15 +137,15 @@ namespace IXROLIX.ThanhToan
         private static System.IO.Stream Create_AirBaoCaoExcelFile(List<AIR_CARGO> cre_AIR_CARGOs, List<AIR_ToKhai> cre_AIR_ToKhais)
         {
             WebClient request = new WebClient();
-            string localfile = "";
+            string url = "";
             byte[] objData = null;
             string templatepath = "BAOCAO/TEMP";
 
             request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
-            localfile = ftp + templatepath + "/HCS_IXROLIX_JALTALOR_TEMP.xlsx";
+            url = ftp + templatepath + "/HCS_IXROLIX_JALTALOR_TEMP.xlsx";
             try
             {
-                objData = request.DownloadData(localfile);
+                objData = request.DownloadData(url);
             }
             catch (WebException)
             {

@@ -71,13 +71,13 @@ namespace IXROLIX.ThanhToan
                 decimal DonGia_CombineUp = 400000;
                 decimal DonGia_CombineUp_GP = 550000;
 
-                decimal DonGia_CombineRoute_HaNoi = 500;
-                decimal DonGia_CombineRoute_BacNinh = 50000;
-                decimal DonGia_CombineRoute_Other = 120000;
+                decimal DonGia_CombineRoute_KgPerUnit = 500;
+                decimal DonGia_CombineRoute_PerUnit = 50000;
+                decimal DonGia_CombineRoute_Minimum = 120000;
 
-                decimal DonGia_CostRelease_External = 500;
-                decimal DonGia_CostRelease_Minimum = 50000;
-                decimal DonGia_CostRelease_HC = 80000;
+                decimal DonGia_CostRelease_KgPerUnit = 500;
+                decimal DonGia_CostRelease_PerUnit = 50000;
+                decimal DonGia_CostRelease_Minimum = 80000;
 
                 decimal DonGia_LCTests = 250000;
 
@@ -207,12 +207,12 @@ namespace IXROLIX.ThanhToan
                             if (item.Type == "EXP")
                             {
                                 //PHÍ ĐÓNG HÀNG HÀNG RỜI AIR EXP (50k/1 đơn vị hàng / 1đơn vị hàng = 500kg, phí tối thiểu 120k)
-                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CombineRoute_HaNoi) * DonGia_CombineRoute_BacNinh, DonGia_CombineRoute_Other);
+                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CombineRoute_KgPerUnit) * DonGia_CombineRoute_PerUnit, DonGia_CombineRoute_Minimum);
                             }
                             if (item.Type == "IMP")
                             {
                                 //PHÍ DADA NHẬN HÀNG AIR IMP (50k/1 đơn vị hàng / 1đơn vị hàng = 500kg, phí tối thiểu 80k)
-                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CostRelease_External) * DonGia_CostRelease_Minimum, DonGia_CostRelease_HC);
+                                Cell_Q = Math.Max(AlwayRoundUp(item.TrongLuong / DonGia_CostRelease_KgPerUnit) * DonGia_CostRelease_PerUnit, DonGia_CostRelease_Minimum);
                             }
                         }
                     }
