@@ -196,13 +196,13 @@ namespace IXROLIX
                     request.UseBinary = true;
                     request.ServicePoint.ConnectionLimit = (int)stream.Length;
                     request.EnableSsl = false;
-                    using (Stream strea = request.GetRequestStream())
+                    using (Stream requestStream = request.GetRequestStream())
                     {
                         // The whole workbook is copied into one array and written in a single
                         // call, matching the ContentLength set above.
-                        byte[] bffer = ms.ToArray();
-                        strea.Write(bffer, 0, bffer.Length);
-                        strea.Close();
+                        byte[] buffer = ms.ToArray();
+                        requestStream.Write(buffer, 0, buffer.Length);
+                        requestStream.Close();
                     }
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();
                     response.Close();
@@ -386,10 +386,10 @@ namespace IXROLIX
         /// Same upload sequence as the DRAVARIO report: the name is validated before any template
         /// download or FTP connection.
         /// </summary>
-        public static void Save_Ralridex_ReportExcelToFTP(string filename, List<RALRIDEX> jUSDAs)
+        public static void Save_Ralridex_ReportExcelToFTP(string filename, List<RALRIDEX> list)
         {
             string target = ReportFilePath(filename);
-            using (System.IO.Stream stream = Create_RALRIDEX_ReportExcelFile(jUSDAs))
+            using (System.IO.Stream stream = Create_RALRIDEX_ReportExcelFile(list))
             {
                 MemoryStream ms = stream as MemoryStream;
                 try
@@ -402,11 +402,11 @@ namespace IXROLIX
                     request.UseBinary = true;
                     request.ServicePoint.ConnectionLimit = (int)stream.Length;
                     request.EnableSsl = false;
-                    using (Stream strea = request.GetRequestStream())
+                    using (Stream requestStream = request.GetRequestStream())
                     {
-                        byte[] bffer = ms.ToArray();
-                        strea.Write(bffer, 0, bffer.Length);
-                        strea.Close();
+                        byte[] buffer = ms.ToArray();
+                        requestStream.Write(buffer, 0, buffer.Length);
+                        requestStream.Close();
                     }
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();
                     response.Close();

@@ -306,7 +306,7 @@ namespace IXROLIX
         {
             using (Stream objStream = Create_OPS_Form_ISSMAWB(listISSMAWB, tongHAWB))
             {
-                MemoryStream aa = objStream as MemoryStream;
+                MemoryStream ms = objStream as MemoryStream;
 
                 Uri baseUri = new Uri(ftp + "BAOCAO/");
                 Uri targetUri = new Uri(ftp + "BAOCAO/" + filename + ".xlsx");
@@ -327,8 +327,8 @@ namespace IXROLIX
                 {
                     using (Stream requestStream = request.GetRequestStream())
                     {
-                        var ba = aa.ToArray();
-                        requestStream.Write(ba, 0, ba.Length);
+                        var data = ms.ToArray();
+                        requestStream.Write(data, 0, data.Length);
                         requestStream.Close();
                     }
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();

@@ -843,15 +843,15 @@ namespace IXROLIX
                 using (MailMessage m = new MailMessage())
                 {
                     //Create a body text, subject and recipients for the mail message.
-                    string text = "";
+                    string body = "";
                     
-                    text += "<p> Dear NORTHWIND team,</p>";
-                    text += "<p>IXROLIX gửi báo cáo giao hàng đến ngày " + name + " (Chi tiết trong file đính kèm)</br>";
-                    text += "<p>Thanks & Best regards!</p>";
+                    body += "<p> Dear NORTHWIND team,</p>";
+                    body += "<p>IXROLIX gửi báo cáo giao hàng đến ngày " + name + " (Chi tiết trong file đính kèm)</br>";
+                    body += "<p>Thanks & Best regards!</p>";
 
                     m.From = new MailAddress("import@logistics.example");
                     m.Subject = @"Details IXROLIX - NORTHWIND / Date " + name;
-                    m.Body = text;
+                    m.Body = body;
                     m.IsBodyHtml = true;
 
                     string cc = "";

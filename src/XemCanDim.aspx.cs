@@ -234,9 +234,9 @@ namespace IXROLIX
         }
         public static void SaveCanDimBaoCaoExcelToFTP(string filename, List<listCanDimExcel> canDimExcels)
         {
-            using (Stream list = Create_CanDimBaoCaoExcelFile(canDimExcels))
+            using (Stream stream = Create_CanDimBaoCaoExcelFile(canDimExcels))
             {
-                MemoryStream ms = list as MemoryStream;
+                MemoryStream ms = stream as MemoryStream;
                 try
                 {
                     //tạo kết nối
@@ -246,11 +246,11 @@ namespace IXROLIX
                     //thông tin đăng nhập
                     ftpRequest.Credentials = new NetworkCredential(user, pass);
                     //nội dung gửi lên server
-                    ftpRequest.ContentLength = list.Length;
+                    ftpRequest.ContentLength = stream.Length;
 
                     ftpRequest.UsePassive = true;
                     ftpRequest.UseBinary = true;
-                    ftpRequest.ServicePoint.ConnectionLimit = (int)list.Length;
+                    ftpRequest.ServicePoint.ConnectionLimit = (int)stream.Length;
                     ftpRequest.EnableSsl = false;
 
 
@@ -321,7 +321,7 @@ namespace IXROLIX
                 string beginrow = "";
                 string endrow = "";
 
-                int T = int.Parse(System.Linq.Enumerable.Count(canDimExcels).ToString());
+                int T = canDimExcels.Count;
                 foreach (listCanDimExcel CanDIM in canDimExcels)
                 {
                     if (row == 0)
@@ -375,14 +375,14 @@ namespace IXROLIX
                         }
                         else
                         {
-                            double xxTR;
+                            double showTLTinhCuoc;
                             if (showTLQuyDoi < showTrongLuong)
                             {
-                                xxTR = showTrongLuong;
+                                showTLTinhCuoc = showTrongLuong;
                             }
                             else
                             {
-                                xxTR = showTLQuyDoi;
+                                showTLTinhCuoc = showTLQuyDoi;
                             }
 
                             beginrow = Convert.ToString(rowend);
@@ -391,7 +391,7 @@ namespace IXROLIX
                             workSheet.Cells["A" + beginrow].Value = MAWB;
                             workSheet.Cells["B" + beginrow].Value = showSoKien;
                             workSheet.Cells["C" + beginrow].Value = showTrongLuong;
-                            workSheet.Cells["D" + beginrow].Value = xxTR;
+                            workSheet.Cells["D" + beginrow].Value = showTLTinhCuoc;
                             workSheet.Cells["E" + beginrow].Value = Math.Round(showTLTi, 2);
 
                             workSheet.Cells["A" + beginrow + ":A" + endrow].Merge = true;
@@ -428,14 +428,14 @@ namespace IXROLIX
 
                     if (row == T)
                     {
-                        double xxTR;
+                        double showTLTinhCuoc;
                         if (showTLQuyDoi < showTrongLuong)
                         {
-                            xxTR = showTrongLuong;
+                            showTLTinhCuoc = showTrongLuong;
                         }
                         else
                         {
-                            xxTR = showTLQuyDoi;
+                            showTLTinhCuoc = showTLQuyDoi;
                         }
 
                         beginrow = Convert.ToString(rowend);
@@ -444,7 +444,7 @@ namespace IXROLIX
                         workSheet.Cells["A" + beginrow].Value = MAWB;
                         workSheet.Cells["B" + beginrow].Value = showSoKien;
                         workSheet.Cells["C" + beginrow].Value = showTrongLuong;
-                        workSheet.Cells["D" + beginrow].Value = xxTR;
+                        workSheet.Cells["D" + beginrow].Value = showTLTinhCuoc;
                         workSheet.Cells["E" + beginrow].Value = Math.Round(showTLTi, 2);
 
                         workSheet.Cells["A" + beginrow + ":A" + endrow].Merge = true;

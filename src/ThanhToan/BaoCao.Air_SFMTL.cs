@@ -25,9 +25,9 @@ namespace IXROLIX.ThanhToan
             string url = "";
             byte[] newFileData = null;
 
-            string s_tongblock = "BAOCAO/TEMP";
+            string templateFolder = "BAOCAO/TEMP";
             request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
-            url = ftp + @s_tongblock + "/HCS_IXROLIX_SFMTL_TEMP.xlsx";
+            url = ftp + @templateFolder + "/HCS_IXROLIX_SFMTL_TEMP.xlsx";
             try
             {
                 newFileData = request.DownloadData(url);

@@ -24,7 +24,7 @@ namespace IXROLIX.ThanhToan
         /// from row 4, and sheet 3 mirrors sheet 1 through formulas. Both lists are enumerated, so
         /// neither may be null.
         /// </summary>
-        private static System.IO.Stream Create_AirAPLITMBaoCaoExcelFile(
+        private static Stream Create_AirAPLITMBaoCaoExcelFile(
             List<AIR_APLITM_IMP> cre_AIR_APLITM_IMPs,
             List<AIR_APLITML_AIRMOBILE> cre_AIR_APLITM_AIRMOBILEs
         )
@@ -39,7 +39,7 @@ namespace IXROLIX.ThanhToan
             {
                 excelData = request.DownloadData(url);
             }
-            catch (System.Net.WebException)
+            catch (WebException)
             {
                 excelData = null;
             }
@@ -396,7 +396,7 @@ namespace IXROLIX.ThanhToan
                 hss2.Cells["A" + currentRowHss0 + ":BC" + currentRowHss0].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
                 hss2.Cells["A" + currentRowHss0 + ":BC" + currentRowHss0].Style.Border.Left.Style = ExcelBorderStyle.Thin;
                 hss2.Cells["A" + currentRowHss0 + ":BC" + currentRowHss0].Style.Border.Right.Style = ExcelBorderStyle.Thin;
-                hss2.Cells["A" + currentRowHss0 + ":BC" + currentRowHss0].Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.Yellow);
+                hss2.Cells["A" + currentRowHss0 + ":BC" + currentRowHss0].Style.Fill.BackgroundColor.SetColor(Color.Yellow);
 
                 // Sheet 2 is never explicitly calculated. Its VLOOKUPs against BK are left for
                 // Excel to evaluate when the file is opened.

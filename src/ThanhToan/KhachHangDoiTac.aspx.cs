@@ -102,13 +102,13 @@ namespace IXROLIX.ThanhToan {
             IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
             IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             DataSet ds;
-            String KHDM = string.Empty;
+            String iu = string.Empty;
             if( ajaxGet6.get1 != "") {
-                KHDM = "2";
+                iu = "2";
             }else {
-                KHDM = "1";
+                iu = "1";
             }
-            pr.KHDTParameter( KHDM, ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get3, ajaxGet6.get4, ajaxGet6.get5, ajaxGet6.get6);
+            pr.KHDTParameter( iu, ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get3, ajaxGet6.get4, ajaxGet6.get5, ajaxGet6.get6);
             ds = siud.ScripSIUD( HamDungChung._connectionStringCARGO, "Web_S_ThanhToan_KHDT", "swp", pr.pname, pr.pvalue );
             return "ok";
         }

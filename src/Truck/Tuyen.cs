@@ -21,10 +21,10 @@ namespace IXROLIX.Truck
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            string get = (string)Session["WUGroup"];
+            string WUGroup = (string)Session["WUGroup"];
 
             userid = (string)Session["WebUID"];
-            if (get != "1")
+            if (WUGroup != "1")
             {
                 Response.Redirect("../Default.aspx");
             }
