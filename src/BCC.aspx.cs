@@ -174,7 +174,6 @@ namespace IXROLIX
                 return listKPINoiBais;
             }
             WebUID = HttpContext.Current.Session["WebUID"].ToString();
-            string restream = "error";
             Pr pr = new Pr();
             pr.ThongKeKPIThang("0",ajaxGet3.get1,ajaxGet3.get2,ajaxGet3.get3);
             DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_KPI", "swp", pr.pname, pr.pvalue);

@@ -58,10 +58,8 @@ namespace IXROLIX
                 ASPxDocumentViewer1.Report = xtReport;
                 ASPxDocumentViewer1.Report.FilterString = null;
 
-                string thedate1 = ngaydau;
-                string thedate2 = ngaycuoi;
-                string[] thedate1words = thedate1.Split('/');
-                string[] thedate2words = thedate2.Split('/');
+                string[] thedate1words = ngaydau.Split('/');
+                string[] thedate2words = ngaycuoi.Split('/');
                 xtReport.xrLabel20.Text = thedate1words[1] + '/' + thedate1words[0] + '/' + thedate1words[2];
                 xtReport.xrLabel22.Text = thedate2words[1] + '/' + thedate2words[0] + '/' + thedate2words[2];
 

@@ -389,10 +389,6 @@ namespace IXROLIX
                 ITEM_SO.AppendChild(ITEM_SO.OwnerDocument.ImportNode(itemx.DocumentElement, true));
             }
 
-            XmlWriterSettings xmlWriter = new XmlWriterSettings
-            {
-                Indent = true
-            };
 
             XMLBASE.Save(FORITEM_SO);
 

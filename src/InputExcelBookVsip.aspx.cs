@@ -51,11 +51,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string inputBookings(dataInputBooking dataInputBooks)
         {
-            string message = "";
             string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             cs.Pr pr = new cs.Pr();
             int insert = 1;
-            int intemdhl = 0;
         
             foreach (InputBookings item in dataInputBooks.items)
             {
@@ -115,7 +113,6 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteMaTheoDoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
-            List<InputBookings> lst = new List<InputBookings>();
             string mawb = HttpContext.Current.Session["InputExcelBookVsip_MAWB"] as string;
             cs.Pr pr = new cs.Pr();
             pr.BookingVsips("4", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", 0, "");

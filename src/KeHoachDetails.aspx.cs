@@ -136,7 +136,6 @@ namespace IXROLIX
             string ip = ajaxGet5.get3;
             int port = 9100;
 
-            List< IntemLabel> intemlabels = new List<IntemLabel>();
             Pr pr = new Pr();
             pr.IntemDRAVARIO("0", ajaxGet5.get1, ajaxGet5.get2);
             DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_intemdhl_capnhatvitri", "swp", pr.pname, pr.pvalue);
@@ -156,7 +155,6 @@ namespace IXROLIX
             string soKien = "";
             string kien = "";
             string kien1 = "";
-            int count = 1;
             string privateCmd = "";
 
             // lấy dữ liệu từ db
@@ -178,7 +176,6 @@ namespace IXROLIX
                 kien = ds.Tables[0].Rows[0]["Kien"].ToString().Trim();
                 kien1 = ds.Tables[0].Rows[0]["Kien1"].ToString().Trim();
 
-                count = 1;
                     int item1 = int.Parse(kien1);
                     string item1_str = item1.ToString("D5");
                     int item = int.Parse(kien);
@@ -263,7 +260,6 @@ namespace IXROLIX
                 {
                     return "lỗi";
                 }
-                count++;
 
             }
             return "ok";

@@ -144,7 +144,6 @@ namespace IXROLIX
         public static string deleteKeHoachApple(HamDungChung.ajaxGet ajaxGet)
         {
             userId = HttpContext.Current.Session["WebUID"].ToString();
-            string a = "";
             pr.APPLE_KeHoach_Parameter("4",
                     ajaxGet.get,
                     "",

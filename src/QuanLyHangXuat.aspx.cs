@@ -642,7 +642,6 @@ namespace IXROLIX
             string ip = ajaxGet4.get2;
             int port = 9100;
 
-            List<IntemLabel> ercMAWB = new List<IntemLabel>();
 
             pr.MAWBParameter("1", ajaxGet4.get1);
 

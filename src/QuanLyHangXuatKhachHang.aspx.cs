@@ -119,8 +119,7 @@ namespace IXROLIX
             List<HangXuatComplete> listHangXuatComplete = new List<HangXuatComplete>();
             List<HangXuatPlan> listHangXuatPlan = new List<HangXuatPlan>();
             String WUGroupName = "";
-            String WUGroupNames = HttpContext.Current.Session["WUGroupName"].ToString();
-            WUGroupName = WUGroupNames;
+            WUGroupName = HttpContext.Current.Session["WUGroupName"].ToString();
             pr.QuanLyHangXuat("0", WUGroupName);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_KhachHang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables.Count != 0)

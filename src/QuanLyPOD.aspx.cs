@@ -581,8 +581,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] data = s.ToArray();
-                        System.Int32 length;
-                        length = data.Length;
                         requestStream.Write(data, 0, data.Length);
                         requestStream.Close();
                     }
@@ -738,8 +736,6 @@ namespace IXROLIX
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] data = s.ToArray();
-                        System.Int32 length;
-                        length = data.Length;
                         requestStream.Write(data, 0, data.Length);
                         requestStream.Close();
                     }

@@ -392,10 +392,9 @@ namespace IXROLIX
                     reqFTP.Method = WebRequestMethods.Ftp.UploadFile;
                     reqFTP.Credentials = new NetworkCredential(user, pass);
                     reqFTP.ContentLength = stream.Length;
-                    int value = (int)stream.Length;
                     reqFTP.UsePassive = true;
                     reqFTP.UseBinary = true;
-                    reqFTP.ServicePoint.ConnectionLimit = value;
+                    reqFTP.ServicePoint.ConnectionLimit = (int)stream.Length;
                     reqFTP.EnableSsl = false;
 
                     using (Stream str = reqFTP.GetRequestStream())
@@ -626,10 +625,9 @@ namespace IXROLIX
                     reqFTP.Method = WebRequestMethods.Ftp.UploadFile;
                     reqFTP.Credentials = new NetworkCredential(user, pass);
                     reqFTP.ContentLength = stream.Length;
-                    int value = (int)stream.Length;
                     reqFTP.UsePassive = true;
                     reqFTP.UseBinary = true;
-                    reqFTP.ServicePoint.ConnectionLimit = value;
+                    reqFTP.ServicePoint.ConnectionLimit = (int)stream.Length;
                     reqFTP.EnableSsl = false;
 
                     using (Stream str = reqFTP.GetRequestStream())

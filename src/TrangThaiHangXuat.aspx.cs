@@ -333,7 +333,6 @@ namespace IXROLIX
             List<exportStatus> listex = new List<exportStatus>();
             DataSet ds = new DataSet();
             SIUD timkiem = new SIUD();
-            Pr p = new Pr();
             List<string> pname = new List<string>();
             List<string> pvalue = new List<string>();
 
@@ -447,7 +446,6 @@ namespace IXROLIX
             {
                 DataSet ds = new DataSet();
                 SIUD timkiem = new SIUD();
-                Pr p = new Pr();
                 List<string> pname = new List<string>();
                 List<string> pvalue = new List<string>();
 
@@ -572,7 +570,6 @@ namespace IXROLIX
             List<notification> listex = new List<notification>();
             DataSet ds = new DataSet();
             SIUD timkiem = new SIUD();
-            Pr p = new Pr();
             List<string> pname = new List<string>();
             List<string> pvalue = new List<string>();
 

@@ -159,8 +159,6 @@ namespace IXROLIX.ChamCong
                     string nvId_old = "";
                     string ngayGioCham_old = "";
                     string loaiChamCong_old = "";
-                    string nvTen = "";
-                    string sap = "";
                     int i = 0;
                     int sttNv = 0;
                     int sttNvDong = 3;
@@ -276,8 +274,6 @@ namespace IXROLIX.ChamCong
                         nvId_old = capNhatChiTietCongs.NhanVienId;
                         ngayGioCham_old = capNhatChiTietCongs.NgayGioChamCong;
                         loaiChamCong_old = capNhatChiTietCongs.LoaiChamCong;
-                        nvTen = capNhatChiTietCongs.TenNhanVien;
-                        sap = capNhatChiTietCongs.SAP_MaNhanVien;
                         DateTime chamCongLanCuoi = Convert.ToDateTime(ngayGioCham_old);
                         if (chamCongLanCuoi >= lastday)
                         {

@@ -198,10 +198,8 @@ namespace IXROLIX.Distribution
                         {
                             OfficeOpenXml.ExcelWorksheet worksheet = excelPackage.Workbook.Worksheets[1];
                             string nguoitao = "1";
-                            string j = "";
                             for (int i = 3; worksheet.Dimension != null && i <= worksheet.Dimension.End.Row; i++)
                             {
-                                j = i.ToString();
                                 if (reString((worksheet.Cells["A" + i.ToString()]).Value) != "")
                                 {
                                     lstNNL.Add(new KeHoachGiaoHangChiTiet()

@@ -559,9 +559,6 @@ namespace IXROLIX.Distribution
         public static String SaveAutoRouteExcel(cs.HamDungChung.ajaxGet ajaxGet)
         {
             if (!LaAdmin()) return "";
-            WebClient request = new WebClient();
-            string url = "";
-            byte[] newfileData = null;
             string fileName = "";
             string v = ajaxGet.get;
 
@@ -734,8 +731,8 @@ namespace IXROLIX.Distribution
                         worksheet.Cells["C" + startMergeCellXe.ToString()].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;
                         if (cl == 1)
                         {
-                            worksheet.Cells["A" + startMergeCellXe.ToString() + ":T" + cellXeIndex.ToString()].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
-                            worksheet.Cells["A" + startMergeCellXe.ToString() + ":T" + cellXeIndex.ToString()].Style.Fill.BackgroundColor.SetColor(Color.FromArgb(155, 194, 230));
+                            worksheet.Cells["A" + startMergeCellXe.ToString() + ":T" + cellXeIndex].Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
+                            worksheet.Cells["A" + startMergeCellXe.ToString() + ":T" + cellXeIndex].Style.Fill.BackgroundColor.SetColor(Color.FromArgb(155, 194, 230));
                             cl = 0;
                         }
                         else

@@ -227,7 +227,6 @@ namespace IXROLIX.ThanhToan
                 // fills rows 4–5 and finalRowAM is 5.
                 string finalRowAM = (cre_AIR_LUX_AIRMOBILEs.Count + 3).ToString();
                 int start_row = 16;
-                string row = string.Empty;
                 foreach (AIR_LUX_IMP save_AIR_LUX_IMP in cre_AIR_LUX_IMPs)
                 {
                     start_row++;

@@ -107,7 +107,6 @@ namespace IXROLIX.ThanhToan
                 excelPackage.Workbook.Properties.Comments = "";
 
                 //Create the WorkSheet
-                var ws_NHAP = excelPackage.Workbook.Worksheets[1];
                 var ws_Xuat = excelPackage.Workbook.Worksheets[2];
                 var ws_Bosung = excelPackage.Workbook.Worksheets[3];
 

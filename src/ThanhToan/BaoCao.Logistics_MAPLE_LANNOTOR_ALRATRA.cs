@@ -232,8 +232,7 @@ namespace IXROLIX.ThanhToan
                     ws.Cells["S" + index.ToString()].Value = Cell_S;
 
 
-                    TimeSpan? dt = item.NgayGioGiaoHang - item.NgayGioDenNhaMay;
-                    Cell_T_1 = dt;
+                    Cell_T_1 = item.NgayGioGiaoHang - item.NgayGioDenNhaMay;
                     Cell_U = 0;
                     if (Cell_T_1 != null)
                     {
@@ -481,7 +480,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = sourceStream.ToArray();
-                        var k = buffer.Length;
 
                         requestStream.Write(buffer, 0, buffer.Length);
 
@@ -569,7 +567,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = sourceStream.ToArray();
-                        var k = buffer.Length;
 
                         requestStream.Write(buffer, 0, buffer.Length);
 
@@ -655,7 +652,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] buffer = sourceStream.ToArray();
-                        var k = buffer.Length;
 
                         requestStream.Write(buffer, 0, buffer.Length);
 

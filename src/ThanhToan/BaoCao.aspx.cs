@@ -495,10 +495,8 @@ namespace IXROLIX.ThanhToan
                 throw new ArgumentException("Invalid file name.", "filename");
             }
 
-            MemoryStream m_Create_LOGISTICS_MAPLE_BaoCaoExcelFile = Create_LOGISTICS_MAPLE_BaoCaoExcelFile(l_LOGISTICS_MAPLE, ngayLes) as MemoryStream;
-
             // The using block disposes the workbook stream once the upload has finished or failed.
-            using (Stream stream = m_Create_LOGISTICS_MAPLE_BaoCaoExcelFile)
+            using (Stream stream = Create_LOGISTICS_MAPLE_BaoCaoExcelFile(l_LOGISTICS_MAPLE, ngayLes))
             {
                 MemoryStream memoryStream = stream as MemoryStream;
 

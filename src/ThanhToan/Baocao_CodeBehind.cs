@@ -369,7 +369,6 @@ namespace IXROLIX.ThanhToan
                     using (Stream requestStream = request.GetRequestStream())
                     {
                         byte[] data = mStream.ToArray();
-                        var length = data.Length;
                         requestStream.Write(data, 0, data.Length);
                         requestStream.Close();
                     }

@@ -26,7 +26,6 @@ namespace IXROLIX.Truck
         });
         protected void Page_Load(object sender, EventArgs e)
         {
-            string get = (string)Session["WUGroup"];
 
             userid = (string)Session["WebUID"];
             if (!listtruck.Any(x => x == userid))
@@ -214,7 +213,7 @@ namespace IXROLIX.Truck
                     });
                 }
             }
-            var result = list as IEnumerable<TraCuuResult>;
+            IEnumerable<TraCuuResult> result = list;
             result = result.Where(x => x.Tuyen == gTuyen);
             if (TraCuuParamter.KhachHang != null && TraCuuParamter.KhachHang != "")
             {
