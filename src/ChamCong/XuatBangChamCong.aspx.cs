@@ -453,7 +453,7 @@ namespace IXROLIX.ChamCong
                     congNgay[ngay-1] += (lamNgay.TotalHours - truaCaNgay);
                     if (endDate > endTime7h30)
                     {
-                        congDem[ngay-1] += (2-truaMuon);
+                        congDem[ngay-1] += (congDemSau22h - truaMuon);
                         TimeSpan lamDem = (endDate - endTime7h30);
                         congDem[ngay ] += (lamDem.TotalHours - truaCaDem);
                     }
@@ -470,8 +470,8 @@ namespace IXROLIX.ChamCong
                     TimeSpan lamNgay01 = endDate - startTime01;
                     congNgay[ngay-1] += (lamNgay.TotalHours - truaCaNgay);
                     congNgay[ngay] += (lamNgay01.TotalHours - truaCaNgayLanHai);
-                    congDem[ngay-1] += (2-truaMuon);
-                    congDem[ngay] += (6-truaCaDem);
+                    congDem[ngay-1] += (congDemSau22h - truaMuon);
+                    congDem[ngay] += (congDem0hDen6h - truaCaDem);
                 }
 
                 if (startDate >= startTime && startDate < endTimeToi && endDate >= startTime23h && endDate < endTimeLanDem01Qua4)
@@ -486,12 +486,12 @@ namespace IXROLIX.ChamCong
 
                 if (startDate < startTime && endDate >= endTimeToi && endDate < startTime01)
                 {
-                    congNgay[ngay-1] = 16 - truaCaNgay;
+                    congNgay[ngay-1] = congFullNgay - truaCaNgay;
                     TimeSpan demTruocLam = startTime - startDate;
 
                     if (endDate >= endTime7h30)
                     {
-                        congDem[ngay-1] += (demTruocLam.TotalHours + 2) - truaMuon;
+                        congDem[ngay-1] += (demTruocLam.TotalHours + congDemSau22h) - truaMuon;
                         TimeSpan demNoti = endDate - endTime7h30;
                         congDem[ngay] += demNoti.TotalHours - truaCaDem;
                     }
@@ -504,10 +504,10 @@ namespace IXROLIX.ChamCong
 
                 if (startDate < startTime && endDate >= startTime01 && endDate < startTime23h)
                 {
-                    congNgay[ngay-1] = 16 - truaCaNgay;
+                    congNgay[ngay-1] = congFullNgay - truaCaNgay;
                     TimeSpan demTruocLam = startTime - startDate;
-                    congDem[ngay-1] += (demTruocLam.TotalHours + 2) - truaMuon;
-                    congDem[ngay] += 6 - truaCaDem;
+                    congDem[ngay-1] += (demTruocLam.TotalHours + congDemSau22h) - truaMuon;
+                    congDem[ngay] += congDem0hDen6h - truaCaDem;
                     TimeSpan congNgayThangSau = endDate - startTime01;
                     congNgay[ngay] += congNgayThangSau.TotalHours - truaCaNgayLanHai;
                 }
@@ -538,7 +538,7 @@ namespace IXROLIX.ChamCong
                 {
                     TimeSpan demNgay01 = (endTime7h30 - startDate);
                     congDem[ngay-1] += (demNgay01.TotalHours - truaMuon);
-                    congDem[ngay] += (6 - truaCaDem);
+                    congDem[ngay] += (congDem0hDen6h - truaCaDem);
                     TimeSpan lamNgay = (endDate - startTime01);
                     congNgay[ngay] += (lamNgay.TotalHours - truaCaNgayLanHai);
                 }
