@@ -45,7 +45,7 @@ namespace IXROLIX.ThanhToan
                         // ToArray copies the whole buffer whatever the stream's Position is, so
                         // the stream does not need rewinding after package.Save().
                         byte[] data = memStream.ToArray();
-                        s.Write(data, 0x00, data.Length);
+                        s.Write(data, 0, data.Length);
                         s.Close();
                     }
                     FtpWebResponse resp = (FtpWebResponse)ftp_req.GetResponse();
@@ -174,7 +174,7 @@ namespace IXROLIX.ThanhToan
                     using (Stream s = ftp_req.GetRequestStream())
                     {
                         byte[] data = memStream.ToArray();
-                        s.Write(data, 0x00, data.Length);
+                        s.Write(data, 0, data.Length);
                         s.Close();
                     }
                     FtpWebResponse resp = (FtpWebResponse)ftp_req.GetResponse();
@@ -262,7 +262,7 @@ namespace IXROLIX.ThanhToan
                     using (Stream s = ftp_req.GetRequestStream())
                     {
                         byte[] data = memStream.ToArray();
-                        s.Write(data, 0x00, data.Length);
+                        s.Write(data, 0, data.Length);
                         s.Close();
                     }
                     FtpWebResponse resp = (FtpWebResponse)ftp_req.GetResponse();
