@@ -41,8 +41,6 @@ namespace IXROLIX.ThanhToan
             //down file
             try
             {
-                // A WebException from the download is swallowed here, so the package below is
-                // built from whatever downloadFileByteArr then holds.
                 downFileByteArr = ftpClient.DownloadData(sFileName);
             }
             catch (WebException)

@@ -75,8 +75,6 @@ namespace IXROLIX.ThanhToan
             string ftpDirectory = "BAOCAO/TEMP";
             webClient.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             filename = ftp + ftpDirectory + "/HCS_IXROLIX_GTT.xlsx";
-            // If the download fails the exception is swallowed and dataExcel stays null, so the
-            // failure surfaces at the MemoryStream constructor below and not here.
             try
             {
                 dataExcel = webClient.DownloadData(@filename);

@@ -41,8 +41,6 @@ namespace IXROLIX.ThanhToan
 
             try
             {
-                // If the download throws a WebException it is swallowed, so the buffer stays null
-                // and the MemoryStream constructor below throws ArgumentNullException instead.
                 HCM_FILE_BYTES_ARRY = wc.DownloadData(remoteFilePath);
 
             }

@@ -68,9 +68,8 @@ namespace IXROLIX.ThanhToan
                 }
                 catch (WebException ex)
                 {
-                    // Only the FTP status text is kept, and the original exception and stack are
-                    // dropped. If there is no FtpWebResponse, as with a connection failure, the
-                    // cast gives null and this line throws a NullReferenceException instead.
+                    // The FTP status text is the message, or the WebException's own message when
+                    // there is no FtpWebResponse, as with a connection failure.
                     throw new Exception((ex.Response as FtpWebResponse) != null ? (ex.Response as FtpWebResponse).StatusDescription : ex.Message, ex);
                 }
             }
@@ -97,8 +96,6 @@ namespace IXROLIX.ThanhToan
                 throw;
             }
 
-            // If the download above failed, bytes stays null and the MemoryStream constructor
-            // throws here. The empty catch only defers the failure to this point.
             using (ExcelPackage excelPackage = new ExcelPackage(new MemoryStream(bytes)))
             {
                 //Set some properties of the Excel document
