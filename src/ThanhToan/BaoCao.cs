@@ -13,11 +13,11 @@ namespace IXROLIX.ThanhToan
 {
     public partial class BaoCao : System.Web.UI.Page
     {
-	public static void SaveAirMAXITMBaoCaoExcelToFTP(string filename, List<AIR_MAXITM_IMP> save_AIR_MAXITM_IMPs, List<AIR_MAXITML_AIRMOBILE> save_AIR_MAXITM_AIRMOBILEs)
+        public static void SaveAirMAXITMBaoCaoExcelToFTP(string filename, List<AIR_MAXITM_IMP> save_AIR_MAXITM_IMPs, List<AIR_MAXITML_AIRMOBILE> save_AIR_MAXITM_AIRMOBILEs)
         {
             using (Stream stream = Create_AirMAXITMBaoCaoExcelFile(save_AIR_MAXITM_IMPs, save_AIR_MAXITM_AIRMOBILEs))
             {
-                MemoryStream stream1 = stream as MemoryStream;
+                MemoryStream memoryStream = stream as MemoryStream;
                 try
                 {
                     FtpWebRequest ftpWebRequest = (FtpWebRequest)WebRequest.Create(ftp + "BAOCAO/" + filename + ".xlsx");
@@ -31,7 +31,7 @@ namespace IXROLIX.ThanhToan
                     FtpWebResponse ftpWebResponse;
                     using (Stream requestStream = ftpWebRequest.GetRequestStream())
                     {
-                        byte[] buffer = stream1.ToArray();
+                        byte[] buffer = memoryStream.ToArray();
                         requestStream.Write(buffer, 0, buffer.Length);
                         requestStream.Close();
                     }
