@@ -388,15 +388,15 @@ namespace IXROLIX.ChamCong
             DateTime startTime = new DateTime(nam, thang, ngay, 06, 00, 00);
             DateTime endTime2Tieng = new DateTime(nam, thang, ngay, 09, 00, 00);
             DateTime endTime4Buoi3Gio = new DateTime(nam, thang, ngay, 12, 00, 00);
-            DateTime startTime0h30 = new DateTime(nam, thang, ngay, 13, 30, 00);
+            DateTime startTime13h30 = new DateTime(nam, thang, ngay, 13, 30, 00);
             DateTime endTimeToi = new DateTime(nam, thang, ngay, 22, 00, 00);
-            DateTime endTime7h3h = new DateTime(nam, thang, ngay, 23, 00, 00);
+            DateTime endTime23h = new DateTime(nam, thang, ngay, 23, 00, 00);
             //lam sang qua ngay 2
             DateTime startTime01 = startTime.AddDays(1);
-            DateTime startTime22h = endTime2Tieng.AddDays(1);
-            DateTime endTime7h30 = endTime7h3h.AddHours(1);
-            DateTime startTime23h = endTimeToi.AddDays(1);
-            DateTime startTimeLanDem01 = endTime7h3h.AddDays(1);
+            DateTime endTime2Tieng01 = endTime2Tieng.AddDays(1);
+            DateTime endTime24h = endTime23h.AddHours(1);
+            DateTime endTimeToi01 = endTimeToi.AddDays(1);
+            DateTime startTimeLanDem01 = endTime23h.AddDays(1);
             DateTime endTimeLanDem01Qua4 = startTimeLanDem01.AddHours(1);
 
             //bien trua 
@@ -405,22 +405,22 @@ namespace IXROLIX.ChamCong
             int truaCaDem = 0;
             int truaCaNgayLanHai = 0;
             //neu ngay dem len ca ngay se co 1h an
-            if (startDate < endTime4Buoi3Gio && endDate >= startTime0h30)
+            if (startDate < endTime4Buoi3Gio && endDate >= startTime13h30)
             {
                 truaCaNgay = truaCaNgay + 1;
             }
-            if (startDate < endTimeToi && endDate >= endTime7h3h)
+            if (startDate < endTimeToi && endDate >= endTime23h)
             {
-                if (endDate >= startTime22h)
+                if (endDate >= endTime2Tieng01)
                 {
                     truaCaNgayLanHai = truaCaNgayLanHai + 1;
                 }
                 if (endDate >= startTimeLanDem01)
                     truaCaDem = truaCaDem + 1;
             }
-            if (startDate >= endTime7h3h)
+            if (startDate >= endTime23h)
             {
-                if (endDate >= startTime22h)
+                if (endDate >= endTime2Tieng01)
                 {
                     truaCaNgayLanHai = truaCaNgayLanHai + 1;
                 }
@@ -451,10 +451,10 @@ namespace IXROLIX.ChamCong
                     TimeSpan lamNgay = (endTimeToi - startDate);
 
                     congNgay[ngay-1] += (lamNgay.TotalHours - truaCaNgay);
-                    if (endDate > endTime7h30)
+                    if (endDate > endTime24h)
                     {
                         congDem[ngay-1] += (congDemSau22h - truaMuon);
-                        TimeSpan lamDem = (endDate - endTime7h30);
+                        TimeSpan lamDem = (endDate - endTime24h);
                         congDem[ngay ] += (lamDem.TotalHours - truaCaDem);
                     }
                     else
@@ -464,7 +464,7 @@ namespace IXROLIX.ChamCong
                     }
                 }
 
-                if (startDate >= startTime && startDate < endTimeToi && endDate >= startTime01 && endDate < startTime23h)
+                if (startDate >= startTime && startDate < endTimeToi && endDate >= startTime01 && endDate < endTimeToi01)
                 {
                     TimeSpan lamNgay = (endTimeToi - startDate);
                     TimeSpan lamNgay01 = endDate - startTime01;
@@ -474,10 +474,10 @@ namespace IXROLIX.ChamCong
                     congDem[ngay] += (congDem0hDen6h - truaCaDem);
                 }
 
-                if (startDate >= startTime && startDate < endTimeToi && endDate >= startTime23h && endDate < endTimeLanDem01Qua4)
+                if (startDate >= startTime && startDate < endTimeToi && endDate >= endTimeToi01 && endDate < endTimeLanDem01Qua4)
                 {
                     TimeSpan lamNgay = (endTimeToi - startDate);
-                    TimeSpan lamCaNgay = (endDate - startTime23h);
+                    TimeSpan lamCaNgay = (endDate - endTimeToi01);
                     congNgay[ngay-1] += (lamNgay.TotalHours - truaCaNgay);
                     congNgay[ngay] += (congFullNgay - truaCaNgayLanHai);
                     congDem[ngay-1] += (congDemSau22h - truaMuon);
@@ -489,10 +489,10 @@ namespace IXROLIX.ChamCong
                     congNgay[ngay-1] = congFullNgay - truaCaNgay;
                     TimeSpan demTruocLam = startTime - startDate;
 
-                    if (endDate >= endTime7h30)
+                    if (endDate >= endTime24h)
                     {
                         congDem[ngay-1] += (demTruocLam.TotalHours + congDemSau22h) - truaMuon;
-                        TimeSpan demNoti = endDate - endTime7h30;
+                        TimeSpan demNoti = endDate - endTime24h;
                         congDem[ngay] += demNoti.TotalHours - truaCaDem;
                     }
                     else
@@ -502,7 +502,7 @@ namespace IXROLIX.ChamCong
                     }
                 }
 
-                if (startDate < startTime && endDate >= startTime01 && endDate < startTime23h)
+                if (startDate < startTime && endDate >= startTime01 && endDate < endTimeToi01)
                 {
                     congNgay[ngay-1] = congFullNgay - truaCaNgay;
                     TimeSpan demTruocLam = startTime - startDate;
@@ -514,12 +514,12 @@ namespace IXROLIX.ChamCong
                 //neu giao di ve sang ngay 2 den duoi 1h o ca dem ra
                 if (startDate >= endTimeToi && endDate < startTime01)
                 {
-                    if (endDate > endTime7h30)
+                    if (endDate > endTime24h)
                     {
                         try
                         {
-                        TimeSpan demNgay01 = (endTime7h30 - startDate);
-                        TimeSpan demNgay02 = (endDate - endTime7h30);
+                        TimeSpan demNgay01 = (endTime24h - startDate);
+                        TimeSpan demNgay02 = (endDate - endTime24h);
                         congDem[ngay-1] += (demNgay01.TotalHours - truaMuon);
                         congDem[ngay] += (demNgay02.TotalHours - truaCaDem);
                         }
@@ -534,9 +534,9 @@ namespace IXROLIX.ChamCong
                         congDem[ngay-1] += (demSauLam.TotalHours - truaMuon);
                     }
                 }
-                if (startDate >= endTimeToi && endDate >= startTime01 && endDate < startTime23h)
+                if (startDate >= endTimeToi && endDate >= startTime01 && endDate < endTimeToi01)
                 {
-                    TimeSpan demNgay01 = (endTime7h30 - startDate);
+                    TimeSpan demNgay01 = (endTime24h - startDate);
                     congDem[ngay-1] += (demNgay01.TotalHours - truaMuon);
                     congDem[ngay] += (congDem0hDen6h - truaCaDem);
                     TimeSpan lamNgay = (endDate - startTime01);
