@@ -11,6 +11,7 @@ namespace IXROLIX
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["WebLoginName"] == null || (string)Session["WebLoginName"] == "") { Response.Redirect("~/DangNhap.aspx"); return; }
             string fileName = Request.QueryString["FileName"];
             if (string.IsNullOrEmpty(fileName))
             { Response.Write("File name is missing."); Response.End(); return; }

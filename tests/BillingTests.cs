@@ -194,6 +194,9 @@ public class BillingTests
         Assert.Equal(new[] { ("hd.pdf", "4"), ("run.exe", "1") }, files.EnumerateArray().Select(f => (S(f, "filename"), S(f, "filesize"))).OrderBy(f => f));
 
         var name = D(await site.Call("QuanLyChiHo.aspx/TaiHoaDon", $$$"""{"listAwbBill":[{"param1":"{{{awb1}}}"},{"param1":"{{{awb2}}}"}]}""")).GetString();
+        var visitor = new Site();
+        await visitor.Get("DownloadCacheFile.aspx?FileName=" + name);
+        Assert.StartsWith("/DangNhap.aspx", visitor.Location);
         var res = await site.Http.GetAsync("DownloadCacheFile.aspx?FileName=" + name);
         Assert.Equal(name, res.Content.Headers.ContentDisposition.FileName);
         using var zip = new ZipArchive(await res.Content.ReadAsStreamAsync());
