@@ -93,7 +93,7 @@ namespace IXROLIX
                 {
                     myCommand.Connection = con;
                     myCommand.CommandType = CommandType.Text;
-                    myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
+                    myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + HamDungChung.ValuesParameters(myCommand, TextBoxDT.Text);
                     try
                     {
                         con.Open();
@@ -120,7 +120,7 @@ namespace IXROLIX
                 {
                     myCommand.Connection = con;
                     myCommand.CommandType = CommandType.Text;
-                    myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
+                    myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + HamDungChung.ValuesParameters(myCommand, TextBoxDT.Text);
                     try
                     {
                         con.Open();
@@ -159,7 +159,7 @@ namespace IXROLIX
                             myCommand.ExecuteNonQuery();
                         }
                         myCommand.Parameters.Clear();
-                        myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + TextBoxDT.Text;
+                        myCommand.CommandText = "INSERT INTO dbo.WebKHVC (MAWB, HAWB, DNN, DEST, FLTNO, FLTDATE, FLTTIME, ESTPLT, FWD) VALUES " + HamDungChung.ValuesParameters(myCommand, TextBoxDT.Text);
                         int rows = myCommand.ExecuteNonQuery();
                         ScriptManager.RegisterStartupScript(this, this.GetType(), "redirectMe", "alert('Đã Lưu Thành Công');", true);
                         Response.Redirect("~/QuanLyKHVC.aspx");

@@ -258,7 +258,7 @@ namespace IXROLIX
                 {
                     myCommand.Connection = con;
                     myCommand.CommandType = CommandType.Text;
-                    myCommand.CommandText = "INSERT INTO dbo.WebNgayGioToKhai (DNN, NgayTK, GioTK, NguoiXacNhan, NgayGioXacNhan) VALUES " + txt2.Text;
+                    myCommand.CommandText = "INSERT INTO dbo.WebNgayGioToKhai (DNN, NgayTK, GioTK, NguoiXacNhan, NgayGioXacNhan) VALUES " + HamDungChung.ValuesParameters(myCommand, txt2.Text);
                     try
                     {
                         con.Open();

@@ -8,6 +8,7 @@ using System.Web.SessionState;
 using System.Data.SqlClient;
 using System.Text;
 using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 
 namespace IXROLIX.cs
 {
@@ -795,6 +796,25 @@ namespace IXROLIX.cs
             result.Add(new export { exportBooking = b, exportPreAccept = pa, exportAccepted = a, exportLoadingOnTruck = lot, exportTruckingToNBA = to, exportAirPort = ap, exportComplete = c });
 
             return result;
+        }
+        #endregion
+
+        #region Values
+        /// <summary>Turns the rows that a page posts as ('a', 'b'), ('c', 'd') into a VALUES list of parameters on the command.</summary>
+        public static string ValuesParameters(SqlCommand command, string rows)
+        {
+            List<string> values = new List<string>();
+            foreach (Match row in Regex.Matches(rows, @"\((\s*'(?:[^']|'')*'\s*(?:,\s*'(?:[^']|'')*'\s*)*)\)"))
+            {
+                List<string> names = new List<string>();
+                foreach (Match value in Regex.Matches(row.Groups[1].Value, @"'((?:[^']|'')*)'"))
+                {
+                    names.Add("@v" + command.Parameters.Count);
+                    command.Parameters.AddWithValue(names[names.Count - 1], value.Groups[1].Value.Replace("''", "'"));
+                }
+                values.Add("(" + string.Join(", ", names) + ")");
+            }
+            return string.Join(", ", values);
         }
         #endregion
 
