@@ -14,7 +14,7 @@ namespace IXROLIX
         #region Khởi tạo các biến, class thao tác
         string WUGroup = "";
 
-        List<string> listAccountAccess = new List<string> { "1", "16", "18", "20", "21", "31", "28", "33", "35", "6", "11", "36", "49", "54" };
+        static List<string> listAccountAccess = new List<string> { "1", "16", "18", "20", "21", "31", "28", "33", "35", "6", "11", "36", "49", "54" };
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -52,6 +52,7 @@ namespace IXROLIX
             }
 
             List<KhoThuong> Khothuongs = new List<KhoThuong>();
+            if (!listAccountAccess.Contains(HttpContext.Current.Session["WUGroup"] as string)) return Khothuongs;
 
             pr.QuanLyHangThuongParameter("0", ajaxGet4.get1, ajaxGet4.get2, ajaxGet4.get3, groupuser, nhomND);
 
@@ -119,6 +120,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds;
             List<LHangTonKho> LHTKs = new List<LHangTonKho>();
+            if (!listAccountAccess.Contains(HttpContext.Current.Session["WUGroup"] as string)) return LHTKs;
 
             List<HangTonKho> HTKs = new List<HangTonKho>();
             List<HangTonKho_HanSuDung> HTK_HSDs = new List<HangTonKho_HanSuDung>();
@@ -185,6 +187,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds;
             List<LHangTonKho> LHTKs = new List<LHangTonKho>();
+            if (!listAccountAccess.Contains(HttpContext.Current.Session["WUGroup"] as string)) return LHTKs;
 
             List<HangTonKho> HTKs = new List<HangTonKho>();
             List<HangTonKho_HanSuDung> HTK_HSDs = new List<HangTonKho_HanSuDung>();
@@ -335,6 +338,7 @@ namespace IXROLIX
         {
             Pr pr = new Pr();
             List<Customers> cs = new List<Customers>();
+            if (!listAccountAccess.Contains(HttpContext.Current.Session["WUGroup"] as string)) return cs;
 
             string groupuser = HttpContext.Current.Session["WUGroupName"].ToString();
             if (groupuser == "ADMIN")

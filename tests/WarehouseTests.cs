@@ -182,6 +182,12 @@ public class WarehouseTests
         var lots = D(await site.Call("ReportQuanLyKhoThuong.aspx/LoadData", $$$"""{"ajaxGet4":{"get1":"","get2":"2026-12-01","get3":"2026-12-31","get4":"S{{{u}}}"}}"""));
         Assert.Equal(new[] { "L2" }, All(lots, "lotno"));
         Assert.Equal("DA1", lots[0].GetProperty("duan").GetString());
+        // A user of that customer's group, not on the page's list, gets no lots by calling the page method directly.
+        var gid = Random.Shared.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'S{u}', 'S{u}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('o{u}', MD5('pw'), 'o{u}', {gid})");
+        var outsider = new Site();
+        await outsider.LogIn("o" + u, "pw");
+        Assert.Empty(D(await outsider.Call("ReportQuanLyKhoThuong.aspx/LoadData", $$$"""{"ajaxGet4":{"get1":"","get2":"2026-12-01","get3":"2026-12-31","get4":""}}""")).EnumerateArray());
 
         var stock = D(await site.Call("ReportQuanLyKhoThuong.aspx/LoadDataStorageProjectEXP", $$$"""{"ajaxGet4":{"get1":"TONKHO","get2":"2026-12-01","get3":"2026-12-31","get4":"S{{{u}}}"}}"""))[0];
         var row = stock.GetProperty("htk")[0];
