@@ -33,6 +33,14 @@ public class DistributionTruckTests
         Assert.Equal("C", row.GetProperty("Destination").GetString());
         Assert.Equal("second", row.GetProperty("GhiChu").GetString());
         Assert.NotEqual("second", row.GetProperty("NgaySua").GetString());
+        // A user outside group 1 calling the page method directly deletes nothing.
+        var outsider = "o" + Id();
+        var gid = Random.Shared.Next(100000, 999999);
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
+        var other = new Site();
+        await other.LogIn(outsider, "pw");
+        await other.Call("Truck/Tuyen.aspx/XoaTuyen", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
+        Assert.Single(Site.Sql("cargo", $"SELECT Id FROM Truck_Tuyen WHERE Id = {id}"));
         await site.Call("Truck/Tuyen.aspx/XoaTuyen", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
         Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM Truck_Tuyen WHERE Id = {id}"));
     }

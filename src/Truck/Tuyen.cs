@@ -36,13 +36,14 @@ namespace IXROLIX.Truck
         public static List<CTuyen> LoadTuyen(ajaxGet ajaxGet)
         {
             List<CTuyen> lst = new List<CTuyen>();
+            Pr pr = new Pr();
             string id = "0";
             if (ajaxGet.get != "0")
             {
                 id = "4";
             }
             pr.TruckTuyenParameter(id, ajaxGet.get, "", "", "", "", "", "", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -69,7 +70,9 @@ namespace IXROLIX.Truck
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string ThemSuaTuyen(CTuyen cTuyen)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             string id = "1";
             if (cTuyen.Id != "" && cTuyen.Id != "0")
             {
@@ -83,7 +86,9 @@ namespace IXROLIX.Truck
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string XoaTuyen(ajaxGet ajaxGet)
         {
-            userid = HttpContext.Current.Session["WebUID"].ToString();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
+            string userid = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             pr.TruckTuyenParameter("3", ajaxGet.get, "", "", "", "", "", "", userid);
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_S_Truck_Tuyen", "swp", pr.pname, pr.pvalue);
             return "";
@@ -91,8 +96,6 @@ namespace IXROLIX.Truck
         #endregion
         private static string userid = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
         public class CTuyen
         {
             public string Id { get; set; }
