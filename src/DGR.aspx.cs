@@ -1366,7 +1366,7 @@ namespace IXROLIX
                     smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                     NetworkCredential NetworkCred = new NetworkCredential();
                     NetworkCred.UserName = "dgd.ixrolix@cargo.example";
-                    NetworkCred.Password = "<SMTP_PASSWORD>";
+                    NetworkCred.Password = System.Configuration.ConfigurationManager.AppSettings["SMTPPassword." + NetworkCred.UserName];
                     smtp.UseDefaultCredentials = false;
                     smtp.Credentials = NetworkCred;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);

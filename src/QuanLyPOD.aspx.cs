@@ -912,7 +912,7 @@ namespace IXROLIX
                     smtp.Host = System.Configuration.ConfigurationManager.AppSettings["SMTPServer"];
                     NetworkCredential Credentials = new NetworkCredential();
                     Credentials.UserName = "import@logistics.example";
-                    Credentials.Password = "<SMTP_PASSWORD>";
+                    Credentials.Password = System.Configuration.ConfigurationManager.AppSettings["SMTPPassword." + Credentials.UserName];
                     smtp.UseDefaultCredentials = false;
                     smtp.Credentials = Credentials;
                     smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);

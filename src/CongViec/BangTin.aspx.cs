@@ -331,7 +331,7 @@ namespace IXROLIX.CongViec
                         NetworkCredential NetworkCred = new NetworkCredential();
                         NetworkCred.UserName = "export@company.example";//ten mail
 
-                        NetworkCred.Password = "<SMTP_PASSWORD>";//mat khau
+                        NetworkCred.Password = System.Configuration.ConfigurationManager.AppSettings["SMTPPassword." + NetworkCred.UserName];//mat khau
                         smtp.UseDefaultCredentials = false;
                         smtp.Credentials = NetworkCred;
                         smtp.Port = int.Parse(System.Configuration.ConfigurationManager.AppSettings["SMTPPort"]);
