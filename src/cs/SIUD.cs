@@ -10,9 +10,6 @@ namespace IXROLIX.cs
 {
     public class SIUD
     {
-        private String xpname = "";
-        private String xpvalue = "";
-        private StringBuilder errorMessages = new StringBuilder();
 
         public DataSet ScripSIUD(String conn, String str, String siud, List<string> pname, List<string> pvalue) // dùng cho store nhiều tham số
         {
@@ -51,8 +48,8 @@ namespace IXROLIX.cs
                 int i = pname.Count;
                 for (int j = 0; j < i; j++)
                 {
-                    xpname = pname[j];
-                    xpvalue = pvalue[j];
+                    String xpname = pname[j];
+                    String xpvalue = pvalue[j];
                     myCommand.Parameters.AddWithValue(xpname, xpvalue);
                 }
                 myCMD.SelectCommand = myCommand;
@@ -91,8 +88,8 @@ namespace IXROLIX.cs
             int j = pname.Count;
             for (int i = 0; i < j; i++)
             {
-                xpname = pname[i];
-                xpvalue = pvalue[i];
+                String xpname = pname[i];
+                String xpvalue = pvalue[i];
                 myCommand.Parameters.AddWithValue(xpname, xpvalue);
             }
 
@@ -103,7 +100,7 @@ namespace IXROLIX.cs
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                errorMessages.Clear();
+                StringBuilder errorMessages = new StringBuilder();
                 for (int i = 0; i < ex.Errors.Count; i++)
                 {
                     errorMessages.Append("Index #" + i + "\n" +
@@ -125,8 +122,6 @@ namespace IXROLIX.cs
     }
     public class StoreGet
     {
-        private string xpname = "";
-        private string xpvalue = "";
         public DataSet ScripSIUD(String conn, String str, String siud, List<string> pname, List<string> pvalue) // dùng cho store nhiều tham số
         {
 
@@ -164,8 +159,8 @@ namespace IXROLIX.cs
                 int i = pname.Count;
                 for (int j = 0; j < i; j++)
                 {
-                    xpname = pname[j];
-                    xpvalue = pvalue[j];
+                    string xpname = pname[j];
+                    string xpvalue = pvalue[j];
                     myCommand.Parameters.AddWithValue(xpname, xpvalue);
                 }
                 myCMD.SelectCommand = myCommand;
@@ -205,8 +200,8 @@ namespace IXROLIX.cs
             int j = pname.Count;
             for (int i = 0; i < j; i++)
             {
-                xpname = pname[i];
-                xpvalue = pvalue[i];
+                string xpname = pname[i];
+                string xpvalue = pvalue[i];
                 myCommand.Parameters.AddWithValue(xpname, xpvalue);
             }
 
