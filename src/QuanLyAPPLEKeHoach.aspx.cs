@@ -17,15 +17,13 @@ namespace IXROLIX
         }
 
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
 
         [WebMethod]
         public static List<APPLEKeHoach> aPPLEKeHoaches(HamDungChung.ajaxGet ajaxGet)
         {
             List<APPLEKeHoach> cnl = new List<APPLEKeHoach>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.APPLE_KeHoach_Parameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_kehoach", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -63,6 +61,7 @@ namespace IXROLIX
         {
             List<APPLEKeHoach> cnl = new List<APPLEKeHoach>();
             DataSet ds = new DataSet();
+            Pr pr = new Pr();
             pr.APPLE_KeHoach_Parameter("1", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_phanphoiapple_kehoach", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -97,7 +96,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertKeHoachApple(List<APPLEKeHoach> aPPLEKeHoach)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             string a = "";
             foreach (APPLEKeHoach APPLEKeHoach in aPPLEKeHoach)
             {
@@ -143,7 +143,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteKeHoachApple(HamDungChung.ajaxGet ajaxGet)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
             pr.APPLE_KeHoach_Parameter("4",
                     ajaxGet.get,
                     "",

@@ -24,10 +24,7 @@ namespace IXROLIX
         string WUGroup = "";
 
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
 
-        public static String userId = "";
 
         #endregion
 
@@ -60,9 +57,10 @@ namespace IXROLIX
         public static List<IntemKuNaGel> reKuNaGels(HamDungChung.ajaxGet ajaxGet)
         {
             List<IntemKuNaGel> getRow = new List<IntemKuNaGel>();
+            Pr pr = new Pr();
 
             pr.QuanLyInTemParameter("0", "", "", "", "", "", "", "", "", "","","", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -84,9 +82,10 @@ namespace IXROLIX
         public static List<IntemKuNaGel> reKuenagelByMawb(HamDungChung.ajaxGet ajaxGet)
         {
             List<IntemKuNaGel> getRow = new List<IntemKuNaGel>();
+            Pr pr = new Pr();
 
             pr.QuanLyInTemParameter("5", "", "", ajaxGet.get, "","","", "", "", "", "","", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow rows in ds.Tables[0].Rows)
@@ -114,9 +113,10 @@ namespace IXROLIX
         public static List<IntemKuNaGel> reKuNaGelsByMawbHawb(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<IntemKuNaGel> getRow = new List<IntemKuNaGel>();
+            Pr pr = new Pr();
 
             pr.QuanLyInTemParameter("3", "", "", ajaxGet2.get1, "", "", "", ajaxGet2.get2, "", "", "","", "");
-            ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
+            DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_quanlyintem_khachhang", "swp", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow rows in ds.Tables[0].Rows)
@@ -143,7 +143,8 @@ namespace IXROLIX
         [WebMethod]
         public static string IUIntem(List<IntemKuNaGel> keHoachIntems)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
 
             string result = "";
 
@@ -174,7 +175,8 @@ namespace IXROLIX
         [WebMethod]
         public static string DeleteInTem(HamDungChung.ajaxGet2 ajaxGet2)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
 
             string result = "";
 
