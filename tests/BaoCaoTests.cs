@@ -162,6 +162,8 @@ public class BaoCaoTests
             Assert.True(k == "LANVAFEN" || text.Contains($"VT{k}{id}"), k);
             Assert.DoesNotContain($"N{k}{id}", text);
             Assert.All(customers.Where(o => o != k), o => Assert.DoesNotContain($"I{o}{id}", text));
+            if (k == "AICHT") // the received and the dispatched lot: 1.2 × 0.8 × 1 m × 4 pieces, at 27000 a m³
+                Assert.Equal(new[] { "3.84", "103680", "3.84", "103680" }, new[] { Sheet($"ht{k}{id}", 2)["K5"], Sheet($"ht{k}{id}", 2)["L5"], Sheet($"ht{k}{id}", 3)["K5"], Sheet($"ht{k}{id}", 3)["L5"] });
         }
     }
 }

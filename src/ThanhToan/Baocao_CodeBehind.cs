@@ -460,10 +460,10 @@ namespace IXROLIX.ThanhToan
                 if(l_HANGTHUONG_ALRATRA_NHAP.Count>0)
                 {
                     // Volume is the product of four cells scaled down by a million. For example,
-                    // with F5=100, G5=50, H5=40 and E5=2 this gives 400000/1000000 = 0.4. L then
-                    // multiplies by a fixed rate: 0.4 * 27000 = 10800. These formulas are written
-                    // only into row 5.
-                    worksheetNhap.Cells["K5"].Formula = "F5*G5*H5*E5/1000000";
+                    // with G5=100, H5=50, I5=40 and F5=2 (length, width, height, pieces) this gives
+                    // 400000/1000000 = 0.4. L then multiplies by a fixed rate: 0.4 * 27000 = 10800.
+                    // These formulas are written only into row 5.
+                    worksheetNhap.Cells["K5"].Formula = "G5*H5*I5*F5/1000000";
                     worksheetNhap.Cells["L5"].Formula = "K5*27000";
                     // Calculate stores the result as a cached value in the saved file. Without it,
                     // readers that do not recalculate on open would show an empty cell until Excel
@@ -481,8 +481,8 @@ namespace IXROLIX.ThanhToan
                 }
                 if (l_HANGTHUONG_ALRATRA_XUAT.Count > 0)
                 {
-                    worksheetXuat.Cells["K5"].Formula = "F5*G5*H5*E5/1000000";
-                    worksheetXuat.Cells["L5"].Formula = "M5*27000";
+                    worksheetXuat.Cells["K5"].Formula = "G5*H5*I5*F5/1000000";
+                    worksheetXuat.Cells["L5"].Formula = "K5*27000";
                     worksheetXuat.Cells["K5"].Calculate();
                     worksheetXuat.Cells["L5"].Calculate();
                     worksheetXuat.Cells["A5:A" + (l_HANGTHUONG_ALRATRA_XUAT.Count + 4).ToString()].Style.Numberformat.Format = "MM/dd/yyyy";
