@@ -29,9 +29,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ThongBao DOPS_Handling(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
 
             ThongBao thongBao = new ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.OPSParameter("3", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", userId, "", "", "", "");
             try
             {
@@ -51,9 +52,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ThongBao UpdateOPSSR(List<OPSReViews> DataInput)
         {
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            Pr pr = new Pr();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             ThongBao thongBao = new ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             foreach (OPSReViews Each in DataInput)
             {
                 pr.OPSParameter("4", Each.Id, Each.MAWB, Each.FLTNO, Each.FLTDatetime, Each.DEST_MAWB,
@@ -81,9 +83,10 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ThongBao UpdateOPSCapNhatHangThucTe(List<OPSReViews> DataInput)
         {
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            Pr pr = new Pr();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             ThongBao thongBao = new ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             foreach (OPSReViews Each in DataInput)
             {
                 pr.OPSParameter("6", Each.Id, Each.MAWB, Each.FLTNO, Each.FLTDatetime, Each.DEST_MAWB,
@@ -111,10 +114,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ThongBao UpdateGhiChuMAWB(HamDungChung.ajaxGet2 ajaxGet2)
         {
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            Pr pr = new Pr();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             ThongBao thongBao = new ThongBao();
 
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.OPSParameter("13", "", ajaxGet2.get1, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet2.get2,
                       "", "", "", "", "", "", "", "", "", "", "",
                       "", "", "", "", "", "", "", "");
@@ -166,6 +170,7 @@ namespace IXROLIX
         // BaoCao_OPS_QR
         public static void OPS_PIN_Form_QR_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_QR airline_QR = new Airline_QR();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);
@@ -313,6 +318,7 @@ namespace IXROLIX
         // BaoCao_OPS_SQ
         public static void OPS_CSD_Form_SQ_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_SQ airline_SQ = new Airline_SQ();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);
@@ -394,6 +400,7 @@ namespace IXROLIX
         // BaoCao_OPS_MH
         public static void OPS_CSD_Form_MH_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_MH airline_MH = new Airline_MH();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);
@@ -477,6 +484,7 @@ namespace IXROLIX
         // BaoCao_OPS_EK
         public static void OPS_CSD_Form_EK_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_EK airline_EK = new Airline_EK();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);
@@ -560,6 +568,7 @@ namespace IXROLIX
         // BaoCao_OPS_KE
         public static void OPS_CSD_Form_KE_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_KE airline_KE = new Airline_KE();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);
@@ -646,6 +655,7 @@ namespace IXROLIX
         // BaoCao_OPS_EY
         public static void OPS_CSD_Form_EY_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); DataSet ds = new DataSet();
             Airline_EY airline_EY = new Airline_EY();
             pr.AirLineParameter("0", ajaxGet4.get1);
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, storeName, "swp", pr.pname, pr.pvalue);

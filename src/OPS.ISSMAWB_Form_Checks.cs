@@ -167,15 +167,9 @@ namespace IXROLIX
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "OPS/";
-        private static string storeName = "";
-        private static string excel_temp = "";
-        private static DataSet ds = new DataSet();
-        private static string iu = "";
-        private static Pr pr = new Pr();
+        [ThreadStatic] private static string storeName;
+        [ThreadStatic] private static string excel_temp;
         private static SIUD siud = new SIUD();
-        private static string userGroup = "";
-        private static string userId = ""; 
-        private static string tongHAWB = "";
 
         [WebMethod]
         public static void OPS_Form_ISSMAWB(ajaxGet2 ajaxGet2)

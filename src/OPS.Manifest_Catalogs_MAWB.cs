@@ -15,6 +15,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<InMNF> ReMNFView(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<InMNF> get = new List<InMNF>();
             pr.OPSParameter("10", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -63,6 +64,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string reWarehouseInSLI(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             string get = "";
             pr.OPSParameter("11", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -77,6 +79,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<CNEEShow> ReCNEEShow(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<CNEEShow> get = new List<CNEEShow>();
             pr.OPSParameter("12", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
 
@@ -116,9 +119,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateDOC(OPS.listDOC listDOC)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (listDOC.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.DOCParameter(sp, listDOC.Id, listDOC.FWD, listDOC.CODE_3_SO, listDOC.CODE_2_CHU, listDOC.ISSUE_MAWB, listDOC.FORM_PIN, listDOC.FORM_CSD_EU, listDOC.FORM_US, listDOC.FORM_OTHER_1, listDOC.FORM_OTHER_2, listDOC.FORM_OTHER_3, listDOC.REMARK, "", userId, "", userId, "");
@@ -139,8 +143,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteDOC(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.DOCParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_config_doc", "swp", pr.pname, pr.pvalue);
@@ -159,9 +164,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateAIRLINE(AIRLINE_INFO aIRLINE_INFO)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (aIRLINE_INFO.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.AIRLINE_INFOParameter(sp, aIRLINE_INFO.Id, aIRLINE_INFO.Airline_Code, aIRLINE_INFO.Airline_Name, aIRLINE_INFO.Airline_Add, aIRLINE_INFO.Airline_Acc_No, aIRLINE_INFO.Airline_IATA_Code, aIRLINE_INFO.REMARK, "", userId, "", userId, "");
@@ -182,9 +188,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteAIRLINE(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
 
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.AIRLINE_INFOParameter("3", ajaxGet.get, "", "", "", "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_config_airline_info", "swp", pr.pname, pr.pvalue);
@@ -203,9 +210,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateFLIGHTNO(FLIGHTNO_DES fLIGHTNO)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (fLIGHTNO.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.FLIGHTNO_DESParameter(sp, fLIGHTNO.Id, fLIGHTNO.FLTNO, fLIGHTNO.DEST, fLIGHTNO.REMARK, "", userId, "", userId, "");
@@ -226,8 +234,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteFLIGHTNO(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.FLIGHTNO_DESParameter("3", ajaxGet.get, "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_config_flightno_des", "swp", pr.pname, pr.pvalue);
@@ -246,9 +255,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateCommodity(LISTCOMMODITY listcommodity)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (listcommodity.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.COMMODITYParameter(sp, listcommodity.Id, listcommodity.FWD, listcommodity.MODEL, listcommodity.COMMODITY, listcommodity.REMARK, "", userId, "", userId, "");
@@ -269,9 +279,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteCOMMODITY(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
 
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.COMMODITYParameter("3", ajaxGet.get, "", "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_config_commodity", "swp", pr.pname, pr.pvalue);
@@ -290,9 +301,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateModel(MODELPI modelpi)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (modelpi.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.MODELPIParameter(sp, modelpi.Id, modelpi.FWD, modelpi.MODEL, modelpi.PACKING_INSTRUCTION, modelpi.SECTION, modelpi.REMARK, "", userId, "", userId, "");
@@ -313,9 +325,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteMODEL(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
 
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.MODELPIParameter("3", ajaxGet.get, "", "", "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_config_model_pi", "swp", pr.pname, pr.pvalue);
@@ -334,9 +347,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateDest(DESTINATION desttination)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             if (desttination.Id == "") { sp = "1"; } else { sp = "2"; }
 
             pr.DESTParameter(sp, desttination.Id, desttination.PORT, desttination.DESTMAWB, desttination.DESTHAWB, desttination.FWD, desttination.REMARK, "", userId, "", userId, "");
@@ -357,9 +371,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteDEST(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
 
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.DESTParameter("3", ajaxGet.get, "", "", "", "", "", "", userId, "", userId, "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_ops_config_dest", "swp", pr.pname, pr.pvalue);
@@ -378,8 +393,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteCNEE(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             string status = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.CNEESHIPPERParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_OPS_Config_SHIPPER_CNEE", "swp", pr.pname, pr.pvalue);
@@ -398,9 +414,10 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string insertUpdateCnee(OPS.listCNEESHIPPER list_cnee_shipper)
         {
+            Pr pr = new Pr();
             string id = "";
             string sp = "";
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             foreach (OPS.CNEESHIPPER item in list_cnee_shipper.items)
             {
                 if (item.Id == "") { sp = "1"; } else { sp = "2"; }
@@ -423,6 +440,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateMST(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
             pr.MSTParameter("0", "", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_OPS_HANDLING_UPDATE_MST", "swp", pr.pname, pr.pvalue);
             string status;
@@ -441,10 +459,11 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static OPS.ThongBao UpdateCNEE(List<OPS.OPSReViews> DataInput)
         {
+            Pr pr = new Pr();
 
-            userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             ThongBao tb = new ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             foreach (OPS.OPSReViews item in DataInput)
             {
@@ -469,10 +488,11 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static OPS.ThongBao DuyetCNEE(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
 
-            userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             ThongBao tb = new ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             pr.UpdateDuyetCNEEParameter("1", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "");
 
@@ -496,7 +516,7 @@ namespace IXROLIX
         public static OPS.ThongBao InsertUpdateOPSMAWB(List<OPS.OPSReViews> DataInput)
         {
             ThongBao tb = new ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             using (SqlConnection cn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings[HamDungChung._connectionStringCARGO].ConnectionString))
             {
@@ -565,8 +585,9 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static OPS.ThongBao UpdateOPSMAWB(List<OPS.OPSReViews> DataInput)
         {
+            Pr pr = new Pr();
             ThongBao tb = new ThongBao();
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string sp = "";
 
             foreach (OPS.OPSReViews item in DataInput)

@@ -20,6 +20,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static inPhieuCanClass RePhieuCan(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             // Created before the query so that the caller always gets an object back. When no data
             // arrives, every field is left at its default.
             inPhieuCanClass jsons = new inPhieuCanClass();
@@ -78,6 +79,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static listOPSs reListOPS(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             // The four lists are created up front, so each one is non-null in the response even
             // when the query brings back nothing.
             listOPSs jsons = new listOPSs();

@@ -26,6 +26,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static listOPSs reListOPSbyNgay(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             // The wrapper's lists are assigned at the end, so the JSON always carries all four
             // arrays. An array is empty when no rows came back for that stage.
             listOPSs listOps = new listOPSs();
@@ -280,10 +281,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<OPSReViews> ReOPSViewsBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             var listOps = new List<OPSReViews>();
             // Requires an active session holding WUGroup. Without it, ToString on the missing
             // value throws NullReferenceException before the database is queried.
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             // Code "7" with the key in the third slot. This slot differs from the by-day call, so
             // keep the two arrays in step with the procedure's parameter order, not with each
             // other.
@@ -340,10 +342,11 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<Inlabel> ReOPSViewsTemLabel(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             var listOps = new List<Inlabel>();
             // Needs the same WUGroup session entry as the by-ID lookup and fails the same way when
             // it is absent.
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             // Code "9" with the key in the third slot, matching the by-ID call's position.
             pr.OPSParameter("9", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
 
@@ -382,6 +385,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static listOPSViewByMAWB ReOPSByMAWBViews(HamDungChung.ajaxGet2 ajaxGet2)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             // Both lists are assigned even when the query returns nothing, so the JSON always has
             // both keys.
             var listOpsviewbyawbs = new listOPSViewByMAWB();

@@ -21,13 +21,14 @@ namespace IXROLIX
         [WebMethod]
         public static List<OPSReViews> loadMAWB(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<OPSReViews> data = new List<OPSReViews>();
             // The first argument selects the operation inside Web_s_ops_handling, and every other
             // slot is passed empty. The call takes positional string arguments, so the count and
             // order must match the parameter list that OPSParameter builds.
             pr.OPSParameter("24", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             // ScripSIUD reads the names and values that the line above left in pr. The two calls
-            // must stay adjacent and in this order, or the procedure runs with another method's
+            // must stay adjacent and in this order, or the procedure runs with other
             // parameters.
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
             // Only Tables[0] is read. An empty table yields an empty list rather than an error.
@@ -49,6 +50,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<OPSReViews> loadMultipleMAWB(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<OPSReViews> data = new List<OPSReViews>();
             // The position of ajaxGet.get is what ties it to a procedure parameter. Moving it one
             // slot left or right changes which parameter the value binds to.
@@ -78,6 +80,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<MATERIAL> loadMATERIAL(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<MATERIAL> getJson = new List<MATERIAL>();
             // Nine positional arguments: the operation code followed by eight empty values.
             pr.MATERIALParameter("0", "", "", "", "", "", "", "", "");
@@ -106,6 +109,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<listDOC> loadDOC(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<listDOC> getJson = new List<listDOC>();
             pr.DOCParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_doc", "swp", pr.pname, pr.pvalue);
@@ -140,6 +144,7 @@ namespace IXROLIX
         [WebMethod]
         public static listDOC loadDOCBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             listDOC getJson = new listDOC();
             // The id goes in the second slot, right after the operation code. The list call above
             // leaves that slot empty.
@@ -172,6 +177,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<AIRLINE_INFO> loadAIRLINE(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<AIRLINE_INFO> getJson = new List<AIRLINE_INFO>();
             pr.AIRLINE_INFOParameter("0", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_airline_info", "swp", pr.pname, pr.pvalue);
@@ -200,6 +206,7 @@ namespace IXROLIX
         [WebMethod]
         public static AIRLINE_INFO loadAIRLINEBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             AIRLINE_INFO getJson = new AIRLINE_INFO();
             pr.AIRLINE_INFOParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_airline_info", "swp", pr.pname, pr.pvalue);
@@ -224,6 +231,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<FLIGHTNO_DES> loadFLIGHTNO(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<FLIGHTNO_DES> getJson = new List<FLIGHTNO_DES>();
             pr.FLIGHTNO_DESParameter("0", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_flightno_des", "swp", pr.pname, pr.pvalue);
@@ -249,6 +257,7 @@ namespace IXROLIX
         [WebMethod]
         public static FLIGHTNO_DES loadFLIGHTNOBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             FLIGHTNO_DES getJson = new FLIGHTNO_DES();
             pr.FLIGHTNO_DESParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_flightno_des", "swp", pr.pname, pr.pvalue);
@@ -269,6 +278,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<LISTCOMMODITY> loadCOMMODITY(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<LISTCOMMODITY> getJson = new List<LISTCOMMODITY>();
             pr.COMMODITYParameter("0", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_config_commodity", "swp", pr.pname, pr.pvalue);
@@ -294,6 +304,7 @@ namespace IXROLIX
         [WebMethod]
         public static LISTCOMMODITY loadCOMMODITYBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             LISTCOMMODITY getJson = new LISTCOMMODITY();
             pr.COMMODITYParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_config_commodity", "swp", pr.pname, pr.pvalue);
@@ -316,6 +327,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<MODELPI> loadMODELPI(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<MODELPI> getJson = new List<MODELPI>();
             pr.MODELPIParameter("0", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_model_pi", "swp", pr.pname, pr.pvalue);
@@ -341,6 +353,7 @@ namespace IXROLIX
         [WebMethod]
         public static MODELPI loadMODELBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             MODELPI getJson = new MODELPI();
             pr.MODELPIParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_model_pi", "swp", pr.pname, pr.pvalue);
@@ -362,6 +375,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<DESTINATION> loadDESTIATION(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<DESTINATION> getJson = new List<DESTINATION>();
             pr.DESTParameter("0", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_dest", "swp", pr.pname, pr.pvalue);
@@ -388,6 +402,7 @@ namespace IXROLIX
         [WebMethod]
         public static DESTINATION loadDESTBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             DESTINATION getJson = new DESTINATION();
             pr.DESTParameter("4", ajaxGet.get, "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_config_dest", "swp", pr.pname, pr.pvalue);
@@ -413,6 +428,7 @@ namespace IXROLIX
         [WebMethod]
         public static CNEESHIPPER loadCNEESHIPPERBYID(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             CNEESHIPPER getJson = new CNEESHIPPER();
             pr.CNEESHIPPERParameter("3", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_Config_SHIPPER_CNEE", "swp", pr.pname, pr.pvalue);
@@ -440,6 +456,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<CNEESHIPPER> loadCNEESHIPPER(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<CNEESHIPPER> getJson = new List<CNEESHIPPER>();
             pr.CNEESHIPPERParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_OPS_Config_SHIPPER_CNEE", "swp", pr.pname, pr.pvalue);
@@ -478,6 +495,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<OPSReViews> selectFWD(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<OPSReViews> data = new List<OPSReViews>();
             pr.OPSParameter("20", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -497,6 +515,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<OPSReViews> selectPACKAGE(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<OPSReViews> data = new List<OPSReViews>();
             pr.OPSParameter("19", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -516,6 +535,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<OPSReViews> selectPin(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<OPSReViews> data = new List<OPSReViews>();
             pr.OPSParameter("18", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -538,6 +558,7 @@ namespace IXROLIX
         [WebMethod]
         public static string reDuyetCNEE(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             string data = "0";
             pr.OPSParameter("17", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -557,6 +578,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<PIN> rePIN(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<PIN> data = new List<PIN>();
             pr.OPSParameter("16", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
@@ -587,6 +609,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<COMMOMDITY> reCommomdity(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<COMMOMDITY> data = new List<COMMOMDITY>();
             pr.OPSParameter("15", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_ops_handling", "swp", pr.pname, pr.pvalue);
