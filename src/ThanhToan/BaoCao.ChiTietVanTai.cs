@@ -20,6 +20,7 @@ namespace IXROLIX.ThanhToan
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<CHI_TIET_VAN_TAI_NHA_CUNG_CAP_VAN_TAI> ReVanTaiBaoCao_DonViVanChuyen(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            cs.Pr pr = new cs.Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<CHI_TIET_VAN_TAI_NHA_CUNG_CAP_VAN_TAI> l_CHI_TIET_VAN_TAI_NHA_CUNG_CAP_VAN_TAI = new List<CHI_TIET_VAN_TAI_NHA_CUNG_CAP_VAN_TAI>();
             // Sets pr.pname and pr.pvalue, which the next call reads.
             pr.THANHTOAN_BAOCAO_DONVIVANTAIParameter("0");
@@ -44,6 +45,7 @@ namespace IXROLIX.ThanhToan
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string ReChiTietVanTaiBaoCao(cs.HamDungChung.ajaxGet5 ajaxGet5)
         {
+            cs.Pr pr = new cs.Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<CHI_TIET_VAN_TAI> l_CHI_TIET_VAN_TAI = new List<CHI_TIET_VAN_TAI>();
             // The first four request values are the procedure parameters; get5 is used only as the
             // upload file name.

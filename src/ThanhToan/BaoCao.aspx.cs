@@ -16,14 +16,12 @@ namespace IXROLIX.ThanhToan
     {
         #region khai_bao
         /// <summary>
-        /// These fields are static, so every request to this page shares the same SIUD, Pr, DataSet
-        /// and FTP settings rather than getting its own.
+        /// The SIUD and the FTP settings are static and shared by every request to this page;
+        /// storeName and excel_temp are [ThreadStatic], so each request thread has its own.
         /// </summary>
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static System.Data.DataSet ds = new System.Data.DataSet();
-        static string storeName;
-        static string excel_temp;
+        [ThreadStatic] static string storeName;
+        [ThreadStatic] static string excel_temp;
         #endregion               
 
         #region load_du_lieu

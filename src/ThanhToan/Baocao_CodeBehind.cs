@@ -63,6 +63,7 @@ namespace IXROLIX.ThanhToan
         /// </summary>
         public static void HANGTHUONG_LANVAFEN_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<HANGTHUONG_LANVAFEN_NHAP> l_HANGTHUONG_LANVAFEN_NHAP = new List<HANGTHUONG_LANVAFEN_NHAP>();
             List<HANGTHUONG_LANVAFEN_XUAT> l_HANGTHUONG_LANVAFEN_XUAT = new List<HANGTHUONG_LANVAFEN_XUAT>();
             pr.THANHTOAN_BAOCAO(ajaxGet4.get1, ajaxGet4.get2);
@@ -124,6 +125,7 @@ namespace IXROLIX.ThanhToan
         /// </summary>
         public static void HANGTHUONG_FENVEBEX_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<HANGTHUONG_FENVEBEX_NHAP> l_HANGTHUONG_FENVEBEX_NHAP = new List<HANGTHUONG_FENVEBEX_NHAP>();
             List<HANGTHUONG_FENVEBEX_XUAT> l_HANGTHUONG_FENVEBEX_XUAT = new List<HANGTHUONG_FENVEBEX_XUAT>();
             List<HANGTHUONG_FENVEBEX_XUAT_BOSUNG> l_HANGTHUONG_FENVEBEX_XUAT_BOSUNG = new List<HANGTHUONG_FENVEBEX_XUAT_BOSUNG>();
@@ -190,6 +192,7 @@ namespace IXROLIX.ThanhToan
         /// </summary>
         public static void HANGTHUONG_ALRATRA_BAOCAO(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<HANGTHUONG_ALRATRA_NHAP> l_HANGTHUONG_ALRATRA_NHAP = new List<HANGTHUONG_ALRATRA_NHAP>();
             List<HANGTHUONG_ALRATRA_XUAT> l_HANGTHUONG_ALRATRA_XUAT = new List<HANGTHUONG_ALRATRA_XUAT>();
             List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG= new List<HANGTHUONG_ALRATRA_NHAP_BOSUNG>();
@@ -263,6 +266,7 @@ namespace IXROLIX.ThanhToan
         /// </summary>
         public static void HANGTHUONG_BAOCAO_AICHT(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr(); System.Data.DataSet ds = new System.Data.DataSet();
             List<HANGTHUONG_ALRATRA_NHAP_HT> l_HANGTHUONG_ALRATRA_NHAP = new List<HANGTHUONG_ALRATRA_NHAP_HT>();
             List<HANGTHUONG_ALRATRA_XUAT_HT> l_HANGTHUONG_ALRATRA_XUAT = new List<HANGTHUONG_ALRATRA_XUAT_HT>();
             List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> l_HANGTHUONG_ALRATRA_NHAP_BOSUNG = new List<HANGTHUONG_ALRATRA_NHAP_BOSUNG>();

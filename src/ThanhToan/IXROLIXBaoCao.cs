@@ -17,6 +17,7 @@ namespace IXROLIX.ThanhToan
     {
         public static void HANGTHUONG_OTHER_BAOCAO(IXROLIX.cs.HamDungChung.ajaxGet4 ajaxGet4)
         {
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr(); DataSet ds = new DataSet();
             List<HANGTHUONG_ALRATRA_NHAP> listHANGTHUONG_ALRATRA_NHAP = new List<HANGTHUONG_ALRATRA_NHAP>();
             List<HANGTHUONG_ALRATRA_XUAT> listHANGTHUONG_ALRATRA_XUAT = new List<HANGTHUONG_ALRATRA_XUAT>();
             List<HANGTHUONG_ALRATRA_NHAP_BOSUNG> listHANGTHUONG_ALRATRA_NHAP_BOSUNG = new List<HANGTHUONG_ALRATRA_NHAP_BOSUNG>();
@@ -78,6 +79,7 @@ namespace IXROLIX.ThanhToan
 
         public static void HANGTHUONG_BAOCAO_IXDAVO(IXROLIX.cs.HamDungChung.ajaxGet4 ajaxGet4)
         {
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr(); DataSet ds = new DataSet();
             List<HANGTHUONG_IXDAVO_NHAP> list_NHAP = new List<HANGTHUONG_IXDAVO_NHAP>();
             List<HANGTHUONG_IXDAVO_XUAT> list_XUAT = new List<HANGTHUONG_IXDAVO_XUAT>();
             List<HANGTHUONG_IXDAVO_NHAP_BOSUNG> list_NHAP_BOSUNG = new List<HANGTHUONG_IXDAVO_NHAP_BOSUNG>();

@@ -19,7 +19,8 @@ namespace IXROLIX.ThanhToan
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string ReAirBaoCao(HamDungChung.ajaxGet4 ajaxGet4)
         {
-            // Loads the period and customer code into the shared parameter lists pr.pname and
+            Pr pr = new Pr(); DataSet ds = new DataSet();
+            // Loads the period and customer code into the parameter lists pr.pname and
             // pr.pvalue. Every branch below sends those same lists to the same stored procedure,
             // so this call must run before any query. The shape of the result set depends on get3,
             // the customer code, and is not set by a separate argument.
@@ -235,7 +236,7 @@ namespace IXROLIX.ThanhToan
                 List<AIR_SFMTL_IMP> aList = new List<AIR_SFMTL_IMP>();
                 List<AIR_SFMTL_AIRMOBILE> bList = new List<AIR_SFMTL_AIRMOBILE>();
 
-                // Same call as the other branches. The result is stored in the shared ds member,
+                // Same call as the other branches. The result is stored in ds,
                 // which replaces anything an earlier branch stored there.
                 ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "BANG_KE_DICH_VU_HANG_KHONG", "swp", pr.pname, pr.pvalue);
                 // 1-based row number for the main sheet.
