@@ -18,12 +18,10 @@ namespace IXROLIX
     {
         String WUGroup = "";
         public String userId = "";
-        private static String WebUID = "";
 
 
         private SIUD siud = new SIUD();
         private Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
 
         public void ProcessRequest(HttpContext context)
         {

@@ -17,8 +17,6 @@ namespace IXROLIX
     public partial class BaoCaoOther : System.Web.UI.Page
     {
         private static cs.SIUD siud = new cs.SIUD();
-        private static cs.Pr pr = new IXROLIX.cs.Pr();
-        private static DataSet ds = new DataSet();
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
 

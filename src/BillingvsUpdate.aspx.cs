@@ -18,9 +18,6 @@ namespace IXROLIX
         /// each.
         /// </summary>
         static cs.SIUD siud = new cs.SIUD();
-        static cs.Pr pr = new cs.Pr();
-        static DataSet ds = new DataSet();
-        static string userid = "";
         protected void Page_Load(object sender, EventArgs e)
         {
 

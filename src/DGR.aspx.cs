@@ -537,9 +537,6 @@ namespace IXROLIX
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "DGR/";
-        static FtpWebRequest ftpRequest = null;
-        static FtpWebResponse ftpResponse = null;
-        static Stream ftpStream = null;
         static string folder
         {
             get { return (string)System.Web.HttpContext.Current.Items["DGR.folder"] ?? ""; }
@@ -548,6 +545,9 @@ namespace IXROLIX
         #region returnfileonly
         public static string[] directoryList(string directory)
         {
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
+            Stream ftpStream = null;
             try
             {
                 Uri directoryUri = FtpUriInBase("/" + directory);
@@ -949,6 +949,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DeleteFile(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
             if (!IsDGRGroup())
             {
                 return "";

@@ -28,8 +28,6 @@ namespace IXROLIX
         }
 
         private static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        private static DataSet ds = new DataSet();
 
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
@@ -117,6 +115,8 @@ namespace IXROLIX
 
         public void GetXMLValue()
         {
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
+            DataSet ds = new DataSet();
             XmlValue xmlValue = new XmlValue();
 
             string fromdate = "2018/02/01";

@@ -14,8 +14,6 @@ namespace IXROLIX
     public partial class Export : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         protected void Page_Load(object sender, EventArgs e)
         {
 

@@ -10,13 +10,10 @@ namespace IXROLIX
     public partial class InputExcel : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr(); 
-        private static string userid = "";
-        private static string mawb = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            userid = (string)Session["WebUID"];
-            mawb = Request.QueryString["MAWB"];
+            string userid = (string)Session["WebUID"];
+            string mawb = Request.QueryString["MAWB"];
             Session["InputExcelMAWB"] = mawb;
         }
 

@@ -9,11 +9,6 @@ namespace IXROLIX
     public partial class InputExcelBook : System.Web.UI.Page
     {
         static cs.SIUD siud = new cs.SIUD();
-        static cs.Pr pr = new cs.Pr();
-        static string userid = "";
-        static string mawb = "";
-        static string matheodoi = "";
-        static DataSet ds = new DataSet();
 
         public class dataInputBooking
         {
@@ -53,9 +48,9 @@ namespace IXROLIX
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            mawb = Request.QueryString["MAWB"];
+            string mawb = Request.QueryString["MAWB"];
             Session["MAWB"] = mawb;
-            matheodoi = Request.QueryString["Matheodoi"];
+            string matheodoi = Request.QueryString["Matheodoi"];
            
         }
         [WebMethod]
@@ -138,7 +133,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteMaTheoDoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
-                userid = System.Web.HttpContext.Current.Session["WebUID"].ToString(); 
+                string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString(); 
                 cs.Pr pr = new cs.Pr();
                 string mawb = System.Web.HttpContext.Current.Session["MAWB"] as string;
                 pr.BookingsParameter("4", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");

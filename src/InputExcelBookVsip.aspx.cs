@@ -9,11 +9,6 @@ namespace IXROLIX
     public partial class InputExcelBookVsip : System.Web.UI.Page
     {
         static cs.SIUD siud = new cs.SIUD();
-        static cs.Pr pr = new cs.Pr();
-        static string userid = "";
-        static string mawb = "";
-        static string matheodoi = "";
-        static DataSet ds = new DataSet();   
 
         public class dataInputBooking
         {
@@ -42,9 +37,9 @@ namespace IXROLIX
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            mawb = Request.QueryString["MAWB"];
+            string mawb = Request.QueryString["MAWB"];
             Session["InputExcelBookVsip_MAWB"] = mawb;
-            matheodoi = Request.QueryString["Matheodoi"];
+            string matheodoi = Request.QueryString["Matheodoi"];
         }
 
         [WebMethod]
@@ -113,6 +108,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteMaTheoDoi(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            DataSet ds = new DataSet();
             string mawb = HttpContext.Current.Session["InputExcelBookVsip_MAWB"] as string;
             cs.Pr pr = new cs.Pr();
             pr.BookingVsips("4", mawb, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", 0, "");
@@ -125,7 +121,7 @@ namespace IXROLIX
         public static string checkTrungHawb(cs.HamDungChung.ajaxGet ajaxGet)
         {
             string message = "";
-            userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            string userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             cs.Pr pr = new cs.Pr();
             pr.BookingsParameter("5", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             DataSet ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_s_quanlyhangxuat_booking_iud", "swp", pr.pname, pr.pvalue);

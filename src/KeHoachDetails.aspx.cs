@@ -17,8 +17,6 @@ namespace IXROLIX
     public partial class KeHoachDetails : System.Web.UI.Page
     {
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "OTHER/";

@@ -37,9 +37,6 @@ namespace IXROLIX
 
         #region Variable
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userid = "";
         #endregion
 
         #region Class
@@ -132,7 +129,7 @@ namespace IXROLIX
                 Response.Redirect("Default.aspx");
                 return;
             }
-            userid = Session["WebUID"].ToString();
+            string userid = Session["WebUID"].ToString();
             
             string LoaiUser = (string)Session["WUGroup"];
             if (LoaiUser == ("26") || LoaiUser == "1")

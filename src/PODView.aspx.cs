@@ -19,10 +19,6 @@ namespace IXROLIX
         }
 
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
-        private static string userGroup = "";
 
         [WebMethod]
         public static List<HangNhapPOD> rehangNhapPOD(HamDungChung.ajaxGet ajaxGet)

@@ -22,12 +22,8 @@ namespace IXROLIX
 {
     public partial class QuanLyGiaoNhanDOC : System.Web.UI.Page
     {
-        static string WebUID = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
         string WUGroup = "";
-        public static string userId = "";
         protected void Page_Load(object sender, EventArgs e)
         {             
         }
@@ -312,13 +308,9 @@ namespace IXROLIX
         }
 
         //Up ảnh chứng từ                   
-        static FtpWebRequest ftpRequest = null;
-        static FtpWebResponse ftpResponse = null;
-        static Stream ftpStream = null;
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "DOC/";
-        static string folder = "";
         public class FileInfo
         {
             public string filename { get; set; }

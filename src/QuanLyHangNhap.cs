@@ -27,17 +27,12 @@ namespace IXROLIX
         static Pr pr { get { return (Pr)(HttpContext.Current.Items["QuanLyHangNhap.pr"] ?? (HttpContext.Current.Items["QuanLyHangNhap.pr"] = new Pr())); } }
         static DataSet ds { get { return (DataSet)HttpContext.Current.Items["QuanLyHangNhap.ds"]; } set { HttpContext.Current.Items["QuanLyHangNhap.ds"] = value; } }
         static string userId { get { return (string)HttpContext.Current.Items["QuanLyHangNhap.userId"] ?? ""; } set { HttpContext.Current.Items["QuanLyHangNhap.userId"] = value; } }
-        static string userGroup = "";
         #endregion
 
-        static FtpWebRequest ftpRequest = null;
-        static FtpWebResponse ftpResponse = null;
-        static Stream ftpStream = null;
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "HoaDonNhap/";
         static string ftp1 = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Other/";
-        static string folder = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -1357,7 +1352,7 @@ namespace IXROLIX
             {
                 return new OPS.ThongBao { TieuDe = "Thất bại!", NoiDung = "Dữ liệu chưa được cập nhật" };
             }
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao ok = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
             foreach (HangNhapInvoice item in DataInputInsert)
@@ -1388,7 +1383,7 @@ namespace IXROLIX
             {
                 return "lỗi";
             }
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             userId = HttpContext.Current.Session["WebUID"].ToString();
             pr.HN_GiaoHang_Parameter("4", "", "", ajaxGet6.get1, ajaxGet6.get2, ajaxGet6.get4, ajaxGet6.get3, ajaxGet6.get5, ajaxGet6.get6,
             "", "", userId, "", "", "");
@@ -1404,7 +1399,7 @@ namespace IXROLIX
             {
                 return new OPS.ThongBao { TieuDe = "Thất bại!", NoiDung = "Dữ liệu chưa được cập nhật" };
             }
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao ok = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
 

@@ -17,10 +17,6 @@ namespace IXROLIX
     public partial class QuanLyHangNhapKhachHang : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
-        private static string userGroup = "";
         /*----CẬP NHẬT GIAO HẢNG----*/
         public class HangNhapInvoice
         {
@@ -950,7 +946,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateGiaoHang(List<HangNhapInvoice> DataInputInsert)
         {
-            userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao str = new OPS.ThongBao();
             string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             Pr pr = new Pr();
@@ -978,7 +974,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string CapNhatNgaygGioKeHoach(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
-            userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             Pr pr = new Pr();
             SIUD siud = new SIUD();
@@ -990,7 +986,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateGiaoHang1(List<HangNhapInvoice> DataInputUpdate)
         {
-            userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = System.Web.HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao str = new OPS.ThongBao();
             string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             Pr pr = new Pr();

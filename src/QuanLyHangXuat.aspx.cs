@@ -21,18 +21,11 @@ namespace IXROLIX
     {
 
         [ThreadStatic] static SIUD _siud;
-        [ThreadStatic] static Pr _pr;
         static SIUD siud { get { return _siud ?? (_siud = new SIUD()); } }
-        static Pr pr { get { return _pr ?? (_pr = new Pr()); } }
-        [ThreadStatic] static DataSet ds;
-
-        private static string userid = "";
-        private static string userGroup = "";
-        private static string userId = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            userid = Session["WebUID"].ToString();
+            string userid = Session["WebUID"].ToString();
             string group = (string)Session["WUGroup"];
             if (group == "1" || group == "26")
             {            }
@@ -45,6 +38,7 @@ namespace IXROLIX
 
         public static List<ChiTietKeHoachBooking> reListKeHoach(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<ChiTietKeHoachBooking> ds = new List<ChiTietKeHoachBooking>();
             string status = "0";
             if (ajaxGet.get != "ALL")
@@ -95,6 +89,7 @@ namespace IXROLIX
 
         public static List<ChiTietMAWB> reListMAWB(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<ChiTietMAWB> ds = new List<ChiTietMAWB>();
             pr.CanDIM("11", ajaxGet.get, "");
 
@@ -133,6 +128,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static GetAllExport listAllExport()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             GetAllExport getAllExport = new GetAllExport();
             List<HangXuatBooking> hangXuatBookings = new List<HangXuatBooking>();
             List<HangXuatPreAccept> hangXuatPreAccepts = new List<HangXuatPreAccept>();
@@ -436,6 +433,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<exportStatus> getExportStatus(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<exportStatus> ls = new List<exportStatus>();
 
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_TrangThaiHangXuatExport", "s", pr.pname, pr.pvalue);
@@ -493,6 +492,8 @@ namespace IXROLIX
         [WebMethod]
         public static SanLuong getSanLuong()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             SanLuong sanLuong = new SanLuong();
             IXROLIX.QuanLyHangXuat.sanLuongNgayHomQua sanLuongNgayHomQua = new IXROLIX.QuanLyHangXuat.sanLuongNgayHomQua();
             List<IXROLIX.QuanLyHangXuat.sanLuongThang> sanLuongThangs = new List<IXROLIX.QuanLyHangXuat.sanLuongThang>();
@@ -534,6 +535,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<CheckMAWB> ReDocMAWB(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<CheckMAWB> ercMAWBCHECk = new List<CheckMAWB>();
             pr.CheckMAWBParameter("0", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_CheckMAWB", "swp", pr.pname, pr.pvalue);
@@ -569,6 +572,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<reMAWB> ReMAWBViews(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<reMAWB> ercMAWB = new List<reMAWB>();
 
             pr.MAWBParameter("0", ajaxGet.get);
@@ -606,6 +611,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<IntemLabel> ReLabelMAWBViews(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<IntemLabel> ercMAWB = new List<IntemLabel>();
 
             pr.MAWBParameter("1", ajaxGet.get);
@@ -639,6 +646,8 @@ namespace IXROLIX
         [WebMethod]
         public static string ReLabelMAWBDHL(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string ip = ajaxGet4.get2;
             int port = 9100;
 
@@ -760,6 +769,7 @@ namespace IXROLIX
         [WebMethod]
         public static string updateMAWBCheck(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
             string group = (string)HttpContext.Current.Session["WUGroup"];
             if (group != "1" && group != "26")
                 return "lỗi";
@@ -842,6 +852,7 @@ namespace IXROLIX
         [WebMethod]
         public static string ChangeStatus(completeDetails comde)
         {
+            Pr pr = new Pr();
             string group = (string)HttpContext.Current.Session["WUGroup"];
             if (group != "1" && group != "26")
                 return "lỗi";
@@ -861,6 +872,8 @@ namespace IXROLIX
         [WebMethod]
         public static SaiVitri getSaiViTri()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.SaiVitri saiVT = new IXROLIX.QuanLyHangXuat.SaiVitri();
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WebDemViTriSai", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -875,6 +888,8 @@ namespace IXROLIX
         [WebMethod]
         public static KiemTon getKiemTon()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.KiemTon ht = new IXROLIX.QuanLyHangXuat.KiemTon();
 
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_GetKiemTon", "s", pr.pname, pr.pvalue);
@@ -896,6 +911,8 @@ namespace IXROLIX
         [WebMethod]
         public static SaiSoKien getSaiSoKien()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.SaiSoKien saiSK = new IXROLIX.QuanLyHangXuat.SaiSoKien();
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WebDNNDS", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -946,6 +963,8 @@ namespace IXROLIX
 
         public static allExptoday_export LoadThongKeHangXuatNam(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             allExptoday_export all_list_exp = new allExptoday_export();
             List<exp_export_year> list_expyear = new List<exp_export_year>();
             List<exp_FWDS> list_fwd = new List<exp_FWDS>();
@@ -992,6 +1011,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static allExptoday_export LoadThongKeHangXuat(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             allExptoday_export all_list_exp = new allExptoday_export();
             List<exptoday_export> list_exptoday = new List<exptoday_export>();
             List<exp_export_year> list_expyear = new List<exp_export_year>();
@@ -1055,6 +1076,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<HangXuatFWD> getHangXuatFWD(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<HangXuatFWD> ercMAWB = new List<HangXuatFWD>();
             pr.IUParameter("0");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_FWD", "swp", pr.pname, pr.pvalue);
@@ -1075,6 +1098,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<BaoCaoHangXuat> getBaoCaoHangXuat(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
             List<BaoCaoHangXuat> lstBaoCao = new List<BaoCaoHangXuat>();
             DataSet dsBaoCao = new DataSet();
             pr.BaoCaoHangXuat_Parameter("0", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);
@@ -1105,6 +1129,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<Airline_AWB> reAirlineAwb(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<Airline_AWB> airline_AWBs = new List<Airline_AWB>();
             pr.AirlineAWBParameter("0", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Airline_AWB", "swp", pr.pname, pr.pvalue);
@@ -1131,6 +1157,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string InputChuyenBay(listAirline_AWB airlineAWWB)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string group = (string)HttpContext.Current.Session["WUGroup"];
             if (group != "1" && group != "26")
                 return "lỗi";
@@ -1148,6 +1176,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string deleteChuyenBay(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string group = (string)HttpContext.Current.Session["WUGroup"];
             if (group != "1" && group != "26")
                 return "lỗi";
@@ -1164,6 +1194,8 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateHAWBBooking(List<updateBooking> DataInput)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string group = (string)HttpContext.Current.Session["WUGroup"];
             if (group != "1" && group != "26")
                 return "lỗi";
@@ -1194,6 +1226,8 @@ namespace IXROLIX
         [WebMethod]
         public static string reFileExcel(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<TaifileExcel> taifileExcels = new List<TaifileExcel>();
             pr.MAWBParameter("0", ajaxGet.get);
 

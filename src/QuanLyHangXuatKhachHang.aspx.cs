@@ -29,13 +29,6 @@ namespace IXROLIX
         private string diadiem = "";
 
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-
-        private static string userid = "";
-        private static string userGroup = "";
-        private static string userName = "";
-        private static string userId = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -109,6 +102,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static GetAllExport listAllExport()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             GetAllExport allExport = new GetAllExport();
             List<HangXuatBooking> listHangXuatBooking = new List<HangXuatBooking>();
             List<HangXuatPreAccept> listHangXuatPreAccept = new List<HangXuatPreAccept>();
@@ -635,6 +630,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<exportStatus> getExportStatus(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<exportStatus> listExportStatus = new List<exportStatus>();
 
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_S_TrangThaiHangXuatExport", "s", pr.pname, pr.pvalue);
@@ -748,6 +745,8 @@ namespace IXROLIX
         [WebMethod]
         public static SaiVitri getSaiViTri()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             SaiVitri VS = new SaiVitri();
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "WebDemViTriSai", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -759,6 +758,8 @@ namespace IXROLIX
         [WebMethod]
         public static KiemTon getKiemTon()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             KiemTon KT = new KiemTon();
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "Web_GetKiemTon", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -777,6 +778,8 @@ namespace IXROLIX
         [WebMethod]
         public static SaiSoKien getSaiSoKien()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             SaiSoKien SSK = new SaiSoKien();
 
             ds = siud.ScripSIUD(cs.HamDungChung._connectionStringCARGO, "WebDNNDS", "s", pr.pname, pr.pvalue);
@@ -806,6 +809,8 @@ namespace IXROLIX
         [WebMethod]
         public static SanLuong getSanLuong()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             SanLuong SL = new SanLuong();
             sanLuongNgayHomQua SLNHQ = new sanLuongNgayHomQua();
             List<sanLuongThang> listSanLuongThang = new List<sanLuongThang>();
@@ -851,6 +856,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<CheckMAWB> ReDocMAWB(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<CheckMAWB> list = new List<CheckMAWB>();
 
             pr.CheckMAWBParameter("0", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
@@ -906,6 +913,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<reMAWB> ReMAWBViews(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<reMAWB> list = new List<reMAWB>();
 
             pr.MAWBParameter("0", ajaxGet.get);
@@ -959,6 +968,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<IntemLabel> ReLabelMAWBViews(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<IntemLabel> list = new List<IntemLabel>();
 
             pr.MAWBParameter("1", ajaxGet.get);
@@ -993,7 +1004,8 @@ namespace IXROLIX
         [WebMethod]
         public static string updateMAWBCheck(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             String status2Submit = "";
             String userId2Submit = "";
             switch (ajaxGet3.get2)
@@ -1067,6 +1079,7 @@ namespace IXROLIX
         [WebMethod]
         public static string ChangeStatus(completeDetails comde)
         {
+            Pr pr = new Pr();
             pr.WebStatus("1", "", comde.mawb, "1", comde.status, HttpContext.Current.Session["WebUID"].ToString());
             siud.UpdateSIUD(cs.HamDungChung._connectionStringCARGO, "WebStatus", "swp", pr.pname, pr.pvalue);
             return "Đã cập nhật thành công!";
@@ -1121,6 +1134,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static allExptoday_export LoadThongKeHangXuatNam(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             allExptoday_export _allRes = new allExptoday_export();
             List<exp_export_year> _res = new List<exp_export_year> { };
             List<exp_FWDS> _res1 = new List<exp_FWDS> { };
@@ -1172,6 +1187,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static allExptoday_export LoadThongKeHangXuat(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             allExptoday_export _allRes = new allExptoday_export();
             List<exptoday_export> _res = new List<exptoday_export> { };
             List<exp_export_year> _res1 = new List<exp_export_year> { };
@@ -1242,6 +1259,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<HangXuatFWD> getHangXuatFWD(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             String WUGroupName = "";
             WUGroupName = HttpContext.Current.Session["WUGroupName"].ToString();
             List<HangXuatFWD> fwds = new List<HangXuatFWD>();
@@ -1277,6 +1296,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<BaoCaoHangXuat> getBaoCaoHangXuat(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
               List<BaoCaoHangXuat> Rp = new List<BaoCaoHangXuat>();
               DataSet ds = new DataSet();
             pr.BaoCaoHangXuat_Parameter("0", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);

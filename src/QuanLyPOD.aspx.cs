@@ -25,20 +25,10 @@ namespace IXROLIX
     {
         [ThreadStatic]
         private static SIUD threadSiud;
-        [ThreadStatic]
-        private static Pr threadPr;
-        [ThreadStatic]
-        private static DataSet ds;
         private static SIUD siud { get { return threadSiud ?? (threadSiud = new SIUD()); } }
-        private static Pr pr { get { return threadPr ?? (threadPr = new Pr()); } }
-        [ThreadStatic]
-        private static string userId = "";
-        [ThreadStatic]
-        private static string userGroup = "";
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
-        private static string filename = "";
 
 
         protected void Page_Load(object sender, EventArgs e)
@@ -50,6 +40,8 @@ namespace IXROLIX
         [WebMethod]
         public static ThongTinKho reThongTinKhoById(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             ThongTinKho item = new ThongTinKho();
             pr.ThongTinKho_POD("4", ajaxGet.get, "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
@@ -66,6 +58,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<ThongTinKho> reThongTinKho(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<ThongTinKho> item = new List<ThongTinKho>();
             pr.ThongTinKho_POD("0", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_thongtinkho_pod", "swp", pr.pname, pr.pvalue);
@@ -89,6 +83,8 @@ namespace IXROLIX
         [WebMethod]
         public static string showPODLonNhat(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string so = "";
             pr.QuanLyPODParameter("9", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -180,6 +176,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<HangNhapInvoice> reList(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             string condition = "0";
             if (ajaxGet.get == "hoanthanh")
             {
@@ -220,6 +218,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<HangNhapInvoice> reListByPOD(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("5", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -262,6 +262,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<HangNhapPOD> reListByPODPrint(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<HangNhapPOD> item = new List<HangNhapPOD>();
             pr.QuanLyPODParameter("7", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -310,6 +312,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<HangNhapInvoice> reInvoive(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("8", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -331,6 +335,8 @@ namespace IXROLIX
         [WebMethod]
         public static List<HangNhapInvoice> reInvoiveHN(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<HangNhapInvoice> item = new List<HangNhapInvoice>();
             pr.QuanLyPODParameter("14", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -352,6 +358,8 @@ namespace IXROLIX
         [WebMethod]
         public static string deleteThongTinKho(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            string userId = "";
             string kq = "";
             userId = HttpContext.Current.Session["WebUID"].ToString();
             try
@@ -369,6 +377,8 @@ namespace IXROLIX
         [WebMethod]
         public static string InsertUpdateThongTinKho(ThongTinKho item)
         {
+            Pr pr = new Pr();
+            string userId = "";
             string kq = "";
             userId = HttpContext.Current.Session["WebUID"].ToString();
             string condition = "2";
@@ -393,6 +403,9 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateGiaoHang(List<HangNhapInvoice> DataInputInsert)
         {
+            Pr pr = new Pr();
+            string userId = "";
+            string userGroup = "";
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -431,6 +444,9 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateINVOICE(List<HangNhapInvoice> DataInputInsert)
         {
+            Pr pr = new Pr();
+            string userId = "";
+            string userGroup = "";
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -461,6 +477,9 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao InsertUpdateINVOICEHN(List<HangNhapInvoice> DataInputInsert)
         {
+            Pr pr = new Pr();
+            string userId = "";
+            string userGroup = "";
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -491,6 +510,9 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static OPS.ThongBao DeletePOD(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            string userId = "";
+            string userGroup = "";
             userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
             userId = HttpContext.Current.Session["WebUID"].ToString();
@@ -514,6 +536,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string RePODBaoCao(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             pr.DGRBaoCaoParameter("0", ajaxGet3.get2,ajaxGet3.get3);
             List<ExcelPOD> excelPODs = new List<ExcelPOD>();
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "BANG_KE_DICH_VU_GTT_GTV_BAOCAO", "swp", pr.pname, pr.pvalue);
@@ -671,6 +695,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string RePODBaoCaoThang(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<ExcelPODThang> excelPODs = new List<ExcelPODThang>();
             pr.QuanLyPODParameter("12", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -829,6 +855,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string SendEmailGTT(HamDungChung.ajaxGet ajaxGet)
         {
+            DataSet ds = new DataSet();
             getDataSendMail();
             string kq;
             DateTime today = DateTime.Now;
@@ -936,6 +963,8 @@ namespace IXROLIX
 
         public static void getDataSendMail()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<ExcelPODThang> excelPODThangs = new List<ExcelPODThang>();
             pr.QuanLyPODParameter("12", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
@@ -982,6 +1011,8 @@ namespace IXROLIX
 
         public static DataSet dsEmail()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             pr.EmailListParam("26", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_EmailList", "swp", pr.pname, pr.pvalue);
             return ds;

@@ -62,9 +62,6 @@ namespace IXROLIX
         }
 
         static private SIUD siud = new SIUD();
-        static private Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userid = "";
 
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]

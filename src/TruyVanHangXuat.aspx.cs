@@ -21,8 +21,6 @@ namespace IXROLIX
         private string strConnString = System.Configuration.ConfigurationManager.
           ConnectionStrings[IXROLIX.cs.HamDungChung._connectionStringCARGO].ConnectionString;
         static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        static DataSet ds = new DataSet();
         static string user = ConfigurationManager.AppSettings["FTPUsername"], pass = ConfigurationManager.AppSettings["FTPPassword"], ftp = ConfigurationManager.AppSettings["FTPServer"] + "EI/";
         public class TaifileExcel
         {

@@ -11,8 +11,6 @@ namespace IXROLIX
     public partial class TruyVanPO : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         DateTime dt = new DateTime(2015, 07, 30);
         DateTime now = DateTime.Today;
 

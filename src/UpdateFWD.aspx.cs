@@ -13,9 +13,6 @@ namespace IXROLIX
     public partial class UpdateFWD : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userid = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {

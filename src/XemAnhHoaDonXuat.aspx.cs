@@ -15,11 +15,7 @@ namespace IXROLIX
 {
     public partial class XemAnhHoaDonXuat : System.Web.UI.Page
     {
-        static string userid = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-
-        static DataSet ds = new DataSet();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -78,7 +74,6 @@ namespace IXROLIX
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "HoaDon/";
-        static string folder = "";
 
         [System.Web.Services.WebMethod, System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<FileInfo> reFileDinhKemHangXuat(ajaxGet ajaxGet)
@@ -121,10 +116,6 @@ namespace IXROLIX
         }
 
         #region D/L LIST
-
-        private static FtpWebRequest ftpRequest = null;
-        private static FtpWebResponse ftpResponse = null;
-        private static Stream ftpStream = null;
 
         public static string[] directoryList(string directory)
         {

@@ -686,6 +686,7 @@ namespace IXROLIX
         [WebMethod]
         public static List<ListItem> listItem()
         {
+            System.Data.DataSet ds = new DataSet();
             List<ListItem> list = new List<ListItem>();
             list.Add(new ListItem { Value = "ALL", Text = "ALL" });
             // Uses the unencoded query variant and the static ds field. That field is a single
@@ -700,7 +701,6 @@ namespace IXROLIX
             }
             return list;
         }
-        private static System.Data.DataSet ds = new DataSet();
         /// <summary>
         /// Same query as ReturnDSXuatBaoCao, but the result is returned without HTML encoding.
         /// </summary>

@@ -10,8 +10,6 @@ namespace IXROLIX
     public partial class tttc : Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         protected void Page_Load(object sender, EventArgs e)
         {
         }

@@ -27,8 +27,6 @@ namespace IXROLIX.Tool
         }
 
         private static cs.SIUD siud = new cs.SIUD();
-        private static cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
 
         public class CTruyVan
         {

@@ -14,10 +14,6 @@ namespace IXROLIX.cs
     public class HamDungChung
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string wug = "";
-        private static string useridDraberex = "";
         public static string _connectionStringChamCong = "ChamCongConnectionString";
         public static string _connectionStringCARGO = "CARGOConnectionString";
         public static string _connectionStringVatTu = "VatTuConnectionString";
@@ -196,12 +192,14 @@ namespace IXROLIX.cs
         }
         public static List<draberex> reDraberex()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<draberex> result = new List<draberex>();
 
             List<draberexSelect> se = new List<draberexSelect>();
             List<draberexDetailSelect> dese = new List<draberexDetailSelect>();
 
-            wug = HttpContext.Current.Session["WUGroup"].ToString();
+            string wug = HttpContext.Current.Session["WUGroup"].ToString();
 
             pr.InputDraberexParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(_connectionStringCARGO, "Web_S_Draberex_Input", "swp", pr.pname, pr.pvalue);
@@ -273,7 +271,8 @@ namespace IXROLIX.cs
         }
         public static string inputDraberex(dataInputDraberex dataInputDraberex)
         {
-            useridDraberex = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            string useridDraberex = HttpContext.Current.Session["WebUID"].ToString();
 
             foreach (itemInputDraberex o in dataInputDraberex.items)
             {
@@ -284,6 +283,7 @@ namespace IXROLIX.cs
         }
         public static List<dataInputDraberex> returnPantoswMawb(string mawb)
         {
+            Pr pr = new Pr();
             List<dataInputDraberex> result = new List<dataInputDraberex>();
             List<itemInputDraberex> items = new List<itemInputDraberex>();
             DataSet ds = new DataSet();
@@ -312,6 +312,7 @@ namespace IXROLIX.cs
 
         public static string updatePantoswMawb(string mawb)
         {
+            Pr pr = new Pr();
             pr.InputDraberexParameter("2", "", "", "", "", mawb, "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(_connectionStringCARGO, "Web_S_Draberex_Input", "", pr.pname, pr.pvalue);
             return "Complete";
@@ -356,12 +357,14 @@ namespace IXROLIX.cs
         }
         public static List<kwes> reKwes()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<kwes> result = new List<kwes>();
 
             List<kwesSelect> sekwe = new List<kwesSelect>();
             List<kwesDetailSelect> desekwe = new List<kwesDetailSelect>();
 
-            wug = HttpContext.Current.Session["WUGroup"].ToString();
+            string wug = HttpContext.Current.Session["WUGroup"].ToString();
 
             pr.InputKwesParameter("0", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(_connectionStringCARGO, "Web_S_Quararia_Input", "swp", pr.pname, pr.pvalue);
@@ -435,7 +438,8 @@ namespace IXROLIX.cs
         }
         public static string inputKwes(dataInputKwes dataInputKwes)
         {
-            useridDraberex = HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            string useridDraberex = HttpContext.Current.Session["WebUID"].ToString();
 
             foreach (itemInputKwes o in dataInputKwes.items)
             {
@@ -446,6 +450,7 @@ namespace IXROLIX.cs
         }
         public static List<dataInputKwes> returnKweswMawb(string mawb)
         {
+            Pr pr = new Pr();
             List<dataInputKwes> result = new List<dataInputKwes>();
             List<itemInputKwes> items = new List<itemInputKwes>();
             DataSet ds = new DataSet();
@@ -475,6 +480,7 @@ namespace IXROLIX.cs
 
         public static string updateKweswMawb(string mawb)
         {
+            Pr pr = new Pr();
             pr.InputKwesParameter("2", "", "", "", "", mawb, "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(_connectionStringCARGO, "Web_S_Quararia_Input", "", pr.pname, pr.pvalue);
             return "Complete";
@@ -627,6 +633,8 @@ namespace IXROLIX.cs
         }
         public static List<export> reExport()
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
             List<export> result = new List<export>();
             List<exportBooking> b = new List<exportBooking>();
             List<exportPreAccept> pa = new List<exportPreAccept>();
