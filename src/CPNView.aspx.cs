@@ -12,10 +12,6 @@ namespace IXROLIX
     public class CPNView : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
-        private static string userGroup = "";
         public class CPNMaTheoDoi
         {
             public string Id { get; set; }

@@ -21,9 +21,6 @@ namespace IXROLIX
         }
 
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userId = "", userGroup = "";
 
 
         [WebMethod]
@@ -395,7 +392,7 @@ namespace IXROLIX
             string s2 = "";
             string s1 = "";
 
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
 
             SIUD siud = new SIUD();
             Pr pr = new Pr();

@@ -12,10 +12,6 @@ namespace IXROLIX
     public class ChuyenPhatNhanh_V2 : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
-        private static string userGroup = "";
 
         public class ListChuyenPhatNhanh
         {

@@ -21,14 +21,12 @@ namespace IXROLIX
         #region ai
 
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
-        private static string userGroup = "";
 
         [WebMethod]
         public static returnList reList(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
+            DataSet ds = new DataSet();
 
             returnList re = new returnList();
             var wh = new List<Warehouse>();

@@ -17,9 +17,6 @@ namespace IXROLIX
         }
 
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
-        private static string userId = "";
 
         public class XuatKhoAppleSub
         {

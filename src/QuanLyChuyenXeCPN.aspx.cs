@@ -18,10 +18,6 @@ namespace IXROLIX
     public class QuanLyChuyenXeCPN : System.Web.UI.Page
     {
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string userId = "";
-        static String userGroup = "";
         protected void Page_Load(object sender, EventArgs e)
         {
 

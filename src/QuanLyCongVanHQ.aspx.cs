@@ -20,12 +20,7 @@ namespace IXROLIX
     public partial class QuanLyCongVanHQ : System.Web.UI.Page
     {
         #region prop
-        static DataSet ds = new DataSet();
-        static string iu = "";
-        static string userid = "";
-        static Pr pr = new Pr();
         static SIUD2 siud = new SIUD2();
-        static SIUD2.SIUDResult sIUDResult = new SIUD2.SIUDResult();
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "CongVanHQ/";

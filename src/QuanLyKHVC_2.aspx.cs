@@ -21,13 +21,10 @@ namespace IXROLIX
     {
         string strConnString = System.Configuration.ConfigurationManager.ConnectionStrings[cs.HamDungChung._connectionStringCARGO].ConnectionString;
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string wug = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             string wugn = (string)Session["WUGroupName"];
-            wug = (string)Session["WUGroup"];
+            string wug = (string)Session["WUGroup"];
             if (wug == "24")
             {
                 Response.Redirect("~/Default.aspx");

@@ -20,11 +20,6 @@ namespace IXROLIX
         #region<Biến dùng chung trong lớp>
 
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static String userid = "";
-        static String userGroup = "";
-        static String userId = "";
 
         #endregion
 

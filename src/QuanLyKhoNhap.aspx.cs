@@ -32,8 +32,6 @@ namespace IXROLIX
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
 
         protected Literal ltrTrial;
 
@@ -147,20 +145,18 @@ namespace IXROLIX
             public string DATEPRODUCT { get; set; }
             public string REMARK { get; set; }
         }
-        private static string wug = "";
-        private static string uid = "";
-        private static string wphong = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            wug = (string)Session["WUGroup"];
-            uid = (string)Session["WebUID"];
-            wphong = (string)Session["WUPhong"];
+            string wug = (string)Session["WUGroup"];
+            string uid = (string)Session["WebUID"];
+            string wphong = (string)Session["WUPhong"];
         }
 
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<Customer> LoadCustomers(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<Customer> getdata = new List<Customer>();
 
             string wugname = System.Web.HttpContext.Current.Session["WUGroupName"].ToString();
@@ -547,7 +543,8 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string updateQuatity(List<ProductCodeClass> DataInput)
         {
-            userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
+            Pr pr = new Pr();
+            string userId = System.Web.HttpContext.Current.Session["WebUID"].ToString();
 
             foreach (ProductCodeClass v in DataInput)
             {
@@ -557,7 +554,6 @@ namespace IXROLIX
             }
             return "ok";
         }
-        private static string userId;
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string excelToTableLoHang(List<taiExcelToTable> lohang, string filename)

@@ -15,9 +15,6 @@ namespace IXROLIX
     {
         string strConnString = System.Configuration.ConfigurationManager.ConnectionStrings[cs.HamDungChung._connectionStringCARGO].ConnectionString;
         private static cs.SIUD siud = new cs.SIUD();
-        private static cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
-        private static string wug = "";
         private object getmawb;
         protected HtmlAnchor iDSDNN;
         protected HtmlAnchor iInvoice;
@@ -61,7 +58,7 @@ namespace IXROLIX
         protected void Page_Load(object sender, EventArgs e)
         {
             string strDaiLy = (string)Session["WUGroupName"];
-            wug = (string)Session["WUGroup"];
+            string wug = (string)Session["WUGroup"];
             if (wug == "24")
             {
                 Response.Redirect("~/Default.aspx");

@@ -24,10 +24,7 @@ namespace IXROLIX.Distribution
         }
 
         #region KeHoachGiaoHang
-        private static string userid = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<KeHoachGiaoHang> LoadKeHoachGiaoHang(HamDungChung.ajaxGet2 ajaxGet2)
@@ -253,16 +250,14 @@ namespace IXROLIX.Distribution
         }
         
 
-        static FtpWebRequest ftpRequest = null;
-        static FtpWebResponse ftpResponse = null;
-        static Stream ftpStream = null;
-
         static String user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static String pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static String ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Distribution/";
-        static String folder = "";
         public static String[] directoryList(String directory)
         {
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
+            Stream ftpStream = null;
             try
             {
                 ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);

@@ -20,10 +20,7 @@ namespace IXROLIX.Distribution
     public class Products : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "12","29","94","21" });
-        static string userid = "";
         public class Product
         {
             public string ProductId { get; set; } 
@@ -51,14 +48,10 @@ namespace IXROLIX.Distribution
             public string QuailityStock { get; set; }
             public string QuailityPromotionStock { get; set; }
         }
-        private static FtpWebRequest ftpRequest = null;
-        private static FtpWebResponse ftpResponse = null;
-        private static Stream ftpStream = null;
 
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "ThanhToan/";
-        static string folder = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             string Uid = (string)Session["WebUID"];

@@ -25,18 +25,11 @@ namespace IXROLIX.Distribution
 {
     public class Route : System.Web.UI.Page
     {
-        static string userid = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static FtpWebRequest ftpRequest = null;
 
-        static FtpWebResponse ftpResponse = null;
-        static Stream ftpStream = null;
         static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "Distribution/";
-        static string folder = "";
 
         public class cRoute
         {
@@ -558,6 +551,7 @@ namespace IXROLIX.Distribution
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static String SaveAutoRouteExcel(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            FtpWebRequest ftpRequest = null;
             if (!LaAdmin()) return "";
             string fileName = "";
             string v = ajaxGet.get;
@@ -790,6 +784,9 @@ namespace IXROLIX.Distribution
 
         public static string[] directoryList(string directory)
         {
+            FtpWebRequest ftpRequest = null;
+            FtpWebResponse ftpResponse = null;
+            Stream ftpStream = null;
             try
             {
                 ftpRequest = (FtpWebRequest)WebRequest.Create(ftp + "/" + directory);

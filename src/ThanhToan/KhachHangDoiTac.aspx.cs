@@ -24,8 +24,6 @@ namespace IXROLIX.ThanhToan {
 
         }
         static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        static DataSet ds = new DataSet();
 
         private static bool CoQuyen() {
             String uid = (String)HttpContext.Current.Session["WebUID"];

@@ -10,15 +10,12 @@ namespace IXROLIX.Truck
 {
     public partial class QuanLyMaKhachHang : System.Web.UI.Page
     {
-        private static string userid = "";
         private static cs.SIUD siud = new cs.SIUD();
-        private static cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
 
         protected void Page_Load(object sender, EventArgs e)
         {
             string WUGroup = (string)Session["WUGroup"];
-            userid = (string)Session["WebUID"];
+            string userid = (string)Session["WebUID"];
             if(WUGroup!="1")
             {
                 Response.Redirect("../Default.aspx");

@@ -27,7 +27,7 @@ namespace IXROLIX.Truck
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            userid = (string)Session["WebUID"];
+            string userid = (string)Session["WebUID"];
             if (!listtruck.Any(x => x == userid))
             {
                 Response.Redirect("../Default.aspx");
@@ -282,10 +282,7 @@ namespace IXROLIX.Truck
         }
 
         #endregion
-        private static string userid = "";
         static SIUD siud = new SIUD();
-        static Pr pr = new Pr();
-        static DataSet ds = new DataSet();
         public class TraCuuParamter
         {
             public string OriginCity { get; set; }
