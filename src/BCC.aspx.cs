@@ -12,10 +12,7 @@ namespace IXROLIX
     public partial class BCC : System.Web.UI.Page
     {
         string WUGroup = "";
-        static string WebUID = "";
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         static List<string> listIdAdmin = new List<string>(new string[] { "1", "12", "94", "103" });
 
 
@@ -167,6 +164,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<KPINoiBai> kPINoiBais(HamDungChung.ajaxGet3 ajaxGet3)
         {
+            string WebUID = "";
             List<KPINoiBai> listKPINoiBais = new List<KPINoiBai>();
             string wuGroup = HttpContext.Current.Session["WUGroup"] as string;
             if (wuGroup != "1" && wuGroup != "26")

@@ -16,10 +16,7 @@ namespace IXROLIX
 {
     public class BaoCaoNgay : System.Web.UI.Page
     {
-        private static DataSet ds = new DataSet();
-        private static Pr pr = new Pr();
         private static SIUD siud = new SIUD();
-        private static string userGroup = "";
         protected void Page_Load(object sender, EventArgs e)
         {
             string userGroup = Convert.ToString(HttpContext.Current.Session["WUGroup"]);

@@ -21,11 +21,6 @@ namespace IXROLIX
         private string io = "";
         private static readonly List<string> listIdAdmin = new List<string>(new string[] { "1", "117", "192", "130", "21", "29", "74", "78" });
         private static cs.SIUD siud = new cs.SIUD();
-        private static cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
-        private static string userid = "";
-        private static string userGroup = "";
-        private static string userId = "";
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "SuatAn/";

@@ -18,17 +18,13 @@ namespace IXROLIX
     public class QuanLyLoi : System.Web.UI.Page
     {
 
-        private static String userid = "";
-
         private static IXROLIX.cs.SIUD siud = new cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
         protected void Page_Load(object sender, EventArgs e)
         {
 
             String userGroup;
             userGroup = (String)Session["WUGroup"];
-            userid = (String)Session["WebUID"];
+            String userid = (String)Session["WebUID"];
             if (userGroup != "1")
             {
                 Response.Redirect("../Default.aspx");

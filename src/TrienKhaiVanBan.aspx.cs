@@ -25,11 +25,7 @@ namespace IXROLIX
 
         #region web methods
 
-        static private string userid = "";
         static private SIUD siud = new SIUD();
-        static private Pr pr = new Pr();
-        static DataSet ds = new DataSet();
-        static string _iu = "";
 
         //tìm kiếm hàng hãng không
         [WebMethod]
@@ -129,15 +125,9 @@ namespace IXROLIX
         }
 
 
-        private static FtpWebRequest ftpRequest = null;
-        private static FtpWebResponse ftpResponse = null;
-        private static Stream ftpStream = null;
-
         private static string user = System.Configuration.ConfigurationManager.AppSettings["FTPUsername"];
         private static string pass = System.Configuration.ConfigurationManager.AppSettings["FTPPassword"];
         private static string ftp = System.Configuration.ConfigurationManager.AppSettings["FTPServer"] + "TrienKhaiVanBan/";
-
-        private static string folder = "";
 
         private static bool IsWithinFtpFolder(params string[] parts)
         {

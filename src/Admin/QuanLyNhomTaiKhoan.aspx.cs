@@ -21,7 +21,7 @@ namespace IXROLIX.Admin
             }
         }
         #region instance
-        static SIUD siud = new SIUD(); static Pr pr = new Pr(); static System.Data.DataSet ds = new System.Data.DataSet();
+        static SIUD siud = new SIUD();
         #endregion instance
         #region Class
         public class Nhom
@@ -40,6 +40,7 @@ namespace IXROLIX.Admin
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<Nhom> ReDanhSachTaiKhoanView(HamDungChung.ajaxGet ajaxGet)
         {
+            Pr pr = new Pr();
             List<Nhom> list = new List<Nhom>();
             System.Data.DataSet ds = new System.Data.DataSet();
 

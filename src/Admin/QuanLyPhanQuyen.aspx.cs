@@ -34,6 +34,8 @@ namespace IXROLIX.Admin
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<PhanQuyenTaiKhoan> RePhanQuyenView(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            string iu = "";
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             List<PhanQuyenTaiKhoan> rowCollection = new List<PhanQuyenTaiKhoan>();
             string shortCode = "";
 
@@ -70,6 +72,8 @@ namespace IXROLIX.Admin
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string IUPhanQuyen(IUPhanQuyenTaiKhoan IUPhanQuyenTaiKhoan)
         {
+            string iu = "";
+            IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
             if (HttpContext.Current.Session == null || (HttpContext.Current.Session["WebUID"] as string) != "1")
             {
                 return "";
@@ -137,10 +141,7 @@ namespace IXROLIX.Admin
 
         #region Khai bao bien he thong
         private string userId = "";
-        private static string iu = "";
         private static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        private static DataSet ds = new DataSet();
         #endregion
     }
 }

@@ -249,11 +249,8 @@ namespace IXROLIX.Admin
         }
         #endregion
         #region Khai bao bien he thong
-        private static string iu = "";
         private string userId = "";
         private static IXROLIX.cs.SIUD siud = new IXROLIX.cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
-        private static DataSet ds = new DataSet();
         #endregion
     }
 }

@@ -13,7 +13,6 @@ namespace IXROLIX.ChamCong
     public partial class BangChamCongLoi : System.Web.UI.Page
     {
         #region "Khởi tạo"
-        private static string WebUID = "";
         private string WUGroup = "";
         #endregion
         #region Method PageLoad
@@ -34,8 +33,6 @@ namespace IXROLIX.ChamCong
         }
         #endregion
         private static IXROLIX.cs.SIUD siud = new cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
         #region Load
         [WebMethod]
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]

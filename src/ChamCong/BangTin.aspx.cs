@@ -29,8 +29,6 @@ namespace IXROLIX.ChamCong
         }
         #endregion
         private static IXROLIX.cs.SIUD siud = new cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
         #region class ChamCongBangTin
         public class ChamCongBangTin
         {

@@ -11,12 +11,12 @@ namespace IXROLIX.ChamCong
     public partial class DiMuon : System.Web.UI.Page
     {
         #region instance
-        static string userid = ""; static SIUD siud = new SIUD(); static Pr pr = new Pr(); static System.Data.DataSet ds = new System.Data.DataSet();
+        static SIUD siud = new SIUD();
         #endregion instance
         protected void Page_Load(object sender, EventArgs e)
         {
             string group = (string)Session["WUGroup"];
-            userid = (string)Session["WebUID"];
+            string userid = (string)Session["WebUID"];
             if (group != "1")
             {
                 Response.Redirect("../Default.aspx");

@@ -26,7 +26,7 @@ namespace IXROLIX.ChamCong
         }
 
         #region instance
-        static SIUD siud = new SIUD(); static Pr pr = new Pr(); static System.Data.DataSet ds = new System.Data.DataSet();
+        static SIUD siud = new SIUD();
         #endregion instance
         #region Method
 
@@ -137,8 +137,8 @@ namespace IXROLIX.ChamCong
             string folder = "Template";
             congNgay = new double[31];
             congDem = new double[31];
-            tongCongNgay = 0;
-            tongCongDem = 0;
+            double tongCongNgay = 0;
+            double tongCongDem = 0;
             request.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["FTPUsername"], System.Configuration.ConfigurationManager.AppSettings["FTPPassword"]);
             url = ftp + folder + "/BangChamCong_Temp.xlsx";
             try
@@ -370,10 +370,6 @@ namespace IXROLIX.ChamCong
         private static double[] congNgay = new double[31];
         [ThreadStatic]
         private static double[] congDem = new double[31];
-        [ThreadStatic]
-        private static double tongCongNgay = 0;
-        [ThreadStatic]
-        private static double tongCongDem = 0;
         private static int congDemSau22h = 2;
         private static int congDem0hDen6h = 6;
         private static int congFullNgay = 16;

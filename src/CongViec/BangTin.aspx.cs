@@ -23,14 +23,13 @@ namespace IXROLIX.CongViec
         {
 
             string _webGroup = (string)Session["WUGroup"];
-            userid = (string)Session["WebUID"];
+            string userid = (string)Session["WebUID"];
             if (_webGroup != "1")
             {
                 Response.Redirect("../Default.aspx");
             }
         }
         #endregion
-        private static string userid = "";
         #region class 
         public class CBangTin
         {
@@ -71,9 +70,6 @@ namespace IXROLIX.CongViec
         #region CongViec
         #region Method Load/IUD //  
         private static IXROLIX.cs.SIUD siud = new cs.SIUD();
-        private static IXROLIX.cs.Pr pr = new cs.Pr();
-        private static DataSet ds = new DataSet();
-        private static string _iu = "";
         #region BangTin
         //BangTin
         [WebMethod]

@@ -17,8 +17,6 @@ namespace IXROLIX.DanhSachVatTu
     public class DanhSachVatTu : System.Web.UI.Page
     {
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         public class Danhsachvattu
         {
             public int Id { get; set; }
@@ -33,7 +31,6 @@ namespace IXROLIX.DanhSachVatTu
             public string ThuocVatTu { get; set; }
             public string Hienthi { get; set; }
         }
-        static string userId = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {

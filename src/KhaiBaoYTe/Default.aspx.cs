@@ -13,10 +13,7 @@ namespace IXROLIX.KhaiBaoYTe
 {
     public partial class Default : System.Web.UI.Page
     {
-        static DataSet ds = new DataSet();
-        static IXROLIX.KhaiBaoYTe.cs.Pr pr = new IXROLIX.KhaiBaoYTe.cs.Pr();
         static IXROLIX.KhaiBaoYTe.cs.SIUD siud = new IXROLIX.KhaiBaoYTe.cs.SIUD();
-        static IXROLIX.KhaiBaoYTe.cs.SIUD.SIUDResult sIUDResult = new IXROLIX.KhaiBaoYTe.cs.SIUD.SIUDResult();
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -16,11 +16,7 @@ namespace IXROLIX.KhaiBaoYTe
 {
     public class QuanLyKhaiBao : System.Web.UI.Page
     {
-        static DataSet ds = new DataSet();
-        static Pr pr = new Pr();
         static SIUD siud = new SIUD();
-
-        static SIUD.SIUDResult sIUDResult = new SIUD.SIUDResult();
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -93,8 +93,6 @@ namespace IXROLIX.TraCuuLuong
             "1"
         });
         private static SIUD siud = new SIUD();
-        private static Pr pr = new Pr();
-        private static DataSet ds = new DataSet();
         public class NhanVienLuong
         {
             public string Id { get; set; }

@@ -124,14 +124,7 @@ namespace IXROLIX.KhaiBaoYTe.cs
 
         #endregion
 
-        private static FtpWebRequest ftpRequest = null;
-        private static FtpWebResponse ftpResponse = null;
-        private static Stream ftpStream = null;
-        static DataSet ds = new DataSet();
-        static string iu = "";
-        static Pr pr = new Pr();
         static SIUD siud = new SIUD();
-        static SIUD.SIUDResult sIUDResult = new SIUD.SIUDResult();
 
         #region ajaxPost
         public class ajaxGet
