@@ -14,8 +14,7 @@ namespace IXROLIX
     public partial class BillingvsUpdate : System.Web.UI.Page
     {
         /// <summary>
-        /// These fields are static, so every request served by this class shares one instance of
-        /// each.
+        /// This field is static, so every request served by this class shares one instance of it.
         /// </summary>
         static cs.SIUD siud = new cs.SIUD();
         protected void Page_Load(object sender, EventArgs e)
