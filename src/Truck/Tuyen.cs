@@ -36,6 +36,7 @@ namespace IXROLIX.Truck
         public static List<CTuyen> LoadTuyen(ajaxGet ajaxGet)
         {
             List<CTuyen> lst = new List<CTuyen>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return lst;
             Pr pr = new Pr();
             string id = "0";
             if (ajaxGet.get != "0")
