@@ -40,6 +40,7 @@ namespace IXROLIX
         {
             Pr pr = new Pr();
             List<ChiTietKeHoachBooking> ds = new List<ChiTietKeHoachBooking>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ds;
             string status = "0";
             if (ajaxGet.get != "ALL")
             {
@@ -91,6 +92,7 @@ namespace IXROLIX
         {
             Pr pr = new Pr();
             List<ChiTietMAWB> ds = new List<ChiTietMAWB>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ds;
             pr.CanDIM("11", ajaxGet.get, "");
 
             DataSet dataSet = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_s_candim", "swp", pr.pname, pr.pvalue);
@@ -139,6 +141,7 @@ namespace IXROLIX
             List<HangXuatAirPort> hangXuatAirPorts = new List<HangXuatAirPort>();
             List<HangXuatComplete> hangXuatCompletes = new List<HangXuatComplete>();
             List<HangXuatPlan> hangXuatPlans = new List<HangXuatPlan>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return getAllExport;
             string status = "";
             string group = HttpContext.Current.Session["WUGroup"].ToString();
             if (group == "1" || group == "26")
@@ -436,6 +439,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<exportStatus> ls = new List<exportStatus>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ls;
 
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_TrangThaiHangXuatExport", "s", pr.pname, pr.pvalue);
 
@@ -538,6 +542,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<CheckMAWB> ercMAWBCHECk = new List<CheckMAWB>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ercMAWBCHECk;
             pr.CheckMAWBParameter("0", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_CheckMAWB", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -575,6 +580,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<reMAWB> ercMAWB = new List<reMAWB>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ercMAWB;
 
             pr.MAWBParameter("0", ajaxGet.get);
 
@@ -614,6 +620,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<IntemLabel> ercMAWB = new List<IntemLabel>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ercMAWB;
 
             pr.MAWBParameter("1", ajaxGet.get);
 
@@ -646,6 +653,7 @@ namespace IXROLIX
         [WebMethod]
         public static string ReLabelMAWBDHL(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return "";
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             string ip = ajaxGet4.get2;
@@ -875,6 +883,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.SaiVitri saiVT = new IXROLIX.QuanLyHangXuat.SaiVitri();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return saiVT;
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WebDemViTriSai", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -891,6 +900,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.KiemTon ht = new IXROLIX.QuanLyHangXuat.KiemTon();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ht;
 
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_GetKiemTon", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
@@ -914,6 +924,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             IXROLIX.QuanLyHangXuat.SaiSoKien saiSK = new IXROLIX.QuanLyHangXuat.SaiSoKien();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return saiSK;
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WebDNNDS", "s", pr.pname, pr.pvalue);
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -1079,6 +1090,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<HangXuatFWD> ercMAWB = new List<HangXuatFWD>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return ercMAWB;
             pr.IUParameter("0");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyHangXuat_FWD", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -1100,6 +1112,7 @@ namespace IXROLIX
         {
             Pr pr = new Pr();
             List<BaoCaoHangXuat> lstBaoCao = new List<BaoCaoHangXuat>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return lstBaoCao;
             DataSet dsBaoCao = new DataSet();
             pr.BaoCaoHangXuat_Parameter("0", ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);
             dsBaoCao = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_BaoCaoHangXuat", "swp", pr.pname, pr.pvalue);
@@ -1132,6 +1145,7 @@ namespace IXROLIX
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<Airline_AWB> airline_AWBs = new List<Airline_AWB>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return airline_AWBs;
             pr.AirlineAWBParameter("0", "", "", "", "", "", "", "");
             ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "Web_S_Airline_AWB", "swp", pr.pname, pr.pvalue);
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -1226,6 +1240,7 @@ namespace IXROLIX
         [WebMethod]
         public static string reFileExcel(HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1" && (string)HttpContext.Current.Session["WUGroup"] != "26") return "";
             Pr pr = new Pr();
             DataSet ds = new DataSet();
             List<TaifileExcel> taifileExcels = new List<TaifileExcel>();

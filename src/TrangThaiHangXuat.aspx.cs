@@ -311,6 +311,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string ChangeStatus(completeDetails comde)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24") return "";
             SIUD timkiem = new SIUD();
             Pr p = new Pr();
             object webUid = HttpContext.Current.Session["WebUID"];
@@ -331,6 +332,7 @@ namespace IXROLIX
         public static List<exportStatus> getExportStatus(completeDetails comdex)
         {
             List<exportStatus> listex = new List<exportStatus>();
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24") return listex;
             DataSet ds = new DataSet();
             SIUD timkiem = new SIUD();
             List<string> pname = new List<string>();
@@ -568,6 +570,7 @@ namespace IXROLIX
         public static List<notification> getNoti(completeDetails comdex)
         {
             List<notification> listex = new List<notification>();
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24") return listex;
             DataSet ds = new DataSet();
             SIUD timkiem = new SIUD();
             List<string> pname = new List<string>();

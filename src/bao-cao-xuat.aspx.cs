@@ -688,6 +688,7 @@ namespace IXROLIX
         {
             System.Data.DataSet ds = new DataSet();
             List<ListItem> list = new List<ListItem>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return list;
             list.Add(new ListItem { Value = "ALL", Text = "ALL" });
             // Uses the unencoded query variant and the static ds field. That field is a single
             // instance per application, not per request.

@@ -48,6 +48,13 @@ public class ExportCargoTests
         Assert.Equal("1", check.GetProperty("toKhaiCheck").GetString());
         Assert.Equal("0", check.GetProperty("inLabelCheck").GetString());
         Assert.Equal("Quản trị hệ thống", check.GetProperty("FullName4").GetString());
+        // A user outside groups 1 and 26 calling the page method directly reads nothing.
+        string outsider = NewCode();
+        int group = Rnd.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {group})");
+        var other = new Site();
+        await other.LogIn(outsider, "pw");
+        Assert.Empty(D(await other.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).EnumerateArray());
 
         await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"uncheck\"}}}}");
         check = D(await site.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}"))[0];
@@ -241,6 +248,13 @@ public class ExportCargoTests
         Assert.Contains("THỐNG KÊ GIÁM SÁT", page);
         Assert.Contains(mawb, page);
         Assert.Contains(fwd, Field(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
+        // A user outside group 1 calling the page method directly gets no forwarders.
+        string outsider = NewCode();
+        int group = Rnd.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {group})");
+        var outsiderSite = new Site();
+        await outsiderSite.LogIn(outsider, "pw");
+        Assert.DoesNotContain(fwd, Field(D(await outsiderSite.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
 
         string other = NewMawb();
         AddMawb(other, "AGI", 6);
@@ -268,6 +282,13 @@ public class ExportCargoTests
         Assert.Contains(mawb, page);
         var board = D(await site.Call("TrangThaiHangXuat.aspx/getExportStatus", "{\"comdex\":{\"mawb\":\"\",\"status\":\"\"}}"))[0];
         Assert.True(int.Parse(board.GetProperty("bn_Total_pcs").GetString()) >= 10);
+        // A user of group 24, whom the page sends away, changes no status by calling its method directly.
+        string refused = NewCode();
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{refused}', MD5('pw'), 'User', 24)");
+        var other = new Site();
+        await other.LogIn(refused, "pw");
+        await other.Call("TrangThaiHangXuat.aspx/ChangeStatus", $"{{\"comde\":{{\"mawb\":\"{mawb}\",\"status\":\"6\"}}}}");
+        Assert.Equal("5", Site.Sql("CARGO", $"SELECT TrangThai FROM HangXuat WHERE mawb = '{mawb}'").Single());
 
         string today = DateTime.Today.ToString("d", System.Globalization.CultureInfo.InvariantCulture);
         page = await site.Post(new() { [Name(site, "ASPxDateNgayDau")] = today, [Name(site, "ASPxDateNgayCuoi")] = today, [Name(site, "ASPxButton1")] = "Xem" });
