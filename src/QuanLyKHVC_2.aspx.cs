@@ -134,6 +134,7 @@ namespace IXROLIX
         public static List<cs.HamDungChung.kwes> reKwes(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<cs.HamDungChung.kwes> listReKwes = new List<cs.HamDungChung.kwes>();
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24") return listReKwes;
             listReKwes = cs.HamDungChung.reKwes();
             return listReKwes;
         }
@@ -143,6 +144,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updateKweswMawb(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24") return "";
             string listKwes = "";
             listKwes = cs.HamDungChung.updateKweswMawb(ajaxGet.get);
             return listKwes;

@@ -207,6 +207,7 @@ namespace IXROLIX
         public static System.Collections.Generic.List<cs.HamDungChung.draberex> reDraberex(cs.HamDungChung.ajaxGet ajaxGet)
         {
             System.Collections.Generic.List<cs.HamDungChung.draberex> p = new System.Collections.Generic.List<cs.HamDungChung.draberex>();
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24" || (string)HttpContext.Current.Session["WUGroup"] == "10") return p;
             p = cs.HamDungChung.reDraberex();
             return p;
         }
@@ -215,6 +216,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string updatePantoswMawb(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] == "24" || (string)HttpContext.Current.Session["WUGroup"] == "10") return "";
             string s = "";
             s = cs.HamDungChung.updatePantoswMawb(ajaxGet.get);
             return s;

@@ -86,6 +86,9 @@ public class BillingTests
         Assert.Empty(D(await site.Call("ThanhToan/ThanhToan.aspx/LoadData", $$$"""{"ajaxGet4":{"get1":"0","get2":"DT","get3":"3","get4":"{{{nam}}}"}}""")).EnumerateArray());
         await Update(site, "ht", $$$"""{"id":"{{{id}}}"}""");
         Assert.Equal("1", S(D(await site.Call("ThanhToan/ThanhToan.aspx/LoadDatawId", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}"""))[0], "hoanthanh"));
+        // A user outside the page's list deletes nothing by calling its method directly.
+        await Update(await User(), "d", $$$"""{"id":"{{{id}}}"}""");
+        Assert.Single(Site.Sql("cargo", $"SELECT id FROM ThanhToan WHERE id = {id}"));
         Assert.Equal("Có lỗi xảy ra!", D(await Update(site, "x", $$$"""{"id":"{{{id}}}"}""")).GetString());
         await Update(site, "d", $$$"""{"id":"{{{id}}}"}""");
         Assert.Empty(Site.Sql("cargo", $"SELECT id FROM ThanhToan WHERE id = {id}"));
@@ -399,6 +402,13 @@ public class BillingTests
         Assert.Equal((mawb + "1", "20.00", "120x100x80", "19/12/2026", "07:45"), (S(line, "palletid"), S(line, "gw"), S(line, "kichthuoc"), S(line, "ngaynhap"), S(line, "gionhap")));
         Assert.Equal(new[] { "H1", "H2" }, list.GetProperty("dese").EnumerateArray().Where(r => S(r, "mawb") == mawb).Select(r => S(r, "hawb")));
         Assert.Empty(D(await (await User()).Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}""")).EnumerateArray());
+        // A user of group 24, whom the page sends away, closes nothing by calling its method directly.
+        var refused = "u" + Id();
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{refused}', MD5('pw'), 'User', 24)");
+        var other = new Site();
+        await other.LogIn(refused, "pw");
+        await other.Call("TracuuCongno_B.aspx/updatePantoswMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""");
+        Assert.Equal(new[] { "1", "1" }, Site.Sql("cargo", $"SELECT VISIBLE FROM Draberex_Input WHERE MAWB = '{mawb}'"));
         await site.Call("TracuuCongno_B.aspx/updatePantoswMawb", $$$"""{"ajaxGet":{"get":"{{{mawb}}}"}}""");
         Assert.DoesNotContain(mawb, await site.Call("TracuuCongno_B.aspx/reDraberex", """{"ajaxGet":{"get":""}}"""));
     }

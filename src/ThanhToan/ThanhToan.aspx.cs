@@ -22,7 +22,7 @@ namespace IXROLIX.ThanhToan
 {
     public partial class ThanhToan : System.Web.UI.Page
     {
-        private List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "83", "84", "103", "12", "111", "122", "94", "130", "186", "195","203","204","209" });
+        private static List<string> listIdAdmin = new List<string>(new string[] { "1", "8", "9", "20", "83", "84", "103", "12", "111", "122", "94", "130", "186", "195","203","204","209" });
 
         private static string userid { get { return PerRequest("ThanhToan.userid", () => ""); } set { HttpContext.Current.Items["ThanhToan.userid"] = value; } }
         private static SIUD siud { get { return PerRequest("ThanhToan.siud", () => new SIUD()); } }
@@ -62,6 +62,7 @@ namespace IXROLIX.ThanhToan
         {
 
             List<cThanhToan> cThanhToan = new List<cThanhToan>();
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return cThanhToan;
 
             cThanhToan = reData(ajaxGet4.get1, "", ajaxGet4.get3, ajaxGet4.get4, ajaxGet4.get2);
 
@@ -75,6 +76,7 @@ namespace IXROLIX.ThanhToan
             GroupCongNo groupCongNo = new GroupCongNo();
             List<CongNo> listCongno = new List<CongNo>();
             List<CongNoNamTruoc> listCongnNamTruoc = new List<CongNoNamTruoc>();
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return groupCongNo;
 
 
             pr.ThanhToanCongNoParameter("0", ajaxGet.get);
@@ -175,6 +177,7 @@ namespace IXROLIX.ThanhToan
         {
 
             List<cThanhToan> cThanhToan = new List<cThanhToan>();
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return cThanhToan;
 
             cThanhToan = reData("4", ajaxGet.get, "", "", "");
 
@@ -187,6 +190,7 @@ namespace IXROLIX.ThanhToan
         {
 
             List<KHDT> cKHDT = new List<KHDT>();
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return cKHDT;
 
             cKHDT = returnKHDT(ajaxGet.get);
 
@@ -384,6 +388,7 @@ namespace IXROLIX.ThanhToan
         [WebMethod, ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string UpdateDatabase(UpdateDb updatedb)
         {
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return "";
             string result = "";
             string update_type = "";
             bool error = false;
@@ -468,6 +473,7 @@ namespace IXROLIX.ThanhToan
         [WebMethod, ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DataInput(ListThanhToanExcel dataInput)
         {
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return "";
             string result = "";
             userid = HttpContext.Current.Session["WebUID"].ToString();
 
@@ -503,6 +509,7 @@ namespace IXROLIX.ThanhToan
         public static List<FileInfo> reFileDinhKemDGR(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<FileInfo> fileInfo = new List<FileInfo>();
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return fileInfo;
             WebClient request = new WebClient();
             string fileNameUrl = "";
             byte[] fileContents = null;
@@ -554,6 +561,7 @@ namespace IXROLIX.ThanhToan
         [WebMethod, ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string DeleteFile(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
+            if (!listIdAdmin.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return "";
             string r_folder = ajaxGet2.get1;
             string r_filename = ajaxGet2.get2;
             string result = "";
