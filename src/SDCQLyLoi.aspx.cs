@@ -38,6 +38,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ExportQLL DanhSachLoi(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return new ExportQLL();
 
             return DSExportQLL(ajaxGet3);
         }
@@ -241,6 +242,7 @@ namespace IXROLIX
         {
 
             List<CDanhMucHuongDan> ListCDanhMucHuongDan = new List<CDanhMucHuongDan>();
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return ListCDanhMucHuongDan;
 
             //tham bien
             cs.Pr pr = new cs.Pr();
@@ -279,6 +281,7 @@ namespace IXROLIX
         {
 
             List<NhanVien> ListNhanVien = new List<NhanVien>();
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return ListNhanVien;
 
             //tham bien
             cs.Pr pr = new cs.Pr();
@@ -329,6 +332,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static CDanhMucHuongDan DanhMucHuongDanById(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if ((String)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return new CDanhMucHuongDan();
 
             DataSet dsdmhuongdan = new DataSet();
             //tham bien

@@ -127,6 +127,13 @@ public class OfficeTests
         Assert.Equal("Quản trị hệ thống", one.GetProperty("dsnhanvien")[0].GetProperty("TenNhanVien").GetString());
         Assert.Equal("Training", one.GetProperty("dspheduyet")[0].GetProperty("PhuongAnXuLy").GetString());
         Assert.Contains(code, await site.Call("SDCQLyLoi.aspx/DanhSachLoi", """{"ajaxGet3":{"get1":"2026-10-12","get2":"2026-10-12","get3":"0"}}"""));
+        // A user outside group 1 calling the page method directly reads nothing.
+        var outsider = "o" + Id();
+        var gid = Random.Shared.Next(100000, 999999);
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
+        var other = new Site();
+        await other.LogIn(outsider, "pw");
+        Assert.DoesNotContain(code, await other.Call("SDCQLyLoi.aspx/DanhSachLoi", $$$"""{"ajaxGet3":{"get1":"","get2":"","get3":"{{{id}}}"}}"""));
         await site.Call("SDCQLyLoi.aspx/DQuanLyLoi", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
         Assert.DoesNotContain(code, await site.Call("SDCQLyLoi.aspx/DanhSachLoi", """{"ajaxGet3":{"get1":"2026-10-12","get2":"2026-10-12","get3":"0"}}"""));
     }
