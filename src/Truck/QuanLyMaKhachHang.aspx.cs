@@ -41,6 +41,7 @@ namespace IXROLIX.Truck
         public static List<CKhachHang> LoadKhachHang(cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<CKhachHang> model = new List<CKhachHang>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return model;
             string sua = "0";
             if (ajaxGet.get != "0")
             {

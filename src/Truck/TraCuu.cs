@@ -40,6 +40,7 @@ namespace IXROLIX.Truck
         public static List<string> LoadOriginCity(ajaxGet ajaxGet)
         {
             List<string> lst = new List<string>();
+            if (!listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return lst;
             Pr pr = new Pr();
             DataSet ds;
             pr.TruckTuyenParameter("5", "", "", "", "", "", "", "", "");
@@ -58,6 +59,7 @@ namespace IXROLIX.Truck
         public static List<string> LoadOrigin(ajaxGet ajaxGet)
         {
             List<string> lst = new List<string>();
+            if (!listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return lst;
             Pr pr = new Pr();
             DataSet ds;
             pr.TruckTuyenParameter("6", "", "", "", ajaxGet.get, "", "", "", "");
@@ -76,6 +78,7 @@ namespace IXROLIX.Truck
         public static List<string> LoadDestinationCity(ajaxGet2 ajaxGet2)
         {
             List<string> lst = new List<string>();
+            if (!listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return lst;
             Pr pr = new Pr();
             DataSet ds;
             pr.TruckTuyenParameter("7", "", "", ajaxGet2.get2, ajaxGet2.get1, "", "", "", "");
@@ -94,6 +97,7 @@ namespace IXROLIX.Truck
         public static List<string> LoadDestination(ajaxGet3 ajaxGet3)
         {
             List<string> lst = new List<string>();
+            if (!listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return lst;
             Pr pr = new Pr();
             DataSet ds;
             pr.TruckTuyenParameter("8", "", "", ajaxGet3.get2, ajaxGet3.get1, "", ajaxGet3.get3, "", "");
@@ -116,6 +120,7 @@ namespace IXROLIX.Truck
             List<string> TaiTrong = new List<string>();
             List<string> TheTich = new List<string>();
             List<string> DonViVanTai = new List<string>();
+            if (!listtruck.Any(x => x == (string)HttpContext.Current.Session["WebUID"])) return obj;
             Pr pr = new Pr();
             DataSet ds;
             pr.TruckGiaMuaParameter("5", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "");
