@@ -36,6 +36,7 @@ namespace IXROLIX
         public static List<CMauBaoCao> ReMauBaoCao(HamDungChung.ajaxGet ajaxGet)
         {
             List<CMauBaoCao> cMauBaoCao = new List<CMauBaoCao>();
+            if (!CoQuyen()) return cMauBaoCao;
             DataSet ds = new DataSet();
             Pr pr = new Pr();
             pr.MauBaoCaoParameter("0", "", "", "", "");
@@ -70,6 +71,7 @@ namespace IXROLIX
         public static List<string> ReUserBaoCao(HamDungChung.ajaxGet ajaxGet)
         {
             List<string> lsMauBaoCao = new List<string>();
+            if (!CoQuyen()) return lsMauBaoCao;
             DataSet ds = new DataSet();
             Pr pr = new Pr();
             pr.UserBaoCaoParameter("0", "", HttpContext.Current.Session["WebUID"].ToString(), "");

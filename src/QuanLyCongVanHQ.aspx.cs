@@ -80,6 +80,7 @@ namespace IXROLIX
         public static List<DanhSachView> LDanhSach(HamDungChung.ajaxGet3 ajaxGet3)
         {
             List<DanhSachView> lDanhSach = new List<DanhSachView>();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return lDanhSach;
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -137,6 +138,7 @@ namespace IXROLIX
             DanhSachTruocThem danhSachTruocThem = new DanhSachTruocThem();
             List<CongVanView> lCongVan = new List<CongVanView>();
             List<KhachHangView> lKhachHang = new List<KhachHangView>();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return new DanhSachTruocThem { congVanViews = lCongVan, khachHangViews = lKhachHang };
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -235,6 +237,7 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string DanhSachTaiXuong(HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return "";
             string result = "OK";
             List<DanhSachView> lCongVan = new List<DanhSachView>();
             DanhSachView congVan = new DanhSachView();
@@ -355,6 +358,7 @@ namespace IXROLIX
         public static List<CongVanView> LCongVan(HamDungChung.ajaxGet ajaxGet)
         {
             List<CongVanView> lCongVan = new List<CongVanView>();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return lCongVan;
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -447,6 +451,7 @@ namespace IXROLIX
         public static List<KhachHangView> LKhachHang(HamDungChung.ajaxGet ajaxGet)
         {
             List<KhachHangView> lKhachHang = new List<KhachHangView>();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return lKhachHang;
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;
@@ -539,6 +544,7 @@ namespace IXROLIX
         public static List<KhoView> LKho(HamDungChung.ajaxGet ajaxGet)
         {
             List<KhoView> lKho = new List<KhoView>();
+            if ((string)System.Web.HttpContext.Current.Session["WUGroup"] != "1") return lKho;
             Pr pr = new Pr();
             SIUD2 siud = new SIUD2();
             SIUD2.SIUDResult sIUDResult;

@@ -22,6 +22,12 @@ public class AccountsTests
         Assert.Equal("IT", Find(staff, "HoSoNhanSuId", nv).GetProperty("HoSoNhanSuTenPhong").GetString());
         var groups = D(await s.Call("Admin/QuanLyTaiKhoan.aspx/ReDanhSachNhomTaiKhoanView", "{\"ajaxGet\":{\"get\":\"\"}}"));
         Assert.Equal("ADMIN", Find(groups, "Id", "1").GetProperty("MaNhom").GetString());
+        // An account other than the administrator, calling the page method directly, gets no staff records.
+        string o = "t" + U();
+        Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{o}', MD5('pw'), 'x', 2)");
+        var other = new Site();
+        await other.LogIn(o, "pw");
+        Assert.Empty(D(await other.Call("Admin/QuanLyTaiKhoan.aspx/ReDanhSachHoSoNhanSuView", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray());
 
         await s.Call("Admin/QuanLyTaiKhoan.aspx/IUTaiKhoan", Account("", u, "pw" + u, "Ten " + u, "1", nv));
         var row = Find(D(await s.Call("Admin/QuanLyTaiKhoan.aspx/ReDanhSachTaiKhoanView", "{\"ajaxGet\":{\"get\":\"\"}}")), "TaiKhoan", u);
@@ -78,6 +84,12 @@ public class AccountsTests
         var g = Find(D(await s.Call("Admin/QuanLyNhomTaiKhoan.aspx/ReDanhSachTaiKhoanView", "{\"ajaxGet\":{\"get\":\"\"}}")), "MaNhom", u);
         Assert.Equal("Nhóm " + u, g.GetProperty("TenNhom").GetString());
         Assert.Equal("5", g.GetProperty("ThuTu").GetString());
+        // An account other than the administrator, calling the page method directly, gets no groups.
+        string o = "t" + U();
+        Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{o}', MD5('pw'), 'x', 2)");
+        var other = new Site();
+        await other.LogIn(o, "pw");
+        Assert.Empty(D(await other.Call("Admin/QuanLyNhomTaiKhoan.aspx/ReDanhSachTaiKhoanView", "{\"ajaxGet\":{\"get\":\"\"}}")).EnumerateArray());
     }
 
     [Fact]

@@ -42,6 +42,7 @@ namespace IXROLIX.Admin
         {
             Pr pr = new Pr();
             List<Nhom> list = new List<Nhom>();
+            if ((string)HttpContext.Current.Session["WebUID"] != "1") return list;
             System.Data.DataSet ds = new System.Data.DataSet();
 
             pr.TaiKhoanNhomParameter("0","","","","","","","");

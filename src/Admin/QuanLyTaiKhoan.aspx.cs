@@ -90,6 +90,7 @@ namespace IXROLIX.Admin
         public static List<ThongTinTaiKhoanNhom> ReDanhSachNhomTaiKhoanView(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<ThongTinTaiKhoanNhom> rowCollection = new List<ThongTinTaiKhoanNhom>();
+            if (!LaQuanTri()) return rowCollection;
             DataSet ds = new DataSet();
             IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
 
@@ -118,6 +119,7 @@ namespace IXROLIX.Admin
         public static List<HoSoNhanSu> ReDanhSachHoSoNhanSuView(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<HoSoNhanSu> rowCollection = new List<HoSoNhanSu>();
+            if (!LaQuanTri()) return rowCollection;
             DataSet ds = new DataSet();
             IXROLIX.cs.Pr pr = new IXROLIX.cs.Pr();
 

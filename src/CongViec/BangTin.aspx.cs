@@ -89,6 +89,7 @@ namespace IXROLIX.CongViec
             }
             List<CBangTin> list = new List<CBangTin>();
             List<CThucHien> list1 = new List<CThucHien>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return new CBangTinThucHien { listBangTin = list, listThucHien = list1 };
             pr.CongViecBangTinParameter(_iu, ajaxGet3.get3, "", "", "", "", "", "", "", "", "", ajaxGet3.get1, ajaxGet3.get2, userid, "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_CongViec_BangTin", "swp", pr.pname, pr.pvalue);
             if (ds != null)
@@ -187,6 +188,7 @@ namespace IXROLIX.CongViec
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string BanGiaoCa(cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
             IXROLIX.cs.Pr pr = new cs.Pr();
             DataSet ds = null;
             #region Kiem tra ngày, ca
@@ -351,6 +353,7 @@ namespace IXROLIX.CongViec
         public static List<CThucHien> LoadThucHien(cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<CThucHien> list1 = new List<CThucHien>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return list1;
             IXROLIX.cs.Pr pr = new cs.Pr();
             DataSet ds = null;
             string _iu = "0";
@@ -437,6 +440,7 @@ namespace IXROLIX.CongViec
             IXROLIX.cs.Pr pr = new cs.Pr();
             DataSet ds = null;
             List<CDoiTuongSelect> list = new List<CDoiTuongSelect>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return list;
             pr.CongViecDoiTuongParameter("0", "", "", "", "", "", "", userid);
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_s_congviec_doituong", "swp", pr.pname, pr.pvalue);
             if (ds != null && ds.Tables.Count > 0)
