@@ -133,6 +133,12 @@ public class TimekeepingTests
         var ccid = Site.Sql("ChamCong", $"SELECT ChamCongId FROM ChamCong WHERE NhanVienId = {id} AND NgayGioChamCong = '2026-08-05 07:50'").Single();
         Assert.Contains($"\"NgayGioChamCong\":\"8/5/2026 7:50:00 AM\",\"LoaiChamCong\":\"0\",\"TenNhanVien\":\"{name}\"",
             await site.Call("ChamCong/BangTin.aspx/ReChamCongWithId", $"{{\"ajaxGet\":{{\"get\":\"{ccid}\"}}}}"));
+        // A user outside group 1, calling the page method directly, gets no clockings.
+        var user = "u" + Guid.NewGuid().ToString("N")[..10];
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({Random.Shared.Next(100000, int.MaxValue)}, '{user}', MD5('pw1'), '{user}', 2)");
+        var other = new Site();
+        await other.LogIn(user, "pw1");
+        Assert.Equal("{\"d\":[]}", await other.Call("ChamCong/BangTin.aspx/ReDanhSachChamCong", "{\"ajaxGet\":{\"get\":\"2026-08-04\"}}"));
     }
 
     [Fact]
@@ -315,6 +321,13 @@ public class TimekeepingTests
         Assert.Equal("{\"d\":\"error\"}", await site.Call("BCC.aspx/CapNhatChamCong",
             $"{{\"ajaxGet6\":{{\"get1\":\"3\",\"get2\":\"{id}\",\"get3\":\"{ccid}\",\"get4\":\"\",\"get5\":\"\",\"get6\":\"\"}}}}"));
         await site.Call("ChamCong/DiMuon.aspx/UpdateDiMuon", $"{{\"ajaxGet4\":{{\"get1\":\"2\",\"get2\":\"Tắc đường\",\"get3\":\"\",\"get4\":\"{ccid}\"}}}}");
+        Assert.Equal(new string[] { null }, Site.Sql("ChamCong", $"SELECT LyDoDiMuon FROM ChamCong WHERE ChamCongId = {ccid}"));
+        // Nor does one on UpdateDiMuon's own list of ids who is outside group 1, the page's rule.
+        var listed = new[] { 12, 26, 94, 106, 29, 78, 21, 117, 74 }.First(i => Site.Sql("CARGO", $"SELECT Id FROM TaiKhoan WHERE Id = {i}").Count == 0);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({listed}, 'l{user}', MD5('pw1'), 'l{user}', 2)");
+        var listedSite = new Site();
+        await listedSite.LogIn("l" + user, "pw1");
+        await listedSite.Call("ChamCong/DiMuon.aspx/UpdateDiMuon", $"{{\"ajaxGet4\":{{\"get1\":\"2\",\"get2\":\"Tắc đường\",\"get3\":\"\",\"get4\":\"{ccid}\"}}}}");
         Assert.Equal(new string[] { null }, Site.Sql("ChamCong", $"SELECT LyDoDiMuon FROM ChamCong WHERE ChamCongId = {ccid}"));
     }
 }

@@ -49,6 +49,7 @@ namespace IXROLIX.ChamCong
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static List<ChamCongBangTin> ReDanhSachChamCong(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return new List<ChamCongBangTin>();
             return DanhSachChamCong("", ajaxGet.get);
         }
 
@@ -86,6 +87,7 @@ namespace IXROLIX.ChamCong
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static ChamCongBangTin ReChamCongWithId(cs.HamDungChung.ajaxGet ajaxGet)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return new ChamCongBangTin();
             var rs = DanhSachChamCong(ajaxGet.get, "");
             return rs.Count > 0 ? rs[0] : new ChamCongBangTin();
         }

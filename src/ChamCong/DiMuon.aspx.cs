@@ -105,6 +105,7 @@ namespace IXROLIX.ChamCong
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static string UpdateDiMuon(HamDungChung.ajaxGet4 ajaxGet4)
         {
+            if ((string)HttpContext.Current.Session["WUGroup"] != "1") return "";
             string userid = HttpContext.Current.Session["WebUID"].ToString();
             Pr pr = new Pr(); SIUD siud = new SIUD();
             List<string> list = new List<string>() { "1", "12", "26", "94", "106", "29", "78", "21", "117", "74" };
