@@ -70,6 +70,7 @@ namespace IXROLIX
         public static string DataInput(HandlingDGR dataInput)
         {
             string retval = "";
+            if (!IsDGRGroup()) return retval;
             string iu = "";
 
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
@@ -224,6 +225,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string SendMNFDGR(BeforeSendEmail bse)
         {
+            if (!IsDGRGroup()) return "";
             CheckSendMNF checkAll = new CheckSendMNF();
 
 
@@ -244,6 +246,7 @@ namespace IXROLIX
         public static ActivityDGR reActivityDGR(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             ActivityDGR adgr = new ActivityDGR();
+            if (!IsDGRGroup()) return adgr;
 
             pr.DGRActivityParam("0", "", ajaxGet.get, "", "", "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_HandlingDGR_Activity", "swp", pr.pname, pr.pvalue);
@@ -267,6 +270,7 @@ namespace IXROLIX
         public static string inputActivityDGR(ActivityDGR adgr)
         {
             string retval = "";
+            if (!IsDGRGroup()) return retval;
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             foreach (itemActivityDGR i in adgr.items)
             {
@@ -285,6 +289,7 @@ namespace IXROLIX
         {
             
             ListDGR ldgr = new ListDGR();
+            if (!IsDGRGroup()) return ldgr;
 
             pr.DGRChecklistParam("0", "", ajaxGet.get, "", "", "", "");
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_HandlingDGR_Checklist", "swp", pr.pname, pr.pvalue);
@@ -307,6 +312,7 @@ namespace IXROLIX
         public static string inputCheckListDGR(ChecklistDGR cldgr)
         {
             string retval = "";
+            if (!IsDGRGroup()) return retval;
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             foreach (itemChecklistDGR i in cldgr.items)
             {
@@ -330,6 +336,7 @@ namespace IXROLIX
         public static CheckSendMNF reCheckSendEmailDGR(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             CheckSendMNF checkAll = new CheckSendMNF();
+            if (!IsDGRGroup()) return checkAll;
             
             checkAll=CheckBeforeSendMNF(ajaxGet.get);
             
@@ -341,6 +348,7 @@ namespace IXROLIX
         public static list_DGRPIN reDGRPIN(IXROLIX.cs.HamDungChung.ajaxGet2 ajaxGet2)
         {
             list_DGRPIN l_DGRPIN = new list_DGRPIN();
+            if (!IsDGRGroup()) return l_DGRPIN;
             DataSet dgrpin_dtsrc = new DataSet();
             pr.DGRPINParameter(ajaxGet2.get1, ajaxGet2.get2, "", "", "", "", "", "", "", "", "", "", "", "");
             dgrpin_dtsrc = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "Web_S_HandlingDGR_Code_PIN", "swp", pr.pname, pr.pvalue);
@@ -370,6 +378,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string InputDGRPIN(list_DGRPIN list_dgrpin)
         {
+            if (!IsDGRGroup()) return "";
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             string iu = "";
             string retStr ="";
@@ -413,6 +422,7 @@ namespace IXROLIX
         public static List<EmailList> reDanhSachEmail(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<EmailList> l_Email = new List<EmailList>();
+            if (!IsDGRGroup()) return l_Email;
             ds = dsEmail("4", "");
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
@@ -434,6 +444,7 @@ namespace IXROLIX
         public static List<FileInfo> reFileDinhKemDGR(IXROLIX.cs.HamDungChung.ajaxGet ajaxGet)
         {
             List<FileInfo> l_file = new List<FileInfo>();
+            if (!IsDGRGroup()) return l_file;
 
             WebClient ftpClient = new WebClient();
             String myurl = "";
@@ -470,6 +481,7 @@ namespace IXROLIX
             ThongKeSanLuongVaUserID thongkesanluongCVCNDG = new ThongKeSanLuongVaUserID();
             List<DGThongKeSanLuong> dgthongkesanluong = new List<DGThongKeSanLuong>();
             List<DGThongKeSanLuongName> dgthongkesanluongName = new List<DGThongKeSanLuongName>();
+            if (!IsDGRGroup()) return new ThongKeSanLuongVaUserID { dGThongKeSanLuongs = dgthongkesanluong, dGThongKeSanLuongNames = dgthongkesanluongName };
             userid = System.Web.HttpContext.Current.Session["WebUID"].ToString();
             pr.ThongKeSanLuongDG(ajaxGet3.get1, ajaxGet3.get2, ajaxGet3.get3);
             ds = siud.ScripSIUD(IXROLIX.cs.HamDungChung._connectionStringCARGO, "ATOOL_DG_THONG_KE_SAN_LUONG_THEO_NHANVIEN", "swp", pr.pname, pr.pvalue);
@@ -792,6 +804,7 @@ namespace IXROLIX
         [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
         public static string ReDGRBaoCao(IXROLIX.cs.HamDungChung.ajaxGet3 ajaxGet3)
         {
+            if (!IsDGRGroup()) return "";
             List<DGRBaoCao> l_DGRBaoCao = new List<DGRBaoCao>();
 
             pr.DGRBaoCaoParameter("", ajaxGet3.get1, ajaxGet3.get2);

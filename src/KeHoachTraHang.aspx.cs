@@ -53,6 +53,7 @@ namespace IXROLIX
         {
 
             List<KeHoachLayHang> ltsCA = new List<KeHoachLayHang>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "26" && (string)HttpContext.Current.Session["WUGroup"] != "1") return ltsCA;
             SIUD siud = new SIUD();
             Pr pr = new Pr();
             DataSet ds;
@@ -97,6 +98,7 @@ namespace IXROLIX
         {
 
             List<DanhSachFWD> ltsCA = new List<DanhSachFWD>();
+            if ((string)HttpContext.Current.Session["WUGroup"] != "26" && (string)HttpContext.Current.Session["WUGroup"] != "1") return ltsCA;
             SIUD siud = new SIUD();
             Pr pr = new Pr();
             DataSet ds;

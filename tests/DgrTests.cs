@@ -87,6 +87,13 @@ public class DgrTests
         var id = Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "0", get2 = "" } })).GetProperty("id").GetString();
         Assert.Equal("2", (await Dgr(s, "InputDGRPIN", Pin(id, "12Wh", ""))).GetString());
         Assert.Equal("12Wh", Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "4", get2 = id } })).GetProperty("watt_hour").GetString());
+        // An account outside group 1, calling the page method directly, leaves the code as it was.
+        var u = "dg" + U();
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{u}', MD5('pw'), 'x', 2)");
+        var other = new Site();
+        await other.LogIn(u, "pw");
+        await Dgr(other, "InputDGRPIN", Pin(id, "99Wh", ""));
+        Assert.Equal(new[] { "12Wh" }, Site.Sql("CARGO", $"SELECT watt_hour FROM HandlingDGR_Code_PIN WHERE id = {id}"));
         Assert.Equal("0", (await Dgr(s, "InputDGRPIN", new { list_dgrpin = new { items = new[] { new { id = "", material_code = "", model_name = "", watt_hour = "", remark = "" } } } })).GetString());
         Assert.Equal("3", (await Dgr(s, "InputDGRPIN", Pin(id, "12Wh", "xoa!@#$%"))).GetString());
         Assert.Equal(JsonValueKind.Undefined, Mine(await Dgr(s, "reDGRPIN", new { ajaxGet2 = new { get1 = "0", get2 = "" } })).ValueKind);

@@ -112,6 +112,11 @@ public class DistributionTruckTests
         var site = await LoggedInAdmin();
         var (_, _, p1, _, _) = MakePlan();
         var line = D(await site.Call("Distribution/Products.aspx/LoadDOByProductId", $$$"""{"ajaxGet":{"get":"{{{p1}}}"}}"""))[0];
+        // A user not on the page's list of ids, calling the page method directly, gets no order lines.
+        var name = "o" + Id();
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({Random.Shared.Next(100000, 999999)}, '{name}', MD5('pw'), 'User', 1)");
+        var other = new Site(); await other.LogIn(name, "pw");
+        Assert.Empty(D(await other.Call("Distribution/Products.aspx/LoadDOByProductId", $$$"""{"ajaxGet":{"get":"{{{p1}}}"}}""")).EnumerateArray());
         var id = line.GetProperty("Id").GetString();
         await site.Call("Distribution/Products.aspx/UpdateStock", $$$"""{"listAjaxGet3":[{"get1":"{{{id}}}","get2":"3","get3":"1"}]}""");
         Assert.Contains($"\"ProductId\":\"{p1}\"", await site.Call("Distribution/Products.aspx/LoadProducts", """{"ajaxGet":{"get":""}}"""));
@@ -129,6 +134,11 @@ public class DistributionTruckTests
         Assert.Contains($"\"PlanDateTime\":\"{plan}\"", await site.Call("Distribution/DeliveryOrders.aspx/LoadKeHoachGiaoHang", $$$"""{"ajaxGet2":{"get1":"{{{day}}}","get2":"{{{day}}}"}}"""));
         var lines = D(await site.Call("Distribution/DeliveryOrders.aspx/LoadKeHoachGiaoHangChiTiet", $$$"""{"ajaxGet":{"get":"{{{plan}}}"}}"""));
         Assert.Equal(2, lines.EnumerateArray().Count(l => l.GetProperty("OrderNo").GetString() == order));
+        // A user not on the page's list of ids, calling the page method directly, gets no lines of the plan.
+        var name = "o" + Id();
+        Site.Sql("cargo", $"INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({Random.Shared.Next(100000, 999999)}, '{name}', MD5('pw'), 'User', 1)");
+        var other = new Site(); await other.LogIn(name, "pw");
+        Assert.Empty(D(await other.Call("Distribution/DeliveryOrders.aspx/LoadKeHoachGiaoHangChiTiet", $$$"""{"ajaxGet":{"get":"{{{plan}}}"}}""")).EnumerateArray());
         await site.Call("Distribution/DeliveryOrders.aspx/DeleteByPlanDateTime", $$$"""{"ajaxGet":{"get":"{{{plan}}}"}}""");
         Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM Distribution_DeliveryOrders WHERE OrderNo = '{order}'"));
     }

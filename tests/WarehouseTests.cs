@@ -219,6 +219,12 @@ public class WarehouseTests
         Assert.Equal("KeHoachTraHang.aspx", site.Location.TrimStart('/'));
         var plans = D(await site.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}"""));
         Assert.Equal(new[] { "H" + u }, All(plans, "HAWB"));
+        // A user outside groups 1 and 26, calling the page method directly, gets no plans.
+        var gid = Random.Shared.Next(100000, 999999);
+        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G{u}', 'G{u}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('o{u}', MD5('pw'), 'o{u}', {gid})");
+        var outsider = new Site();
+        await outsider.LogIn("o" + u, "pw");
+        Assert.Empty(D(await outsider.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}""")).EnumerateArray());
         Assert.Contains("F" + u, All(D(await site.Call("KeHoachTraHang.aspx/LoadDanhSachFWD", """{"ajaxGet":{"get":""}}""")), "fwd"));
     }
 

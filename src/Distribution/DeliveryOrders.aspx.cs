@@ -30,6 +30,7 @@ namespace IXROLIX.Distribution
         public static List<KeHoachGiaoHang> LoadKeHoachGiaoHang(HamDungChung.ajaxGet2 ajaxGet2)
         {
             List<KeHoachGiaoHang> lst = new List<KeHoachGiaoHang>();
+            if (!new DeliveryOrders().listIdAdmin.Contains(System.Web.HttpContext.Current.Session["WebUID"] as string)) return lst;
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             DataSet ds = null;
@@ -55,6 +56,7 @@ namespace IXROLIX.Distribution
         public static List<KeHoachGiaoHangChiTiet> LoadKeHoachGiaoHangChiTiet(HamDungChung.ajaxGet ajaxGet)
         {
             List<KeHoachGiaoHangChiTiet> lst = new List<KeHoachGiaoHangChiTiet>();
+            if (!new DeliveryOrders().listIdAdmin.Contains(System.Web.HttpContext.Current.Session["WebUID"] as string)) return lst;
             Pr pr = new Pr();
             SIUD siud = new SIUD();
             DataSet ds = null;

@@ -66,6 +66,7 @@ namespace IXROLIX.Distribution
         public static List<Product> LoadProducts(HamDungChung.ajaxGet ajaxGet)
         {
             List<Product> products = new List<Product>();
+            if (!new Products().listIdAdmin.Contains(HttpContext.Current.Session["WebUID"] as string)) return products;
 
             Pr pr = new Pr();
             pr.DistributionProductParameter("0", "", "", "", "", "", "", "", "", "", "0", "", "", "");
@@ -105,6 +106,7 @@ namespace IXROLIX.Distribution
         public static List<DOwProductId> LoadDOByProductId(HamDungChung.ajaxGet ajaxGet)
         {
             List<DOwProductId> DOwProductIds = new List<DOwProductId>();
+            if (!new Products().listIdAdmin.Contains(HttpContext.Current.Session["WebUID"] as string)) return DOwProductIds;
 
             Pr pr = new Pr();
             pr.DistributionProductParameter("4", "", ajaxGet.get, "", "", "", "", "", "", "", "0", "", "", "");
