@@ -13,20 +13,6 @@ public class BillingTests
 
     static string S(JsonElement e, string name) => e.GetProperty(name).ToString();
 
-    // A new account with an Id of no list in the pages' code, in a group of its own named code.
-    static async Task<Site> User(string group = "G")
-    {
-        var k = Id();
-        var id = Random.Shared.Next(500000, 900000);
-        Site.Sql("cargo", $"""
-            INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({id}, '{group}', 'g{k}');
-            INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({id}, 'u{k}', MD5('pw'), 'User', {id});
-            """);
-        var site = new Site();
-        await site.LogIn("u" + k, "pw");
-        return site;
-    }
-
     static string Record(string id, string makh, string loaihinh, int thang, int nam, string giatri, string paid = "") =>
         $$$"""{"id":"{{{id}}}","makh":"{{{makh}}}","loaihinh":"{{{loaihinh}}}","thang":"{{{thang}}}","nam":"{{{nam}}}","ky":"1","ngay_bd_ky":"{{{nam}}}-{{{thang:00}}}-01","ngay_kt_ky":"{{{nam}}}-{{{thang:00}}}-28","sanluong":"10","giatri":"{{{giatri}}}","giatrisauthue":"{{{giatri}}}","ngaygio_gui_bangke":"","nguoi_gui_bangke":"","ngaygio_xacnhan_bangke":"","nguoi_xacnhan_bangke":"","ngay_chuyen_sl_ketoan":"","nguoi_chuyen_sl_ketoan":"","sohoadon":"HD","ngay_phathanh":"","nguoi_phathanh":"","ngay_chuyenphat":"","nguoi_chuyenphat":"","ngay_thanhtoan":"{{{paid}}}","nguoi_thanhtoan":"","ghichu":"","loai_thanhtoan":"KH","danhanhdgoc_ngaygio":"","danhanhdgoc_sohd":"","danhanhdgoc_loaithanhtoan":"","danhanhdgoc_nguoinhan":"","danhanhdgoc_nguoichitra":"","dachuyenhdketoan_ngaygio":"","dachuyenhdketoan_nguoichuyen":"","soso":"SO","chiho":"0"}""";
 

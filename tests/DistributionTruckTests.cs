@@ -34,11 +34,7 @@ public class DistributionTruckTests
         Assert.Equal("second", row.GetProperty("GhiChu").GetString());
         Assert.NotEqual("second", row.GetProperty("NgaySua").GetString());
         // A user outside group 1 calling the page method directly deletes nothing.
-        var outsider = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
-        var other = new Site();
-        await other.LogIn(outsider, "pw");
+        var other = await User();
         await other.Call("Truck/Tuyen.aspx/XoaTuyen", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
         Assert.Single(Site.Sql("cargo", $"SELECT Id FROM Truck_Tuyen WHERE Id = {id}"));
         await site.Call("Truck/Tuyen.aspx/XoaTuyen", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
@@ -55,11 +51,7 @@ public class DistributionTruckTests
         await site.Call("Truck/QuanLyMaKhachHang.aspx/ThemSuaKhachHang", $$$"""{"cKhachHang":{"Id":"{{{id}}}","MaKH":"{{{code}}}","TenCongTy":"Cty moi","DiaChi":"HN","MaSoThue":"1","GhiChu":""}}""");
         Assert.Equal("Cty moi", D(await site.Call("Truck/QuanLyMaKhachHang.aspx/LoadKhachHang", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}"""))[0].GetProperty("TenCongTy").GetString());
         // A user outside group 1 calling the page method directly reads nothing.
-        var outsider = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
-        var other = new Site();
-        await other.LogIn(outsider, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("Truck/QuanLyMaKhachHang.aspx/LoadKhachHang", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).EnumerateArray());
         await site.Call("Truck/QuanLyMaKhachHang.aspx/XoaKhachHang", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
         Assert.Empty(Site.Sql("cargo", $"SELECT Id FROM Truck_KhachHang WHERE Id = {id}"));
@@ -80,11 +72,7 @@ public class DistributionTruckTests
         Assert.Contains(city, await site.Call("Truck/TraCuu.aspx/LoadOriginCity", """{"ajaxGet":{"get":""}}"""));
         Assert.Equal("Port", D(await site.Call("Truck/TraCuu.aspx/LoadOrigin", $$$"""{"ajaxGet":{"get":"{{{city}}}"}}"""))[0].GetString());
         // A user outside the truck list calling the page method directly reads nothing.
-        var outsider = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
-        var other = new Site();
-        await other.LogIn(outsider, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("Truck/TraCuu.aspx/LoadOrigin", $$$"""{"ajaxGet":{"get":"{{{city}}}"}}""")).EnumerateArray());
         Assert.Equal("HP", D(await site.Call("Truck/TraCuu.aspx/LoadDestinationCity", $$$"""{"ajaxGet2":{"get1":"{{{city}}}","get2":"Port"}}"""))[0].GetString());
         Assert.Equal("Park", D(await site.Call("Truck/TraCuu.aspx/LoadDestination", $$$"""{"ajaxGet3":{"get1":"{{{city}}}","get2":"Port","get3":"HP"}}"""))[0].GetString());

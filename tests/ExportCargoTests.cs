@@ -49,11 +49,7 @@ public class ExportCargoTests
         Assert.Equal("0", check.GetProperty("inLabelCheck").GetString());
         Assert.Equal("Quản trị hệ thống", check.GetProperty("FullName4").GetString());
         // A user outside groups 1 and 26 calling the page method directly reads nothing.
-        string outsider = NewCode();
-        int group = Rnd.Next(100000, 999999);
-        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {group})");
-        var other = new Site();
-        await other.LogIn(outsider, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("QuanLyHangXuat.aspx/ReDocMAWB", $"{{\"ajaxGet\":{{\"get\":\"{mawb}\"}}}}")).EnumerateArray());
 
         await site.Call("QuanLyHangXuat.aspx/updateMAWBCheck", $"{{\"ajaxGet3\":{{\"get1\":\"{mawb}\",\"get2\":\"tokhai\",\"get3\":\"uncheck\"}}}}");
@@ -249,11 +245,7 @@ public class ExportCargoTests
         Assert.Contains(mawb, page);
         Assert.Contains(fwd, Field(D(await site.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
         // A user outside group 1 calling the page method directly gets no forwarders.
-        string outsider = NewCode();
-        int group = Rnd.Next(100000, 999999);
-        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({group}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {group})");
-        var outsiderSite = new Site();
-        await outsiderSite.LogIn(outsider, "pw");
+        var outsiderSite = await User();
         Assert.DoesNotContain(fwd, Field(D(await outsiderSite.Call("XuatBaoCao.aspx/listItem", "{}")), "Value"));
 
         string other = NewMawb();

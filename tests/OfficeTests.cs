@@ -35,10 +35,7 @@ public class OfficeTests
         Assert.Contains(form, await site.Call("BaoCaoNgay.aspx/ReMauBaoCao", """{"ajaxGet":{"get":""}}"""));
         Assert.Contains($"\"{formId}\"", await site.Call("BaoCaoNgay.aspx/ReUserBaoCao", """{"ajaxGet":{"get":""}}"""));
         // A user outside groups 1 and 26, calling the page method directly, gets no forms.
-        var name = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{name}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{name}', MD5('pw'), 'User', {gid})");
-        var other = new Site(); await other.LogIn(name, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("BaoCaoNgay.aspx/ReMauBaoCao", """{"ajaxGet":{"get":""}}""")).EnumerateArray());
         var text = "report " + Id();
         Assert.Equal("Thêm mới", D(await site.Call("BaoCaoNgay.aspx/CUBaoCao", $$$"""{"cBaoCao":{"Id":"","MauBaoCaoId":"{{{formId}}}","NgayBaoCao":"2026-12-13","NoiDungBaoCao":"{{{text}}}"}}""")).GetString());
@@ -58,10 +55,7 @@ public class OfficeTests
         await site.Call("CongViec/BangTin.aspx/IUThucHien", $$$"""{"cThucHien":{"Id":"","BangTinId":"{{{id}}}","NoiDung":"all"}}""");
         Assert.Equal(new[] { "half", "all" }, D(await site.Call("CongViec/BangTin.aspx/LoadThucHien", $$$"""{"ajaxGet2":{"get1":"0","get2":"{{{id}}}"}}""")).EnumerateArray().Select(s => s.GetProperty("NoiDung").GetString()));
         // A user outside group 1, calling the page method directly, gets none of its progress notes.
-        var name = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{name}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{name}', MD5('pw'), 'User', {gid})");
-        var other = new Site(); await other.LogIn(name, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("CongViec/BangTin.aspx/LoadThucHien", $$$"""{"ajaxGet2":{"get1":"0","get2":"{{{id}}}"}}""")).EnumerateArray());
         await site.Call("CongViec/BangTin.aspx/IHoanThanh", $$$"""{"ajaxGet2":{"get1":"{{{id}}}","get2":"100"}}""");
         var board = D(await site.Call("CongViec/BangTin.aspx/LoadBangTin", $$$"""{"ajaxGet3":{"get1":"","get2":"","get3":"{{{id}}}"}}"""));
@@ -140,11 +134,7 @@ public class OfficeTests
         Assert.Equal("Training", one.GetProperty("dspheduyet")[0].GetProperty("PhuongAnXuLy").GetString());
         Assert.Contains(code, await site.Call("SDCQLyLoi.aspx/DanhSachLoi", """{"ajaxGet3":{"get1":"2026-10-12","get2":"2026-10-12","get3":"0"}}"""));
         // A user outside group 1 calling the page method directly reads nothing.
-        var outsider = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{outsider}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{outsider}', MD5('pw'), 'User', {gid})");
-        var other = new Site();
-        await other.LogIn(outsider, "pw");
+        var other = await User();
         Assert.DoesNotContain(code, await other.Call("SDCQLyLoi.aspx/DanhSachLoi", $$$"""{"ajaxGet3":{"get1":"","get2":"","get3":"{{{id}}}"}}"""));
         await site.Call("SDCQLyLoi.aspx/DQuanLyLoi", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""");
         Assert.DoesNotContain(code, await site.Call("SDCQLyLoi.aspx/DanhSachLoi", """{"ajaxGet3":{"get1":"2026-10-12","get2":"2026-10-12","get3":"0"}}"""));
@@ -194,10 +184,7 @@ public class OfficeTests
         Assert.Equal("OK", D(await site.Call("QuanLyCongVanHQ.aspx/IUDDanhSach", $$$"""{"danhSachParam":{"Id":"","CongVanId":"{{{letter}}}","NgayGioCongVan":"2026-09-13 15:00","KhachHangGuiId":"{{{customer}}}","SoMawb":"738-{{{k}}}","SoHawb":"H","KhachHangSuaId":"{{{customer}}}","NoiDung":"Fix name"}}""")).GetString());
         var id = D(await site.Call("QuanLyCongVanHQ.aspx/LDanhSach", """{"ajaxGet3":{"get1":"09","get2":"2026","get3":""}}""")).EnumerateArray().Single(r => r.GetProperty("SoMawb").GetString() == "738-" + k).GetProperty("Id").GetString();
         // A user outside group 1, calling the page method directly, gets no letters.
-        var name = "o" + Id();
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("cargo", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G', 'g{name}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('{name}', MD5('pw'), 'User', {gid})");
-        var other = new Site(); await other.LogIn(name, "pw");
+        var other = await User();
         Assert.Empty(D(await other.Call("QuanLyCongVanHQ.aspx/LDanhSach", """{"ajaxGet3":{"get1":"09","get2":"2026","get3":""}}""")).EnumerateArray());
         Assert.Equal("OK", D(await site.Call("QuanLyCongVanHQ.aspx/DanhSachTaiXuong", $$$"""{"ajaxGet":{"get":"{{{id}}}"}}""")).GetString());
         Assert.True(File.Exists(Path.Combine(FtpDir, "CongVanHQ", $"CongVan{id}.xlsx")));

@@ -73,6 +73,20 @@ public class Site
         return site;
     }
 
+    /// <summary>A browser logged in as a new account with an Id of no list in the pages' code, in a group of its own named code.</summary>
+    public static async Task<Site> User(string group = "G")
+    {
+        var k = Guid.NewGuid().ToString("N")[..8];
+        var id = Random.Shared.Next(500000, 900000);
+        Sql("cargo", $"""
+            INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({id}, '{group}', 'g{k}');
+            INSERT INTO TaiKhoan (Id, TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ({id}, 'u{k}', MD5('pw'), 'User', {id});
+            """);
+        var site = new Site();
+        await site.LogIn("u" + k, "pw");
+        return site;
+    }
+
     /// <summary>The value that a page method answers (its "d").</summary>
     public static JsonElement D(string json) => JsonDocument.Parse(json).RootElement.GetProperty("d");
 

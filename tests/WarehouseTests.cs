@@ -183,10 +183,7 @@ public class WarehouseTests
         Assert.Equal(new[] { "L2" }, All(lots, "lotno"));
         Assert.Equal("DA1", lots[0].GetProperty("duan").GetString());
         // A user of that customer's group, not on the page's list, gets no lots by calling the page method directly.
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'S{u}', 'S{u}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('o{u}', MD5('pw'), 'o{u}', {gid})");
-        var outsider = new Site();
-        await outsider.LogIn("o" + u, "pw");
+        var outsider = await User("S" + u);
         Assert.Empty(D(await outsider.Call("ReportQuanLyKhoThuong.aspx/LoadData", $$$"""{"ajaxGet4":{"get1":"","get2":"2026-12-01","get3":"2026-12-31","get4":""}}""")).EnumerateArray());
 
         var stock = D(await site.Call("ReportQuanLyKhoThuong.aspx/LoadDataStorageProjectEXP", $$$"""{"ajaxGet4":{"get1":"TONKHO","get2":"2026-12-01","get3":"2026-12-31","get4":"S{{{u}}}"}}"""))[0];
@@ -220,10 +217,7 @@ public class WarehouseTests
         var plans = D(await site.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}"""));
         Assert.Equal(new[] { "H" + u }, All(plans, "HAWB"));
         // A user outside groups 1 and 26, calling the page method directly, gets no plans.
-        var gid = Random.Shared.Next(100000, 999999);
-        Site.Sql("CARGO", $"INSERT INTO TaiKhoan_Nhom (Id, MaNhom, TenNhom) VALUES ({gid}, 'G{u}', 'G{u}'); INSERT INTO TaiKhoan (TaiKhoan, MatKhau, TenHienThi, NhomId) VALUES ('o{u}', MD5('pw'), 'o{u}', {gid})");
-        var outsider = new Site();
-        await outsider.LogIn("o" + u, "pw");
+        var outsider = await User();
         Assert.Empty(D(await outsider.Call("KeHoachTraHang.aspx/LoadKeHoachLayHang", $$$"""{"ajaxGet":{"get":"d{{{u}}}"}}""")).EnumerateArray());
         Assert.Contains("F" + u, All(D(await site.Call("KeHoachTraHang.aspx/LoadDanhSachFWD", """{"ajaxGet":{"get":""}}""")), "fwd"));
     }
