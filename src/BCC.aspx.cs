@@ -164,14 +164,13 @@ namespace IXROLIX
         [System.Web.Script.Services.ScriptMethod(ResponseFormat = System.Web.Script.Services.ResponseFormat.Json)]
         public static List<KPINoiBai> kPINoiBais(HamDungChung.ajaxGet3 ajaxGet3)
         {
-            string WebUID = "";
             List<KPINoiBai> listKPINoiBais = new List<KPINoiBai>();
             string wuGroup = HttpContext.Current.Session["WUGroup"] as string;
             if (wuGroup != "1" && wuGroup != "26")
             {
                 return listKPINoiBais;
             }
-            WebUID = HttpContext.Current.Session["WebUID"].ToString();
+            string WebUID = HttpContext.Current.Session["WebUID"].ToString();
             Pr pr = new Pr();
             pr.ThongKeKPIThang("0",ajaxGet3.get1,ajaxGet3.get2,ajaxGet3.get3);
             DataSet ds = siud.ScripSIUD(HamDungChung._connectionStringCARGO, "WEB_S_KPI", "swp", pr.pname, pr.pvalue);

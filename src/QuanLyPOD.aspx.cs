@@ -359,9 +359,8 @@ namespace IXROLIX
         public static string deleteThongTinKho(HamDungChung.ajaxGet ajaxGet)
         {
             Pr pr = new Pr();
-            string userId = "";
             string kq = "";
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             try
             {
                 pr.ThongTinKho_POD("3", ajaxGet.get, "", "", "", "", userId, "", "");
@@ -378,9 +377,8 @@ namespace IXROLIX
         public static string InsertUpdateThongTinKho(ThongTinKho item)
         {
             Pr pr = new Pr();
-            string userId = "";
             string kq = "";
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string condition = "2";
             if (item.Id == "")
             {
@@ -404,11 +402,9 @@ namespace IXROLIX
         public static OPS.ThongBao InsertUpdateGiaoHang(List<HangNhapInvoice> DataInputInsert)
         {
             Pr pr = new Pr();
-            string userId = "";
-            string userGroup = "";
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string kq = "";
 
             foreach (var s in DataInputInsert)
@@ -445,11 +441,9 @@ namespace IXROLIX
         public static OPS.ThongBao InsertUpdateINVOICE(List<HangNhapInvoice> DataInputInsert)
         {
             Pr pr = new Pr();
-            string userId = "";
-            string userGroup = "";
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string kq = "";
 
             foreach (var s in DataInputInsert)
@@ -478,11 +472,9 @@ namespace IXROLIX
         public static OPS.ThongBao InsertUpdateINVOICEHN(List<HangNhapInvoice> DataInputInsert)
         {
             Pr pr = new Pr();
-            string userId = "";
-            string userGroup = "";
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string kq = "";
 
             foreach (var s in DataInputInsert)
@@ -511,11 +503,9 @@ namespace IXROLIX
         public static OPS.ThongBao DeletePOD(HamDungChung.ajaxGet ajaxGet)
         {
             Pr pr = new Pr();
-            string userId = "";
-            string userGroup = "";
-            userGroup = HttpContext.Current.Session["WUGroup"].ToString();
+            string userGroup = HttpContext.Current.Session["WUGroup"].ToString();
             OPS.ThongBao thongBao = new OPS.ThongBao();
-            userId = HttpContext.Current.Session["WebUID"].ToString();
+            string userId = HttpContext.Current.Session["WebUID"].ToString();
             string kq = "";
             pr.QuanLyPODParameter("4", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ajaxGet.get, "", "", "", "", "", "", "", "", "", "", "");
             siud.UpdateSIUD(HamDungChung._connectionStringCARGO, "Web_S_QuanLyPOD", "swp", pr.pname, pr.pvalue);
