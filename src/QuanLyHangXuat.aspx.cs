@@ -698,7 +698,6 @@ namespace IXROLIX
                     PO = ds.Tables[0].Rows[i]["PO"].ToString().Trim();
                     IATADesignator = ds.Tables[0].Rows[i]["IATADesignator"].ToString().Trim();
                     EST_PCS_HAWB = ds.Tables[0].Rows[i]["EST_PCS_HAWB"].ToString().Trim();
-                    count = 1;
                     for (int j = 1; j <= int.Parse(EST_PCS_HAWB); j++)
                     {
                         countMAWB = count.ToString("D5");

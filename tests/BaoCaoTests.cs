@@ -124,6 +124,17 @@ public class BaoCaoTests
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"JALTALOR\",\"get4\":\"jal{id}\"}}}}"));
         var jal = Sheet("jal" + id);
         Assert.Equal(new[] { "A" + id, "C" + id, "101/A11" }, new[] { jal["C17"], jal["B18"], jal["T18"] });
+
+        // DRAREMEX and JALTALOR.HP: the bill sheet's row reads each charge column of IMP once.
+        foreach (var code in new[] { "DRAREMEX", "JALTALOR.HP" })
+        {
+            Site.Sql("CARGO", $"UPDATE BangKeDichVuHangKhong SET KhachHang = '{code}' WHERE MAWB = 'A{id}'; UPDATE BangKeDichVuHangKhong_Mobile SET KhachHang = '{code}' WHERE MAWB = 'M{id}'");
+            Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"{code}\",\"get4\":\"bk{id}\"}}}}"));
+            using var zip = ZipFile.OpenRead(Path.Combine(FtpDir, "BAOCAO", $"bk{id}.xlsx"));
+            var bill = new StreamReader(zip.GetEntry("xl/worksheets/sheet3.xml").Open()).ReadToEnd();
+            Assert.Equal(4, new[] { "I", "J", "K", "L" }.Select(c => Regex.Match(bill, $"<c r=\"{c}16\"[^>]*><f>(.*?)</f>").Groups[1].Value).Distinct().Count());
+        }
     }
 
     [Fact]

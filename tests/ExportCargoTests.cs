@@ -94,13 +94,13 @@ public class ExportCargoTests
     {
         var site = await LoggedInAdmin();
         string mawb = NewMawb(), hawb = NewCode();
-        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, DestHAWB, DestMAWB, FWD) VALUES ('{mawb}', '{hawb}', 2, 'LAX', 'LAX', 'AGI')");
+        Site.Sql("CARGO", $"INSERT INTO HangXuat_KeHoach (MAWB, HAWB, EST_PCS, DestHAWB, DestMAWB, FWD) VALUES ('{mawb}', '{hawb}', 2, 'LAX', 'LAX', 'AGI'), ('{mawb}', 'B{hawb}', 1, 'LAX', 'LAX', 'AGI')");
         var printer = new TcpListener(System.Net.IPAddress.Loopback, 9100);
         printer.Start();
         var received = Task.Run(async () =>
         {
             var text = "";
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
                 using var client = await printer.AcceptTcpClientAsync();
                 text += await new StreamReader(client.GetStream()).ReadToEndAsync();
@@ -113,6 +113,7 @@ public class ExportCargoTests
         Assert.Equal("ok", D(answer).GetString());
         Assert.Contains("^FD" + mawb[..3] + "-" + mawb[3..] + "^FS", text);
         Assert.Contains("^FDH" + hawb + "+Y0002+^FS", text);
+        Assert.Contains("^FD" + mawb + "00003^FS", text); // the master's pieces are counted on over its house waybills
     }
 
     [Fact]

@@ -81,6 +81,9 @@ public class OfficeTests
         var bodies = Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("IXROLIX_MAIL_DIR"), "new")).Select(File.ReadAllText).Where(m => m.Contains(to))
             .Select(m => System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(m[(m.IndexOf("\n\n") + 2)..].Replace("\n", ""))));
         Assert.Contains(bodies, b => b.Contains(done));
+        // A mistyped address in the list: the hand-over is not sent, and the answer says so.
+        Site.Sql("cargo", "INSERT INTO EmailList (email_name, email, type_, group_) VALUES ('Boss', 'boss.company.example', 'to', 'BanGiaoCa')");
+        Assert.NotEqual("{\"d\":\"ok\"}", await site.Call("CongViec/BangTin.aspx/BanGiaoCa", """{"ajaxGet3":{"get1":"Ngày","get2":"A","get3":"B"}}"""));
     }
 
     [Fact]

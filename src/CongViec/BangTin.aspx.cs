@@ -343,6 +343,7 @@ namespace IXROLIX.CongViec
             }
             catch (Exception)
             {
+                throw;
             }
             return "ok";
         } // OK

@@ -89,7 +89,7 @@ namespace IXROLIX.Control
                         }
                         catch (SqlException ex)
                         {
-
+                            throw;
                         }
                         finally { sqlCon.Close(); }
                     }
@@ -120,7 +120,7 @@ namespace IXROLIX.Control
                         }
                         catch (SqlException ex)
                         {
-
+                            throw;
                         }
                         finally { sqlCon.Close(); }
 

@@ -132,7 +132,7 @@ namespace IXROLIX.ThanhToan
                     worksheet3.Cells["H" + cellBK].Formula = "IMP!K" + cellBK;
                     worksheet3.Cells["I" + cellBK].Formula = "IMP!S" + cellBK;
                     worksheet3.Cells["J" + cellBK].Formula = "IMP!T" + cellBK;
-                    worksheet3.Cells["K" + cellBK].Formula = "IMP!T" + cellBK;
+                    worksheet3.Cells["K" + cellBK].Formula = "IMP!X" + cellBK;
                     // Columns U to W of IMP are added into a single column here.
                     worksheet3.Cells["L" + cellBK].Formula = "SUM(IMP!U" + cellBK + ":W" + cellBK + ")";
                     worksheet3.Cells["M" + cellBK].Formula = "SUM(I" + cellBK + ":L" + cellBK + ")";

@@ -146,7 +146,7 @@ namespace IXROLIX.ThanhToan
                         WorksheetBillENG.Cells["H" + count].Formula = "IMP!K" + count;//7
                         WorksheetBillENG.Cells["I" + count].Formula = "IMP!S" + count;//8
                         WorksheetBillENG.Cells["J" + count].Formula = "IMP!T" + count;//9
-                        WorksheetBillENG.Cells["K" + count].Formula = "IMP!T" + count;//10
+                        WorksheetBillENG.Cells["K" + count].Formula = "IMP!X" + count;//10
                         // The sheet prefix applies to the whole range, so this sums U through W on
                         // the IMP sheet.
                         WorksheetBillENG.Cells["L" + count].Formula = "SUM(IMP!U" + count + ":W" + count + ")";//11
