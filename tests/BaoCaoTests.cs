@@ -72,6 +72,14 @@ public class BaoCaoTests
         Assert.Equal("1200", ws["H14"]);
         // Each bill gets the combine-up charge in P, the last one too, and its release charge in Q.
         Assert.Equal(new[] { "600000", "600000", "150000", "80000" }, new[] { ws["P14"], ws["P15"], ws["Q14"], ws["Q15"] });
+
+        // A period with no rows still gives each customer's statement, a small one.
+        foreach (var code in new[] { "MPL", "EI", "ALRATRA", "EI.AIR", "EI.SEA", "EI.TRUCK", "KN.WNC", "DRE", "RAM", "CALVETO" })
+        {
+            Assert.Equal("{\"d\":\"OK\"}", await site.Call(Page + "ReLogisticsBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"1990-01-01\",\"get2\":\"1990-01-02\",\"get3\":\"{code}\",\"get4\":\"none{code}{id}\"}}}}"));
+            Assert.True(new FileInfo(Path.Combine(FtpDir, "BAOCAO", $"none{code}{id}.xlsx")).Length < 1_000_000, code);
+        }
     }
 
     [Fact]
@@ -124,6 +132,14 @@ public class BaoCaoTests
             $"{{\"ajaxGet4\":{{\"get1\":\"2026-09-01\",\"get2\":\"2026-09-30\",\"get3\":\"JALTALOR\",\"get4\":\"jal{id}\"}}}}"));
         var jal = Sheet("jal" + id);
         Assert.Equal(new[] { "A" + id, "C" + id, "101/A11" }, new[] { jal["C17"], jal["B18"], jal["T18"] });
+
+        // A period with no rows still gives each customer's report, a small one.
+        foreach (var code in new[] { "DRAREMEX", "SF.MTL", "LANVOTOR.ITM", "SF.WNC", "JALTALOR.HP", "CALVETO.ITM", "MAX.ITM", "JD.FS", "CNC.ITM" })
+        {
+            Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"1990-01-01\",\"get2\":\"1990-01-02\",\"get3\":\"{code}\",\"get4\":\"none{code}{id}\"}}}}"));
+            Assert.True(new FileInfo(Path.Combine(FtpDir, "BAOCAO", $"none{code}{id}.xlsx")).Length < 1_000_000, code);
+        }
     }
 
     [Fact]

@@ -58,15 +58,15 @@ namespace IXROLIX.ThanhToan
                 sheet2.Cells["A4"].LoadFromCollection(cre_AIR_CNCITM_AIRMOBILEs, false);
 
                 // Last data row on the first and third sheets, since data starts at row 16. For
-                // example, 3 shipments fill rows 16 to 18, giving "18".
-                string lastRow_sheet = (cre_AIR_CNCITM_IMPs.Count + 15).ToString();
+                // example, 3 shipments fill rows 16 to 18, giving "18"; none give "16", left blank.
+                string lastRow_sheet = (System.Math.Max(cre_AIR_CNCITM_IMPs.Count, 1) + 15).ToString();
                 // Last data row on the second sheet, since its data starts at row 4. For example,
-                // 5 rows fill rows 4 to 8, giving "8".
-                string lastRow_sheet2 = (cre_AIR_CNCITM_AIRMOBILEs.Count + 3).ToString();
+                // 5 rows fill rows 4 to 8, giving "8"; none give "4", left blank.
+                string lastRow_sheet2 = (System.Math.Max(cre_AIR_CNCITM_AIRMOBILEs.Count, 1) + 3).ToString();
                 // Next row to write on the first and third sheets. After the loop it is the first
                 // row below the data, where the Total, VAT and grand total rows begin.
                 int currentRow = 16;
-                string rowIndex = "";
+                string rowIndex = currentRow.ToString();
 
                 string nguoimuahang = "Người mua hàng/ Customer";
                 string nguoibanhang = "Người bán hàng/ Seller";
@@ -76,7 +76,7 @@ namespace IXROLIX.ThanhToan
                 foreach (AIR_CNCITM_IMP item in cre_AIR_CNCITM_IMPs)
                 {
                     // After the loop, rowIndex keeps the last data row written, and the totals ranges
-                    // below end there. With an empty shipment list it stays an empty string.
+                    // below end there. With an empty shipment list it stays "16", the blank row.
                     rowIndex = currentRow.ToString();
                     sheet.Cells["A" + rowIndex].Value = item.No;
                     sheet.Cells["B" + rowIndex].Value = item.MAWB;
@@ -147,6 +147,7 @@ namespace IXROLIX.ThanhToan
 
                     currentRow += 1;
                 }
+                currentRow = System.Math.Max(currentRow, 17);
 
                 // Fixed height for the three summary rows that follow the data.
                 sheet.Row(currentRow).Height = 20;
@@ -313,6 +314,7 @@ namespace IXROLIX.ThanhToan
 
                 //----------------------------------SHEET2------------------//
                 currentRow = 4;
+                rowIndex = currentRow.ToString();
                 foreach (AIR_CNCITM_AIRMOBILE item in cre_AIR_CNCITM_AIRMOBILEs)
                 {
                     rowIndex = currentRow.ToString();
@@ -332,6 +334,7 @@ namespace IXROLIX.ThanhToan
                     sheet2.Cells["BC" + rowIndex].Formula = "+BB" + rowIndex + "+Y" + rowIndex;
                     currentRow += 1;
                 }
+                currentRow = System.Math.Max(currentRow, 5);
                 
                 sheet2.Cells["A:A" + rowIndex].Style.Numberformat.Format = "0";
                 sheet2.Cells["D:D" + rowIndex].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";

@@ -69,18 +69,18 @@ namespace IXROLIX.ThanhToan
                 worksheet2.Cells["A" + (4).ToString()].LoadFromCollection(cre_AIR_DRAREMEX_AIRMOBILEs, false);
 
                 // This is the last data row on the shipment sheet, because rows start at 16. For 3
-                // shipments it is 18.
-                string etd_min_BK = (cre_AIR_DRAREMEX_IMPs.Count + 15).ToString();
+                // shipments it is 18; with none it is 16, left blank.
+                string etd_min_BK = (Math.Max(cre_AIR_DRAREMEX_IMPs.Count, 1) + 15).ToString();
                 // This is the last data row on the summary sheet, because rows start at 4. For 2
-                // rows it is 5.
-                string etd_min_BKTinhKetQua = (cre_AIR_DRAREMEX_AIRMOBILEs.Count + 3).ToString();
+                // rows it is 5; with none it is 4, left blank.
+                string etd_min_BKTinhKetQua = (Math.Max(cre_AIR_DRAREMEX_AIRMOBILEs.Count, 1) + 3).ToString();
 
                 // This advances one row per shipment. After the loop it points to the row just
                 // below the data: with 3 shipments it is 19, which is the Total row. VAT goes on
                 // row 20, the grand total on 21, the date and titles on 23 and 24, and the name on
-                // 29.
+                // 29. With no shipments it is 17, below one blank row.
                 int int_etd_min_BK = 16;
-                string cellBK = "";
+                string cellBK = int_etd_min_BK.ToString();
                 string sNguoiMuaHang = "Người mua hàng/ Customer";
                 string sNguoiBanHang = "Người bán hàng/ Seller";
                 string sThuTruong = "Thủ trưởng đơn vị/ Director";
@@ -139,6 +139,7 @@ namespace IXROLIX.ThanhToan
 
                     int_etd_min_BK++;
                 }
+                int_etd_min_BK = Math.Max(int_etd_min_BK, 17);
                 worksheet.Row(int_etd_min_BK).Height = 20;
                 worksheet.Row(int_etd_min_BK + 1).Height = 20;
                 worksheet.Row(int_etd_min_BK + 2).Height = 20;
@@ -298,6 +299,7 @@ namespace IXROLIX.ThanhToan
 
                 //Tinh KQ
                 int int_etd_min_BKTinhKetQua = 4;
+                cellBK = int_etd_min_BKTinhKetQua.ToString();
                 foreach (var sdr in cre_AIR_DRAREMEX_AIRMOBILEs)
                 {
                     // cellBK is reused here, which overwrites the last shipment row it held for
@@ -331,12 +333,13 @@ namespace IXROLIX.ThanhToan
                     worksheet2.Cells["BC" + cellBK].Formula = "+BB" + cellBK + "+Y" + cellBK;
                     int_etd_min_BKTinhKetQua++;
                 }
+                int_etd_min_BKTinhKetQua = Math.Max(int_etd_min_BKTinhKetQua, 5);
                 // These apply from row 1 to the last data row, so the template header cells above
                 // row 4 also take these formats.
                 worksheet2.Cells["A:A" + cellBK].Style.Numberformat.Format = "0";
                 worksheet2.Cells["D:D" + cellBK].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
                 // int_etd_min_BKTinhKetQua now points just below the data, so this is the totals
-                // row. With 2 rows it is row 6, summing rows 4 to 5.
+                // row. With 2 rows it is row 6, summing rows 4 to 5; with none it is row 5.
                 worksheet2.Cells["Y" + int_etd_min_BKTinhKetQua.ToString()].Formula = "SUM(Y4:Y" + cellBK + ")";
                 worksheet2.Cells["AC" + int_etd_min_BKTinhKetQua.ToString()].Formula = "SUM(AC4:AC" + cellBK + ")";
                 worksheet2.Cells["AL" + int_etd_min_BKTinhKetQua.ToString()].Formula = "SUM(AL4:AL" + cellBK + ")";

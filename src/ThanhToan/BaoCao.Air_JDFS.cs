@@ -69,17 +69,16 @@ namespace IXROLIX.ThanhToan
                 vnm_wsheet.Cells["A4"].LoadFromCollection(cre_AIR_JDFS_AIRMOBILEs, false);
 
                 // Last shipment row on worksheet 1: data starts at 16, so 3 items give rows 16..18
-                // and "18". With an empty list this is "15", and the ranges that use it become
-                // reversed ranges such as A16:A15.
-                String num_rows = (cre_AIR_JDFS_IMPs.Count + 15).ToString();
+                // and "18". With an empty list this is "16", one blank row.
+                String num_rows = (Math.Max(cre_AIR_JDFS_IMPs.Count, 1) + 15).ToString();
 
                 // Last data row on worksheet 2 (start row 4): 5 items give "8". This bounds the
-                // bordered block, and the total row then falls on Count + 4.
-                String tieu_de_bang_vnm_so = (cre_AIR_JDFS_AIRMOBILEs.Count + 3).ToString();
+                // bordered block, and the total row then falls on Count + 4 (row 5 with none).
+                String tieu_de_bang_vnm_so = (Math.Max(cre_AIR_JDFS_AIRMOBILEs.Count, 1) + 3).ToString();
 
                 // First data row of the shipment table; the template's header rows sit above it.
                 int cur_pos = 16;
-                String cur_pos_stg = "";
+                String cur_pos_stg = cur_pos.ToString();
 
                 String txt_nguoi_mua_hang = "Người mua hàng/ Customer";
                 String txt_nguoi_ban_hang = "Người bán hàng/ Seller";
@@ -165,10 +164,10 @@ namespace IXROLIX.ThanhToan
                     // After the loop cur_pos is the first row past the data: Total at cur_pos, VAT
                     // at +1, Total amount at +2, date line at +4, titles at +5, name at +10.
                     // cur_pos_stg still holds the last data row, which the SUM ranges below rely
-                    // on. With an empty list it stays "" and those formulas become ranges like
-                    // T16:T.
+                    // on. With an empty list it stays "16", the blank row above the Total row 17.
                     cur_pos++;
                 }
+                cur_pos = Math.Max(cur_pos, 17);
 
                 calc_wsheet.Row(cur_pos).Height = 20;
                 calc_wsheet.Row(cur_pos + 1).Height = 20;
@@ -361,6 +360,7 @@ namespace IXROLIX.ThanhToan
 
                 // Restarts at row 4 to walk the same rows LoadFromCollection filled.
                 cur_pos = 4;
+                cur_pos_stg = cur_pos.ToString();
 
                 foreach (var item2 in cre_AIR_JDFS_AIRMOBILEs)
                 {
@@ -384,15 +384,15 @@ namespace IXROLIX.ThanhToan
 
                     cur_pos++;
                 }
+                cur_pos = Math.Max(cur_pos, 5);
 
                 // "A:A" plus a number forms a range from A1 down to that row, so the header rows
                 // get this format too.
                 vnm_wsheet.Cells["A:A" + cur_pos_stg].Style.Numberformat.Format = "0";
                 vnm_wsheet.Cells["D:D" + cur_pos_stg].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
 
-                // Totals go on the row just past the data, Count + 4. With an empty list
-                // cur_pos_stg still holds the last shipment row from the first loop, so SUM(Y4:Y…)
-                // spans unrelated rows.
+                // Totals go on the row just past the data, Count + 4. With an empty list they go
+                // on row 5 and cur_pos_stg holds 4, the blank row above.
                 vnm_wsheet.Cells["Y" + cur_pos.ToString()].Formula = "SUM(Y4:Y" + cur_pos_stg + ")";
                 vnm_wsheet.Cells["AC" + cur_pos.ToString()].Formula = "SUM(AC4:AC" + cur_pos_stg + ")";
                 vnm_wsheet.Cells["AL" + cur_pos.ToString()].Formula = "SUM(AL4:AL" + cur_pos_stg + ")";

@@ -150,12 +150,12 @@ namespace IXROLIX.ThanhToan
                 p.Workbook.Properties.Comments = "";
 
                 var wsDt = p.Workbook.Worksheets[1];
-                string formoul_end_row = (cre_AIR_LANVOTOR_ITM_IMPs.Count + 17).ToString(); // để tham chiếu đến các dòng bên dưới, dòng 17 bắt đầu format comment
+                string formoul_end_row = (Math.Max(cre_AIR_LANVOTOR_ITM_IMPs.Count, 1) + 17).ToString(); // để tham chiếu đến các dòng bên dưới, dòng 17 bắt đầu format comment
 
 
 
                 int dt_row = 18;
-                string number_row = "";
+                string number_row = dt_row.ToString();
                 string Footer_1_congcho_khach = "Người mua hàng/ Customer";
                 string Footer_1_thanhtoan_congty = "Người bán hàng/ Seller";
                 string Footer_2_Seller = "Thủ trưởng đơn vị/ Director";
@@ -217,6 +217,7 @@ namespace IXROLIX.ThanhToan
                     wsDt.Row(dt_row).Height = 20;
                     dt_row++;
                 }
+                dt_row = Math.Max(dt_row, 19);
                 // Phần Format Dòng Footer
 
                 wsDt.Row(dt_row).Height = 20;

@@ -56,7 +56,7 @@ namespace IXROLIX.ThanhToan
                 string write_beginrowString;
                 string write_beginrow_AirmobileString;
                 int write_beginrow = 16;
-                string write_rowString = "";
+                string write_rowString = write_beginrow.ToString();
                 string write_rowUSTring = "Người mua hàng/ Customer";
                 string write_rowSTring = "Người bán hàng/ Seller";
                 string write_rowAString = "Thủ trưởng đơn vị/ Director";
@@ -67,11 +67,11 @@ namespace IXROLIX.ThanhToan
 
                 // Last IMP/BK data row. Rows start at 16, so 3 shipments fill rows 16, 17 and 18
                 // and this gives "18". Every range ending in this string covers exactly the data
-                // rows.
-                write_beginrowString = (cre_AIR_SFMTL_IMPs.Count + 15).ToString();
+                // rows; with none it is "16", one blank row.
+                write_beginrowString = (System.Math.Max(cre_AIR_SFMTL_IMPs.Count, 1) + 15).ToString();
                 // Last courier data row. Rows start at 4, so 5 deliveries end at row 8. Only the
                 // border range at the end of the method uses this value.
-                write_beginrow_AirmobileString = (cre_AIR_SFMTL_AIRMOBILEs.Count + 3).ToString();
+                write_beginrow_AirmobileString = (System.Math.Max(cre_AIR_SFMTL_AIRMOBILEs.Count, 1) + 3).ToString();
                 foreach (AIR_SFMTL_IMP at in cre_AIR_SFMTL_IMPs)
                 {
                     write_rowString = write_beginrow.ToString();
@@ -147,6 +147,7 @@ namespace IXROLIX.ThanhToan
                     // Total row. write_rowString keeps the last data row for the SUM ranges.
                     write_beginrow++;
                 }
+                write_beginrow = System.Math.Max(write_beginrow, 17);
 
                 // Three footer rows follow the data: Total, VAT and grand total.
                 cre_Excel_SFMTL_Sheet.Row(write_beginrow).Height = 20;
@@ -325,6 +326,7 @@ namespace IXROLIX.ThanhToan
                 // Restarts the row counter for the courier sheet, whose data begins at row 4 where
                 // the collection was loaded.
                 write_beginrow = 4;
+                write_rowString = write_beginrow.ToString();
                 foreach (AIR_SFMTL_AIRMOBILE afu in cre_AIR_SFMTL_AIRMOBILEs)
                 {
                     write_rowString = write_beginrow.ToString();
@@ -345,12 +347,14 @@ namespace IXROLIX.ThanhToan
 
                     write_beginrow++;
                 }
+                write_beginrow = System.Math.Max(write_beginrow, 5);
 
                 // write_rowString here is the last courier data row.
                 cre_Excel_SFMTL_Sheet_AirMobile.Cells["A:A" + write_rowString + ""].Style.Numberformat.Format = "0";
                 cre_Excel_SFMTL_Sheet_AirMobile.Cells["D:D" + write_rowString + ""].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
 
-                // The totals row sits directly below the last delivery, at the count + 4.
+                // The totals row sits directly below the last delivery, at the count + 4, or at
+                // row 5 below one blank row when there is none.
                 cre_Excel_SFMTL_Sheet_AirMobile.Cells["Y" + write_beginrow + ""].Formula = "SUM(Y4:Y" + write_rowString + ")";
                 cre_Excel_SFMTL_Sheet_AirMobile.Cells["AC" + write_beginrow + ""].Formula = "SUM(AC4:AC" + write_rowString + ")";
                 cre_Excel_SFMTL_Sheet_AirMobile.Cells["AL" + write_beginrow + ""].Formula = "SUM(AL4:AL" + write_rowString + ")";

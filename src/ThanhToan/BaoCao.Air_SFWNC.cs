@@ -53,13 +53,13 @@ namespace IXROLIX.ThanhToan
                 // AirMobile loop assumes that start.
                 wksAIRMOBILE.Cells["A4"].LoadFromCollection(cre_AIR_SFWNC_AIRMOBILEs, false);
                 // Import data starts at row 16, so the last data row is count + 15. For example, 3
-                // shipments fill rows 16 to 18 and Last_row is "18". The BK lookup ranges below
-                // use this bound too.
-                String Last_row = (cre_AIR_SFWNC_IMPs.Count + 15).ToString();
+                // shipments fill rows 16 to 18 and Last_row is "18"; with none it is "16", one
+                // blank row. The BK lookup ranges below use this bound too.
+                String Last_row = (Math.Max(cre_AIR_SFWNC_IMPs.Count, 1) + 15).ToString();
                 // AirMobile data starts at row 4, so 5 orders end at row 8, which is count + 3.
-                String Last_row_AIRMOBILE = (cre_AIR_SFWNC_AIRMOBILEs.Count + 3).ToString();
+                String Last_row_AIRMOBILE = (Math.Max(cre_AIR_SFWNC_AIRMOBILEs.Count, 1) + 3).ToString();
                 int row = 16;
-                String row_str = "";
+                String row_str = row.ToString();
                 String UnderSignPerson = "Người mua hàng/ Customer";
                 String SellerSignPerson = "Người bán hàng/ Seller";
                 String DirectorSignPerson = "Thủ trưởng đơn vị/ Director";
@@ -131,6 +131,7 @@ namespace IXROLIX.ThanhToan
                     // row_str still holds the last data row, and the SUM ranges below end at it.
                     row++;                    
                 }
+                row = Math.Max(row, 17);
                 // This sets the heights for the total, VAT and grand total rows at row, row + 1
                 // and row + 2.
                 wks.Row(row).Height = 20;
@@ -287,6 +288,7 @@ namespace IXROLIX.ThanhToan
 
                 //Mở lại Sheet đơn hàng loại AirMobile
                 row = 4;
+                row_str = row.ToString();
                 foreach (AIR_SFWNC_AIRMOBILE dr in cre_AIR_SFWNC_AIRMOBILEs)
                 {
                     row_str = row.ToString();
@@ -307,10 +309,11 @@ namespace IXROLIX.ThanhToan
                     wksAIRMOBILE.Cells["BC" + row_str].Formula = "+BB" + row_str + "+Y" + row_str;
                     row++;
                 }
+                row = Math.Max(row, 5);
                 wksAIRMOBILE.Cells["A:A" + row_str].Style.Numberformat.Format = "0";
                 wksAIRMOBILE.Cells["D:D" + row_str].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
-                // row is now one past the last order, and this row holds the AirMobile column
-                // totals.
+                // row is now one past the last order, or 5 when there is none, and this row holds
+                // the AirMobile column totals.
                 wksAIRMOBILE.Cells["Y" + row.ToString()].Formula = "SUM(Y4:Y" + row_str + ")";
                 wksAIRMOBILE.Cells["AC" + row.ToString()].Formula = "SUM(AC4:AC" + row_str + ")";
                 wksAIRMOBILE.Cells["AL" + row.ToString()].Formula = "SUM(AL4:AL" + row_str + ")";

@@ -55,7 +55,7 @@ namespace IXROLIX.ThanhToan
                 // 14 is still the first row of the bordered area.
                 int row = 15;
                 int index = 0;
-                var rowvalue = "";
+                var rowvalue = row.ToString();
                 foreach (LOGISTICS_CALVETO l in lOGISTICS_APLs)
                 {
                     // rowvalue holds the row number of the last data row written. The date format
@@ -211,7 +211,7 @@ namespace IXROLIX.ThanhToan
                 // and the signature line on 23.
                 int row = 14;
                 int index = 0;
-                var rowvalue = "";
+                var rowvalue = row.ToString();
                 foreach (LOGISTICS_EI l in lOGISTICS_EIs)
                 {
                     rowvalue = row.ToString();
@@ -342,7 +342,7 @@ namespace IXROLIX.ThanhToan
                 // offsets match that report.
                 int row = 14;
                 int index = 0;
-                var rowvalue = "";
+                var rowvalue = row.ToString();
                 foreach (LOGISTICS_EI l in lOGISTICS_EIs)
                 {
                     rowvalue = row.ToString();
@@ -473,7 +473,7 @@ namespace IXROLIX.ThanhToan
                 // signature line on 23.
                 int row = 14;
                 int index = 0;
-                var rowvalue = "";
+                var rowvalue = row.ToString();
                 foreach (LOGISTICS_EI l in lOGISTICS_EIs)
                 {
                     rowvalue = row.ToString();

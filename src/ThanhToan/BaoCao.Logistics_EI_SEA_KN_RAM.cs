@@ -52,13 +52,13 @@ namespace IXROLIX.ThanhToan
                 ExcelWorksheet worksheet = package.Workbook.Worksheets[1];
                 //Add values
                 worksheet.Cells[14, 1].LoadFromCollection(lOGISTICS_EIs);
-                // The end row is count+13, the last data row: 3 items give L14:L16.
+                // The end row is count+13, the last data row: 3 items give L14:L16, none L14:L14.
                 // Columns L and M get a 24-hour date-time format.
-                worksheet.Cells["L14:L" + (lOGISTICS_EIs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
-                worksheet.Cells["M14:M" + (lOGISTICS_EIs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                worksheet.Cells["L14:L" + (Math.Max(lOGISTICS_EIs.Count, 1) + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                worksheet.Cells["M14:M" + (Math.Max(lOGISTICS_EIs.Count, 1) + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
                 // With 3 items the data rows A14:O16 get borders. With an empty list the address
-                // becomes A14:O12.
-                using (ExcelRange rng = worksheet.Cells["A14:O" + (lOGISTICS_EIs.Count != 0 ? lOGISTICS_EIs.Count + 13 : 12).ToString()])
+                // becomes A14:O14.
+                using (ExcelRange rng = worksheet.Cells["A14:O" + (lOGISTICS_EIs.Count != 0 ? lOGISTICS_EIs.Count + 13 : 14).ToString()])
                 {
                     rng.Style.Border.Top.Style = ExcelBorderStyle.Medium;
                     rng.Style.Border.Left.Style = ExcelBorderStyle.Medium;
@@ -147,7 +147,7 @@ namespace IXROLIX.ThanhToan
                 //Add values
                 int i = 14;
                 int j = 0;
-                string index = ""; 
+                string index = i.ToString(); 
                 // j is the running sequence number shown in column A, starting at 1. i is the
                 // sheet row, starting at 14, where the template's data area begins.
                 foreach (var item in lOGISTICS_EIs)
@@ -169,7 +169,7 @@ namespace IXROLIX.ThanhToan
                     i++;
                 } 
                 // index holds the text of the last data row written, so with 3 items this is
-                // E14:F16. With an empty list it stays "". The lowercase hh here gives a 12-hour
+                // E14:F16. With an empty list it stays "14". The lowercase hh here gives a 12-hour
                 // clock, unlike the HH format used for the EI sheet.
                 worksheet.Cells["E14:F" + index].Style.Numberformat.Format = "dd/MM/yyyy hh:mm";
                 // The VAT rate of 10% appears only in this label text. No amount is computed or
@@ -280,7 +280,7 @@ namespace IXROLIX.ThanhToan
                 //Add values
                 int i = 14;
                 int j = 0;
-                string index = "";
+                string index = i.ToString();
                 foreach (var item in lOGISTICS_KNWNCs)
                 {
                     index = i.ToString();
@@ -396,7 +396,7 @@ namespace IXROLIX.ThanhToan
                 //Add values
                 int i = 14;
                 int j = 0;
-                string index = "";
+                string index = i.ToString();
                 foreach (var item in lOGISTICS_RAMs)
                 {
                     index = i.ToString();

@@ -426,6 +426,7 @@ namespace IXROLIX.ThanhToan
                         }
                     }
                 }
+                index = Math.Max(index, 14);
 
                 ws.Cells["T14:T" + index.ToString()].Calculate();
                 ws.Cells["W14:W" + index.ToString()].Calculate();
@@ -611,10 +612,10 @@ namespace IXROLIX.ThanhToan
 
                 ws.Cells[14, 1].LoadFromCollection(lOGISTICS_AICs, false);
 
-                ws.Cells["L14:L" + (lOGISTICS_AICs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
-                ws.Cells["M14:M" + (lOGISTICS_AICs.Count + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                ws.Cells["L14:L" + (Math.Max(lOGISTICS_AICs.Count, 1) + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
+                ws.Cells["M14:M" + (Math.Max(lOGISTICS_AICs.Count, 1) + 13).ToString()].Style.Numberformat.Format = "dd/MM/yyyy HH:mm";
 
-                using (var Range = ws.Cells["A14:O" + (lOGISTICS_AICs.Count != 0 ? (lOGISTICS_AICs.Count + 13).ToString() : "12")])
+                using (var Range = ws.Cells["A14:O" + (lOGISTICS_AICs.Count != 0 ? (lOGISTICS_AICs.Count + 13).ToString() : "14")])
                 {
                     Range.Style.Border.Top.Style = ExcelBorderStyle.Dashed;
                     Range.Style.Border.Left.Style = ExcelBorderStyle.Dashed;

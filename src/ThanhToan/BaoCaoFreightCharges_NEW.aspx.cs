@@ -65,16 +65,17 @@ namespace IXROLIX.ThanhToan
 
 
                 // Last IMP data row. Rows start at 16, so N items end at row N+15; for example, 10
-                // items end at row 25. Borders and most number formats stop here.
-                string rowCount1 = (cre_AIR_SMKHP_IMPs.Count + 15).ToString();
+                // items end at row 25; no items leave row 16 blank. Borders and most number formats
+                // stop here.
+                string rowCount1 = (Math.Max(cre_AIR_SMKHP_IMPs.Count, 1) + 15).ToString();
                 // Last AIR data row. Rows start at 4, so N items end at row N+3; for example, 5
                 // items end at row 8.
-                string rowCount = (cre_AIR_SMKHP_AIRMOBILEs.Count + 3).ToString();
+                string rowCount = (Math.Max(cre_AIR_SMKHP_AIRMOBILEs.Count, 1) + 3).ToString();
 
                 // First IMP data row. After the loop, i is the row just past the data, which
                 // becomes the Total row.
                 int i = 16;
-                string count = "";
+                string count = i.ToString();
 
                 string custormer = "Người mua hàng/ Customer";
                 string seller = "Người bán hàng/ Seller";
@@ -161,6 +162,7 @@ namespace IXROLIX.ThanhToan
                         // Advance to the next IMP row so the next item goes one row down.
                         i += 1;
                     }
+                    i = Math.Max(i, 17);
 
 
 
@@ -425,6 +427,7 @@ namespace IXROLIX.ThanhToan
                     // Restart at row 4, where LoadFromCollection wrote the first AIR item. After
                     // this loop, i is the AIR Total row.
                     i = 4;
+                    count = i.ToString();
 
                     foreach (var item in cre_AIR_SMKHP_AIRMOBILEs)
                     {
@@ -455,6 +458,7 @@ namespace IXROLIX.ThanhToan
 
                         i++;
                     }
+                    i = Math.Max(i, 5);
                     // count holds the last AIR data row here, and i is the row after it.
                     WorksheetAIR.Cells["A:A" + count].Style.Numberformat.Format = "0";
                     WorksheetAIR.Cells["D:D" + count].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";

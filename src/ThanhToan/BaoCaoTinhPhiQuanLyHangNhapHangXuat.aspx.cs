@@ -64,16 +64,16 @@ namespace IXROLIX.ThanhToan
                 worksheetAIRMAXITMAIRMOBILE.Cells["A4"].LoadFromCollection(cre_AIR_MAXITM_AIRMOBILEs);
 
                 // Import data starts on row 16, so the last data row is Count + 15. For 3
-                // shipments that is row 18.
-                var StringRow = (cre_AIR_MAXITM_IMPs.Count + 15).ToString(); //Dong cuoi cua du lieu
+                // shipments that is row 18; with none it is row 16, left blank.
+                var StringRow = (System.Math.Max(cre_AIR_MAXITM_IMPs.Count, 1) + 15).ToString(); //Dong cuoi cua du lieu
                 // Mobile data starts on row 4, so its last row is Count + 3. For 5 items that is
-                // row 8.
-                var MaxRowAIRMAXITMAIRMOBILE = (cre_AIR_MAXITM_AIRMOBILEs.Count+3).ToString();
+                // row 8; with none it is row 4, left blank.
+                var MaxRowAIRMAXITMAIRMOBILE = (System.Math.Max(cre_AIR_MAXITM_AIRMOBILEs.Count, 1)+3).ToString();
 
                 // Rows above 16 belong to the template header. Both the IMP and BK sheets use the
                 // same row numbers for the same shipment.
                 int CurRow = 16;
-                string sCurRow = "";
+                string sCurRow = CurRow.ToString();
                 string Tit2 = "Người mua hàng/ Customer";
                 string Tit1 = "Người bán hàng/ Seller";
                 string Tit3 = "Thủ trưởng đơn vị/ Director";
@@ -149,9 +149,10 @@ namespace IXROLIX.ThanhToan
 
                     CurRow++;
                 }
+                CurRow = System.Math.Max(CurRow, 17);
 
-                // CurRow is now Count + 16, the first row after the data. Three summary rows
-                // follow: total, VAT, and total amount.
+                // CurRow is now Count + 16 (17 with none), the first row after the data. Three
+                // summary rows follow: total, VAT, and total amount.
                 worksheet.Row(CurRow).Height = 20;
                 worksheet.Row(CurRow+1).Height = 20;
                 worksheet.Row(CurRow + 2).Height = 20;
@@ -349,6 +350,7 @@ namespace IXROLIX.ThanhToan
                 // Restarts at row 4 to walk the mobile rows in the same order LoadFromCollection
                 // placed them.
                 CurRow = 4;
+                sCurRow = CurRow.ToString();
                 foreach (var cre_AIR_MAXITM_AIRMOBILE in cre_AIR_MAXITM_AIRMOBILEs)
                 {
                     sCurRow = CurRow.ToString();                    
@@ -377,6 +379,7 @@ namespace IXROLIX.ThanhToan
 
                     CurRow++;
                 }
+                CurRow = System.Math.Max(CurRow, 5);
                 worksheetAIRMAXITMAIRMOBILE.Cells["A:A" + sCurRow].Style.Numberformat.Format = "0";
 
                 worksheetAIRMAXITMAIRMOBILE.Cells["D:D" + sCurRow].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";

@@ -68,13 +68,13 @@ namespace IXROLIX.ThanhToan
 
                 // The last data row on sheet 1 is Count + 15 because data starts at row 16. With 3
                 // shipments it is 18, and the loop leaves currentRowHss0 at 19, which becomes the
-                // total row.
-                string lastRow_hss1 = (cre_AIR_APLITM_IMPs.Count + 15).ToString();
-                string lastRow_hss2 = (cre_AIR_APLITM_AIRMOBILEs.Count + 3).ToString();
+                // total row. With none, row 16 (row 4 on sheet 2) is left blank.
+                string lastRow_hss1 = (Math.Max(cre_AIR_APLITM_IMPs.Count, 1) + 15).ToString();
+                string lastRow_hss2 = (Math.Max(cre_AIR_APLITM_AIRMOBILEs.Count, 1) + 3).ToString();
                 // After the loop this holds the first row below the data. The total, VAT and grand
                 // total rows sit at +0, +1 and +2, and the signature block uses +4, +5 and +10.
                 var currentRowHss0 = 16;//index, tang sau moi row
-                var rowHss0 = "";
+                var rowHss0 = currentRowHss0.ToString();
                 string S_INFO_C0 = "Người mua hàng/ Customer";
                 string S_INFO_C1 = "Người bán hàng/ Seller";
                 string S_INFO_C2 = "Thủ trưởng đơn vị/ Director";
@@ -152,6 +152,7 @@ namespace IXROLIX.ThanhToan
                     hss3.Cells["M" + rowHss0].Formula = "SUM(I" + rowHss0 + ":L" + rowHss0 + ")";
                     currentRowHss0++;
                 }
+                currentRowHss0 = Math.Max(currentRowHss0, 17);
 
                 hss1.Row(currentRowHss0).Height = 20;//row height
                 hss1.Row(currentRowHss0 + 1).Height = 20;//row height
@@ -179,8 +180,7 @@ namespace IXROLIX.ThanhToan
                 hss1.Cells["B" + (currentRowHss0 + 2)].Value = "Tổng cộng/ Total amount:";
 
                 // Each total sums its own column, U to AA. rowHss0 still holds the last data row as
-                // a string. With an empty list it is still "", which produces an unfinished
-                // reference such as "U16:U".
+                // a string. With an empty list it holds "16", the blank row above the total row.
                 hss1.Cells["U" + currentRowHss0].Formula = "SUM(U16:U" + rowHss0 + ")";
                 hss1.Cells["V" + currentRowHss0].Formula = "SUM(V16:V" + rowHss0 + ")";
                 hss1.Cells["W" + currentRowHss0].Formula = "SUM(W16:W" + rowHss0 + ")";
@@ -340,6 +340,7 @@ namespace IXROLIX.ThanhToan
 
                 //=========DICH VU DUOI CHANG ==================
                 currentRowHss0 = 4;
+                rowHss0 = currentRowHss0.ToString();
 
                 foreach (var ite in cre_AIR_APLITM_AIRMOBILEs)
                 {
@@ -359,9 +360,10 @@ namespace IXROLIX.ThanhToan
                     hss2.Cells["BC" + rowHss0].Formula = "+BB" + rowHss0 + "+Y" + rowHss0;
                     currentRowHss0++;
                 }
+                currentRowHss0 = Math.Max(currentRowHss0, 5);
 
                 // "A:A" + rowHss0 yields something like "A:A8", which the library resolves as a
-                // full-column range. On an empty list it becomes "A:A".
+                // full-column range. On an empty list it becomes "A:A4".
                 hss2.Cells["A:A" + rowHss0].Style.Numberformat.Format = "0";
                 hss2.Cells["D:D" + rowHss0].Style.Numberformat.Format = "[$-en-US]d-mmm-yy;@";
                 // The total row for sheet 2 is the row just after the last mobile row. It is
