@@ -72,6 +72,14 @@ public class BaoCaoTests
         Assert.Equal("1200", ws["H14"]);
         // Each bill gets the combine-up charge in P, the last one too, and its release charge in Q.
         Assert.Equal(new[] { "600000", "600000", "150000", "80000" }, new[] { ws["P14"], ws["P15"], ws["Q14"], ws["Q15"] });
+
+        // A period with no rows still gives each customer's statement, a small one.
+        foreach (var code in new[] { "MPL", "EI", "ALRATRA", "EI.AIR", "EI.SEA", "EI.TRUCK", "KN.WNC", "DRE", "RAM", "CALVETO" })
+        {
+            Assert.Equal("{\"d\":\"OK\"}", await site.Call(Page + "ReLogisticsBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"1990-01-01\",\"get2\":\"1990-01-02\",\"get3\":\"{code}\",\"get4\":\"none{code}{id}\"}}}}"));
+            Assert.True(new FileInfo(Path.Combine(FtpDir, "BAOCAO", $"none{code}{id}.xlsx")).Length < 1_000_000, code);
+        }
     }
 
     [Fact]
@@ -134,6 +142,14 @@ public class BaoCaoTests
             using var zip = ZipFile.OpenRead(Path.Combine(FtpDir, "BAOCAO", $"bk{id}.xlsx"));
             var bill = new StreamReader(zip.GetEntry("xl/worksheets/sheet3.xml").Open()).ReadToEnd();
             Assert.Equal(4, new[] { "I", "J", "K", "L" }.Select(c => Regex.Match(bill, $"<c r=\"{c}16\"[^>]*><f>(.*?)</f>").Groups[1].Value).Distinct().Count());
+        }
+
+        // A period with no rows still gives each customer's report, a small one.
+        foreach (var code in new[] { "DRAREMEX", "SF.MTL", "LANVOTOR.ITM", "SF.WNC", "JALTALOR.HP", "CALVETO.ITM", "MAX.ITM", "JD.FS", "CNC.ITM" })
+        {
+            Assert.Equal("{\"d\":\"ok\"}", await site.Call(Page + "ReAirBaoCao",
+                $"{{\"ajaxGet4\":{{\"get1\":\"1990-01-01\",\"get2\":\"1990-01-02\",\"get3\":\"{code}\",\"get4\":\"none{code}{id}\"}}}}"));
+            Assert.True(new FileInfo(Path.Combine(FtpDir, "BAOCAO", $"none{code}{id}.xlsx")).Length < 1_000_000, code);
         }
     }
 
